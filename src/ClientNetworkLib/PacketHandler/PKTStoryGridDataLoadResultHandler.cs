@@ -1,0 +1,18 @@
+using Network.Base;
+using Packet;
+using Packet.Base;
+using DORTATIA;
+
+namespace ClientNetworkLib.PacketHandler
+{
+    public class PKTStoryGridDataLoadResultHandler : IPacketHandler
+    {
+        /// <summary>
+        /// Forwards the story grid data reply as is, without reading or logging any fields.
+        /// </summary>
+        public void Execute(IPeer peer, IPacket packet)
+        {
+            NetworkManager.inst.RecvPacket(packet);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+namespace DORTATIA
+{
+    /// <summary>
+    /// Benevolence resistance. It is built the same way as the other resistances: character and
+    /// item ints plus skill card, times the ratios.
+    /// </summary>
+    public class BEN_RES_SUM : Battle_SUM    // 인자 저항
+    {
+        public ObscuredInt BEN_RES_CHARACTER;   //2    캐릭터 
+        public ObscuredInt BEN_RES_ITEM;   //2         장비
+        public ObscuredFloat BEN_RES_SKILL_CARD;   //  스킬(카드)
+        public ObscuredFloat BEN_RES_PASSIVE_BUFF;  //1  초월(패시브)
+        public ObscuredFloat BEN_RES_ACTIVE_BUFF;     //1  액티브(버프)
+        public ObscuredFloat BEN_RES_ACTIVE_DEBUFF;   //   액티브(디버프)
+
+        public BEN_RES_SUM(BaseObject inputObject)
+        {
+            _baseObject = inputObject;
+        }
+        public override void collect_CHARACTER()
+        {
+            BEN_RES_CHARACTER = _baseObject.Benevolence_Resist;
+        }
+
+        public override void collect_ITEM()
+        {
+            BEN_RES_ITEM = _baseObject.BenevolenceResistForItem;
+        }
+
+        /// <summary>
+        /// Left empty, so the skill card value stays 0 and adds nothing to the base.
+        /// </summary>
+        public override void collect_SKILL_CARD()
+        {
+        }
+
+        public override void collect_TALENT()
+        {
+        }
+
+        public override void collect_GUILD_BUFF()
+        {
+        }
+
+        public override void collect_PASSIVE_BUFF_RATIO()
+        {
+            // 초월(패시브)
+        }
+
+        public override void collect_ACTIVE_BUFF_SUM()
+        {
+            // 액티브(버프)
+        }
+
+        public override void collect_ACTIVE_DEBUFF_SUM()
+        {
+            // 액티브(디버프)
+        }
+
+        public override void Calculate()
+        {
+
+            // With no ratio sources collected, all three factors are 1, so the result equals the
+            // plain base sum.
+            result_Sum_value = ((int)BEN_RES_CHARACTER + (int)BEN_RES_ITEM + (float)BEN_RES_SKILL_CARD) *
+                (1.0f + (float)BEN_RES_PASSIVE_BUFF) *
+                (1.0f + (float)BEN_RES_ACTIVE_BUFF) *
+                (1.0f - (float)BEN_RES_ACTIVE_DEBUFF);
+
+        }
+
+
+    }
+}

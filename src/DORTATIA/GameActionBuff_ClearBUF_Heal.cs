@@ -1,0 +1,86 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DORTATIA
+{
+	/// <summary>
+	/// Heal-type variant of buff removal: up to Act_Value entries, gated by effect accuracy.
+	/// </summary>
+	public class GameActionBuff_ClearBUF_Heal : GameActionBuffBase
+	{
+		public override BUFF_RETURN Init (BaseObject inputBaseObject, BaseObject inputTarget)
+		{
+			_baseObject = inputBaseObject;
+			_TargetObject = inputTarget;
+
+			if (_TargetObject == null) {
+				return BUFF_RETURN.Fail;
+			}
+
+			Play_StartFX ();
+
+			ObjectBattle ObjectBattleMonster = _baseObject.BATTLE;
+			if (ObjectBattleMonster == null) {
+				return BUFF_RETURN.Fail;
+			}
+			ObjectBattle ObjectBattlePlayer = inputTarget.BATTLE;
+			if (ObjectBattlePlayer == null) {
+				return BUFF_RETURN.Fail;
+			}
+
+			ObjectBattleMonster.ReCalculate ();
+			ObjectBattlePlayer.ReCalculate ();
+			// A resist still leaves the start coroutine running, so StartSpell can still fire.
+			if (!GetEffAcc(Rate, ObjectBattleMonster, ObjectBattlePlayer, weaponGroup)) {
+				return BUFF_RETURN.Resist;
+			}
+			Play_KeepFX ();
+			ObjectBattlePlayer.SetClearBuff_Healtype ((int)Act_Value,spellName);
+			return BUFF_RETURN.Success;
+		}
+
+		/// <summary>
+		/// Same load, attach and register sequence as the other clear effects.
+		/// </summary>
+		public override IEnumerator Play_StartFX ()
+		{
+			if (_TargetObject == null) {
+				yield break;
+			}
+			// Guards against the target object having been reassigned while the effect was
+			// loading.
+			int TargetKey = _TargetObject.OBJECTKEY.KEY;
+			GameObjectManager Manager = MonoSingleton<GameObjectManager,DontDestroyable>.inst;
+			Transform trans = GameUtil.GetNodeTransform (_TargetObject.gameObject, ResourcePosition_StartFX);
+			GameObjectEffectPoolData effectObject = null;
+			yield return Manager.StartCoroutine (Manager.ShowLoadEffectPoolData ((GameObjectEffectPoolData returnGamebject) => {
+				effectObject = returnGamebject;
+				return;
+			}, StartFX, trans,trans.rotation));
+			if (effectObject != null) {
+				if (delayTime <= 0) {
+					EndEffect (effectObject);
+				} else {
+					effectStartFX = effectObject;
+					effectStartFX._gameObject.transform.parent = trans;
+					effectStartFX._gameObject.transform.localPosition.Set (0, 0, 0);
+				}
+			}
+			if (TargetKey != _TargetObject.OBJECTKEY.KEY) {
+				yield break;
+			}
+			// A target with all-debuff immunity registers non-buff spells with zero duration.
+			if (SpellEffectType != SPELL_EFFECT_TYPE.Buff && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
+				delayTime = 0;
+			}
+			_TargetObject.StartSpell (SPELL_INDEX, delayTime,buffKey);
+		}
+
+
+		public override void Excute (GameObject input)
+		{
+			Play_EndFX ();
+		}
+	}
+}

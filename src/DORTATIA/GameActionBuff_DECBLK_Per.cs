@@ -1,0 +1,98 @@
+using UnityEngine;
+
+namespace DORTATIA
+{
+	/// <summary>
+	/// Debuff that lowers the target's block by Act_Value percent of its current total until Excute
+	/// restores it.
+	/// </summary>
+	public class GameActionBuff_DECBLK_Per : GameActionBuffBase
+	{
+		public GameActionBuff_DECBLK_Per()
+		{
+		}
+
+		public override BUFF_RETURN Init(BaseObject inputBaseObject, BaseObject inputTarget)
+		{
+			_baseObject = inputBaseObject;
+			_TargetObject = inputTarget;
+
+			if( _TargetObject == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+
+			Play_StartFX();
+
+            if (_TargetObject.BATTLE.IsBuff(SPELL_TYPE_INDEX.Spell_4307)) return BUFF_RETURN.Immune;
+
+            ObjectBattle myBattle = _baseObject.BATTLE;
+			if (myBattle == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+
+			ObjectBattle targetBattle = inputTarget.BATTLE;
+			if (targetBattle == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+
+			myBattle.ReCalculate();
+			targetBattle.ReCalculate();
+
+
+			// A failed effect roll returns Resist before the stat changes, leaving nothing to
+			// undo.
+			if (GetEffAcc(Rate, myBattle, targetBattle, weaponGroup) == false)
+			{
+                return BUFF_RETURN.Resist;
+			}
+
+			Play_KeepFX();
+
+			BLK_SUM _BLK_SUM = targetBattle.GetBLK_SUM();
+			if (_BLK_SUM == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+			
+			_BLK_SUM.Calculate();
+			float VAL1 = _BLK_SUM.GetValue();
+
+            if (Act_Value != 0)
+            {
+                // Example: block 40 with Act_Value 25 stores a reduction of 10.
+                AttackValue = VAL1 * (Act_Value * 0.01f);
+            }
+
+			// The stored AttackValue must stay unchanged until Excute removes it.
+			_BLK_SUM.AddReduceValue(AttackValue);
+			
+			return OverlapTest(SPELL_TYPE_INDEX.Spell_1406, inputTarget, targetBattle);
+		}
+
+        /// <summary>
+        /// Undo step: removes the stored block reduction, then plays the end effect.
+        /// </summary>
+        public override void Excute(GameObject input)
+        {
+            if (_TargetObject != null)
+            {
+                ObjectBattle targetBattle = _TargetObject.BATTLE;
+
+                if (targetBattle != null)
+                {
+                    BLK_SUM _BLK_SUM = targetBattle.GetBLK_SUM();
+
+                    if (_BLK_SUM != null)
+                    {
+                        _BLK_SUM.DelReduceValue(AttackValue);
+                    }
+                }
+            }
+
+            Play_EndFX();
+        }
+	}
+}

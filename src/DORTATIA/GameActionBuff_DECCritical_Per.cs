@@ -1,0 +1,99 @@
+using UnityEngine;
+
+namespace DORTATIA
+{
+	/// <summary>
+	/// Debuff that lowers the target's critical rate by Act_Value percent of its current total
+	/// until Excute restores it.
+	/// </summary>
+	public class GameActionBuff_DECCritical_Per : GameActionBuffBase
+	{
+		public GameActionBuff_DECCritical_Per()
+		{
+
+		}
+
+		public override BUFF_RETURN Init(BaseObject inputBaseObject, BaseObject inputTarget)
+		{
+			_baseObject = inputBaseObject;
+			_TargetObject = inputTarget;
+
+			if( _TargetObject == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+
+			Play_StartFX();
+
+            if (_TargetObject.BATTLE.IsBuff(SPELL_TYPE_INDEX.Spell_4307)) return BUFF_RETURN.Immune;
+
+            ObjectBattle myBattle = _baseObject.BATTLE;
+			if (myBattle == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+
+			ObjectBattle targetBattle = inputTarget.BATTLE;
+			if (targetBattle == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+
+			myBattle.ReCalculate();
+			targetBattle.ReCalculate();
+
+
+			// A failed effect roll returns Resist before the stat changes, leaving nothing to
+			// undo.
+			if (GetEffAcc(Rate, myBattle, targetBattle, weaponGroup) == false)
+			{
+                return BUFF_RETURN.Resist;
+			}
+
+			Play_KeepFX();
+
+			CRI_SUM _CRI_SUM = targetBattle.GetCRI_SUM();
+			if (_CRI_SUM == null)
+			{
+                return BUFF_RETURN.Fail;
+			}
+			
+			_CRI_SUM.Calculate();
+			float VAL1 = _CRI_SUM.GetValue();
+
+            if (Act_Value != 0)
+            {
+                // Example: crit 20 with Act_Value 50 stores a reduction of 10.
+                AttackValue = VAL1 * (Act_Value * 0.01f);
+            }
+
+			// Excute later subtracts this same AttackValue, so it must not be reused in between.
+			_CRI_SUM.AddReduceValue(AttackValue);
+
+            return OverlapTest(SPELL_TYPE_INDEX.Spell_1405, inputTarget, targetBattle);
+		}
+
+        /// <summary>
+        /// Undo step: removes the stored crit reduction, then plays the end effect.
+        /// </summary>
+        public override void Excute(GameObject input)
+        {
+            if (_TargetObject != null)
+            {
+                ObjectBattle targetBattle = _TargetObject.BATTLE;
+
+                if (targetBattle != null)
+                {
+                    CRI_SUM _CRI_SUM = targetBattle.GetCRI_SUM();
+
+                    if (_CRI_SUM != null)
+                    {
+                        _CRI_SUM.DelReduceValue(AttackValue);
+                    }
+                }
+            }
+
+            Play_EndFX();
+        }
+	}
+}

@@ -1,0 +1,128 @@
+using UnityEngine;
+
+namespace DORTATIA
+{
+    // DOT: 持续性放电攻击
+    public class GameActionBuff_DOT : GameActionBuffBase
+    {
+        /// <summary>
+        /// This holds the time since the last damage tick. It resets to zero on each tick, so any
+        /// time beyond tickTime is dropped.
+        /// </summary>
+        private float tempTickTime = 0.0f;
+
+        //-------------------------------------------------
+        public GameActionBuff_DOT()
+        {
+
+        }
+        //-------------------------------------------------
+        // 1. 计算数值
+        public override BUFF_RETURN Init(BaseObject inputBaseObject, BaseObject inputTarget)
+        {
+            _baseObject = inputBaseObject;
+            _TargetObject = inputTarget;
+
+            if (_TargetObject == null) return BUFF_RETURN.Fail;
+
+            Play_StartFX();
+
+            Play_KeepFX();
+
+            ObjectBattle baseObj = _baseObject.BATTLE;
+            if (baseObj == null) return BUFF_RETURN.Fail;
+
+            ObjectBattle target = inputTarget.BATTLE;
+            if (target == null) return BUFF_RETURN.Fail;
+
+            baseObj.ReCalculate();
+            target.ReCalculate();
+
+            // 行动力\对象防御\武器属性攻击抗性参照带入计算
+            AttackValue = baseObj.GetDamage(weaponGroup);
+            // The order is weapon damage, then defence and resistances, then crit, then block.
+            // Each step feeds the result of the one before.
+            DMG_DEF damageFinal = baseObj.GetDamageFinal(AttackValue, target.GetDEf_SUM(), target.GetResist(weaponGroup), target.GetResistPassive(weaponGroup));
+            //暴击系数		
+            CRI_DMG_Ratio ObratioFinal = baseObj.GetDamageFinalCri(damageFinal);
+            // 伤害计算:附加所有仲裁结果最终的损伤-对象的[防挡系数]
+            AttackValue = baseObj.GetDamageFinalCriBLK(ObratioFinal, target.GetBLK_SUM());
+
+            GetBlk(baseObj);
+            IsCritical(ObratioFinal);
+
+            // Act_Value scales the already reduced hit. For example, 500 after block with
+            // Act_Value 20 gives ticks of 100.
+            if (Act_Value != 0)
+            {
+                AttackValue = AttackValue * (Act_Value * 0.01f);
+            }
+            // 承受补正幅度=承受补正幅度/[1+抗性/100]	
+            AttackValue = Resilience(AttackValue, baseObj, target);
+
+            // The accuracy roll comes after all the damage math, so a Resist result still leaves
+            // effects played and AttackValue computed.
+            if (!GetEffAcc(Rate, baseObj, target, weaponGroup))
+                return BUFF_RETURN.Resist;
+
+            return OverlapTest(SPELL_TYPE_INDEX.Spell_1101, inputTarget, target);
+        }
+        // 2. 实际执行
+        public override bool Run(GameObject inputObject, float deltaTime)
+        {
+            tempTickTime += deltaTime;
+
+            // The comparison is strict, so a tick fires only once the accumulated time exceeds
+            // tickTime.
+            if (tempTickTime > tickTime)
+            {
+                tempTickTime = 0.0f;
+
+                // A missing target or caster ends the buff at the next tick.
+                if (_TargetObject == null) return false;
+                if (_TargetObject.BATTLE == null) return false;
+                if (_baseObject == null)
+                {
+                    return false;
+                }
+
+                if (_baseObject.BATTLE == null)
+                {
+                    return false;
+                }
+
+                // This frame returns true, so the buff stays alive, but base.Run is skipped for
+                // this frame.
+                if (_TargetObject.BATTLE.IsBuff(SPELL_TYPE_INDEX.Spell_4308)) return true;      // 散弹枪特殊效果免伤害效果
+
+                // temp keeps the value from before the shield. The shielded result replaces
+                // AttackValue for later ticks, while reflection and SetDamage receive temp.
+                float temp = AttackValue;
+                AttackValue = BattleShiledTypeProcess(AttackValue,_baseObject.BATTLE, _TargetObject.BATTLE);
+
+                BattleReflectDamage(temp, _baseObject.BATTLE, _TargetObject.BATTLE);
+
+            
+                _TargetObject.SetDamage(temp,Act_Value, _baseObject,false);
+
+                AddPoint_GuildRaceMode();
+
+                // Every tick clears sleep debuffs on the target.
+                _TargetObject.BATTLE.SetClearSleepDeBuff(SKILL_SLOT.Max);
+
+            }
+
+            if (!base.Run(inputObject, deltaTime)) return false;
+
+            return true;
+        }
+        // 3. 结束处理
+        public override void Excute(GameObject input)
+        {
+            if (input == null) return;
+            if (_TargetObject == null) return;
+
+            Play_EndFX();
+        }
+    }
+}

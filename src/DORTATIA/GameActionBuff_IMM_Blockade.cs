@@ -1,0 +1,108 @@
+using System.Xml.Serialization;
+using System.Reflection.Emit;
+
+using UnityEngine;
+using UnityEngine.UI;
+using DEF;
+
+namespace DORTATIA
+{
+    // Buff 에서 Target 을 대상으로 한다고 했지만
+    // Target이 없는 경우도 있을 수 있다...?
+    public class GameActionBuff_IMM_Blockade : GameActionBuffBase
+    {
+        GameObject _baseGameObject;
+        BaseObject _baseObject;
+
+        public GameActionBuff_IMM_Blockade()
+        {
+
+        }
+        // Buff 를 시전 한 object 와 이를 적용 받는 target 2가지의 정보가 온다
+
+        //객체가 생성 될때 한번 호출 된다.
+        public override BUFF_RETURN Init(BaseObject inputBaseObject, BaseObject inputTarget)
+        {
+            _baseObject = inputBaseObject;
+            // Reads the caster's gameObject before any null check, so a null caster throws here.
+            _baseGameObject = _baseObject.gameObject;
+            _TargetObject = inputTarget;
+
+            if (_TargetObject == null)
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+
+
+            ObjectBattle dataTarget = inputTarget.BATTLE;
+            if (dataTarget == null)
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            //시작할때 1회 출력
+            Play_StartFX();
+
+            //지속되는 이펙트 출력
+            Play_KeepFX();
+
+            //이미 버프가 걸려 있는지 여부 체크
+            return OverlapTest(SPELL_TYPE_INDEX.Spell_4313, inputTarget, dataTarget);
+        }
+
+        //객체가 생성 될때 한번 호출 된다.
+        public override BUFF_RETURN ReInit(BaseObject inputBaseObject, BaseObject inputTarget)
+        {
+            _baseObject = inputBaseObject;
+            _TargetObject = inputTarget;
+
+            if (_TargetObject == null)
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            ObjectBattle dataAction = _baseObject.BATTLE;
+            if (dataAction == null)
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            ObjectBattle dataTarget = _TargetObject.BATTLE;
+            if (dataTarget == null)
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+
+            // ReInit recalculates both sides' stats, which Init does not.
+            dataAction.ReCalculate();
+
+
+            dataTarget.ReCalculate();
+
+
+
+            //이미 버프가 걸려 있는지 여부 체크
+            return OverlapTest(SPELL_TYPE_INDEX.Spell_4313, inputTarget, dataTarget);
+        }
+
+
+        // 소멸 될때 한번만 호출 된다.
+        // Buff object가 Destory 되기전 효과를 위해서 추가 함.(컴파일러에 의해 처리가 틀림.)
+        private void Awake()
+        {
+        }
+
+        public override void Final()
+        {
+        }
+
+        public override void Excute(GameObject input)
+        {
+            Play_EndFX();
+        }
+
+
+    }
+}

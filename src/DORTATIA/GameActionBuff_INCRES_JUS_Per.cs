@@ -1,0 +1,143 @@
+using UnityEngine;
+
+namespace DORTATIA
+{
+    //正直性格抗性
+    public class GameActionBuff_INCRES_JUS_Per : GameActionBuffBase
+    {
+        /// <summary>
+        /// Resistance buff given as a percentage of JUS_RES_SUM.
+        /// </summary>
+        public GameActionBuff_INCRES_JUS_Per( )
+        {
+        }
+
+        public override BUFF_RETURN Init( BaseObject inputBaseObject , BaseObject inputTarget )
+        {
+            _baseObject = inputBaseObject;
+            _TargetObject = inputTarget;
+
+            if ( _TargetObject == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            Play_StartFX( );
+            Play_KeepFX( );
+            ObjectBattle baseBattle = _baseObject.BATTLE;
+            if ( baseBattle == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            baseBattle.ReCalculate( );
+
+            ObjectBattle battle = _TargetObject.BATTLE;
+            if ( battle == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            battle.ReCalculate( );
+
+            JUS_RES_SUM jus_Res_Sum = battle.GetJUS_RES_SUM( );
+            if ( jus_Res_Sum == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            jus_Res_Sum.Calculate( );
+            float currValue = jus_Res_Sum.GetValue( );
+            if ( Act_Value != 0 )
+            {
+                // For example, 150 * (10 * 0.01) = 15. A zero Act_Value leaves AttackValue
+                // unchanged.
+                AttackValue = currValue *  ( Act_Value * 0.01f );
+            }
+            // Removal later uses this same AttackValue.
+            jus_Res_Sum.AddincreaseValue( AttackValue );
+
+            return OverlapTest( SPELL_TYPE_INDEX.Spell_4408 , inputTarget , battle );
+        }
+
+        /// <summary>
+        /// Adds the stored bonus again, with no recompute and no effects.
+        /// </summary>
+        public override BUFF_RETURN ReInit( BaseObject inputBaseObject , BaseObject inputTarget )
+        {
+            _baseObject = inputBaseObject;
+            _TargetObject = inputTarget;
+
+            if ( _TargetObject == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            ObjectBattle baseBattle = _baseObject.BATTLE;
+            if ( baseBattle == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            baseBattle.ReCalculate( );
+
+            ObjectBattle battle = _TargetObject.BATTLE;
+            if ( battle == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            battle.ReCalculate( );
+
+            JUS_RES_SUM jus_Res_Sum = battle.GetJUS_RES_SUM( );
+            if ( jus_Res_Sum == null )
+            {
+                return BUFF_RETURN.Fail;
+            }
+
+            jus_Res_Sum.Calculate( );
+            float currValue = jus_Res_Sum.GetValue( );
+            jus_Res_Sum.AddincreaseValue( AttackValue );
+
+            return OverlapTest( SPELL_TYPE_INDEX.Spell_4408 , inputTarget , battle );
+        }
+
+        /// <summary>
+        /// Takes the stored bonus back off JUS_RES_SUM.
+        /// </summary>
+        public override void FinalSteal( )
+        {
+            if ( _TargetObject != null )
+            {
+                ObjectBattle battle = _TargetObject.BATTLE;
+                if ( battle != null )
+                {
+                    JUS_RES_SUM jus_Res_Sum = battle.GetJUS_RES_SUM( );
+                    if ( jus_Res_Sum != null )
+                    {
+                        jus_Res_Sum.DelincreaseValue( AttackValue );
+                    }
+                }
+            }
+        }
+
+        public override void Excute( GameObject input )
+        {
+            if ( _TargetObject != null )
+            {
+                ObjectBattle battle = _TargetObject.BATTLE;
+                if ( battle != null )
+                {
+                    JUS_RES_SUM jus_Res_Sum = battle.GetJUS_RES_SUM( );
+                    if ( jus_Res_Sum != null )
+                    {
+                        // The amount removed is the one Init added.
+                        jus_Res_Sum.DelincreaseValue( AttackValue );
+                    }
+                }
+            }
+
+            Play_EndFX( );
+        }
+    }
+}

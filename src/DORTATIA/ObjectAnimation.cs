@@ -1,0 +1,422 @@
+using UnityEngine;
+
+namespace DORTATIA
+{
+    /// <summary>
+    /// Caches animator hashes and wraps the Animator. It also swaps in an override controller so
+    /// that clips can be replaced per object at runtime.
+    /// </summary>
+    public class ObjectAnimation : MonoBehaviour
+    {
+        int[] _AniHash;
+        int[] _AniFlagHash;
+        int[] _AniTransition;
+
+        /// <summary>
+        /// These two fields hold the same hashes as the TRANSITION_IDLE_2_ATTACK1 and
+        /// TRANSITION_ATTACK1_2_IDLE entries below.
+        /// </summary>
+        int hash_IdleMove2Attack01 = Animator.StringToHash("Base Layer.IdleMove -> Attack.Attack01");
+        int hash_2Attack012IdleMove = Animator.StringToHash("Attack.Attack01 -> Base Layer.IdleMove");
+
+        public Animator anim;
+        AnimatorOverrideController overrideController;
+
+        public AnimatorStateInfo currentBaseState;
+        AnimatorTransitionInfo currentTransition;
+
+        public Animator ANIM
+        {
+            get
+            {
+                return anim;
+            }
+        }
+
+        // Use this for initialization
+        void Awake()
+        {
+            // Every hash is computed once here, so later parameter and state lookups never hash
+            // strings.
+            anim = GetComponent<Animator>();
+
+            // Only ANI_IDLE has a state hash. Every other clip reads 0, which GetStateHash returns
+            // as is.
+            _AniHash = new int[(int)ANIMAION_CLIP.ANI_MAX];
+            _AniHash[(int)ANIMAION_CLIP.ANI_SPAWN] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_IDLE] = Animator.StringToHash("Base Layer.IdleMove");
+            _AniHash[(int)ANIMAION_CLIP.ANI_ATTACK1] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_ATTACK2] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_ATTACK3] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_PRESKILL_A] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_PRESKILL_B] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_PRESKILL_C] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_SKILL_A] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_SKILL_B] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_SKILL_C] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_SKILL_D] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_SKILL_E] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_SKILL_F] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_KNOCKBACK] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_KNOCKBACK_BOUNCE] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_KNOCKBACK_STAND] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_IDLE_ACT] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_DAMAGE] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_DEATH] = 0;
+            _AniHash[(int)ANIMAION_CLIP.ANI_STUN] = 0;
+
+            // Parameter names must match the controller's parameters exactly. A name missing from
+            // the controller makes SetBool and the other setters log a warning instead of
+            // throwing.
+            _AniFlagHash = new int[(int)ANIMATION.ANIMATION_MAX];
+            _AniFlagHash[(int)ANIMATION.ANI_SKILLSLOT] = 0;
+            _AniFlagHash[(int)ANIMATION.ANI_SPEED] = Animator.StringToHash("Speed");
+            _AniFlagHash[(int)ANIMATION.ANI_ATTACK] = Animator.StringToHash("Attack");
+            _AniFlagHash[(int)ANIMATION.ANI_PRESKILL_A] = Animator.StringToHash("PreSkill_A");
+            _AniFlagHash[(int)ANIMATION.ANI_PRESKILL_B] = Animator.StringToHash("PreSkill_B");
+            _AniFlagHash[(int)ANIMATION.ANI_PRESKILL_C] = Animator.StringToHash("PreSkill_C");
+            _AniFlagHash[(int)ANIMATION.ANI_PRESKILL_D] = Animator.StringToHash("PreSkill_D");
+            _AniFlagHash[(int)ANIMATION.ANI_PRESKILL_E] = Animator.StringToHash("PreSkill_E");
+            _AniFlagHash[(int)ANIMATION.ANI_PRESKILL_F] = Animator.StringToHash("PreSkill_F");
+            _AniFlagHash[(int)ANIMATION.ANI_SKILL_A] = Animator.StringToHash("Skill_A");
+            _AniFlagHash[(int)ANIMATION.ANI_SKILL_B] = Animator.StringToHash("Skill_B");
+            _AniFlagHash[(int)ANIMATION.ANI_SKILL_C] = Animator.StringToHash("Skill_C");
+            _AniFlagHash[(int)ANIMATION.ANI_SKILL_D] = Animator.StringToHash("Skill_D");
+            _AniFlagHash[(int)ANIMATION.ANI_SKILL_E] = Animator.StringToHash("Skill_E");
+            _AniFlagHash[(int)ANIMATION.ANI_SKILL_F] = Animator.StringToHash("Skill_F");
+            _AniFlagHash[(int)ANIMATION.ANI_KNOCKBACK] = Animator.StringToHash("Knockback");
+            _AniFlagHash[(int)ANIMATION.ANI_KNOCKBACK_STAND] = Animator.StringToHash("KnockbackStand");
+            _AniFlagHash[(int)ANIMATION.ANI_KNOCKBACK_BOUNCE] = Animator.StringToHash("KnockbackBounce");
+            _AniFlagHash[(int)ANIMATION.ANI_IDLE_ACT] = Animator.StringToHash("IdleAct");
+            _AniFlagHash[(int)ANIMATION.ANI_DAMAGE] = Animator.StringToHash("Damage");
+            _AniFlagHash[(int)ANIMATION.ANI_DEATH] = Animator.StringToHash("Death");
+            _AniFlagHash[(int)ANIMATION.ANI_STUN] = Animator.StringToHash("Stun");
+            _AniFlagHash[(int)ANIMATION.ANI_ATTACK_ID] = Animator.StringToHash("AttackID");
+
+            // Each string must match Unity's transition name exactly. IsTransition compares
+            // against these values, so a mismatched name can never match.
+            _AniTransition = new int[(int)ANIMATION_TRANSITION.ANI_TRANSITION_MAX];
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_SPAWN_IDLE] = Animator.StringToHash("Base layer.Spawn -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_IDLE_2_ATTACK1] = Animator.StringToHash("Base Layer.IdleMove -> Attack.Attack01");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ATTACK1_2_IDLE] = Animator.StringToHash("Attack.Attack01 -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ATTACK2_2_IDLE] = Animator.StringToHash("Attack.Attack02 -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ATTACK3_2_IDLE] = Animator.StringToHash("Attack.Attack03 -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ATTACK1_2_ATTACK2] = Animator.StringToHash("Attack.Attack01 -> Attack.Attack02");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ATTACK2_2_ATTACK3] = Animator.StringToHash("Attack.Attack02 -> Attack.Attack03");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_DAMAGED] = Animator.StringToHash("AnyState -> Base Layer.Damage");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_DAMAGED_2_IDLE] = Animator.StringToHash("Base Layer.Damage -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_DEATH] = Animator.StringToHash("AnyState -> Base Layer.Death");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_IDLE_2_IDLEACT] = Animator.StringToHash("Base Layer.IdleMove -> Base Layer.IdleAct");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_IDLEACT_2_IDLE] = Animator.StringToHash("Base Layer.IdleAct -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_KNOCKBACKLOOP] = Animator.StringToHash("AnyState -> Knockback.KBLoop");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_KNOCKBACKBOUNCE] = Animator.StringToHash("AnyState -> Knockback.KBBounce");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_KNOCKBACK_LOOP_2_BOUNCE] = Animator.StringToHash("Knockback.KBLoop -> Knockback.KBBounce");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_KNOCKBACK_BOUNCE_2_STAND] = Animator.StringToHash("Knockback.KBBounce -> Knockback.KBStand");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_KNOCKBACK_STAND_2_IDLE] = Animator.StringToHash("Knockback.KBStand -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_PRESKILL_A] = Animator.StringToHash("AnyState -> Skill_A.PreSkill_A");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_PRESKILL_A_2_SKILL_A] = Animator.StringToHash("Skill_A.PreSkill_A -> Skill_A.Skill_A");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_SKILL_A] = Animator.StringToHash("AnyState -> Skill_A.Skill_A");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_SKILL_A_2_IDLE] = Animator.StringToHash("Skill_A.Skill_A -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_PRESKILL_B] = Animator.StringToHash("AnyState -> Skill_A.PreSkill_B");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_PRESKILL_B_2_SKILL_B] = Animator.StringToHash("Skill_A.PreSkill_B -> Skill_A.Skill_B");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_SKILL_B] = Animator.StringToHash("AnyState -> Skill_A.Skill_B");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_SKILL_B_2_IDLE] = Animator.StringToHash("Skill_B.Skill_B -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_PRESKILL_C] = Animator.StringToHash("AnyState -> Skill_A.PreSkill_C");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_PRESKILL_C_2_SKILL_C] = Animator.StringToHash("Skill_A.PreSkill_C -> Skill_A.Skill_C");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_SKILL_C] = Animator.StringToHash("AnyState -> Skill_A.Skill_C");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_SKILL_C_2_IDLE] = Animator.StringToHash("Skill_C.Skill_C -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_PRESKILL_D] = Animator.StringToHash("AnyState -> Skill_A.PreSkill_D");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_PRESKILL_D_2_SKILL_D] = Animator.StringToHash("Skill_A.PreSkill_D -> Skill_A.Skill_D");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_SKILL_D] = Animator.StringToHash("AnyState -> Skill_A.Skill_D");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_SKILL_D_2_IDLE] = Animator.StringToHash("Skill_D.Skill_D -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_PRESKILL_E] = Animator.StringToHash("AnyState -> Skill_A.PreSkill_E");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_PRESKILL_E_2_SKILL_E] = Animator.StringToHash("Skill_A.PreSkill_E -> Skill_A.Skill_E");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_SKILL_E] = Animator.StringToHash("AnyState -> Skill_A.Skill_E");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_SKILL_E_2_IDLE] = Animator.StringToHash("Skill_E.Skill_E -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_PRESKILL_F] = Animator.StringToHash("AnyState -> Skill_A.PreSkill_F");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_PRESKILL_F_2_SKILL_F] = Animator.StringToHash("Skill_A.PreSkill_F -> Skill_A.Skill_F");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_ANY_2_SKILL_F] = Animator.StringToHash("AnyState -> Skill_A.Skill_F");
+            _AniTransition[(int)ANIMATION_TRANSITION.TRANSITION_SKILL_F_2_IDLE] = Animator.StringToHash("Skill_F.Skill_F -> Base Layer.IdleMove");
+
+            // Wraps the existing controller and makes the wrapper active. SetAnimationClip can
+            // then replace clips by name while the states and transitions stay the same. This
+            // needs an Animator with a controller on the same object.
+            overrideController = new AnimatorOverrideController();
+            overrideController.runtimeAnimatorController = anim.runtimeAnimatorController;
+            anim.runtimeAnimatorController = overrideController;
+        }
+
+        // Use this for initialization
+        void Start()
+        {
+            DataManager pkDataManager = MonoSingleton<DataManager, DontDestroyable>.inst;
+        }
+
+        // SetBool
+        public void SetAnim(ANIMATION inputAni, bool inputBool = true)
+        {
+            // Unity picks the overload from the argument's type. A literal 1 calls SetInteger, and
+            // 1f calls SetFloat.
+            if (anim == null) return;
+
+            anim.SetBool(_AniFlagHash[(int)inputAni], inputBool);
+        }
+
+        // SetInteger
+        public void SetAnim(ANIMATION inputAni, int inputint = 0)
+        {
+            if (anim == null) return;
+
+            anim.SetInteger(_AniFlagHash[(int)inputAni], inputint);
+        }
+
+        // SetFloat
+        public void SetAnim(ANIMATION inputAni, float inputfloat = 1f)
+        {
+            if (anim == null) return;
+
+            anim.SetFloat(_AniFlagHash[(int)inputAni], inputfloat);
+        }
+
+        // GetBool
+        public bool GetAnimBool(ANIMATION inputAni)
+        {
+            if (anim == null) return false;
+
+            return anim.GetBool(_AniFlagHash[(int)inputAni]);
+        }
+
+        // GetInteger
+        public int GetAnimInt(ANIMATION inputAni)
+        {
+            if (anim == null) return 0;
+
+            return anim.GetInteger(_AniFlagHash[(int)inputAni]);
+        }
+
+        // GetFloat
+        public float GetAnimFloat(ANIMATION inputAni)
+        {
+            if (anim == null) return 0;
+
+            return anim.GetFloat(_AniFlagHash[(int)inputAni]);
+        }
+
+        // PlayRootMotion
+        public void PlayRootMotion(bool inputBool)
+        {
+            if (anim == null) return;
+
+            anim.applyRootMotion = inputBool;
+        }
+
+        // GetAniStateInfo
+        public AnimatorStateInfo GetAniStateInfo(int index = 0)
+        {
+            // Unlike the setters, this has no null check on anim.
+            return anim.GetCurrentAnimatorStateInfo(index);
+        }
+
+        // GetTransitionInfo
+        public AnimatorTransitionInfo GetTransitionInfo(int index = 0)
+        {
+            return anim.GetAnimatorTransitionInfo(index);
+        }
+
+        // GetStateHash
+        public int GetStateHash(ANIMAION_CLIP ani)
+        {
+            return _AniHash[(int)ani];
+        }
+
+        // GetTransitionHash
+        public int GetTransitionHash(ANIMATION_TRANSITION anitransition)
+        {
+            return _AniTransition[(int)anitransition];
+        }
+
+
+        /// <summary>
+        /// pos.ToString() is used as the original clip's name, so each ANIMAION_CLIP member must
+        /// match a clip name in the controller. A null Clip is ignored, so it never clears an
+        /// override.
+        /// </summary>
+        public void SetAnimationClip( ANIMAION_CLIP pos , AnimationClip Clip )
+        {
+            if( Clip == null )
+            {
+                return;
+            }
+            if (overrideController != null)
+            {
+                overrideController[pos.ToString()] = Clip;
+            }
+        }
+
+        /// <summary>
+        /// Linear scan over the cached transition hashes. A 0 input matches only if some entry
+        /// hashed to 0.
+        /// </summary>
+        public bool IsTransition(int inputHash)
+        {
+            foreach (int i in _AniTransition)
+            {
+                if (i == inputHash)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public float GetNormalAttackTime()
+        {
+            float time = 1.0f;
+
+            if (overrideController == null)
+            {
+                return time;
+            }
+
+            // Reads the original clip's length, not the override, so swapped clips do not change
+            // the timing. Returns 1 second only when there is no override controller.
+            AnimationClip Aniclip = GetOrignalAniClip("Attack_001");
+            time = Aniclip.length;
+
+            return time;
+        }
+
+        public float GetNormalAttackTime(NORMAL_ATTACK_SLOT slot)
+        {
+            float time = 1.0f;
+
+            if (overrideController == null)
+            {
+                return time;
+            }
+
+            AnimationClip Aniclip = GetOrignalAniClip("Attack_001");
+            // Unlisted slots keep the Attack_001 length.
+            switch (slot)
+            {
+                case NORMAL_ATTACK_SLOT.SLOT_0: Aniclip = GetOrignalAniClip("Attack_001"); break;
+                case NORMAL_ATTACK_SLOT.SLOT_1: Aniclip = GetOrignalAniClip("Attack_002"); break;
+                case NORMAL_ATTACK_SLOT.SLOT_2: Aniclip = GetOrignalAniClip("Attack_003"); break;
+            }
+
+         
+
+             time = Aniclip.length;
+             return time;
+           
+        }
+
+
+        /// <summary>
+        /// Returns 0 when the controller has no Attack_001 clip, so callers should treat 0 as
+        /// missing.
+        /// </summary>
+        public float GetFirstAttackAniTime()
+        {
+            AnimationClip attack1Clip = GetOrignalAniClip("Attack_001");
+
+            if (attack1Clip != null)
+            {
+                return attack1Clip.length;
+            }
+            else
+            {
+                return 0.0f;
+            }
+        }
+
+        public float GetSecondAttackAniTime()
+        {
+            AnimationClip attack2Clip = GetOrignalAniClip("Attack_002");
+            if (attack2Clip != null)
+            {
+                return attack2Clip.length;
+            }
+            else
+            {
+                return 0.0f;
+            }
+        }
+
+        public float GetThirdAttackAniTime()
+        {
+            AnimationClip attack3Clip = GetOrignalAniClip("Attack_003");
+            if (attack3Clip != null)
+            {
+                return attack3Clip.length;
+            }
+            else
+            {
+                return 0.0f;
+            }
+        }
+
+        /// <summary>
+        /// Matches on the original clip's name and returns the first match, or null if none. This
+        /// needs overrideController to be set.
+        /// </summary>
+        AnimationClip GetOrignalAniClip(string inputAniname)
+        {
+            AnimationClipPair[] clipPair = overrideController.clips;
+            for (int i = 0; i < clipPair.Length; i++)
+            {
+                if (clipPair[i].originalClip.name == inputAniname)
+                {
+                    return clipPair[i].originalClip;
+                }
+            }
+            return null;
+        }
+
+        public void SetAnimatorSpeed(float Speed)
+        {
+           
+            if (anim != null)
+            {
+                anim.speed = Speed;
+            }
+        }
+
+
+        /// <summary>
+        /// anistate is a state name or full path. transitionTime is the crossfade length as a
+        /// fraction of the state's length.
+        /// </summary>
+        public void SetAniState(string anistate, float transitionTime = 0f)
+        {
+            anim.CrossFade(anistate, transitionTime);
+        }
+
+        public void SetIdleState(float transitionTime = 0f)
+        {
+            anim.CrossFade("Base Layer.IdleMove", transitionTime);
+        }
+
+        /// <summary>
+        /// Total knockback time is the sum of the loop, bounce and stand clips. Example: 0.5 + 0.4
+        /// + 0.8 gives 1.7 seconds. The 3-second default applies only when there is no override
+        /// controller.
+        /// </summary>
+        public float GetKockbackTime()
+        {
+            float time = 3.0f;
+
+            if (overrideController == null)
+            {
+                return time;
+            }
+
+            AnimationClip KBLoop = GetOrignalAniClip("KBLoop_001");
+            AnimationClip KBBounce = GetOrignalAniClip("KBBounce_001");
+            AnimationClip KBStand = GetOrignalAniClip("KBStand_001");
+
+            return KBLoop.length + KBBounce.length + KBStand.length;
+        }
+
+    }
+}

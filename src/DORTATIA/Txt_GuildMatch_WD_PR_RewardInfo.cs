@@ -1,0 +1,35 @@
+namespace DORTATIA
+{
+	/// <summary>
+	/// Rank and reward text for one reward row.
+	/// </summary>
+	public class Txt_GuildMatch_WD_PR_RewardInfoData
+	{
+		public int RankReward_Index;
+		public string Rank_Txt;
+		public string Reward_Txt;
+	}
+
+	public class Txt_GuildMatch_WD_PR_RewardInfo : CSVLoader<Txt_GuildMatch_WD_PR_RewardInfoData>
+	{
+
+		public Txt_GuildMatch_WD_PR_RewardInfo() : base("Txt_GuildMatch_WD_PR_RewardInfo", "Data/BaseLoadInfo") { }
+
+		/// <summary>
+		/// Three columns, taken raw. int.Parse throws on a blank index.
+		/// </summary>
+		public override void SetData(ref string[] _stat)
+		{
+			int index = 0;
+
+			Txt_GuildMatch_WD_PR_RewardInfoData Txt_GuildMatch_WD_PR_RewardInfoData = new Txt_GuildMatch_WD_PR_RewardInfoData();
+
+			Txt_GuildMatch_WD_PR_RewardInfoData.RankReward_Index					= int.Parse(_stat[index++]);
+			Txt_GuildMatch_WD_PR_RewardInfoData.Rank_Txt				= _stat[index++];
+			Txt_GuildMatch_WD_PR_RewardInfoData.Reward_Txt				= _stat[index++];			
+			
+			// A duplicate RankReward_Index throws.
+			_dictionary.Add(Txt_GuildMatch_WD_PR_RewardInfoData.RankReward_Index, Txt_GuildMatch_WD_PR_RewardInfoData);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Packet.Data
+{
+    /// <summary>
+    /// Plain list of guild listing rows.
+    /// </summary>
+    public class GuildListDataList : List<GuildListData>
+    {
+    }
+}

@@ -1,0 +1,32 @@
+namespace Packet.Data
+{
+	/// <summary>
+	/// Skill slot update record; -1 slot means unassigned, level and count start at one.
+	/// </summary>
+	public class SkillUpdateStorageSlotJsonData
+	{
+		public SkillUpdateStorageSlotJsonData()
+		{
+			Initialize();
+		}
+
+		public int SlotId { get; set; }
+		public int ReinforcementLevel { get; set; }
+		public int Count { get; set; }
+		public int ReinforcementRewardRate { get; set; }
+		public int Level { get; set; }
+		public int Exp { get; set; }
+		public int TranscendenceStep { get; set; }
+
+		public void Initialize()
+		{
+			SlotId = -1;
+			Level = 1;
+			Count = 1;
+			ReinforcementRewardRate = 0;
+			TranscendenceStep = 0;
+			Exp = 0;
+			ReinforcementLevel = 0;
+		}
+	}
+}

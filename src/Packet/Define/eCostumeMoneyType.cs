@@ -1,0 +1,12 @@
+namespace Packet.Define
+{
+	/// <summary>
+	/// Implicitly numbered from 0, so reordering changes stored values.
+	/// </summary>
+	public enum eCostumeMoneyType
+	{
+		Cash,
+		Gold,
+		Max,
+	}
+}
