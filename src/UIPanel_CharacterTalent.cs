@@ -982,7 +982,7 @@ public class UIPanel_CharacterTalent : UIPanel
         PKTCharacterTalentResult pktRecvCharacterTalent = pkt_ as PKTCharacterTalentResult;
         switch (pktRecvCharacterTalent.ResultCode)
         {
-            case PKTCharacterTalentResult.eResultCode.SUCCESS_1:
+            case PKTCharacterTalentResult.eResultCode.SUCCEED:
                 MonoSingleton<GameManager>.inst.UpdateCash(pktRecvCharacterTalent.Cash);
                 // Both point balances are replaced from the result, so the display uses server
                 // values rather than a local subtraction.

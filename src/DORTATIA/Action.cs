@@ -5,7 +5,7 @@ namespace DORTATIA
 	/// <summary>
 	/// Base ScriptableObject for actions; zp holds the owning object.
 	/// </summary>
-	public abstract class Action : ScriptableObject {
+	public abstract class ActionBase : ScriptableObject {
 		public enum AReturn { SUCCESS = 0, FAILURE, RUNNING };
 		
 		protected BaseObject zp;

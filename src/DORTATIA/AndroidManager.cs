@@ -270,7 +270,7 @@ namespace DORTATIA
 
             switch (receivePkt.ResultCode)
             {
-                case Packet.PKTBillingTransactionRequestResult.eResultCode.SUCCESS:
+                case Packet.PKTBillingTransactionRequestResult.eResultCode.SUCCEED:
                     {
                         string ProductId = receivePkt.ProductId;
                         string transactionId = string.Format("{0}", receivePkt.TransactionId);
@@ -291,7 +291,7 @@ namespace DORTATIA
 
             switch (receivePkt.ResultCode)
             {
-                case Packet.PKTVerifyReceiptResult.eResultCode.SUCCESS:
+                case Packet.PKTVerifyReceiptResult.eResultCode.SUCCEED:
                     {
                         // Consumption happens only after the server accepts the receipt; other
                         // result codes leave the purchase unconsumed.

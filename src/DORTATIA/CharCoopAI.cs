@@ -1,5 +1,4 @@
 using UnityEngine;
-using SBattle;
 using System;
 using System.Linq;
 

@@ -4,9 +4,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
-using DORTATIA.Crypto;
-using DORTATIA.NetUtil;
-using Noah;
 
 #endregion // USING
 
@@ -487,7 +484,7 @@ namespace DORTATIA
                 // out and sends no further packet.
                 switch (pktReceive.ResultCode)
                 {
-                    case Packet.PKTChatCryptoKeyCreateResult.eResultCode.SUCCESS:
+                    case Packet.PKTChatCryptoKeyCreateResult.eResultCode.SUCCEED:
                         {
                             // Sequence: crypto key, then chat login, then guild chat login for
                             // guild members, then a retry of queued packets.
@@ -520,7 +517,7 @@ namespace DORTATIA
             {
                 switch (pktReceive.ResultCode)
                 {
-                    case Packet.PKTChatLoginResult.eResultCode.SUCCESS:
+                    case Packet.PKTChatLoginResult.eResultCode.SUCCEED:
                         {
                             IsChatLogin = true;
                             IsChatMessage = false;
@@ -576,7 +573,7 @@ namespace DORTATIA
             {
                 switch (pktReceive.ResultCode)
                 {
-                    case Packet.PKTGuildChatLoginResult.eResultCode.SUCCESS:
+                    case Packet.PKTGuildChatLoginResult.eResultCode.SUCCEED:
                         {
                             GuildChatRoomName = pktReceive.ChatRoomName;
                             

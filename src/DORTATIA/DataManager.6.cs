@@ -5,9 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using CodeStage.AntiCheat.ObscuredTypes;
-using ExitGames.Client.Photon;
-using Facebook.Unity;
-using GooglePlayGames;
 using Packet.Data;
 using Packet;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Packet;
+using Define = Packet.Define;
 using Packet.Base;
 using Packet.Data;
 

@@ -383,10 +383,10 @@ namespace DORTATIA
 		
 		#region AutoBattleManager
         /// <summary>
-        /// Both arrays have one flag per eCombatAutoActive value, below MAX, and start false.
+        /// Both arrays have one flag per STAGE_TYPE value, below Max, and start false.
         /// </summary>
-        bool[] combatAutoActiveArrayFlag = new bool[(int)eCombatAutoActive.MAX];
-        bool[] combatAutoWithSkillArrayFlag = new bool[(int)eCombatAutoActive.MAX];
+        bool[] combatAutoActiveArrayFlag = new bool[(int)STAGE_TYPE.Max];
+        bool[] combatAutoWithSkillArrayFlag = new bool[(int)STAGE_TYPE.Max];
         #endregion
 
 		#region SkillManager
@@ -507,7 +507,7 @@ namespace DORTATIA
 		/// <summary>
 		/// One flag per tutorial GUI check type, and every entry starts false.
 		/// </summary>
-		bool[] _arrTutorialGUIOpenCheck = new bool[(int)eTutorialGUIOpenCheckType.MAX];
+		bool[] _arrTutorialGUIOpenCheck = new bool[(int)eTutorial_OpenFunc.Max];
 		bool _isTutorialCutScene;
 		
 		int _tutorialSkillMaxReinforceCount;
@@ -701,9 +701,9 @@ namespace DORTATIA
 		#region StageStopPacket
 
 		/// <summary>
-		/// One flag per stage mode, indexed by eStageMode below MAX.
+		/// One flag per stage mode, indexed by eLastPlayStageType below Max.
 		/// </summary>
-		bool[] _arrIsLastPlayStage = new bool[(int)eStageMode.MAX];
+		bool[] _arrIsLastPlayStage = new bool[(int)eLastPlayStageType.Max];
 		private Packet.Define.eStageStopType _curStageStopType;
 		private eStageQuit	_curStageQuit;
 		bool _isStageStopPacket;
@@ -767,18 +767,18 @@ namespace DORTATIA
 		/// Each new-mark array is sized by its enum's MAX, so each is indexed by the matching enum
 		/// value, and every mark starts unset.
 		/// </summary>
-		bool[] _arrIsNewMark_Lobby		= new bool[(int)eNewMarkType_Lobby.MAX];
-		bool[] _arrIsNewMark_Hero		= new bool[(int)eNewMarkType_Hero.MAX];
-		bool[] _arrIsNewMark_SkillSlot	= new bool[(int)eNewMarkType_SkillSlot.MAX];
-		bool[] _arrIsNewMark_ItemTab	= new bool[(int)eNewMarkType_ItemTab.MAX];
-		bool[] _arrisNewMark_Mission	= new bool[(int)eNewMarkType_Mission.MAX];
-		bool[] _arrIsNewMark_Friend		= new bool[(int)eNewMarkType_Friend.MAX];
-		bool[] _arrIsNewMark_Post		= new bool[(int)eNewMarkType_Post.MAX];
-		bool[] _arrIsNewMark_RecordSkill = new bool[(int)eNewMarkType_RecordSkill.MAX];
-		bool[] _arrIsNewMark_RecordItem	= new bool[(int)eNewMarkType_RecordItem.MAX];
-		bool[] _arrIsNewMark_Dungeon		= new bool[(int)eNewMarkType_Dungeon.MAX];
-		bool[] _arrIsNewMark_PvP			= new bool[(int)eNewMarkType_PVP.MAX];
-		bool[] _arrIsNewMark_Guild			= new bool[(int)eNewMarkType_Guild.MAX];
+		bool[] _arrIsNewMark_Lobby		= new bool[(int)eNewMark_Lobby.Max];
+		bool[] _arrIsNewMark_Hero		= new bool[(int)eNewMark_Hero.Max];
+		bool[] _arrIsNewMark_SkillSlot	= new bool[(int)eNewMark_SkillSlot.Max];
+		bool[] _arrIsNewMark_ItemTab	= new bool[(int)eItemType.Max];
+		bool[] _arrisNewMark_Mission	= new bool[(int)Packet.DataType.eMissionType.MAX];
+		bool[] _arrIsNewMark_Friend		= new bool[(int)eNewMark_Friend.Max];
+		bool[] _arrIsNewMark_Post		= new bool[(int)eMailCategory.Max];
+		bool[] _arrIsNewMark_RecordSkill = new bool[(int)eRecordSkillSubCategory.Max];
+		bool[] _arrIsNewMark_RecordItem	= new bool[(int)eRecordItemSubCategory.Max];
+		bool[] _arrIsNewMark_Dungeon		= new bool[(int)eDungeonMain.Max];
+		bool[] _arrIsNewMark_PvP			= new bool[(int)ePvPMain.Max];
+		bool[] _arrIsNewMark_Guild			= new bool[(int)eNewMark_Guild.Max];
 
 		DateTime _dtArenaNextSeasonStartTime;
 		bool _isArenaNewRefresh;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Packet;
-using BestHTTP;
 using UnityEngine;
 using Packet.Data;
 using Packet.DataType;

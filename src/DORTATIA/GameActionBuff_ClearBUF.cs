@@ -76,7 +76,7 @@ namespace DORTATIA
 				yield break;
 			}
 			// A target immune to all debuffs gets zero duration for non-buff spells.
-			if (SpellEffectType != SPELL_EFFECT_TYPE.Buff && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
+			if (SpellEffectType != SPELL_EFFECT_TYPE.Beneficial && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
 				delayTime = 0;
 			}
 			_TargetObject.StartSpell (SPELL_INDEX, delayTime,buffKey);

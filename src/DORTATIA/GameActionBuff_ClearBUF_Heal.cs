@@ -71,7 +71,7 @@ namespace DORTATIA
 				yield break;
 			}
 			// A target with all-debuff immunity registers non-buff spells with zero duration.
-			if (SpellEffectType != SPELL_EFFECT_TYPE.Buff && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
+			if (SpellEffectType != SPELL_EFFECT_TYPE.Beneficial && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
 				delayTime = 0;
 			}
 			_TargetObject.StartSpell (SPELL_INDEX, delayTime,buffKey);

@@ -71,7 +71,7 @@ namespace DORTATIA
 				yield break;
 			}
 			// Debuff immunity here shortens the duration to zero; it does not cancel the spell.
-			if (SpellEffectType != SPELL_EFFECT_TYPE.Buff && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
+			if (SpellEffectType != SPELL_EFFECT_TYPE.Beneficial && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
 				delayTime = 0;
 			}
 			_TargetObject.StartSpell (SPELL_INDEX, delayTime,buffKey);

@@ -68,7 +68,7 @@ namespace DORTATIA
 				yield break;
 			}
 			// For non-buff spells, a target with all-debuff immunity gets zero duration.
-			if (SpellEffectType != SPELL_EFFECT_TYPE.Buff && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
+			if (SpellEffectType != SPELL_EFFECT_TYPE.Beneficial && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune) {
 				delayTime = 0;
 			}
 			_TargetObject.StartSpell (SPELL_INDEX, delayTime,buffKey);

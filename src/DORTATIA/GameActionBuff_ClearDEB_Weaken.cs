@@ -86,7 +86,7 @@ namespace DORTATIA
 
             // A spell with an effect type, cast on a target immune to all debuffs, runs with zero
             // delay.
-            if (SpellEffectType != SpellEffectType.None && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune)
+            if (SpellEffectType != SPELL_EFFECT_TYPE.Beneficial && _TargetObject.AllDebuffImmune == ALL_DEBUFF_IMMUNE.Immune)
             {
                 delayTime = 0f;
             }

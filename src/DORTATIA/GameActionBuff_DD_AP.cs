@@ -51,7 +51,7 @@ namespace DORTATIA
 
             CRI_DMG_Ratio resultCriDamageRatio;
             // Normal attacks use their own critical calculation.
-            if (SkillAttribute == BUFF_SKILL_ATTRIBUTE.NormalAttack)
+            if (SkillAttribute == SKILL_ATTRIBUTE.NormalAttack)
             {
                 resultCriDamageRatio = objectBattle.GetDamageFinalCriForNormalAttack(resultDamageDef);
             }

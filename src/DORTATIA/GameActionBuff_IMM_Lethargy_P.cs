@@ -3,7 +3,6 @@ using System.Reflection.Emit;
 
 using UnityEngine;
 using UnityEngine.UI;
-using DEF;
 
 namespace DORTATIA
 {

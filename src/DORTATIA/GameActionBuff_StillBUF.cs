@@ -126,7 +126,7 @@ namespace DORTATIA
 				yield break;
 			}
 			
-			if(SpellEffectType != SPELL_EFFECT_TYPE_INDEX.Type_0)
+			if(SpellEffectType != SPELL_EFFECT_TYPE.Beneficial)
 			{
 				// A target immune to all debuffs gets a zero duration for any spell of a non-zero
 				// effect type.

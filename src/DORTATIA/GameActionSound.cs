@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.DataType;
 
 namespace DORTATIA

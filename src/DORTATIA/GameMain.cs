@@ -89,7 +89,7 @@ namespace DORTATIA
 
 			Packet.PKTGameDataCheckResult.eResultCode result = pktRcv.ResultCode;
 			// A failure code is deliberately ignored, and the game keeps going either way.
-			if (result != Packet.PKTGameDataCheckResult.eResultCode.SUCCESS)
+			if (result != Packet.PKTGameDataCheckResult.eResultCode.SUCCEED)
 			{
 				//에러없이 게임이 진행 된다면 당연히 성공이겠지.. 당연히 체크사항이 아니니 굳이 예외처리를 하지 않는다
 			}

@@ -8,7 +8,6 @@ using VELDANIA;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Xml;
 using System.Linq;
-using LandaTor;
 using Packet;
 
 namespace DORTATIA

@@ -8,7 +8,7 @@ namespace DORTATIA
 	/// Base for timed actions. delayTime counts down in Run; once it reaches zero Excute runs once
 	/// and Run returns false to remove the action.
 	/// </summary>
-	public abstract class IGameAction : Action
+	public abstract class IGameAction : ActionBase
 	{
 		public SPELL_TYPE_INDEX INDEX { get; set; }
 

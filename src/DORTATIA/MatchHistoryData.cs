@@ -43,7 +43,7 @@ namespace DORTATIA
             {
                 // sUserData is a struct, so this returns a copy; changing it does not alter the
                 // stored entry.
-                return _arrUserData[(int)GUILDMATCHUP_TARGET_TYPE.ATTACK];
+                return _arrUserData[(int)eStrategy.Attack];
             }
 
             private set
@@ -56,7 +56,7 @@ namespace DORTATIA
         {
             get
             {
-                return _arrUserData[(int)GUILDMATCHUP_TARGET_TYPE.DEFENCE];
+                return _arrUserData[(int)eStrategy.Defence];
             }
 
             private set
@@ -74,12 +74,12 @@ namespace DORTATIA
         {
             // Indexing the array element directly lets SetUp modify the stored struct in place;
             // calling it through the property would only change a copy.
-            _arrUserData[(int)GUILDMATCHUP_TARGET_TYPE.ATTACK].SetUp(userData_);
+            _arrUserData[(int)eStrategy.Attack].SetUp(userData_);
         }
 
         public void SetDefenderUserData(GuildMatchUpHistorySummaryData userData_)
         {
-            _arrUserData[(int)GUILDMATCHUP_TARGET_TYPE.DEFENCE].SetUp(userData_);
+            _arrUserData[(int)eStrategy.Defence].SetUp(userData_);
         }
 
         /// <summary>

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ClientCommon;
 using Packet.DataType;
-using GlobalDefine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.UI;
 
@@ -427,9 +425,9 @@ namespace DORTATIA
             if (PROCESS == null)
                 return false;
 
-            // A move is refused while the current sequence block is at or above Move in the
-            // PROCESS_STATE ordering. This relies on the declaration order of that enum.
-            if (PROCESS.GetCurrentSequenceBlockType() >= PROCESS_STATE.Move)
+            // A move is refused while the current sequence block is at or above Normal in the
+            // OBJECT_STATE ordering. This relies on the declaration order of that enum.
+            if (PROCESS.GetCurrentSequenceBlockType() >= OBJECT_STATE.Normal)
                 return false;
 
             CLICK_POS = pos;
@@ -457,9 +455,9 @@ namespace DORTATIA
                 return false;
             }
 
-            // Skills are refused while the current block ranks at or above Play_Animation2. As
+            // Skills are refused while the current block ranks at or above Battle. As
             // with StartMove, this depends on the enum's order.
-            if (PROCESS.GetCurrentSequenceBlockType() >= PROCESS_STATE.Play_Animation2)
+            if (PROCESS.GetCurrentSequenceBlockType() >= OBJECT_STATE.Battle)
                 return false;
 
             if (this.aspBase.HP <= 0)
@@ -594,9 +592,9 @@ namespace DORTATIA
             if (PROCESS == null)
                 return;
 
-            // The queue is cleared only when the current block ranks below Stun, so a
+            // The queue is cleared only when the current block ranks below ReAction, so a
             // higher-priority block keeps running.
-            if (PROCESS.GetCurrentSequenceBlockType() < PROCESS_STATE.Stun)
+            if (PROCESS.GetCurrentSequenceBlockType() < OBJECT_STATE.ReAction)
                 PROCESS.ClearSequenceGameAction();
 
             // When updating, only an active ReAction block that holds a stun action is refreshed.

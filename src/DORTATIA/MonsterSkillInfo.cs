@@ -1,5 +1,4 @@
 using Packet.DataType;
-using UIDefine;
 using UnityEngine;
 
 namespace DORTATIA

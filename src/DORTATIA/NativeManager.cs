@@ -1,13 +1,12 @@
 using UnityEngine;
 using System;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Base;
 using System.Collections.Generic;
-using SmartLocalization;
 using System.Linq;
 using JsonFx.Json;
 using Facebook;
-using Holoville.HOTween;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace DORTATIA

@@ -305,7 +305,7 @@ namespace DORTATIA
 
             switch (receivePkt.ResultCode)
             {
-                case Packet.PKTBillingTransactionRequestResult.eResultCode.SUCCESS:
+                case Packet.PKTBillingTransactionRequestResult.eResultCode.SUCCEED:
                     {
                         CrtProductID = receivePkt.ProductId;
                         // The server transaction id becomes the developer payload, which later
@@ -348,7 +348,7 @@ namespace DORTATIA
         {
             Packet.PKTCustomGoodsBuyResult receivePkt = (Packet.PKTCustomGoodsBuyResult)pkt_;
 
-            if (receivePkt.ResultCode == Packet.PKTCustomGoodsBuyResult.eResultCode.SUCCESS)
+            if (receivePkt.ResultCode == Packet.PKTCustomGoodsBuyResult.eResultCode.SUCCEED)
             {
                 // The saved ids are cleared before consuming, so a later Buy_InApp_Item starts a
                 // new purchase instead of restoring.

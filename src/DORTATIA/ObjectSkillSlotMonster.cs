@@ -593,7 +593,7 @@ namespace DORTATIA
                 // The base cooldown is converted here so it can be compared with the elapsed
                 // Time.time seconds. The add and reduce entries are stored already converted, so
                 // they can be summed directly.
-                fBaseCoolTime = (float)pMonsterAttackSlot.Value.Cooltime * WMSkillDefine.CHANGE_CONVERT_MILLI2SECOND;
+                fBaseCoolTime = (float)pMonsterAttackSlot.Value.Cooltime * MONSTER_VALUE.REVERSE_TIME_VALUE;
 
                 for (int i = 0; i < pMonsterAttackSlot.Value.AddTimeList.Count; i++) {
                     if (pMonsterAttackSlot.Value.AddTimeList[i] == null)
@@ -646,7 +646,7 @@ namespace DORTATIA
                         }
                     }
                     if (bAlreadyAdd == false) {
-                        Push_AddTime_Slot(pMonsterAttackSlot.Value.Slot, SpellIndex, (fMilliTime * WMSkillDefine.CHANGE_CONVERT_MILLI2SECOND));
+                        Push_AddTime_Slot(pMonsterAttackSlot.Value.Slot, SpellIndex, (fMilliTime * MONSTER_VALUE.REVERSE_TIME_VALUE));
                     }
                 }
             } // foreach
@@ -683,7 +683,7 @@ namespace DORTATIA
                 float fReduceTime = 0.0f;
 
                 fCurrentTime = UnityEngine.Time.time - pMonsterAttackSlot.Value.fStartSkilltime;
-                fBaseCoolTime = (float)pMonsterAttackSlot.Value.Cooltime * WMSkillDefine.CHANGE_CONVERT_MILLI2SECOND;
+                fBaseCoolTime = (float)pMonsterAttackSlot.Value.Cooltime * MONSTER_VALUE.REVERSE_TIME_VALUE;
 
                 for (int i = 0; i < pMonsterAttackSlot.Value.AddTimeList.Count; i++) {
                     if (pMonsterAttackSlot.Value.AddTimeList[i] == null)
@@ -730,7 +730,7 @@ namespace DORTATIA
                         }
                     }
                     if (bAlreadyAdd == false) {
-                        Push_ReduceTime_Slot(pMonsterAttackSlot.Value.Slot, SpellIndex, (fMilliTime * WMSkillDefine.CHANGE_CONVERT_MILLI2SECOND));
+                        Push_ReduceTime_Slot(pMonsterAttackSlot.Value.Slot, SpellIndex, (fMilliTime * MONSTER_VALUE.REVERSE_TIME_VALUE));
                     }
                 }
             } // foreach
@@ -941,7 +941,7 @@ namespace DORTATIA
 
                 fTime = UnityEngine.Time.time;
                 fStartTime = (float)pMonsterAttackSlot.Value.fStartSkilltime;
-                fCoolTime = (float)pMonsterAttackSlot.Value.Cooltime * WMSkillDefine.CHANGE_CONVERT_MILLI2SECOND;
+                fCoolTime = (float)pMonsterAttackSlot.Value.Cooltime * MONSTER_VALUE.REVERSE_TIME_VALUE;
 
                 for (int i = 0; i < pMonsterAttackSlot.Value.AddTimeList.Count; i++) {
                     if (pMonsterAttackSlot.Value.AddTimeList[i] == null)

@@ -297,7 +297,7 @@ namespace DORTATIA
 		// beldetix 스토어 리뷰 팝업
 		public void Open_ReviewPopup (StageInfoData _curData)
 		{
-			if (_curData.Stage_Type != eStageType.main)
+			if (_curData.Stage_Type != STAGE_TYPE.Adventure)
 				return;
 			 
 			if (_curData.Stage_Index == 116)

@@ -2,8 +2,6 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
-using Common;
-using CommonSpace;
 
 using DORTATIA;
 

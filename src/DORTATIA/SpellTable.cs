@@ -1,5 +1,3 @@
-using GameDataAccess;
-using WMData.JsonValue;
 
 namespace DORTATIA
 {

@@ -1,4 +1,3 @@
-using Rijndael;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
@@ -12,9 +11,8 @@ using System.Net.Sockets;
 using Packet.Define;
 using Packet.Data;
 using Packet.DataType;
-using DataType;
-using Define;
-using WaitTimeDefine;
+using DataType = Packet.DataType;
+using Define = Packet.Define;
 
 namespace DORTATIA
 {

@@ -6,8 +6,6 @@ namespace DORTATIA
     using System;
     using UnityEngine;
     using UnityEngine.UI;
-    using Wm;
-    using Wm.Const;
 
     /// <summary>
     /// Arena leaderboard row: player, guild, rank and score, with a button that opens the listed
@@ -215,7 +213,7 @@ namespace DORTATIA
         {
             PKTFriendVisitResult result = (PKTFriendVisitResult)pkt_;
             PKTFriendVisitResult.eResultCode resultCode = result.ResultCode;
-            if (resultCode == PKTFriendVisitResult.eResultCode.ERROR_SUCCESS)
+            if (resultCode == PKTFriendVisitResult.eResultCode.SUCCEED)
             {
                 // The visit data is stored before the visit panel opens, so that panel can read
                 // it.

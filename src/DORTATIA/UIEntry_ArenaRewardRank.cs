@@ -2,8 +2,6 @@ namespace DORTATIA
 {
     using UnityEngine;
     using UnityEngine.UI;
-    using Wm;
-    using Wm.Const;
 
     /// <summary>
     /// Arena reward row: rank icon, reward icon, rank text and reward text for one reward tier.

@@ -1,6 +1,5 @@
 namespace DORTATIA
 {
-	using Cs;
 	using Packet;
 	using Packet.Base;
 	using System;

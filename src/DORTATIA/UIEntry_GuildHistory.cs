@@ -284,7 +284,7 @@ namespace DORTATIA
 			{
 				// On success the visit data is built from the row's stored name and account, then
 				// the visit panel opens.
-				case Packet.PKTFriendVisitResult.eResultCode.SUCCESS:
+				case Packet.PKTFriendVisitResult.eResultCode.SUCCEED:
 				{	// Visit 성공  
 					long		_accountSN	= _GuildHistoryData.ACCOUNT_SN;
 					string		_nickName	= _GuildHistoryData.NICKNAME;

@@ -139,7 +139,7 @@ namespace DORTATIA
             {
                 // On success the result packet is handed to the guild visit panel; any other code
                 // shows an error popup.
-                case PKTGuildVisitResult.eResultCode.OK:                    
+                case PKTGuildVisitResult.eResultCode.SUCCEED:                    
                     MonoSingleton<UIManager>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.GuildVisit, true, packet);                    
                     break;
 

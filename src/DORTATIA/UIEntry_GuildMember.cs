@@ -281,7 +281,7 @@ namespace DORTATIA
 			{
 				// On success the visit data is built from the member's stored name and account,
 				// then the visit panel opens.
-				case Packet.PKTFriendVisitResult.eResultCode.SUCCESS:
+				case Packet.PKTFriendVisitResult.eResultCode.SUCCEED:
 				{	// Visit 성공  
 					long		_accountSN	= _GuildMemberData.ACCOUNT_SN;
 					string		_nickName	= _GuildMemberData.NICKNAME;

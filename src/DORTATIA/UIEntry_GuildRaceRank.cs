@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using Packet.Data;
-using ValvoTo;
 
 namespace DORTATIA
 {
@@ -272,7 +271,7 @@ namespace DORTATIA
 
             switch (Recv.ResultCode)
             {
-                case Packet.PKTFriendVisitResult.eResultCode.SUCCESS:
+                case Packet.PKTFriendVisitResult.eResultCode.SUCCEED:
                 {
                     // The visit data is stored before the visit panel opens, so the panel has the
                     // reply to read.
@@ -314,7 +313,7 @@ namespace DORTATIA
 
             switch (recv.ResultCode)
             {
-                case Packet.PKTGuildVisitResult.eResultCode.SUCCESS:
+                case Packet.PKTGuildVisitResult.eResultCode.SUCCEED:
                     // The reply is passed straight to the guild visit panel as an open argument.
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.GuildVisit, true, recv);
                     break;

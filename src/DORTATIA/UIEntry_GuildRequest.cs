@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using WMD;
 using Packet;
 using Packet.Base;
 using Packet.Data;
@@ -62,14 +61,14 @@ namespace DORTATIA
 
             this.GetComponent<Button>().AddEvent(OnClick_BtnSelect);
 
-            // Indexed by eGuildRequestStateIcon, so Join, FreeJoin and Cancel must each be
+            // Indexed by eGuildRequestBtnState, so Join, FreeJoin and Cancel must each be
             // assigned below. The registration loop dereferences every slot, so any enum value
             // below Max without a button here throws in Awake.
-            _UIData.arrBtnState = new Button[(int)eGuildRequestStateIcon.Max];
+            _UIData.arrBtnState = new Button[(int)eGuildRequestBtnState.Max];
 
-            _UIData.arrBtnState[(int)eGuildRequestStateIcon.Join] = Find("Button_Join").GetComponent<Button>();
-            _UIData.arrBtnState[(int)eGuildRequestStateIcon.FreeJoin] = Find("Button_FreeJoin").GetComponent<Button>();
-            _UIData.arrBtnState[(int)eGuildRequestStateIcon.Cancel] = Find("Button_Cancel").GetComponent<Button>();
+            _UIData.arrBtnState[(int)eGuildRequestBtnState.Join] = Find("Button_Join").GetComponent<Button>();
+            _UIData.arrBtnState[(int)eGuildRequestBtnState.FreeJoin] = Find("Button_FreeJoin").GetComponent<Button>();
+            _UIData.arrBtnState[(int)eGuildRequestBtnState.Cancel] = Find("Button_Cancel").GetComponent<Button>();
 
             for (int i = 0; i < _UIData.arrBtnState.Length; i++)
             {
@@ -215,9 +214,9 @@ namespace DORTATIA
         {
             if (_eGuildRequest == eGuildRequest.Request)
             {
-                for (int i = 0; i < (int)eGuildRequestStateIcon.Max; i++)
+                for (int i = 0; i < (int)eGuildRequestBtnState.Max; i++)
                 {
-                    bool isSet = i == (int)eGuildRequestStateIcon.Cancel;
+                    bool isSet = i == (int)eGuildRequestBtnState.Cancel;
 
                     _UIData.arrBtnState[i].gameObject.SetActive(isSet);
                 }
@@ -226,18 +225,18 @@ namespace DORTATIA
             {
                 if (isFreeJoin_ == false)
                 {
-                    for (int i = 0; i < (int)eGuildRequestStateIcon.Max; i++)
+                    for (int i = 0; i < (int)eGuildRequestBtnState.Max; i++)
                     {
-                        bool isSet = i == (int)eGuildRequestStateIcon.Join;
+                        bool isSet = i == (int)eGuildRequestBtnState.Join;
 
                         _UIData.arrBtnState[i].gameObject.SetActive(isSet);
                     }
                 }
                 else
                 {
-                    for (int i = 0; i < (int)eGuildRequestStateIcon.Max; i++)
+                    for (int i = 0; i < (int)eGuildRequestBtnState.Max; i++)
                     {
-                        bool isSet = i == (int)eGuildRequestStateIcon.FreeJoin;
+                        bool isSet = i == (int)eGuildRequestBtnState.FreeJoin;
 
                         _UIData.arrBtnState[i].gameObject.SetActive(isSet);
                     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WMD;
 using Packet;
 using Packet.Base;
 using Packet.Data;

@@ -79,7 +79,7 @@ namespace DORTATIA
             var ResultCode = recvPkt.ResultCode;
             switch (ResultCode)
             {
-                case Packet.PKTRecordRewardReceiveResult.eResultCode.SUCCESS:
+                case Packet.PKTRecordRewardReceiveResult.eResultCode.SUCCEED:
                     {
                         // On success the message is shown first; then the mail list is replaced,
                         // the group data updated, and the points and buttons on the popup redrawn

@@ -210,7 +210,7 @@ namespace DORTATIA
             var ResultCode = recvPkt.ResultCode;
             switch (ResultCode)
             {
-                case Packet.PKTRecordRewardReceiveResult.eResultCode.SUCCESS:
+                case Packet.PKTRecordRewardReceiveResult.eResultCode.SUCCEED:
                     {
                         // The data is updated before UpdateButton, so the button reads the new
                         // receivable and complete flags.

@@ -2,7 +2,6 @@ using System.Collections;
 using Packet;
 using Packet.Data;
 using Packet.DataType;
-using Packet.Item;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,7 @@ using Packet.Define;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using static DataManager;
+using static DORTATIA.DataManager;
 
 namespace DORTATIA
 {
@@ -96,7 +96,7 @@ namespace DORTATIA
             if (Data == null)
                 return;
 
-            string key = Convert.ToString((int)eStageType.Story);
+            string key = Convert.ToString((int)eStageType.StoryDungeon);
             if (Data.DataMap.ContainsKey(key))
             {
                 StageClearOpenData stageClearOpenData = Data.DataMap[key];

@@ -1306,7 +1306,7 @@ namespace DORTATIA
             PKTCustomShopSynCheckResult.eResultCode resultCode = packet.ResultCode;
             // On failure the server's result popup is shown, the sync time is not stored, and the
             // shop does not open.
-            if (resultCode != PKTCustomShopSynCheckResult.eResultCode.SUCC)
+            if (resultCode != PKTCustomShopSynCheckResult.eResultCode.SUCCEED)
             {
                 CurCanvas.ShowOneButtonPopup(packet, packet.ResultCode);
                 return;
@@ -1342,7 +1342,7 @@ namespace DORTATIA
             PKTCustomShopOpenResult packet = (PKTCustomShopOpenResult)pkt_;
 
             PKTCustomShopOpenResult.eResultCode resultCode = packet.ResultCode;
-            if (resultCode != PKTCustomShopOpenResult.eResultCode.SUCC)
+            if (resultCode != PKTCustomShopOpenResult.eResultCode.SUCCEED)
             {
                 CurCanvas.ShowOneButtonPopup(packet, packet.ResultCode);
                 return;

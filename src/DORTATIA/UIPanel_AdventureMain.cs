@@ -704,7 +704,7 @@ namespace DORTATIA
 
             switch (recvPacket.ResultCode)
             {
-            case PKTStoryGridRewardReceiveResult.eResultCode.SUCCESS:
+            case PKTStoryGridRewardReceiveResult.eResultCode.SUCCEED:
                 // A story seen before goes straight to replay. Otherwise the reward arrives as
                 // mail and the chapter moves to the Story state, ready to be watched.
                 if(recvPacket.StoryGridComplete.SawStory == true)

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Define;
+using Define = Packet.Define;
 using Packet.DataType;
 
 namespace DORTATIA
@@ -87,13 +87,13 @@ namespace DORTATIA
             // exactly two entries.
             _arrCharUI = new sCharUI[2];
 
-            _arrCharUI[(int)eTargetType.MY]._imgCharIcon = Find<Image>("Panel_Player/Image_CharacterCostume");
-            _arrCharUI[(int)eTargetType.MY]._imgGrade = Find<Image>("Panel_Player/Image_Rank");
-            _arrCharUI[(int)eTargetType.MY]._txtName = Find<Text>("Panel_Player/Text_AccountName");
-            _arrCharUI[(int)eTargetType.MY]._txtLevel = Find<Text>("Panel_Player/Text_AccountLevel");
-            _arrCharUI[(int)eTargetType.MY]._txtHP = Find<Text>("Panel_Player/Slider_CharacterHP/Text_CharacterHPValue");
-            _arrCharUI[(int)eTargetType.MY]._sldHP = Find<Slider>("Panel_Player/Slider_CharacterHP");
-            _arrCharUI[(int)eTargetType.MY]._listSpellInfo = new List<cSpellInfo>();
+            _arrCharUI[(int)eTargetType.Player]._imgCharIcon = Find<Image>("Panel_Player/Image_CharacterCostume");
+            _arrCharUI[(int)eTargetType.Player]._imgGrade = Find<Image>("Panel_Player/Image_Rank");
+            _arrCharUI[(int)eTargetType.Player]._txtName = Find<Text>("Panel_Player/Text_AccountName");
+            _arrCharUI[(int)eTargetType.Player]._txtLevel = Find<Text>("Panel_Player/Text_AccountLevel");
+            _arrCharUI[(int)eTargetType.Player]._txtHP = Find<Text>("Panel_Player/Slider_CharacterHP/Text_CharacterHPValue");
+            _arrCharUI[(int)eTargetType.Player]._sldHP = Find<Slider>("Panel_Player/Slider_CharacterHP");
+            _arrCharUI[(int)eTargetType.Player]._listSpellInfo = new List<cSpellInfo>();
             for (int i = 0; i < Const.ARENA_BUFF_ICON_COUNT; i++)
             {
                 cSpellInfo addSpellInfo = new cSpellInfo();
@@ -103,16 +103,16 @@ namespace DORTATIA
                 // false, so SetSpell treats the slot as free.
                 addSpellInfo._imgIcon.gameObject.Hide();
                 addSpellInfo._index = i;
-                _arrCharUI[(int)eTargetType.MY]._listSpellInfo.Add(addSpellInfo);
+                _arrCharUI[(int)eTargetType.Player]._listSpellInfo.Add(addSpellInfo);
             }
 
-            _arrCharUI[(int)eTargetType.ENEMY]._imgCharIcon = Find<Image>("Panel_PlayerEnemy/Image_CharacterCostume");
-            _arrCharUI[(int)eTargetType.ENEMY]._imgGrade = Find<Image>("Panel_PlayerEnemy/Image_Rank");
-            _arrCharUI[(int)eTargetType.ENEMY]._txtName = Find<Text>("Panel_PlayerEnemy/Text_AccountName");
-            _arrCharUI[(int)eTargetType.ENEMY]._txtLevel = Find<Text>("Panel_PlayerEnemy/Text_AccountLevel");
-            _arrCharUI[(int)eTargetType.ENEMY]._txtHP = Find<Text>("Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue");
-            _arrCharUI[(int)eTargetType.ENEMY]._sldHP = Find<Slider>("Panel_PlayerEnemy/Slider_CharacterHP");
-            _arrCharUI[(int)eTargetType.ENEMY]._listSpellInfo = new List<cSpellInfo>();
+            _arrCharUI[(int)eTargetType.Opponent]._imgCharIcon = Find<Image>("Panel_PlayerEnemy/Image_CharacterCostume");
+            _arrCharUI[(int)eTargetType.Opponent]._imgGrade = Find<Image>("Panel_PlayerEnemy/Image_Rank");
+            _arrCharUI[(int)eTargetType.Opponent]._txtName = Find<Text>("Panel_PlayerEnemy/Text_AccountName");
+            _arrCharUI[(int)eTargetType.Opponent]._txtLevel = Find<Text>("Panel_PlayerEnemy/Text_AccountLevel");
+            _arrCharUI[(int)eTargetType.Opponent]._txtHP = Find<Text>("Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue");
+            _arrCharUI[(int)eTargetType.Opponent]._sldHP = Find<Slider>("Panel_PlayerEnemy/Slider_CharacterHP");
+            _arrCharUI[(int)eTargetType.Opponent]._listSpellInfo = new List<cSpellInfo>();
             for (int i = 0; i < Const.ARENA_BUFF_ICON_COUNT; i++)
             {
                 cSpellInfo addSpellInfo = new cSpellInfo();
@@ -120,7 +120,7 @@ namespace DORTATIA
                 addSpellInfo._imgIcon = Find<Image>(path);
                 addSpellInfo._imgIcon.gameObject.Hide();
                 addSpellInfo._index = i;
-                _arrCharUI[(int)eTargetType.ENEMY]._listSpellInfo.Add(addSpellInfo);
+                _arrCharUI[(int)eTargetType.Opponent]._listSpellInfo.Add(addSpellInfo);
             }
 
             _stageUI._txtTime = Find<Text>("Panel_Top/Panel_Time/Text_Time");
@@ -153,15 +153,15 @@ namespace DORTATIA
             _curChatToolTip._tmContent.GetComponent<Button>().AddEvent(OnClick_BtnChatToolTip);
 
             _curChatToolTip._tmContent.gameObject.Hide();
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.NICKNAME]
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName]
                 = _curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_NickName");
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST]
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst]
                 = _curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_MessageFirst");
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST]
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst]
                 = _curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_LinkFirst");
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST]
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast]
                 = _curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_LinkLast");
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST]
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast]
                 = _curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_MessageLast");
             _curChatToolTip._imgGrade = _curChatToolTip._tmContent.Find<Image>("Content/UI_Entry_Chat/Image_Grade");
 
@@ -573,60 +573,60 @@ namespace DORTATIA
 
         void SetChatToolTipColor(Color[] arrColor_)
         {
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.NICKNAME].color
-                = arrColor_[(int)eChatToolTipPosition.NICKNAME];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].color
+                = arrColor_[(int)eChatMsg.NickName];
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST].color
-                = arrColor_[(int)eChatToolTipPosition.MESSAGE_FIRST];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].color
+                = arrColor_[(int)eChatMsg.MessageFirst];
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST].color
-                = arrColor_[(int)eChatToolTipPosition.LINK_FIRST];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].color
+                = arrColor_[(int)eChatMsg.LinkFirst];
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST].color
-                = arrColor_[(int)eChatToolTipPosition.LINK_LAST];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].color
+                = arrColor_[(int)eChatMsg.LinkLast];
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST].color
-                = arrColor_[(int)eChatToolTipPosition.MESSAGE_LAST];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].color
+                = arrColor_[(int)eChatMsg.MessageLast];
         }
 
         void SetChatToolTipText(string[] arrMessage_)
         {
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.NICKNAME].text
-                = arrMessage_[(int)eChatToolTipPosition.NICKNAME];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].text
+                = arrMessage_[(int)eChatMsg.NickName];
 
             // 슬라이싱 때메 순서 배치 달라짐
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST].text
-                = arrMessage_[(int)eChatToolTipPosition.MESSAGE_FIRST];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST].text
-                = arrMessage_[(int)eChatToolTipPosition.LINK_FIRST];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST].text
-                = arrMessage_[(int)eChatToolTipPosition.LINK_LAST];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST].text
-                = arrMessage_[(int)eChatToolTipPosition.MESSAGE_LAST];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].text
+                = arrMessage_[(int)eChatMsg.MessageFirst];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].text
+                = arrMessage_[(int)eChatMsg.LinkFirst];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].text
+                = arrMessage_[(int)eChatMsg.LinkLast];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].text
+                = arrMessage_[(int)eChatMsg.MessageLast];
         }
 
         void SetChatToolTipWidth(float[] arrWidth_)
         {
-            float height = _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.NICKNAME]
+            float height = _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName]
                                                       .rectTransform.rect.height;
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.NICKNAME].rectTransform.sizeDelta
-                = new Vector2(arrWidth_[(int)eChatToolTipPosition.NICKNAME], height);
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].rectTransform.sizeDelta
+                = new Vector2(arrWidth_[(int)eChatMsg.NickName], height);
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST].rectTransform.sizeDelta
-                = new Vector2(arrWidth_[(int)eChatToolTipPosition.MESSAGE_FIRST], height);
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].rectTransform.sizeDelta
+                = new Vector2(arrWidth_[(int)eChatMsg.MessageFirst], height);
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST].rectTransform.sizeDelta
-                = new Vector2(arrWidth_[(int)eChatToolTipPosition.LINK_FIRST], height);
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].rectTransform.sizeDelta
+                = new Vector2(arrWidth_[(int)eChatMsg.LinkFirst], height);
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST].rectTransform.sizeDelta
-                = new Vector2(arrWidth_[(int)eChatToolTipPosition.LINK_LAST], height);
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].rectTransform.sizeDelta
+                = new Vector2(arrWidth_[(int)eChatMsg.LinkLast], height);
 
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST].rectTransform.sizeDelta
-                = new Vector2(arrWidth_[(int)eChatToolTipPosition.MESSAGE_LAST], height);
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].rectTransform.sizeDelta
+                = new Vector2(arrWidth_[(int)eChatMsg.MessageLast], height);
 
             //글자가 너무 길다면 줄인다.
-            Text curMessage = _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST];
+            Text curMessage = _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst];
             string messageStr = curMessage.text;
             curMessage.text = string.Empty;
 
@@ -643,39 +643,39 @@ namespace DORTATIA
 
         void SetChatToolTipPos(float[] arrPosX_)
         {
-            Vector3 curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.NICKNAME]
+            Vector3 curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName]
                                                      .rectTransform.anchoredPosition3D;
 
-            curPos.x = arrPosX_[(int)eChatToolTipPosition.NICKNAME];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.NICKNAME].rectTransform.anchoredPosition3D
+            curPos.x = arrPosX_[(int)eChatMsg.NickName];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].rectTransform.anchoredPosition3D
                 = curPos;
 
-            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST]
+            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst]
                                    .rectTransform.anchoredPosition3D;
 
-            curPos.x = arrPosX_[(int)eChatToolTipPosition.MESSAGE_FIRST];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST].rectTransform.anchoredPosition3D
+            curPos.x = arrPosX_[(int)eChatMsg.MessageFirst];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].rectTransform.anchoredPosition3D
                 = curPos;
 
-            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST]
+            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst]
                                    .rectTransform.anchoredPosition3D;
 
-            curPos.x = arrPosX_[(int)eChatToolTipPosition.LINK_FIRST];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST].rectTransform.anchoredPosition3D
+            curPos.x = arrPosX_[(int)eChatMsg.LinkFirst];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].rectTransform.anchoredPosition3D
                 = curPos;
 
-            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST]
+            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast]
                                    .rectTransform.anchoredPosition3D;
 
-            curPos.x = arrPosX_[(int)eChatToolTipPosition.LINK_LAST];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST].rectTransform.anchoredPosition3D
+            curPos.x = arrPosX_[(int)eChatMsg.LinkLast];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].rectTransform.anchoredPosition3D
                 = curPos;
 
-            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST]
+            curPos = _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast]
                                    .rectTransform.anchoredPosition3D;
 
-            curPos.x = arrPosX_[(int)eChatToolTipPosition.MESSAGE_LAST];
-            _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST].rectTransform.anchoredPosition3D
+            curPos.x = arrPosX_[(int)eChatMsg.MessageLast];
+            _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].rectTransform.anchoredPosition3D
                 = curPos;
         }
 
@@ -695,26 +695,26 @@ namespace DORTATIA
         {
             if (eChatMessageType.Link == type_)//링크
             {
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST].gameObject.Show();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST].gameObject.Show();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST].gameObject.Show();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST].gameObject.Show();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].gameObject.Show();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].gameObject.Show();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].gameObject.Show();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].gameObject.Show();
                 _curChatToolTip._imgGrade.gameObject.Show();
             }
             else if (eChatMessageType.Notice == type_)//공지(우리에겐 없지만)
             {
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST].gameObject.Hide();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST].gameObject.Hide();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST].gameObject.Hide();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST].gameObject.Hide();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].gameObject.Hide();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].gameObject.Hide();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].gameObject.Hide();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].gameObject.Hide();
                 _curChatToolTip._imgGrade.gameObject.Hide();
             }
             else//일반
             {
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_FIRST].gameObject.Show();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_FIRST].gameObject.Hide();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.LINK_LAST].gameObject.Hide();
-                _curChatToolTip._arrTxtChatMsg[(int)eChatToolTipPosition.MESSAGE_LAST].gameObject.Hide();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].gameObject.Show();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].gameObject.Hide();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].gameObject.Hide();
+                _curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].gameObject.Hide();
                 _curChatToolTip._imgGrade.gameObject.Hide();
             }
         }

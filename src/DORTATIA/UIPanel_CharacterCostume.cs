@@ -523,7 +523,7 @@ namespace DORTATIA
 					break;
 				#endregion
 				#region 성공
-				case PKTCostumeChangeResult.eResultCode.REQUEST_SUCCESS:
+				case PKTCostumeChangeResult.eResultCode.SUCCEED:
 					// Local data changes only after the server confirms; the model, buttons and
 					// list then redraw from it, and the chat member info is resent.
 					MonoSingleton<DataManager, DontDestroyable>.inst.UpdateCostumeData(_curCostumeData);

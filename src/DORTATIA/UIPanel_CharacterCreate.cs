@@ -240,7 +240,7 @@ namespace DORTATIA
 		private void RecvPkt_CharacterCreate(IPacket pkt_) {
 			PKTCharacterCreateResult recvPkt = (PKTCharacterCreateResult)pkt_;
 			switch (recvPkt.ResultCode) {
-				case PKTCharacterCreateResult.eResultCode.SUCCESS_1: {
+				case PKTCharacterCreateResult.eResultCode.SUCCEED: {
 					SendPkt_AccountDataLoad();
 				}
 				break;
@@ -265,7 +265,7 @@ namespace DORTATIA
 		private void RecvPkt_AccountDataLoad(IPacket pkt_) {
 			PKTAccountDataLoadResult recvPkt = (PKTAccountDataLoadResult)pkt_;
 			switch (recvPkt.ResultCode) {
-				case PKTAccountDataLoadResult.eResultCode.SUCCESS_1: {
+				case PKTAccountDataLoadResult.eResultCode.SUCCEED: {
 					MonoSingleton<DataManager>.inst.MakeDataAll(recvPkt);
 					SendPkt_RecordAllDataLoad();
 				}
@@ -292,7 +292,7 @@ namespace DORTATIA
 		private void RecvPkt_RecordAllDataLoad(IPacket pkt_) {
 			PKTRecordAllDataLoadResult recvPkt = (PKTRecordAllDataLoadResult)pkt_;
 			switch (recvPkt.ResultCode) {
-				case PKTRecordAllDataLoadResult.eResultCode.SUCCESS_1: {
+				case PKTRecordAllDataLoadResult.eResultCode.SUCCEED: {
 					MonoSingleton<DataManager>.inst.MakeRecordRewardData(recvPkt);
 					MonoSingleton<NetworkManager>.inst.ActivateChatPeer();
 					MonoSingleton<UIManager>.inst.FirstLobbyPanel = eUIPanelType.LobbyMain;

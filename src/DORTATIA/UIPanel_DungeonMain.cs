@@ -333,7 +333,7 @@ namespace DORTATIA
 
 			switch(rev.ResultCode)
 			{
-			case PKTCollectingDungeonListResult.eResultCode.SUCCESS:
+			case PKTCollectingDungeonListResult.eResultCode.SUCCEED:
 				// The list from the reply goes straight to the panel; on any other result code a
 				// one-button popup is shown and no panel opens.
 				MonoSingleton<UIManager>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.CollectingDungeon, rev.CollectingDungeonDataList);
@@ -362,7 +362,7 @@ namespace DORTATIA
 
 			switch(rev.ResultCode)
 			{
-			case PKTResetGroupTowerMyInfoLoadResult.eResultCode.SUCCESS:
+			case PKTResetGroupTowerMyInfoLoadResult.eResultCode.SUCCEED:
 				// The reset group is stored before the panel is opened below, so it is already in
 				// DataManager by the time the ExamTower panel shows.
 				MonoSingleton<DataManager>.inst.OrdealTowerResetGroup = rev.OrdealTowerResetGroup;	// 정보 저장.
@@ -376,7 +376,7 @@ namespace DORTATIA
 					// StageClearOpenDataMap is keyed by the stage type's integer written as a
 					// decimal string, so the key is built with Convert.ToString of the cast enum,
 					// not from the enum name.
-					string key = Convert.ToString((int)eStageType.OrdealStage);
+					string key = Convert.ToString((int)Packet.Define.eStageType.OrdealTower);
 					// Stage types missing from the map are skipped rather than added, so only
 					// entries that already exist are overwritten with the zone and stage indices
 					// from the reply.
@@ -386,7 +386,7 @@ namespace DORTATIA
 						charData.StageClearOpenDataMap.DataMap[key].ClearOpenStageIndex = rev.ClearOpenOrdealTowerStageIndex;
 					}
 
-					key = Convert.ToString((int)eStageType.HonorStage);
+					key = Convert.ToString((int)Packet.Define.eStageType.HonorTower);
 					if (charData.StageClearOpenDataMap.DataMap.ContainsKey(key))
 					{
 						charData.StageClearOpenDataMap.DataMap[key].ClearOpenZoneIndex = rev.ClearOpenHonorTowerZoneIndex;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Data;
 using UnityEngine;
 using UnityEngine.UI;
@@ -509,7 +510,7 @@ namespace DORTATIA
 			// A direct cast: any other packet type throws here.
 			PKTSkillUseRankingResult pKTSkillUseRankingResult = (PKTSkillUseRankingResult)pkt_;
 			PKTSkillUseRankingResult.eResultCode resultCode = pKTSkillUseRankingResult.ResultCode;
-			if (resultCode != PKTSkillUseRankingResult.eResultCode.Success)
+			if (resultCode != PKTSkillUseRankingResult.eResultCode.SUCCEED)
 			{
 				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup<PKTSkillUseRankingResult.eResultCode>(pKTSkillUseRankingResult, pKTSkillUseRankingResult.ResultCode, null, null, null);
 			}

@@ -1,5 +1,4 @@
 using VELDANIA;
-using FriendDataID;
 using Packet;
 using System;
 using System.Collections;

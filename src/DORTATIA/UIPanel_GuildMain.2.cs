@@ -15,7 +15,7 @@ namespace DORTATIA
         {
             var pkt = (Packet.PKTGuildJoinDataLoadResult)pkt_;
             var result = pkt.ResultCode;
-            if(result != Packet.PKTGuildJoinDataLoadResult.eResultCode.SUCCESS) {
+            if(result != Packet.PKTGuildJoinDataLoadResult.eResultCode.SUCCEED) {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(pkt, pkt.ResultCode);
                 return;
             }
@@ -44,7 +44,7 @@ namespace DORTATIA
         {
             Packet.PKTGuildDestroyResult pkt = (Packet.PKTGuildDestroyResult)pkt_;
             Packet.PKTGuildDestroyResult.eResultCode result = pkt.ResultCode;
-            if (result != Packet.PKTGuildDestroyResult.eResultCode.SUCCESS)
+            if (result != Packet.PKTGuildDestroyResult.eResultCode.SUCCEED)
             {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(pkt, pkt.ResultCode);
                 return;
@@ -78,7 +78,7 @@ namespace DORTATIA
         {
             Packet.PKTGuildFreeJoinModeResult pkt = (Packet.PKTGuildFreeJoinModeResult)pkt_;
             Packet.PKTGuildFreeJoinModeResult.eResultCode result = pkt.ResultCode;
-            if (result != Packet.PKTGuildFreeJoinModeResult.eResultCode.SUCCESS)
+            if (result != Packet.PKTGuildFreeJoinModeResult.eResultCode.SUCCEED)
             {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(pkt, pkt.ResultCode);
                 return;
@@ -101,7 +101,7 @@ namespace DORTATIA
         {
             Packet.PKTGuildNoticeResult pkt = (Packet.PKTGuildNoticeResult)pkt_;
             Packet.PKTGuildNoticeResult.eResultCode result = pkt.ResultCode;
-            if (result != Packet.PKTGuildNoticeResult.eResultCode.SUCCESS)
+            if (result != Packet.PKTGuildNoticeResult.eResultCode.SUCCEED)
             {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(pkt, pkt.ResultCode);
                 return;
@@ -127,7 +127,7 @@ namespace DORTATIA
         {
             Packet.PKTGuildIntroductionResult pkt = (Packet.PKTGuildIntroductionResult)pkt_;
             Packet.PKTGuildIntroductionResult.eResultCode result = pkt.ResultCode;
-            if (result != Packet.PKTGuildIntroductionResult.eResultCode.SUCCESS)
+            if (result != Packet.PKTGuildIntroductionResult.eResultCode.SUCCEED)
             {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(pkt, pkt.ResultCode);
                 return;

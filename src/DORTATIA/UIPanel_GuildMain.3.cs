@@ -1,5 +1,4 @@
 using VELDANIA;
-using GameDataInfo;
 using Packet;
 using Packet.Base;
 using System;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Define;
-using EnhancedUI.EnhancedScroller;
-using EnhancedUI.ResourceManager;
+using Define = Packet.Define;
 using Packet;
 using Packet.Base;
 using Packet.Data;

@@ -223,7 +223,7 @@ namespace DORTATIA
 			PKTGuildFindNameInfoResult RecvPkt_ = (PKTGuildFindNameInfoResult)pkt_;
 			switch (RecvPkt_.ResultCode)
 			{
-				case PKTGuildFindNameInfoResult.eResultCode.SUCCESS:
+				case PKTGuildFindNameInfoResult.eResultCode.SUCCEED:
 					SetGuildBriefInfoSearch(RecvPkt_.GuildListData, RecvPkt_.GuildSkillSlotData);
 					// The selected guild must be stored before SetUp_Request, because the list
 					// rows read from DataManager.
@@ -259,7 +259,7 @@ namespace DORTATIA
 			PKTGuildRecommendationSearchResult RecvPkt_ = (PKTGuildRecommendationSearchResult)pkt_;
 			switch (RecvPkt_.ResultCode)
 			{
-				case PKTGuildRecommendationSearchResult.eResultCode.SUCCESS:
+				case PKTGuildRecommendationSearchResult.eResultCode.SUCCEED:
 					SetGuildBriefInfo(eGuildBriefInfo.Recommend, eGuildRequest.Max, null);
 					MonoSingleton<DataManager>.inst.MakeGuildListData(RecvPkt_.SendGuildListDataList, RecvPkt_.SendGuildSkillSlotDataMap);
 					SetUp_Request(eGuildRequest.Recommend);
@@ -365,7 +365,7 @@ namespace DORTATIA
 			PKTGuildFindNameInfoResult RecvPkt_ = (PKTGuildFindNameInfoResult)pkt_;
 			switch (RecvPkt_.ResultCode)
 			{
-				case PKTGuildFindNameInfoResult.eResultCode.SUCCESS:
+				case PKTGuildFindNameInfoResult.eResultCode.SUCCEED:
 					MonoSingleton<DataManager>.inst.MakeGuildListDataSelect(RecvPkt_.GuildListData, RecvPkt_.GuildSkillSlotData);
 					SetGuildListData();
 					break;
@@ -388,7 +388,7 @@ namespace DORTATIA
 			PKTGuildRecommendationSearchResult RecvPkt_ = (PKTGuildRecommendationSearchResult)pkt_;
 			switch (RecvPkt_.ResultCode)
 			{
-				case PKTGuildRecommendationSearchResult.eResultCode.SUCCESS:
+				case PKTGuildRecommendationSearchResult.eResultCode.SUCCEED:
 					MonoSingleton<DataManager>.inst.MakeGuildListData(RecvPkt_.SendGuildListDataList, RecvPkt_.SendGuildSkillSlotDataMap);
 					SetGuildListData();
 					break;

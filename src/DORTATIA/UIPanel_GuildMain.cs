@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Packet;
-using DORTATIA.Json;
-using DORTATIA.MD;
-using DG.Tweening;
+using DataType = Packet.DataType;
 
 namespace DORTATIA {
     public partial class UIPanel_GuildMain : UIPanel {

@@ -1,4 +1,7 @@
 using Packet;
+using Data = Packet.Data;
+using DataType = Packet.DataType;
+using Define = Packet.Define;
 using System;
 using System.Collections;
 using UnityEngine;

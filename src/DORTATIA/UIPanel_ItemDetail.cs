@@ -1100,7 +1100,7 @@ namespace DORTATIA
             var pkt = (PKTItemChangeLockResult)pkt_;
             switch (pkt.ResultCode)
             {
-                case PKTItemChangeLockResult.eResultCode.SUCCESS_1:
+                case PKTItemChangeLockResult.eResultCode.SUCCEED:
                     {
                         cItemData curData = null;
                         sItemDetailView curView = new sItemDetailView();

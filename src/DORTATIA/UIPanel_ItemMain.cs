@@ -1574,7 +1574,7 @@ namespace DORTATIA
             Packet.PKTItemEquipResult packet = (Packet.PKTItemEquipResult)pkt_;
             switch (packet.ResultCode)
             {
-                case Packet.PKTItemEquipResult.eResultCode.SUCCESS: // 성공
+                case Packet.PKTItemEquipResult.eResultCode.SUCCEED: // 성공
                     {
                         ApplyEquipItem();
                     }
@@ -1608,7 +1608,7 @@ namespace DORTATIA
             Packet.PKTItemUnequipResult packet = (Packet.PKTItemUnequipResult)pkt_;
             switch (packet.ResultCode)
             {
-                case Packet.PKTItemUnequipResult.eResultCode.SUCCESS: // 성공
+                case Packet.PKTItemUnequipResult.eResultCode.SUCCEED: // 성공
                     {
                         ApplyUnequipItem();
 
@@ -1650,7 +1650,7 @@ namespace DORTATIA
             Packet.PKTItemAllUnequipResult packet = (Packet.PKTItemAllUnequipResult)pkt_;
             switch (packet.ResultCode)
             {
-                case Packet.PKTItemAllUnequipResult.eResultCode.SUCCESS: // 성공
+                case Packet.PKTItemAllUnequipResult.eResultCode.SUCCEED: // 성공
                     {
                         ApplyAllUnequipItem();
                     }
@@ -1684,7 +1684,7 @@ namespace DORTATIA
             Packet.PKTItemChangeResult packet = (Packet.PKTItemChangeResult)pkt_;
             switch (packet.ResultCode)
             {
-                case Packet.PKTItemChangeResult.eResultCode.SUCCESS: // 성공
+                case Packet.PKTItemChangeResult.eResultCode.SUCCEED: // 성공
                     {
                         ApplyEquipItem();
                     }
@@ -1716,7 +1716,7 @@ namespace DORTATIA
             Packet.PKTCostumeChangeResult packet = (Packet.PKTCostumeChangeResult)pkt_;
             switch (packet.ResultCode)
             {
-                case Packet.PKTCostumeChangeResult.eResultCode.SUCCESS: // 성공
+                case Packet.PKTCostumeChangeResult.eResultCode.SUCCEED: // 성공
                     {
                         // The local costume data and lobby character are updated only after the
                         // server accepts the change. The chat member info is then sent as well.

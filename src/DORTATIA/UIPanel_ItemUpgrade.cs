@@ -732,7 +732,7 @@ namespace DORTATIA
 			PKTItemReinforceResult.eResultCode eResult = resultPKT.ResultCode;
 			switch(eResult)
 			{
-			case PKTItemReinforceResult.eResultCode.Success:
+			case PKTItemReinforceResult.eResultCode.SUCCEED:
 			{
 				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PopupItemReinforce.ProcessItemReinforce(resultPKT);
 

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Packet;
-using Packet.Config;
 using Packet.Data;
 using Packet.Define;
-using Packet.Table.Dimension;
-using Packet.Table.Widget;
-using VELDANIA.DataConvert;
 
 namespace DORTATIA
 {

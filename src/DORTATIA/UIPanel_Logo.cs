@@ -1,5 +1,4 @@
 using System.Collections;
-using SimpleUI;
 using UnityEngine;
 
 namespace DORTATIA

@@ -558,7 +558,7 @@ namespace DORTATIA
             #region protected error code
             switch ( packet.ResultCode )
             {
-                case PKTMailListResult.eResultCode.SUCCESS:
+                case PKTMailListResult.eResultCode.SUCCEED:
                 {
                     break;
                 }
@@ -623,7 +623,7 @@ namespace DORTATIA
 
             switch (packet.ResultCode)
             {
-                case PKTMailReceiveAllResult.eResultCode.SUCCESS:
+                case PKTMailReceiveAllResult.eResultCode.SUCCEED:
                     {
                         List<cMailData> MailDataList = new List<cMailData>();
                         for ( int i = 0; i < packet.DeleteMailSNList.Count; ++i )

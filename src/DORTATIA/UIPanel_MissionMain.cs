@@ -7,8 +7,6 @@ namespace DORTATIA
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using Wm;
-    using Wm.Const;
 
     /// <summary>
     /// Mission board panel with one tab toggle, one badge and one reuse scroll per mission type;

@@ -176,7 +176,7 @@ namespace DORTATIA
             }
 
             // The clear map is keyed by the stage type's integer value written as a string.
-            string key = Convert.ToString((int)eStageType.Tower);
+            string key = Convert.ToString((int)eStageType.OrdealTower);
             if (characterData.StageClearOpenDataMap.DataMap.ContainsKey(key))
             {
                 StageClearOpenData stageClearOpenData = characterData.StageClearOpenDataMap.DataMap[key];
@@ -591,7 +591,7 @@ namespace DORTATIA
 
             switch (rank.ResultCode)
             {
-                case PKTSkillUseRankingResult.eResultCode.SUCCESS:
+                case PKTSkillUseRankingResult.eResultCode.SUCCEED:
                     // The floor index is read when the reply arrives. If the floor changed after
                     // sending, the panel is labelled with the new floor.
                     MonoSingleton<UIManager>.inst.OpenPanelEx(eUIPanelType.StageSkillRank, new object[] { _stageInfo.curOrdealTowerTableData.Floor_Stage_Index, rank });

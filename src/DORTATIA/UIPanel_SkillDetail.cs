@@ -419,7 +419,7 @@ namespace DORTATIA
 
 			// 제작 전용 정보.
 			if (_curSkillData.SkillInfoData.UseType == eSkillUseType.Material &&
-				_curSkillData.SkillInfoData.Material_Type == eSkillMaterialType.Craft)
+				_curSkillData.SkillInfoData.Material_Type == Packet.DataType.eMaterialType.MakingMaterial)
 			{
 				// 테이블 데이터.
 				Skill_CraftInfoData skillCraftInfoData = MonoSingleton<TableManager, DontDestroyable>.inst.SKILL_CRAFT.GetData(_curSkillData.SkillIndex);
@@ -970,7 +970,7 @@ namespace DORTATIA
 			// 결과 코드.
 			switch (res.ResultCode)
 			{
-			case PKTSkillChangeLockResult.eResultCode.Success:
+			case PKTSkillChangeLockResult.eResultCode.SUCCEED:
 				{
 					// The main panel is told first, so that its data is updated before UpdateLock
 					// reads IsLock again.

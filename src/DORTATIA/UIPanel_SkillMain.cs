@@ -856,7 +856,7 @@ namespace DORTATIA
 			// 같은 스킬 중복 장착 체크
 			if (_targetSkillType == eSkillUseType.Active)
 			{
-				for (int i = 0; i < (int)eSkillCount.Active; i++)
+				for (int i = 0; i < (int)eActiveSkillSlot.Max; i++)
 				{
 					cSkillData equipSlotSkillData = MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Active[i];
 					if (null == equipSlotSkillData)
@@ -875,7 +875,7 @@ namespace DORTATIA
 			}
 			else if (_targetSkillType == eSkillUseType.Passive)
 			{
-				for (int i = 0; i < (int)eSkillCount.Passive; i++)
+				for (int i = 0; i < (int)PASSIVE_SKILL_SLOT.Max; i++)
 				{
 					cSkillData equipSlotSkillData = MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Passive[i];
 					if (null == equipSlotSkillData)
@@ -1150,7 +1150,7 @@ namespace DORTATIA
 				// skill can only replace that copy. In Move mode any unlocked slot stays
 				// selectable.
 				int sameGroupSlotIdx = Extension.FindIndex(MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Active, data => data.SkillInfoData != null && data.SkillInfoData.Index_Group == _curSkillEntityData.SkillInfoData.Index_Group);
-				for (int i = 0; i < (int)eSkillCount.Active; i++)
+				for (int i = 0; i < (int)eActiveSkillSlot.Max; i++)
 				{
 					if (MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Active[i].IsSlotState_Lock ||
 						(sameGroupSlotIdx != -1 && sameGroupSlotIdx != i && _skillTaskState != eSkillTaskState.Change) )
@@ -1166,7 +1166,7 @@ namespace DORTATIA
 			else if (_curSkillEntityData.UseType == eSkillUseType.Passive)
 			{
 				int sameGroupSlotIdx = Extension.FindIndex(MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Passive, data => data.SkillInfoData != null && data.SkillInfoData.Index_Group == _curSkillEntityData.SkillInfoData.Index_Group);
-				for (int i = 0; i < (int)eSkillCount.Passive; i++)
+				for (int i = 0; i < (int)PASSIVE_SKILL_SLOT.Max; i++)
 				{
 					if (MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Passive[i].IsSlotState_Lock ||
 						(sameGroupSlotIdx != -1 && sameGroupSlotIdx != i && _skillTaskState != eSkillTaskState.Change))
@@ -1635,7 +1635,7 @@ namespace DORTATIA
 			Packet.PKTSkillEquipResult.eResultCode result = recvPkt.ResultCode;
 			switch (result)
 			{
-				case Packet.PKTSkillEquipResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillEquipResult.eResultCode.SUCCEED:
 					ApplyEquipSkill();
 
 					// 스킬 이펙트 갱신
@@ -1677,7 +1677,7 @@ namespace DORTATIA
 			Packet.PKTSkillUnequipResult.eResultCode result = recvPkt.ResultCode;
 			switch (result)
 			{
-				case Packet.PKTSkillUnequipResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillUnequipResult.eResultCode.SUCCEED:
 					{
 						ApplyUnequipSkill();
 						// 스킬 이펙트 갱신
@@ -1719,7 +1719,7 @@ namespace DORTATIA
 			Packet.PKTSkillAllUnequipResult.eResultCode result = recvPkt.ResultCode;
 			switch (result)
 			{
-				case Packet.PKTSkillAllUnequipResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillAllUnequipResult.eResultCode.SUCCEED:
 					ApplyAllUnequipSkill();
 					// 길드 멤버 정보 변경 전송(PKTREQ_CHAT_MEMBER_INFOMATION_CHANGE)
 					MonoSingleton<DataManager, DontDestroyable>.inst.SendPkt_ChatMemberInfomationChange();
@@ -1754,7 +1754,7 @@ namespace DORTATIA
 			Packet.PKTSkillChangeResult.eResultCode result = recvPkt.ResultCode;
 			switch (result)
 			{
-				case Packet.PKTSkillChangeResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillChangeResult.eResultCode.SUCCEED:
 					ApplyEquipSkill();
 					// 스킬 이펙트 갱신
 					MonoSingleton<DataManager, DontDestroyable>.inst.CurCharacterData.CharacterGrade = recvPkt.CharacterGrade;
@@ -1793,7 +1793,7 @@ namespace DORTATIA
 			Packet.PKTSkillDeckSlotMoveResult.eResultCode result = recvPkt.ResultCode;
 			switch (result)
 			{
-				case Packet.PKTSkillDeckSlotMoveResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillDeckSlotMoveResult.eResultCode.SUCCEED:
 					ApplyMoveSkill();
 					// 스킬 이펙트 갱신
 					MonoSingleton<DataManager, DontDestroyable>.inst.EquipTutorialSkillData(_targetSkillSlotData);
@@ -1830,7 +1830,7 @@ namespace DORTATIA
 			Packet.PKTSkillDeckSlotChangeResult.eResultCode result = recvPkt.ResultCode;
 			switch (result)
 			{
-				case Packet.PKTSkillDeckSlotChangeResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillDeckSlotChangeResult.eResultCode.SUCCEED:
 					ApplyChangeSkill();
 					// 스킬 이펙트 갱신
 					MonoSingleton<DataManager, DontDestroyable>.inst.EquipTutorialSkillData(_targetSkillSlotData);
@@ -1861,7 +1861,7 @@ namespace DORTATIA
 			Packet.PKTSkillChangeLockResult.eResultCode result = recvPkt.ResultCode;
 			switch (result)
 			{
-				case Packet.PKTSkillChangeLockResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillChangeLockResult.eResultCode.SUCCEED:
 					// 잠금 상태 갱신
 					_curSkillEntityData.IsLock = !_curSkillEntityData.IsLock;
 					break;

@@ -224,7 +224,7 @@ namespace DORTATIA
             Packet.PKTSkillEvolutionResult result = (Packet.PKTSkillEvolutionResult)pkt_;
             switch (result.ResultCode)
             {
-                case Packet.PKTSkillEvolutionResult.eResultCode.SUCCESS:
+                case Packet.PKTSkillEvolutionResult.eResultCode.SUCCEED:
                     // Evolution stores the condition popup id even when it is empty, while
                     // synthesis only stores a non-empty one.
                     MonoSingleton<DataManager, DontDestroyable>.inst.ConditionPopupUniqueId = result.ActiveConditionPopup;
@@ -455,7 +455,7 @@ namespace DORTATIA
             Packet.PKTSkillReinforceResult result = (Packet.PKTSkillReinforceResult)pkt_;
             switch (result.ResultCode)
             {
-                case Packet.PKTSkillReinforceResult.eResultCode.SUCCESS:
+                case Packet.PKTSkillReinforceResult.eResultCode.SUCCEED:
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PopupSkillReinforce.ProcessSkillReinforce(result);
                     MonoSingleton<DataManager, DontDestroyable>.inst.SetMissionData(result.MissionDataList);
                     MonoSingleton<DORTATIA.NativeManager, DontDestroyable>.inst.SuccessAchievement(DORTATIA.NativeManager.AchievementID.Skill_Reinforce);
@@ -569,7 +569,7 @@ namespace DORTATIA
             Packet.PKTSkillSynthesisResult result = (Packet.PKTSkillSynthesisResult)pkt_;
             switch (result.ResultCode)
             {
-                case Packet.PKTSkillSynthesisResult.eResultCode.SUCCESS:
+                case Packet.PKTSkillSynthesisResult.eResultCode.SUCCEED:
                     // An empty Guid means the server sent no condition popup, so the stored id is
                     // left unchanged.
                     if (result.ActiveConditionPopup != System.Guid.Empty)
@@ -602,7 +602,7 @@ namespace DORTATIA
             Packet.PKTSkillReSynthesisResult result = (Packet.PKTSkillReSynthesisResult)pkt_;
             switch (result.ResultCode)
             {
-                case Packet.PKTSkillReSynthesisResult.eResultCode.SUCCESS:
+                case Packet.PKTSkillReSynthesisResult.eResultCode.SUCCEED:
                     if (result.ActiveConditionPopup != System.Guid.Empty)
                     {
                         MonoSingleton<DataManager, DontDestroyable>.inst.ConditionPopupUniqueId = result.ActiveConditionPopup;
@@ -720,7 +720,7 @@ namespace DORTATIA
             Packet.PKTSkillTranscendResult result = (Packet.PKTSkillTranscendResult)pkt_;
             switch (result.ResultCode)
             {
-                case Packet.PKTSkillTranscendResult.eResultCode.SUCCESS:
+                case Packet.PKTSkillTranscendResult.eResultCode.SUCCEED:
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PopupSkillCombine.ProcessSkillTranscend(result);
                     MonoSingleton<DataManager, DontDestroyable>.inst.SetMissionData(result.MissionDataList);
                     MonoSingleton<DORTATIA.NativeManager, DontDestroyable>.inst.SuccessAchievement(DORTATIA.NativeManager.AchievementID.Skill_Transcendence);
@@ -832,7 +832,7 @@ namespace DORTATIA
             Packet.PKTSkillUltimateReinforceResult result = (Packet.PKTSkillUltimateReinforceResult)pkt_;
             switch (result.ResultCode)
             {
-                case Packet.PKTSkillUltimateReinforceResult.eResultCode.SUCCESS:
+                case Packet.PKTSkillUltimateReinforceResult.eResultCode.SUCCEED:
                     MonoSingleton<DataManager, DontDestroyable>.inst.SetMissionData(result.MissionDataList);
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PopupSkillCombine.ProcessSkillUltimateReinforce(result);
                     break;

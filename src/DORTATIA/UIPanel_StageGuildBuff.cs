@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Packet;
+using DataType = Packet.DataType;
 using System.Collections.Generic;
 using System.Text;
 

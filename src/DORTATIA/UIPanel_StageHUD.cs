@@ -145,11 +145,11 @@ namespace DORTATIA
 			this._curChatToolTip._tmContent		= this.Find("Panel_RT/Panel_ChatLine");
 			this._curChatToolTip._tmContent.GetComponent<Button>().AddEvent(this.OnClick_BtnChatToolTip);
 			this._curChatToolTip._tmContent.gameObject.Hide();
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.NickName]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_NickName");
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage]	= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_MessageFirst");
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_LinkFirst");
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_LinkLast");
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_MessageLast");
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_NickName");
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst]	= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_MessageFirst");
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_LinkFirst");
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_LinkLast");
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast]		= this._curChatToolTip._tmContent.Find<Text>("Content/UI_Entry_Chat/Text_MessageLast");
 			this._curChatToolTip._imgGrade					= this._curChatToolTip._tmContent.Find<Image>("Content/UI_Entry_Chat/Image_Grade");
 
 			this._dictSpellInfo = new Dictionary<eTargetType, List<cSpellInfo>>();
@@ -973,39 +973,39 @@ namespace DORTATIA
 		}
 
 		/// <summary>
-		/// Each array must be indexed by eChatToolTipComponent and hold at least as many entries as
+		/// Each array must be indexed by eChatMsg and hold at least as many entries as
 		/// the largest component used.
 		/// </summary>
 		private void SetChatToolTipColor(Color[] arrColor_)
 		{
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.NickName].color		= arrColor_[(int)eChatToolTipComponent.NickName];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].color	= arrColor_[(int)eChatToolTipComponent.FirstMassage];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].color		= arrColor_[(int)eChatToolTipComponent.FirstLink];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].color		= arrColor_[(int)eChatToolTipComponent.LastLink];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].color	= arrColor_[(int)eChatToolTipComponent.LastMessage];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].color		= arrColor_[(int)eChatMsg.NickName];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].color	= arrColor_[(int)eChatMsg.MessageFirst];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].color		= arrColor_[(int)eChatMsg.LinkFirst];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].color		= arrColor_[(int)eChatMsg.LinkLast];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].color	= arrColor_[(int)eChatMsg.MessageLast];
 		}
 
 		private void SetChatToolTipText(string[] arrMessage_)
 		{
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.NickName].text		= arrMessage_[(int)eChatToolTipComponent.NickName];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].text	= arrMessage_[(int)eChatToolTipComponent.FirstMassage];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].text		= arrMessage_[(int)eChatToolTipComponent.FirstLink];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].text		= arrMessage_[(int)eChatToolTipComponent.LastLink];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].text	= arrMessage_[(int)eChatToolTipComponent.LastMessage];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].text		= arrMessage_[(int)eChatMsg.NickName];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].text	= arrMessage_[(int)eChatMsg.MessageFirst];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].text		= arrMessage_[(int)eChatMsg.LinkFirst];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].text		= arrMessage_[(int)eChatMsg.LinkLast];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].text	= arrMessage_[(int)eChatMsg.MessageLast];
 		}
 
 		private void SetChatToolTipWidth(float[] arrWidth_)
 		{
-			float height = this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.NickName].rectTransform.rect.height;
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.NickName].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatToolTipComponent.NickName], height);
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatToolTipComponent.FirstMassage], height);
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatToolTipComponent.FirstLink], height);
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].rectTransform.sizeDelta		= new Vector2(arrWidth_[(int)eChatToolTipComponent.LastLink], height);
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatToolTipComponent.LastMessage], height);
+			float height = this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].rectTransform.rect.height;
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatMsg.NickName], height);
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatMsg.MessageFirst], height);
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatMsg.LinkFirst], height);
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].rectTransform.sizeDelta		= new Vector2(arrWidth_[(int)eChatMsg.LinkLast], height);
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].rectTransform.sizeDelta	= new Vector2(arrWidth_[(int)eChatMsg.MessageLast], height);
             // The first message is rebuilt one character at a time until its preferred width
             // reaches the limit, then "..." is appended, so the shown text can end slightly past
             // the limit.
-            Text txt = this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage];
+            Text txt = this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst];
             
             string orgin = txt.text;
             txt.text = string.Empty;
@@ -1024,25 +1024,25 @@ namespace DORTATIA
 
 		private void SetChatToolTipPos(float[] arrPosX_)
 		{
-			Vector3 tempPos = this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.NickName].rectTransform.anchoredPosition3D;
-			tempPos.x		= arrPosX_[(int)eChatToolTipComponent.NickName];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.NickName].rectTransform.anchoredPosition3D	= tempPos;
+			Vector3 tempPos = this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].rectTransform.anchoredPosition3D;
+			tempPos.x		= arrPosX_[(int)eChatMsg.NickName];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.NickName].rectTransform.anchoredPosition3D	= tempPos;
 
-			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].rectTransform.anchoredPosition3D;
-			tempPos.x		= arrPosX_[(int)eChatToolTipComponent.FirstMassage];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].rectTransform.anchoredPosition3D = tempPos;
+			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].rectTransform.anchoredPosition3D;
+			tempPos.x		= arrPosX_[(int)eChatMsg.MessageFirst];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].rectTransform.anchoredPosition3D = tempPos;
 
-			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].rectTransform.anchoredPosition3D;
-			tempPos.x		= arrPosX_[(int)eChatToolTipComponent.FirstLink];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].rectTransform.anchoredPosition3D = tempPos;
+			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].rectTransform.anchoredPosition3D;
+			tempPos.x		= arrPosX_[(int)eChatMsg.LinkFirst];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].rectTransform.anchoredPosition3D = tempPos;
 
-			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].rectTransform.anchoredPosition3D;
-			tempPos.x		= arrPosX_[(int)eChatToolTipComponent.LastLink];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].rectTransform.anchoredPosition3D = tempPos;
+			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].rectTransform.anchoredPosition3D;
+			tempPos.x		= arrPosX_[(int)eChatMsg.LinkLast];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].rectTransform.anchoredPosition3D = tempPos;
 
-			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].rectTransform.anchoredPosition3D;
-			tempPos.x		= arrPosX_[(int)eChatToolTipComponent.LastMessage];
-			this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].rectTransform.anchoredPosition3D = tempPos;
+			tempPos			= this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].rectTransform.anchoredPosition3D;
+			tempPos.x		= arrPosX_[(int)eChatMsg.MessageLast];
+			this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].rectTransform.anchoredPosition3D = tempPos;
 		}
 
 		private void SetChatToolTipGrade(float GradeX_)
@@ -1060,26 +1060,26 @@ namespace DORTATIA
 		{
 			if (eChatMessageType.Link == type_)
 			{
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].gameObject.Show();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].gameObject.Show();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].gameObject.Show();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].gameObject.Show();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].gameObject.Show();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].gameObject.Show();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].gameObject.Show();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].gameObject.Show();
 				this._curChatToolTip._imgGrade.gameObject.Show();
 			}
 			else if (eChatMessageType.Notice == type_)
 			{
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].gameObject.Hide();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].gameObject.Hide();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].gameObject.Hide();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].gameObject.Hide();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].gameObject.Hide();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].gameObject.Hide();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].gameObject.Hide();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].gameObject.Hide();
 				this._curChatToolTip._imgGrade.gameObject.Hide();
 			}
 			else
 			{
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstMassage].gameObject.Show();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.FirstLink].gameObject.Hide();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastLink].gameObject.Hide();
-				this._curChatToolTip._arrTxtChatMsg[(int)eChatToolTipComponent.LastMessage].gameObject.Hide();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageFirst].gameObject.Show();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkFirst].gameObject.Hide();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.LinkLast].gameObject.Hide();
+				this._curChatToolTip._arrTxtChatMsg[(int)eChatMsg.MessageLast].gameObject.Hide();
 				this._curChatToolTip._imgGrade.gameObject.Hide();
 			}
 		}

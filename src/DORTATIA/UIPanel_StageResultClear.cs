@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Packet;
+using DataType = Packet.DataType;
+using Define = Packet.Define;
 using Packet.Data;
 using UnityEngine;
 using UnityEngine.UI;
@@ -1395,7 +1397,7 @@ namespace DORTATIA
 			// PKTCollectingDungeonListResult for this request.
 			PKTCollectingDungeonListResult pKTCollectingDungeonListResult = (PKTCollectingDungeonListResult)pkt_;
 			Packet.PKTCollectingDungeonListResult.eResultCode resultCode = pKTCollectingDungeonListResult.ResultCode;
-			if (resultCode != PKTCollectingDungeonListResult.eResultCode.APROCESS_ERROR_SUCCESS)
+			if (resultCode != PKTCollectingDungeonListResult.eResultCode.SUCCEED)
 			{
 				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle.ShowOneButtonPopup<PKTCollectingDungeonListResult.eResultCode>(pKTCollectingDungeonListResult, pKTCollectingDungeonListResult.ResultCode, null, null, null);
 			}

@@ -2,9 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Base;
 using Packet.Data;
-using Event;
 
 namespace DORTATIA
 {
@@ -397,7 +397,7 @@ namespace DORTATIA
 
 			switch(pktSkillUseRankingResult.ResultCode)
 			{
-			case PKTSkillUseRankingResult.eResultCode.SUCCESS:
+			case PKTSkillUseRankingResult.eResultCode.SUCCEED:
 				{
 					// The stored result is read later by the scroll callback, so it has to be
 					// replaced before Apply runs.

@@ -169,7 +169,7 @@ namespace DORTATIA
 			bool isLimit = false;
 			// * 가방 슬롯 체크
 			switch(_curStageInfoData.Stage_Type) {
-			case STAGE_TYPE.Story:
+			case STAGE_TYPE.Adventure:
 			case STAGE_TYPE.StoryDungeon:
 			case STAGE_TYPE.TabooTower:
             case STAGE_TYPE.CollectingDungeon:
@@ -189,7 +189,7 @@ namespace DORTATIA
 			
 			// * 스크롤 슬롯 체크
 			switch(_curStageInfoData.Stage_Type) {
-			case STAGE_TYPE.Story:
+			case STAGE_TYPE.Adventure:
 			case STAGE_TYPE.StoryDungeon:
             case STAGE_TYPE.TabooTower:
             case STAGE_TYPE.CollectingDungeon:
@@ -207,7 +207,7 @@ namespace DORTATIA
 			
 			// * 보유골드 체크
 			switch(_curStageInfoData.Stage_Type) {
-			case STAGE_TYPE.Story:
+			case STAGE_TYPE.Adventure:
 			case STAGE_TYPE.StoryDungeon:
 			case STAGE_TYPE.TabooTower:
             case STAGE_TYPE.CollectingDungeon:
@@ -239,7 +239,7 @@ namespace DORTATIA
 			
 			// * 우편함 체크
 			switch(_curStageInfoData.Stage_Type) {
-			case STAGE_TYPE.Story:
+			case STAGE_TYPE.Adventure:
 			case STAGE_TYPE.StoryDungeon:
 				int totalMailCount = DataManager.inst.TotalMailCount;
 				// The mail limit keeps a margin of Const.CHECK_STAGE_ENTRACNE_MAIL_COUNT below

@@ -752,7 +752,7 @@ namespace DORTATIA
 
             switch (result_code)
             {
-            case PKTSkillUseRankingResult.eResultCode.SUCCESS:
+            case PKTSkillUseRankingResult.eResultCode.SUCCEED:
                 UIManager.inst.OpenPanelEx(eUIPanelType.StageSkillRank, _curStageIndex, pktRes);
                 break;
 

@@ -238,7 +238,7 @@ namespace DORTATIA
 
             switch (code)
             {
-                case PKTMailListResult.eResultCode.SUCCESS:
+                case PKTMailListResult.eResultCode.SUCCEED:
                     MonoSingleton<DataManager>.inst.InitMailDataList(false, result.MailDataList, true);
                     MonoSingleton<DataManager>.inst.SetMailMessageData(result.MailMessageDataList);
 
@@ -284,7 +284,7 @@ namespace DORTATIA
 
             switch (code)
             {
-                case PKTCustomShopSynCheckResult.eResultCode.SUCCESS:
+                case PKTCustomShopSynCheckResult.eResultCode.SUCCEED:
                     if (MonoSingleton<DataManager>.inst.IsCheckShopOpenPacket(result.LastSyncDateTime))
                     {
                         SendPkt_ShopOpen();
@@ -324,7 +324,7 @@ namespace DORTATIA
 
             switch (code)
             {
-                case PKTCustomShopOpenResult.eResultCode.SUCCESS:
+                case PKTCustomShopOpenResult.eResultCode.SUCCEED:
                     // The VIP grade, the goods list and the sync time are all stored before
                     // ShopMain opens, so the panel builds from fresh data.
                     MonoSingleton<DataManager>.inst.VIPGrade = result.MyVIPGrade;

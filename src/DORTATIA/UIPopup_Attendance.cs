@@ -1,5 +1,6 @@
 using System.Collections;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.DataType;
 using UnityEngine.UI;
 

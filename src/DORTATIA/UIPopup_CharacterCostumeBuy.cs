@@ -114,7 +114,7 @@ namespace DORTATIA
 					break;
 				#endregion
 				#region 성공
-				case PKTCostumeBuyResult.eResultCode.REQUEST_SUCCESS:
+				case PKTCostumeBuyResult.eResultCode.SUCCEED:
 					// 팝업을 닫고
 					MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ClosePopup();
 

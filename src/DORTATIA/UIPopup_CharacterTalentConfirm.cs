@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleUI;
 using UnityEngine.UI;
 
 namespace DORTATIA
@@ -104,7 +103,7 @@ namespace DORTATIA
 
             switch ( pkt.ResultCode )
             {
-                case Packet.PKTCharacterTalentResult.eResultCode.SUCCESS:                        
+                case Packet.PKTCharacterTalentResult.eResultCode.SUCCEED:                        
                     // Cash and talent points are set before the pop-up closes, so any screen
                     // opened next reads the new values.
                     MonoSingleton<GameManager, DontDestroyable>.inst.UpdateCash(pkt.Cash);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleUI;
 using UnityEngine.UI;
 
 namespace DORTATIA
@@ -168,7 +167,7 @@ namespace DORTATIA
 
             switch ( pkt.ResultCode )
             {
-                case Packet.PKTCharacterTalentResetResult.eResultCode.SUCCESS :
+                case Packet.PKTCharacterTalentResetResult.eResultCode.SUCCEED :
                     MonoSingleton<DataManager, DontDestroyable>.inst.SetNewMark_Hero( eNewMark_Hero.Talent , true );
                     // Storing the new count makes the next SetPrice read the following price row.
                     MonoSingleton<DataManager, DontDestroyable>.inst.CharacterTalentResetCount = pkt.TalentResetCount;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleUI;
 using UnityEngine.UI;
 
 namespace DORTATIA

@@ -143,7 +143,7 @@ namespace DORTATIA
 
 				switch (pkt.ResultCode)
 				{
-					case Packet.PKTChatRoomChangeResult.eResultCode.Success:
+					case Packet.PKTChatRoomChangeResult.eResultCode.SUCCEED:
 						{
 							// 기존 기록이 남아있으면 안됨 - 채널 변경 완료 패킷에 다른 정보 담기 보다는 채팅 내용 기억하지 않기로 함. UIPanel_ChatMain 참고
 							MonoSingleton<DataManager>.inst.ChatRoomName = pkt.NewChatRoomName;

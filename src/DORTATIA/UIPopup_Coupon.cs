@@ -76,7 +76,7 @@ namespace DORTATIA
             Packet.PKTCouponUseResult recv = (Packet.PKTCouponUseResult)pkt_;
 
             switch (recv.ResultCode) {
-                case Packet.PKTCouponUseResult.eResultCode.SUCCESS:
+                case Packet.PKTCouponUseResult.eResultCode.SUCCEED:
                     // On success the popup is closed before the server's message is shown, so the
                     // message does not end up behind the coupon popup.
                     UIManager.inst.ClosePopup();

@@ -192,7 +192,7 @@ namespace DORTATIA
             PKTGuildBuffLevelResult RECV_PKT = (PKTGuildBuffLevelResult)pkt_;
             PKTGuildBuffLevelResult.eResultCode eRESULT = RECV_PKT.ResultCode;
 
-            if (eRESULT != PKTGuildBuffLevelResult.eResultCode.SUCCESS)
+            if (eRESULT != PKTGuildBuffLevelResult.eResultCode.SUCCEED)
             {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(RECV_PKT, RECV_PKT.ResultCode);
                 return;

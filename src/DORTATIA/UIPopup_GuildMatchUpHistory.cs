@@ -1,4 +1,6 @@
 using Packet;
+using Data = Packet.Data;
+using DataType = Packet.DataType;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -174,7 +174,7 @@ namespace DORTATIA
             PKTGuildSkillResult pktGuildSkillResult = (PKTGuildSkillResult)pkt_;
             PKTGuildSkillResult.eResultCode resultCode = pktGuildSkillResult.ResultCode;
 
-            if (resultCode != PKTGuildSkillResult.eResultCode.SUCCESS)
+            if (resultCode != PKTGuildSkillResult.eResultCode.SUCCEED)
             {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(pktGuildSkillResult, pktGuildSkillResult.ResultCode);
                 return;

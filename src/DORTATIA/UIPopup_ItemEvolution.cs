@@ -366,7 +366,7 @@ namespace DORTATIA
 
             switch (recv.ResultCode)
             {
-                case Packet.PKTItemEvolutionResult.eResultCode.SUCCESS:
+                case Packet.PKTItemEvolutionResult.eResultCode.SUCCEED:
                     // The UI and storage update runs first; mission data and the chat link message
                     // follow from the same packet.
                     ProcessItemEvolution(recv);								// 장비 아이템 재료와 진화 대상 아이템을 보내면 진화한다.

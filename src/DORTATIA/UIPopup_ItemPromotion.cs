@@ -248,7 +248,7 @@ namespace DORTATIA
 
             switch (recv.ResultCode)
             {
-                case Packet.PKTItemPromotionResult.eResultCode.SUCCESS:
+                case Packet.PKTItemPromotionResult.eResultCode.SUCCEED:
                     // Mission data is applied before the promotion UI and storage update, the
                     // reverse of the evolution popup; the achievement and chat link follow.
                     MonoSingleton<DataManager, DontDestroyable>.inst.SetMissionData(recv.MissionDataList);

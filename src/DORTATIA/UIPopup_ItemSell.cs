@@ -105,7 +105,7 @@ namespace DORTATIA
             // change returned by UpdateGold for its effect.
             switch (pktRecv.ResultCode)
             {
-                case PKTItemSellResult.eResultCode.SUCCESS:
+                case PKTItemSellResult.eResultCode.SUCCEED:
                     GameManager.inst.RemoveItemEntity(_curItemData.StorageSlotId);
 
                     UIManager.inst.CanvasLobby.ClosePopup();

@@ -122,7 +122,7 @@ namespace DORTATIA
 
             switch (pktRecv.ResultCode)
             {
-                case PKTItemStorageSlotCountExtendResult.eResultCode.SUCCESS:
+                case PKTItemStorageSlotCountExtendResult.eResultCode.SUCCEED:
                     UIManager.inst.CanvasLobby.ClosePopup();
 
                     // Message is built from two table texts around the slot count, e.g. first

@@ -126,7 +126,7 @@ namespace DORTATIA
 
 			switch( pkt.ResultCode )
 			{
-				case PKTNickNameCreateResult.eResultCode.SUCCESS:
+				case PKTNickNameCreateResult.eResultCode.SUCCEED:
 					{
 						// Records the event before the success popup is shown.
 						MonoSingleton<IGAWorksManager>.inst.FirstTimeExperience( IGAWorksManager.FIRSTTIME_NICKNAME );

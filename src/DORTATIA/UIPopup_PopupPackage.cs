@@ -1,6 +1,7 @@
 using System;
 using VELDANIA;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Base;
 using Packet.Data;
 using Packet.Define;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Global;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Define;
 using UnityEngine;
 using UnityEngine.UI;

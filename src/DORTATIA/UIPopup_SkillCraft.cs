@@ -222,7 +222,7 @@ namespace DORTATIA
 
 			switch (cacPktRecv.ResultCode)
 			{
-				case Packet.PKTSkillCraftResult.eResultCode.SUCCESS:
+				case Packet.PKTSkillCraftResult.eResultCode.SUCCEED:
 					{
 						ProcessSkillCraft(cacPktRecv);
 						// The chat link message is only set on success, using the newly crafted

@@ -105,7 +105,7 @@ namespace DORTATIA
 
 			switch (recv.ResultCode)
 			{
-				case PKTSkillSellResult.eResultCode.DONE:
+				case PKTSkillSellResult.eResultCode.SUCCEED:
 					// The local copy of the skill is removed only after the server confirms the
 					// sale.
 					MonoSingleton<GameManager>.inst.RemoveSkillEntity(_curSkillData.StorageSlotId);

@@ -3,6 +3,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Base;
 
 namespace DORTATIA
@@ -120,7 +121,7 @@ namespace DORTATIA
 
 			switch (recv.ResultCode)
 			{
-				case PKTSkillStorageSlotCountExtendResult.eResultCode.DONE:
+				case PKTSkillStorageSlotCountExtendResult.eResultCode.SUCCEED:
 					MonoSingleton<UIManager>.inst.CanvasLobby.ClosePopup();
 
 					sb = new StringBuilder();

@@ -147,7 +147,7 @@ namespace DORTATIA
 			PKTCharacterRevivalResult recvPkt = (PKTCharacterRevivalResult)pkt_;
 
 			switch (recvPkt.ResultCode) {
-				case PKTCharacterRevivalResult.eResultCode.SUCCESS_1: {
+				case PKTCharacterRevivalResult.eResultCode.SUCCEED: {
 					GameObject myObject = MonoSingleton<GameObjectManager>.inst.MY_CHARACTER;
 
 					if (myObject != null) {

@@ -103,7 +103,7 @@ namespace DORTATIA
             {
                 if (title_.IsNullOrEmptyString())
                 {
-                    this._txtTitle.text = TableManager.inst.GetTxtClientMessage(eClientMessage.Txt_Popup_TitleSmall);
+                    this._txtTitle.text = TableManager.inst.GetTxtClientMessage((int)eClientMessage.Txt_Popup_TitleSmall);
                 }
                 else
                 {
@@ -115,7 +115,7 @@ namespace DORTATIA
             // blank.
             if (leftButtonMessage_.IsNullOrEmptyString())
             {
-                this._txtBtnLeft.text = TableManager.inst.GetTxtClientMessage(eClientMessage.Txt_Popup_Button_Cancel);
+                this._txtBtnLeft.text = TableManager.inst.GetTxtClientMessage((int)eClientMessage.Txt_Popup_Button_Cancel);
             }
             else
             {
@@ -124,7 +124,7 @@ namespace DORTATIA
 
             if (middleButtonMessage_.IsNullOrEmptyString())
             {
-                this._txtBtnMiddle.text = TableManager.inst.GetTxtClientMessage(eClientMessage.Txt_Lobby_GiftMessage);
+                this._txtBtnMiddle.text = TableManager.inst.GetTxtClientMessage((int)eClientMessage.Txt_Lobby_GiftMessage);
             }
             else
             {
@@ -133,7 +133,7 @@ namespace DORTATIA
 
             if (rightButtonMessage_.IsNullOrEmptyString())
             {
-                this._txtBtnRight.text = TableManager.inst.GetTxtClientMessage(eClientMessage.Txt_Popup_Button_OK);
+                this._txtBtnRight.text = TableManager.inst.GetTxtClientMessage((int)eClientMessage.Txt_Popup_Button_OK);
             }
             else
             {

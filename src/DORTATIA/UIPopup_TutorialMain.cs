@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Packet;
+using Define = Packet.Define;
 using Packet.Base;
 using Packet.Data;
 using Packet.DataType;
@@ -767,7 +768,7 @@ namespace DORTATIA
 
 			switch( eResult )
 			{
-			case PKTTutorialDataUpdateResult.eResultCode.SUCCESS:
+			case PKTTutorialDataUpdateResult.eResultCode.SUCCEED:
 				{
 					// The reply is routed by the UpdateType set by the button that sent the
 					// request.
@@ -830,7 +831,7 @@ namespace DORTATIA
 			
 			switch( eResult )
 			{
-			case PKTStoryGridRewardReceiveResult.eResultCode.SUCCESS:
+			case PKTStoryGridRewardReceiveResult.eResultCode.SUCCEED:
 				{
 					// Update
 					MonoSingleton<DataManager, DontDestroyable>.inst.InitMailDataList(true, pktStoryGridRewardReceiveResult.addMailDataList, false);

@@ -61,6 +61,8 @@ namespace DORTATIA
 	
 	public class BaseMonoSingleton : MonoBehaviour {}
 	
+	public class MonoSingleton<TInst> : MonoSingleton<TInst, DontDestroyable> where TInst : UnityEngine.Component {}
+
 	public class MonoSingleton<TInst, TDestroy> : BaseMonoSingleton
 		where TInst : UnityEngine.Component
 		where TDestroy : DestroyType
@@ -73,6 +75,7 @@ namespace DORTATIA
 				return instance;
 			}
 		}
+		public static TInst Inst { get { return instance; } }
 		
 		/// <summary>
 		/// Reuses an existing component in the scene before making a new one, so a manager placed

@@ -1,9 +1,7 @@
 using System;
-using MTDataTable;
 using Packet.DataType;
 using Packet.Define;
 using UnityEngine;
-using WMG_Extension;
 
 namespace DORTATIA
 {

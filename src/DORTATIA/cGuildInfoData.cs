@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Data;
 
 namespace DORTATIA

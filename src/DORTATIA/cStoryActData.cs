@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using JsonFx.Json;
 using Packet;
 using Packet.Data;
-using Packet.Type;
 
 namespace DORTATIA
 {

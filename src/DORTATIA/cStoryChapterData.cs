@@ -3,7 +3,6 @@ using UnityEngine;
 using JsonFx.Json;
 using Packet;
 using Packet.Data;
-using Packet.Type;
 using Packet.Define;
 
 namespace DORTATIA

@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.GameCenter;
 using Packet;
+using DataType = Packet.DataType;
 using Packet.Base;
-using AccountKitPlugin;
 
 
 namespace DORTATIA
@@ -398,7 +398,7 @@ namespace DORTATIA
         {
             PKTBillingTransactionRequestResult recv_pkt = pkt_ as PKTBillingTransactionRequestResult;
             PKTBillingTransactionRequestResult.eResultCode ResultCode = recv_pkt.ResultCode;
-			if (ResultCode == PKTBillingTransactionRequestResult.eResultCode.SUCCESS)
+			if (ResultCode == PKTBillingTransactionRequestResult.eResultCode.SUCCEED)
             {
                 // The waiting popup is shown again here because the store purchase comes next, and
                 // its result arrives later through native callbacks.
@@ -457,7 +457,7 @@ namespace DORTATIA
 			// Only SUCCESS and ALREADY_PROVIDED close the App Store transaction. On any other
 			// result it stays open, so the store can deliver it again for another verification
 			// try.
-			if (recv_pkt.ResultCode == PKTCustomGoodsBuyResult.eResultCode.SUCCESS)
+			if (recv_pkt.ResultCode == PKTCustomGoodsBuyResult.eResultCode.SUCCEED)
 			{
 				_FinishTransaction ();
 			}

@@ -3,7 +3,6 @@ namespace DORTATIA
     using VELDANIA;
     using ClientNetworkLib.Network;
     using ClientNetworkLib.Utility;
-    using MECCode;
     using Network.Packet;
     using System;
     using System.Collections.Generic;

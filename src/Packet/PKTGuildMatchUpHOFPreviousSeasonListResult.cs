@@ -48,9 +48,9 @@ namespace Packet
         public System.DateTime CalculateDateTime { get; set; }
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpHOFPreviousSeasonListResult;
+            return Packet.ePacketId.PKTGuildMatchUpHOFPreviousSeasonListResult;
         }
 
         public override string Marshal()

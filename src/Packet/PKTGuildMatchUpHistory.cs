@@ -30,9 +30,9 @@ namespace Packet
 
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpHistory;
+            return Packet.ePacketId.PKTGuildMatchUpHistory;
         }
 
         public override string Marshal()

@@ -29,9 +29,9 @@ namespace Packet
 
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpHistoryBattleData;
+            return Packet.ePacketId.PKTGuildMatchUpHistoryBattleData;
         }
 
         public override string Marshal()

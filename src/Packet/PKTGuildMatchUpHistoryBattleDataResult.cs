@@ -49,9 +49,9 @@ namespace Packet
         public Packet.Data.Redis.CommonBattleRedisData CommonBattleRedisData { get; set; }
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpHistoryBattleDataResult;
+            return Packet.ePacketId.PKTGuildMatchUpHistoryBattleDataResult;
         }
 
         public override string Marshal()

@@ -65,9 +65,9 @@ namespace Packet
         public int PrevOpponentEmblem { get; set; }		// 상대 길드 엠블렘
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpHistoryResult;
+            return Packet.ePacketId.PKTGuildMatchUpHistoryResult;
         }
 
         public override string Marshal()

@@ -23,9 +23,9 @@ namespace Packet
         public string GuildMasterNickName { get; set; }
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpMemberDailyRankingList;
+            return Packet.ePacketId.PKTGuildMatchUpMemberDailyRankingList;
         }
 
         public override string Marshal()

@@ -27,9 +27,9 @@ namespace Packet
         public string GuildMasterNickName { get; set; }
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpMemberSeasonRankingList;
+            return Packet.ePacketId.PKTGuildMatchUpMemberSeasonRankingList;
         }
 
         public override string Marshal()

@@ -52,9 +52,9 @@ namespace Packet
         public Packet.Data.GuildMatchUpOpponentSummaryDataList GuildMamberRankingList { get; set; }	// 길드원 초당 , 받은 골드, 길드 점수 순으로 랭킹을 돌려줌
 
         // IPacket Implement
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Packet.Base.ePacketId.PKTGuildMatchUpMemberSeasonRankingListResult;
+            return Packet.ePacketId.PKTGuildMatchUpMemberSeasonRankingListResult;
         }
 
         public override string Marshal()

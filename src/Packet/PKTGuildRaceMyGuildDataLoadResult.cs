@@ -1,9 +1,4 @@
 using VELDANIA;
-using Packet.Fenreto.Game;
-using Packet.Fenreto.Game.Base;
-using Packet.GrandCrossServer.Game;
-using Packet.GrandCrossServer.Game.Base;
-using Packet.GrandCrossServer.List;
 
 namespace Packet
 {

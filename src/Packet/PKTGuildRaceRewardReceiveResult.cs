@@ -1,10 +1,5 @@
 using System;
 using VELDANIA;
-using Packet.Fenreto.Game;
-using Packet.Fenreto.Game.Base;
-using Packet.GrandCrossServer.Game;
-using Packet.GrandCrossServer.Game.Base;
-using Packet.GrandCrossServer.List;
 
 namespace Packet
 {

@@ -1,8 +1,3 @@
-using Packet.Fenreto.Game;
-using Packet.Fenreto.Game.Base;
-using Packet.GrandCrossServer.Game;
-using Packet.GrandCrossServer.Game.Base;
-using Packet.GrandCrossServer.List;
 
 namespace Packet
 {

@@ -1,6 +1,5 @@
 using Packet.Base;
 using JsonFx.Json;
-using Constant;
 using VELDANIA;
 using Packet.Data;
 using Packet.DataType;

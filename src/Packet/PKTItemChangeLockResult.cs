@@ -1,7 +1,6 @@
 using Packet.Base;
 using JsonFx.Json;
 using VELDANIA;
-using Packet.ETC;
 
 namespace Packet
 {

@@ -1,7 +1,6 @@
 using VELDANIA;
 using Packet.Base;
 using Packet.DataType;
-using Packet.DataType.LobbyByJSON;
 using JsonFx.Json;
 
 namespace Packet

@@ -2,7 +2,6 @@ using System;
 using VELDANIA;
 using Packet.Base;
 using Packet.DataType;
-using Packet.DataType.LobbyByJSON;
 using JsonFx.Json;
 
 namespace Packet

@@ -1,7 +1,6 @@
 namespace Packet
 {
     using JsonFx.Json;
-    using JsonFx.Serialization;
     using Packet.Data;
     using VELDANIA;
     using Packet.Base;

@@ -18,9 +18,9 @@ namespace Packet
         public Packet.Define.eStageStopType StageStopType { get; set; }
         public int StageClearTime { get; set; }
         public Packet.DataType.eMarketType MarketType { get; set; }
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTExamTowerStop;
+            return Packet.ePacketId.PKTExamTowerStop;
         }
 
         /// <summary>
@@ -55,9 +55,9 @@ namespace Packet
         {
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTCutSceneStop;
+            return Packet.ePacketId.PKTCutSceneStop;
         }
 
         public override string Marshal()
@@ -102,9 +102,9 @@ namespace Packet
         public short DeadCount { get; set; }
         public short ReviveCount { get; set; }
         public Packet.DataType.eMarketType MarketType { get; set; }
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTCollectingDungeonStop;
+            return Packet.ePacketId.PKTCollectingDungeonStop;
         }
 
         public override string Marshal()
@@ -130,9 +130,9 @@ namespace Packet
         {
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTGuildMatchUpWeekendStop;
+            return Packet.ePacketId.PKTGuildMatchUpWeekendStop;
         }
 
         public override string Marshal()
@@ -164,9 +164,9 @@ namespace Packet
         public long CharacterSN { get; set; }
         public int StageIndex { get; set; }
         public int SelectedSkillDeckId { get; set; }
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTExamTowerStart;
+            return Packet.ePacketId.PKTExamTowerStart;
         }
 
         public override string Marshal()
@@ -192,9 +192,9 @@ namespace Packet
         {
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTCutSceneStart;
+            return Packet.ePacketId.PKTCutSceneStart;
         }
 
         public override string Marshal()
@@ -257,9 +257,9 @@ namespace Packet
         {
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTCutSceneStartResult;
+            return Packet.ePacketId.PKTCutSceneStartResult;
         }
 
         public override string Marshal()
@@ -405,9 +405,9 @@ namespace Packet
         {
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTCutSceneStopResult;
+            return Packet.ePacketId.PKTCutSceneStopResult;
         }
 
         public override string Marshal()
@@ -556,9 +556,9 @@ namespace Packet
             MoneyData = new Packet.Data.MoneyData();
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTExamTowerStartResult;
+            return Packet.ePacketId.PKTExamTowerStartResult;
         }
 
         public override string Marshal()
@@ -729,9 +729,9 @@ namespace Packet
             ActiveConditionPopup = System.Guid.Empty;
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTExamTowerStopResult;
+            return Packet.ePacketId.PKTExamTowerStopResult;
         }
 
         public override string Marshal()
@@ -920,9 +920,9 @@ namespace Packet
             ActiveConditionPopup = System.Guid.Empty;
         }
 
-        public override Packet.Base.ePacketId GetPacketId()
+        public override Packet.ePacketId GetPacketId()
         {
-            return Base.ePacketId.PKTCollectingDungeonStopResult;
+            return Packet.ePacketId.PKTCollectingDungeonStopResult;
         }
 
         public override string Marshal()

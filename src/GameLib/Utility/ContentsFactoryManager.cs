@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using VELDANIA;
 using Packet;
+using DataType = Packet.DataType;
+using Define = Packet.Define;
 using Packet.Data;
 using Packet.Data.Redis;
 using GameLib.Data;
@@ -137,25 +139,25 @@ namespace GameLib.Utility
 		
 		/// <summary>
 		/// Decides whether a newly granted skill starts locked. The order of the checks matters.
-		/// Normal material skills are never locked, even when their rank would otherwise qualify.
-		/// Any rank at or above PREMIUM is locked whatever its use type. Use-type skills are locked
-		/// from Normal rank upward. Everything else is unlocked.
+		/// Reinforce material skills are never locked, even when their rank would otherwise qualify.
+		/// Any rank at or above Boss is locked whatever its use type. Active skills are locked from
+		/// Normal rank upward. Everything else is unlocked.
 		/// </summary>
 		public static bool IsLock( SkillInfo skillInfo )
 		{
-			// This check must stay first. Moving it after the rank checks would lock normal
-			// materials that have a premium rank.
+			// This check must stay first. Moving it after the rank checks would lock reinforce
+			// materials that have a Boss rank.
 			if( skillInfo.UseType == DataType.eSkillUseType.Material
-			    && skillInfo.Material_Type == DataType.eSkillMaterialType.Normal )
+			    && skillInfo.Material_Type == DataType.eMaterialType.ReinforceMaterial )
 			{
 				return false;
 			}
-			if( skillInfo.CharacterRank >= DataType.eSkillDefaultUnlockType.PREMIUM )
+			if( skillInfo.CharacterRank >= DataType.eCharacterRank.Boss )
 			{
 				return true;
 			}
-			if( skillInfo.UseType == DataType.eSkillUseType.UseSkill 
-			    && skillInfo.CharacterRank >= DataType.eSkillDefaultUnlockType.Normal )
+			if( skillInfo.UseType == DataType.eSkillUseType.Active 
+			    && skillInfo.CharacterRank >= DataType.eCharacterRank.Normal )
 			{
 				return true;
 			}
@@ -177,7 +179,7 @@ namespace GameLib.Utility
 		{
 			return new DeckSlotData()
 			{
-				StorageSlotId = -1,
+				StorageSlotId = StorageSlotId,
 				IsEnabled     = IsEnabled,
 				ForceOpen     = forceOpen,
 			};

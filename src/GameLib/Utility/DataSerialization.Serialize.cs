@@ -6,7 +6,6 @@ using Packet;
 using Packet.Data;
 using Packet.Define;
 using Packet.DataType;
-using GameLib.Resource;
 using GameLib.Data;
 
 namespace GameLib.Utility {
@@ -80,7 +79,7 @@ namespace GameLib.Utility {
                 skillStorageData.Slot.Add(Convert.ToString(data.SlotId),
                                         ContentsFactoryManager.NewSkillData(
                                         0,
-                                        data.SkillIndex,
+                                        (int)data.SkillIndex,
                                         data.ReinforcementLevel,
                                         data.Count,
                                         data.ReinforcementRewardRate,
@@ -248,8 +247,7 @@ namespace GameLib.Utility {
 
         /// <summary>
         /// Decks are created on first sight of a DeckId and then reused, so rows for one deck may
-        /// arrive in any order. A repeated DeckId and ItemType pair throws ArgumentException on
-        /// Slot.Add.
+        /// arrive in any order. A repeated DeckId and ItemType pair overwrites the earlier row.
         /// </summary>
         public static void Deserialize(ItemDeckXMLDataList dataList, ref CharacterData characterData) {
             foreach (ItemDeckXMLData data in dataList) {
@@ -261,7 +259,7 @@ namespace GameLib.Utility {
                 }
 
                 // ForceOpen is always false for item decks; only skill decks store it.
-                itemDeckData.SlotData.Slot.Add(Convert.ToString((int)data.ItemType), ContentsFactoryManager.NewDeckSlotData(data.ItemStorage_SlotId, Convert.ToBoolean(data.IsEnabled), false));
+                itemDeckData.SlotData.Slot[Convert.ToString((int)data.ItemType)] = ContentsFactoryManager.NewDeckSlotData(data.ItemStorage_SlotId, Convert.ToBoolean(data.IsEnabled), false);
             }
         }
 
@@ -310,10 +308,10 @@ namespace GameLib.Utility {
                 // deck has already been created for their DeckId above.
                 switch ((eSkillUseType)data.SkillType) {
                 case eSkillUseType.Active:
-                        skillDeckData.ActiveSkillSlotData.Slot.Add(Convert.ToString(data.DeckSlotId), ContentsFactoryManager.NewDeckSlotData(data.SkillStorage_SlotId, Convert.ToBoolean(data.IsEnabled), Convert.ToBoolean(data.ForceOpen)));
+                        skillDeckData.ActiveSkillSlotData.Slot[Convert.ToString(data.DeckSlotId)] = ContentsFactoryManager.NewDeckSlotData(data.SkillStorage_SlotId, Convert.ToBoolean(data.IsEnabled), Convert.ToBoolean(data.ForceOpen));
                         break;
                 case eSkillUseType.Passive:
-                        skillDeckData.PassiveSkillSlotData.Slot.Add(Convert.ToString(data.DeckSlotId), ContentsFactoryManager.NewDeckSlotData(data.SkillStorage_SlotId, Convert.ToBoolean(data.IsEnabled), Convert.ToBoolean(data.ForceOpen)));
+                        skillDeckData.PassiveSkillSlotData.Slot[Convert.ToString(data.DeckSlotId)] = ContentsFactoryManager.NewDeckSlotData(data.SkillStorage_SlotId, Convert.ToBoolean(data.IsEnabled), Convert.ToBoolean(data.ForceOpen));
                         break;
                 default:
                     break;

@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using System.Threading;
-using VELDANIA.Packet;
 using Packet.Base;
 using Network.TCP;
 using Network.Utility;

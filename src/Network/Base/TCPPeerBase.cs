@@ -1,6 +1,5 @@
 using System;
 using System.Net.Sockets;
-using VELDANIA.Packet;
 using Packet.Base;
 using Network.TCP;
 using Network.Utility;

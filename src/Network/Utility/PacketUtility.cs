@@ -4,8 +4,8 @@ namespace Network.Utility
 
     using Network.Base;
 
-    using Packet;
-    using Packet.Base;
+    using global::Packet;
+    using global::Packet.Base;
 
     /// <summary>
     /// Splits and builds the "id,account,payload" text form of packets and picks the key used to

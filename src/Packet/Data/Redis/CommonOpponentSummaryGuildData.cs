@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Packet;
 using Packet.DataType;
 using Packet.Define;
-using Packet.Event;
-using Packet.WebServer;
 
 namespace Packet.Data.Redis
 {

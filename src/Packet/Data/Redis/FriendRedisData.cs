@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Packet;
 using Packet.DataType;
 using Packet.Define;
-using Packet.WebServer;
 
 namespace Packet.Data.Redis
 {

@@ -3,7 +3,6 @@ using System;
 using Packet;
 using Packet.DataType;
 using Packet.Define;
-using Packet.WebServer;
 
 namespace Packet.Data.Redis
 {

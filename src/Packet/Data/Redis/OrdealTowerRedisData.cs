@@ -3,8 +3,6 @@ using System;
 using Packet;
 using Packet.Define;
 using Packet.DataType;
-using Packet.Event;
-using Packet.WebServer;
 
 namespace Packet.Data.Redis
 {

@@ -1,8 +1,6 @@
 using Packet;
 using Packet.Define;
 using Packet.DataType;
-using Packet.Event;
-using Packet.WebServer;
 
 namespace Packet.Data.Redis
 {

@@ -1,0 +1,15 @@
+using Network.Base;
+using Packet;
+using Packet.Base;
+using DORTATIA;
+
+namespace ClientNetworkLib.PacketHandler
+{
+    public class PKTGuildMemberSkillListResultHandler : IPacketHandler
+    {
+        public void Execute(IPeer peer, IPacket packet)
+        {
+            NetworkManager.inst.RecvPacket(packet);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Network.Base;
+using Packet;
+using Packet.Base;
+using DORTATIA;
+
+namespace ClientNetworkLib.PacketHandler
+{
+    public class PKTSayNotifyResultHandler : IPacketHandler
+    {
+        /// <summary>
+        /// A chat message pushed by the chat server, with no request behind it.
+        /// </summary>
+        public void Execute(IPeer peer, IPacket packet)
+        {
+            MonoSingleton<DataManager, DontDestroyable>.inst.RecvPkt_SayNotify(packet);
+        }
+    }
+}

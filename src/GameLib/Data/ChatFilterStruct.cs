@@ -1,0 +1,10 @@
+namespace GameLib.Data
+{
+    public struct ChatFilterStruct
+    {
+        public bool IsChatFilter;
+        public bool IsGuildNoticeFilter;
+        public bool IsGuildIntroductionFilter;
+        public bool IsGuildHistoryFilter;
+    }
+}

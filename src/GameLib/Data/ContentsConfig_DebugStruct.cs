@@ -1,0 +1,8 @@
+namespace GameLib.Data
+{
+    public struct ContentsConfig_DebugStruct
+    {
+        public bool PacketDataOutput;
+        public bool ErrorLogOutputToDatabase;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameLib.Data
+{
+    public struct EventConfigStruct
+    {
+        public int ConditionGroupPopup_SkillGachaGrade_Triger;
+    }
+}

@@ -1,0 +1,8 @@
+namespace GameLib.Data
+{
+    public struct GoodsMailStruct
+    {
+        public int Index;
+        public int Count;
+    }
+}

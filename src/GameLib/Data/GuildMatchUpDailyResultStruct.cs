@@ -1,0 +1,8 @@
+namespace GameLib.Data
+{
+    public struct GuildMatchUpDailyResultStruct
+    {
+        public int Point;
+        public int HonorMultiplierFactor;
+    }
+}

@@ -1,0 +1,8 @@
+namespace GameLib.Data
+{
+    public struct GuildRaceConfigStruct
+    {
+        public bool DecreaseGuildRacePower;
+        public bool GuildRaceConstraint;
+    }
+}

@@ -1,0 +1,8 @@
+namespace GameLib.Data
+{
+    public struct RevivalPriceStruct
+    {
+        public int Death_Count;
+        public int Revival_Price;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameLib.Data
+{
+    public struct SystemStruct
+    {
+        public bool AutoCSVUpdateEnabled;
+    }
+}

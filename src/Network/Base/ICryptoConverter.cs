@@ -1,0 +1,8 @@
+namespace Network.Base
+{
+    public interface ICryptoConverter
+    {
+        string Encrypt(string key, string plainText);
+        string Decrypt(string key, string cipherText);
+    }
+}

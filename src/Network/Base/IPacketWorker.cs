@@ -1,0 +1,7 @@
+namespace Network.Base
+{
+    public interface IPacketWorker
+    {
+        IPacketWorker Create();
+    }
+}

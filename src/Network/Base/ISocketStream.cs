@@ -1,0 +1,6 @@
+namespace Network.Base
+{
+    public interface ISocketStream
+    {
+    }
+}

@@ -1,0 +1,177 @@
+// Stand-in for the chat server: WebSocket text frames in the game server's "id,accountSN,payload"
+// form; each PKTSay is passed to every connected client as a PKTSayNotifyResult. As the client's
+// ChatPeer does, each connection uses one key for every packet: the default key until
+// PKTChatCryptoKeyCreate is answered, then the account's session key.
+using System;
+using System.Collections.Generic;
+using System.Net.WebSockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+using Packet;
+using Packet.Base;
+
+namespace GameServer
+{
+	public class ChatService
+	{
+		/// <summary>
+		/// The key NetworkManager gives a new chat peer.
+		/// </summary>
+		public const string DefaultCryptoKey = "YOUR_DEFAULT_ENCRYPTION_KEY";
+
+		private class Client
+		{
+			public WebSocket Socket;
+			public Account Account;
+			public IPacket Login;
+			public string CryptoKey = DefaultCryptoKey;
+			public readonly SemaphoreSlim SendLock = new SemaphoreSlim(1, 1);
+		}
+
+		private readonly GameService _game;
+		private readonly List<Client> _clients = new List<Client>();
+
+		public ChatService(GameService game)
+		{
+			_game = game;
+		}
+
+		public int ClientCount
+		{
+			get { lock (_clients) { return _clients.Count; } }
+		}
+
+		/// <summary>
+		/// Serves one connection until it closes.
+		/// </summary>
+		public async Task Run(WebSocket socket)
+		{
+			var client = new Client() { Socket = socket };
+			lock (_clients)
+			{
+				_clients.Add(client);
+			}
+			try
+			{
+				var buffer = new byte[64 * 1024];
+				var message = new StringBuilder();
+				while (socket.State == WebSocketState.Open)
+				{
+					var received = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+					if (received.MessageType == WebSocketMessageType.Close)
+					{
+						break;
+					}
+					message.Append(Encoding.UTF8.GetString(buffer, 0, received.Count));
+					if (received.EndOfMessage)
+					{
+						await Receive(client, message.ToString());
+						message.Clear();
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				lock (_clients)
+				{
+					_clients.Remove(client);
+				}
+				if (socket.State == WebSocketState.Open || socket.State == WebSocketState.CloseReceived)
+				{
+					try
+					{
+						await socket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None);
+					}
+					catch (Exception)
+					{
+					}
+				}
+			}
+		}
+
+		private async Task Receive(Client client, string text)
+		{
+			IPacket request;
+			Account account;
+			if (_game.Read(text, out request, out account, client.CryptoKey) == false)
+			{
+				return;
+			}
+			if (account != null)
+			{
+				client.Account = account;
+			}
+			var result = _game.NewResult(request, client.Account);
+			switch (request.GetPacketId())
+			{
+				case ePacketId.PKTChatLogin:
+					client.Login = request;
+					GameService.SetMember(result, "ChatRoomName", "1");
+					break;
+				case ePacketId.PKTGuildChatLogin:
+					GameService.SetMember(result, "ChatRoomName", ((PKTGuildChatLogin)request).GuildName);
+					break;
+			}
+			if (result != null)
+			{
+				await Send(client, result);
+			}
+			if (request.GetPacketId() == ePacketId.PKTChatCryptoKeyCreate && client.Account != null)
+			{
+				client.CryptoKey = client.Account.CryptoKey;
+			}
+			if (request.GetPacketId() == ePacketId.PKTSay)
+			{
+				var notify = _game.PacketManager.Allocate(ePacketId.PKTSayNotifyResult, "{}");
+				if (client.Login != null)
+				{
+					GameService.CopyMembers(client.Login, notify);
+				}
+				GameService.CopyMembers(request, notify);
+				Client[] clients;
+				lock (_clients)
+				{
+					clients = _clients.ToArray();
+				}
+				foreach (var other in clients)
+				{
+					await Send(other, notify);
+				}
+			}
+		}
+
+		private async Task Send(Client client, IPacket packet)
+		{
+			var bytes = Encoding.UTF8.GetBytes(_game.Write(packet, client.Account, client.CryptoKey));
+			await client.SendLock.WaitAsync();
+			try
+			{
+				await client.Socket.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None);
+			}
+			catch (Exception)
+			{
+			}
+			finally
+			{
+				client.SendLock.Release();
+			}
+		}
+
+		public void CloseAll()
+		{
+			lock (_clients)
+			{
+				foreach (var client in _clients)
+				{
+					client.Socket.Abort();
+				}
+				_clients.Clear();
+			}
+		}
+	}
+}
