@@ -36,7 +36,7 @@ public abstract class CSVLoaderBase
 
 	public T ParseEnum<T>( string src_, bool isLogError_ = true )
 	{
-		return src_.ParseEnum<T>( false, isLogError_ );
+		return Util.ParseEnum<T>( src_, false, isLogError_ );
 	}
 
 	/// <summary>

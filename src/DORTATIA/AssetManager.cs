@@ -141,6 +141,9 @@ namespace DORTATIA
 			if (null == root)
 				yield break;
 
+			if (ReadInt(root, eBundleUrlTableTag.ClearCaching.ToString()) == 1)
+				Caching.CleanCache();
+
 			_dictBundleUrl.Clear();
 			_dictBundleSize.Clear();
 			foreach (XmlElement file in root.GetElementsByTagName(Const.BUNDLE_URL_TABLE_TAG_XML_BUNDLE_FILE))
@@ -178,7 +181,8 @@ namespace DORTATIA
 						Debug.LogError("AssetManager DownloadBundleFile error: " + www.error + " // " + bundleData.Url);
 						yield break;
 					}
-					www.assetBundle.Unload(false);
+					if (null != www.assetBundle)
+						www.assetBundle.Unload(false);
 				}
 
 				curSize += _dictBundleSize[pair.Key];
@@ -247,9 +251,10 @@ namespace DORTATIA
 		/// </summary>
 		public IEnumerator LoadAsync<T>(string url_, System.Action<T> actDone_ = null, string subAssetName_ = null, System.Action<float> actProgress_ = null) where T : Object
 		{
-			var bundleData = FindAssetData(url_) as cBundleData;
-			if (null != bundleData && null == bundleData.AssetBundle && _dictBundleUrl.ContainsKey(url_))
+			cBundleData bundleData;
+			if (_dictBundleUrl.TryGetValue(url_, out bundleData) && null == bundleData.AssetBundle)
 			{
+				_dictAsset[url_] = bundleData;
 				using (WWW www = WWW.LoadFromCacheOrDownload(bundleData.Url + CDN_BUNDLE_EXTENSION, bundleData.Version, bundleData.Crc))
 				{
 					while (!www.isDone)

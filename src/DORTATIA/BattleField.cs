@@ -773,9 +773,9 @@ namespace DORTATIA
                     if (arenaCnt != null && arenaCnt.GetArenaStatus() == true)
                     {
                         ARENA_PHASE tempPhase = arenaCnt.GetArenaPhase();
-                        // On arena entry, any phase up to VICTORY_PHASE_DIRECTION is pushed to
+                        // On arena entry, any phase up to GOTO_ARENA is pushed to
                         // START_FIGHT. Later phases are left as they are.
-                        if (tempPhase <= ARENA_PHASE.VICTORY_PHASE_DIRECTION)
+                        if (tempPhase <= ARENA_PHASE.GOTO_ARENA)
                         {
                             arenaCnt.SetArenaPhase(ARENA_PHASE.START_FIGHT);
                         }

@@ -2468,7 +2468,7 @@ namespace DORTATIA
 				STAGE_SCENE_LOADER_MODE 	LoadMode = STAGE_SCENE_LOADER_MODE.NONE;
 				LoadMode = StageContrl.stageSceneLoaderContrl.sceneLoaderMode;
 				
-				if( LoadMode == STAGE_SCENE_LOADER_MODE.NORMAL )
+				if( LoadMode == STAGE_SCENE_LOADER_MODE.STAGE_DATA )
 				{
 					ArenaController	ArenaContrl	= MonoSingleton<GameObjectManager, DontDestroyable>.inst.GetArenaContrl();
 					

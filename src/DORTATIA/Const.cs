@@ -662,6 +662,8 @@ namespace DORTATIA
         public static readonly string KEY_TODAY_SKIP_POPUP = "PopupShop";
 
         public static readonly int CHECK_STAGE_ENTRACNE_MAIL_COUNT = 15;
+        /// <summary> index that names no stage or tower (UIPanel_StoryDungeon, UIEntry_TabooTowerFloor) </summary>
+        public const int INVALIDE_INDEX = -1;
 
 
         public static readonly int EVENT_ATTENDANCE_DATA_START_INDEX = 0;

@@ -21,7 +21,19 @@ namespace DORTATIA
 	public partial class DataManager : MonoManager<DataManager, DontDestroyable>
 	{
 #region MonoManager
+		/// <summary>
+		/// The talent arrays and the missions are filled by their tables as they load, so they are
+		/// made here once; the account's state is made again at each login.
+		/// </summary>
 		public override void Initialize()
+		{
+			_arrMaxTalentLevel = new int[(int)eCharacterTalent.Max];
+			_arrTalentFirstIndex = new int[(int)eCharacterTalent.Max];
+			InitMissionData();
+			InitAccountData();
+		}
+
+		private void InitAccountData()
 		{
 			_accountDataRaw = null;
 			_linkedPlatformList = new List<ePlatformType>();
@@ -31,9 +43,8 @@ namespace DORTATIA
 			_curDeckIndex = 0;
 			_curDeckType = eDeckType.NormalDeck;
 			_curTalentType = eTalentType.NormalTalent;
-			_arrMaxTalentLevel = new int[(int)eCharacterTalent.Max];
-			_arrTalentFirstIndex = new int[(int)eCharacterTalent.Max];
 			_visitData.Init();
+			_dicPacketDataLoad.Clear();
 
 			InitArenaData();
 			InitChatMsgData();
@@ -41,7 +52,6 @@ namespace DORTATIA
 			InitSkillData();
 			InitItemData();
 			InitCostumeData();
-			InitMissionData();
 			InitRecordData();
 			InitNewData();
 		}
@@ -55,7 +65,7 @@ namespace DORTATIA
 		}
 
 		/// <summary>
-		/// Called by UIManager every frame: chat ping, real-time event sync and friend info.
+		/// Called by UIManager every frame: the chat ping and the real-time event sync.
 		/// </summary>
 		public void MainUpdate()
 		{
@@ -77,11 +87,11 @@ namespace DORTATIA
 		/// </summary>
 		public void MakeDataAll(PKTAccountDataLoadResult pkt_)
 		{
-			Initialize();
+			InitAccountData();
 
 			AccountData accountData = pkt_.AccountData;
 			_accountDataRaw = accountData;
-			_accountSN = accountData.AccountSN != 0 ? accountData.AccountSN : _accountSN;
+			_accountSN = accountData.AccountSN;
 			_nickName = accountData.AccountInfoData.NickName;
 			_vipGrade = pkt_.MyVIPGrade;
 			_ordealTowerResetGroup = pkt_.OrdealTowerResetGroup;
@@ -239,22 +249,11 @@ namespace DORTATIA
 			UpdateStatForTalent();
 		}
 
-		public void SetMaxTalentLevel(eCharacterTalent type_, int level_)
-		{
-			if (_arrMaxTalentLevel[(int)type_] < level_)
-				_arrMaxTalentLevel[(int)type_] = level_;
-		}
+		public void SetMaxTalentLevel(eCharacterTalent type_, int level_) { _arrMaxTalentLevel[(int)type_] = level_; }
 
 		public int GetMaxTalentLevel(eCharacterTalent type_) { return _arrMaxTalentLevel[(int)type_]; }
 
-		/// <summary>
-		/// The first talent index of a type is the lowest one the table gives for it.
-		/// </summary>
-		public void SetTalentFirstIndex(eCharacterTalent type_, int talentIndex_)
-		{
-			if (_arrTalentFirstIndex[(int)type_] == 0 || talentIndex_ < _arrTalentFirstIndex[(int)type_])
-				_arrTalentFirstIndex[(int)type_] = talentIndex_;
-		}
+		public void SetTalentFirstIndex(eCharacterTalent type_, int talentIndex_) { _arrTalentFirstIndex[(int)type_] = talentIndex_; }
 
 		public int GetTalentFirstIndex(eCharacterTalent type_) { return _arrTalentFirstIndex[(int)type_]; }
 
@@ -262,7 +261,7 @@ namespace DORTATIA
 		public List<cCostumeData> ListCostumeData { get { return _listCostumeData; } set { _listCostumeData = value; } }
 		public List<cCostumeData> ListCostumeHaveData { get { return _listCostumeHaveData; } set { _listCostumeHaveData = value; } }
 
-		public int CalcTotalStat(int baseStat_, float skillStat_, float itemStat_)
+		public int CalcTotalStat(int baseStat_, float skillStat_ = 0, float itemStat_ = 0)
 		{
 			return CalcTotalStat(baseStat_, skillStat_, itemStat_, 0, 0, 0);
 		}
@@ -283,6 +282,23 @@ namespace DORTATIA
 		public eSkillSubCategory_Passive SkillSubCategory_Passive { get { return _skillSubCategory_Passive; } set { _skillSubCategory_Passive = value; } }
 		public eSkillSubCategory_Material SkillSubCategory_Material { get { return _skillSubCategory_Material; } set { _skillSubCategory_Material = value; } }
 		public eSortOrderType SkillSortOrderType { get { return _skillSortOrderType; } set { _skillSortOrderType = value; } }
+
+		public bool CheckSkillCategory(cSkillData data_)
+		{
+			switch (_skillCategory)
+			{
+			case eSkillCategory.All:
+				return data_.CheckSubCategory(_skillSubCategory_All);
+			case eSkillCategory.Active:
+				return data_.CheckSubCategory(_skillSubCategory_Active);
+			case eSkillCategory.Passive:
+				return data_.CheckSubCategory(_skillSubCategory_Passive);
+			case eSkillCategory.Material:
+				return data_.CheckSubCategory(_skillSubCategory_Material);
+			default:
+				return false;
+			}
+		}
 
 		/// <summary>
 		/// 3 normal decks and 1 guild match-up deck, each with empty active and passive slots.
@@ -357,7 +373,27 @@ namespace DORTATIA
 			for (int i = 0; i < skillDeckDataList.Count; i++)
 			{
 				SkillDeckData deck = skillDeckDataList[i];
-				if (deck.DeckId < 0 || !_dictSkillDeckData.ContainsKey(deck.DeckType) || deck.DeckId >= _dictSkillDeckData[deck.DeckType].Length)
+				if (deck.DeckId == -1)
+				{
+					// As for items: no deck from the server; the fourth entry is the guild match-up
+					// deck, laid out like normal deck 0 with its equipped slots empty.
+					eDeckType deckType = i == 3 ? eDeckType.GuildMatchUpDeck : deck.DeckType;
+					int deckId = i == 3 ? 0 : -1;
+					if (deckId < 0)
+						continue;
+					foreach (eSkillSlotType slotType in new eSkillSlotType[] { eSkillSlotType.Active, eSkillSlotType.Passive })
+					{
+						cSkillData[] source = _dictSkillDeckData[eDeckType.NormalDeck][0][slotType];
+						cSkillData[] target = _dictSkillDeckData[deckType][deckId][slotType];
+						for (int j = 0; j < target.Length; j++)
+						{
+							target[j].Init();
+							target[j].SlotState = source[j].IsSlotState_Equip ? eSkillSlotState.Empty : source[j].SlotState;
+						}
+					}
+					continue;
+				}
+				if (!_dictSkillDeckData.ContainsKey(deck.DeckType) || deck.DeckId >= _dictSkillDeckData[deck.DeckType].Length)
 					continue;
 				SetupSkillSlotData(deck.DeckType, deck.DeckId, deck.ActiveSkillSlotData, _dictSkillDeckData[deck.DeckType][deck.DeckId][eSkillSlotType.Active]);
 				SetupSkillSlotData(deck.DeckType, deck.DeckId, deck.PassiveSkillSlotData, _dictSkillDeckData[deck.DeckType][deck.DeckId][eSkillSlotType.Passive]);
@@ -558,6 +594,21 @@ namespace DORTATIA
 		public float CalcDefenceForSkill(SkillInfoData skillInfoData_, int level_)
 		{
 			return CalcStatForSkill(skillInfoData_.Def_DEF, skillInfoData_.Def_DEF_30Lv_UpGrade, skillInfoData_.Def_DEF_32Lv_To_40Lv_UpGrade, level_);
+		}
+
+		public float CalcHealthForSkill(int skillIndex_, int reinforce_, int level_)
+		{
+			return CalcHealthForSkill(TableManager.inst.GetSkillInfoData(skillIndex_, reinforce_), level_);
+		}
+
+		public float CalcAttackForSkill(int skillIndex_, int reinforce_, int level_)
+		{
+			return CalcAttackForSkill(TableManager.inst.GetSkillInfoData(skillIndex_, reinforce_), level_);
+		}
+
+		public float CalcDefenceForSkill(int skillIndex_, int reinforce_, int level_)
+		{
+			return CalcDefenceForSkill(TableManager.inst.GetSkillInfoData(skillIndex_, reinforce_), level_);
 		}
 
 		/// <summary>
@@ -804,6 +855,7 @@ namespace DORTATIA
 		public eStageQuit CurStageQuit { get { return _curStageQuit; } set { _curStageQuit = value; } }
 		public bool IsStageStopPacket { get { return _isStageStopPacket; } set { _isStageStopPacket = value; } }
 		public bool IsStageClearQuick { get; set; }
+		public bool IsCollectingCheck { get; set; }
 		public cContinuousAdventureData AutoAdventureData { get { return _autoAdventureData; } }
 
 		public eAdventureZoneDifficulty CurAdventureZoneDifficulty { get { return _curAdventureZoneDifficulty; } set { _curAdventureZoneDifficulty = value; } }
@@ -816,8 +868,8 @@ namespace DORTATIA
 		public int MaxAdventureStageIndex { get { return _maxAdventureStageIndex; } }
 		public int MaxTabooTowerStageIndex { get { return _maxTabooTowerStageIndex; } }
 		public int MaxTabooTowerZoneIndex { get { return _maxTabooTowerZoneIndex; } }
-		public int MaxExamTowerStageIndex { get { return _maxExamTowerStageIndex; } }
-		public int MaxExamTowerZoneIndex { get { return _maxExamTowerZoneIndex; } }
+		public int MaxExamTowerStageIndex { get { return _maxExamTowerStageIndex; } set { _maxExamTowerStageIndex = value; } }
+		public int MaxExamTowerZoneIndex { get { return _maxExamTowerZoneIndex; } set { _maxExamTowerZoneIndex = value; } }
 
 		public cAdventureZoneData CurAdventureZoneData
 		{
@@ -863,7 +915,7 @@ namespace DORTATIA
 			get { return CurListStoryChapterData.Find((data) => data.StoryInfoData.Chapter == _curStoryChapter); }
 		}
 
-		public cStageData CurOpenStageData_Adventure { get { return _dictClearOpenStageData[eClearOpenStageType.Adventure]; } }
+		public cAdventureStageData CurOpenStageData_Adventure { get { return _dictClearOpenStageData[eClearOpenStageType.Adventure] as cAdventureStageData; } }
 		public cStageData CurOpenStageData_StoryDungeon { get { return _dictClearOpenStageData[eClearOpenStageType.StoryDungeon]; } }
 
 		public cAdventureStageData FindAdventureStageData(int zoneIndex_, int stageIndex_)
@@ -895,21 +947,24 @@ namespace DORTATIA
 			_dictClearOpenStageData.Clear();
 			for (eClearOpenStageType type = (eClearOpenStageType)0; type < eClearOpenStageType.Max; type++)
 			{
-				cStageData stageData = new cStageData();
+				// The adventure's open stage is taken from its zone's stage list below.
+				cStageData stageData = type == eClearOpenStageType.Adventure ? new cAdventureStageData() : new cStageData();
 				StageClearOpenData openData;
-				if (clearOpenMap != null && clearOpenMap.DataMap.TryGetValue(((int)type).ToString(), out openData))
+				if (type != eClearOpenStageType.Adventure && clearOpenMap != null && clearOpenMap.DataMap.TryGetValue(((int)type).ToString(), out openData))
 					stageData.Setup(openData.ClearOpenZoneIndex, openData.ClearOpenStageIndex, ConvertStageType(type));
 				_dictClearOpenStageData.Add(type, stageData);
 			}
-			cStageData adventure = _dictClearOpenStageData[eClearOpenStageType.Adventure];
-			_maxAdventureZoneIndex = adventure.ZoneIndex;
-			_maxAdventureStageIndex = adventure.StageIndex;
-			_maxStoryDungeonZoneIndex = _dictClearOpenStageData[eClearOpenStageType.StoryDungeon].ZoneIndex;
-			_maxStoryDungeonStageIndex = _dictClearOpenStageData[eClearOpenStageType.StoryDungeon].StageIndex;
-			_maxTabooTowerZoneIndex = _dictClearOpenStageData[eClearOpenStageType.TabooTower].ZoneIndex;
-			_maxTabooTowerStageIndex = _dictClearOpenStageData[eClearOpenStageType.TabooTower].StageIndex;
-			_maxExamTowerZoneIndex = _dictClearOpenStageData[eClearOpenStageType.ExamTower].ZoneIndex;
-			_maxExamTowerStageIndex = _dictClearOpenStageData[eClearOpenStageType.ExamTower].StageIndex;
+			// Zone and stage 0 open means every adventure stage is cleared.
+			StageClearOpenData adventureOpen = null;
+			_isClearAdventureAll = clearOpenMap != null && clearOpenMap.DataMap.TryGetValue("0", out adventureOpen) && adventureOpen.ClearOpenZoneIndex == 0 && adventureOpen.ClearOpenStageIndex == 0;
+
+			// The last zone and stage of the tables (the exam tower's come with its table).
+			List<ZoneInfoData_TabooTower> towerInfos = TableManager.inst.ZONE_INFO_TABOOTOWER.GetDataAll();
+			for (int i = 0; i < towerInfos.Count; i++)
+			{
+				_maxTabooTowerZoneIndex = Mathf.Max(_maxTabooTowerZoneIndex, towerInfos[i].Zone_Index);
+				_maxTabooTowerStageIndex = Mathf.Max(_maxTabooTowerStageIndex, towerInfos[i].Floor_Stage_Index);
+			}
 
 			_dictAdventureZoneData = new Dictionary<eAdventureZoneDifficulty, Dictionary<eAdventureZoneType, cAdventureZoneData>>();
 			List<ZoneInfoData_Adventure> zoneInfos = new List<ZoneInfoData_Adventure>(TableManager.inst.ZONE_INFO_ADVENTURE.GetDataAll().Values);
@@ -921,19 +976,24 @@ namespace DORTATIA
 				cAdventureZoneData zone = new cAdventureZoneData();
 				zone.Setup(zoneInfo, _curStageData, clearOpenMap);
 				_dictAdventureZoneData[zoneInfo.Zone_Difficulty][zoneInfo.Show_Index] = zone;
+				_maxAdventureZoneIndex = Mathf.Max(_maxAdventureZoneIndex, zoneInfo.Zone_Index);
+				for (int j = 0; j < zoneInfo.Stage_Index.Length; j++)
+					_maxAdventureStageIndex = Mathf.Max(_maxAdventureStageIndex, zoneInfo.Stage_Index[j]);
 			}
-			_isClearAdventureAll = adventure.StageInfoData != null && adventure.StageInfoData.Clear_Open_AdventureStage_Index == 0 && FindAdventureStageData(adventure.ZoneIndex, adventure.StageIndex) != null && FindAdventureStageData(adventure.ZoneIndex, adventure.StageIndex).IsClear;
+			CurOpenStageData_Adventure.Assign(adventureOpen == null ? null : FindAdventureStageData(adventureOpen.ClearOpenZoneIndex, adventureOpen.ClearOpenStageIndex));
 
 			_dictStoryActData = new Dictionary<eStoryActType, cStoryActData>();
 			List<StoryInfoData> storyInfos = new List<StoryInfoData>(TableManager.inst.STORY_INFO.GetDataAll().Values);
 			for (int i = 0; i < storyInfos.Count; i++)
 			{
-				if (!_dictStoryActData.ContainsKey(storyInfos[i].Story_Act))
+				// Each story row is one chapter of its act.
+				cStoryActData act;
+				if (!_dictStoryActData.TryGetValue(storyInfos[i].Story_Act, out act))
 				{
-					cStoryActData act = new cStoryActData();
-					act.Setup(storyInfos[i], _curStoryGridData);
+					act = new cStoryActData();
 					_dictStoryActData.Add(storyInfos[i].Story_Act, act);
 				}
+				act.Setup(storyInfos[i], _curStoryGridData);
 			}
 		}
 
@@ -944,6 +1004,8 @@ namespace DORTATIA
 			case eClearOpenStageType.StoryDungeon:		return STAGE_TYPE.StoryDungeon;
 			case eClearOpenStageType.TabooTower:		return STAGE_TYPE.TabooTower;
 			case eClearOpenStageType.ExamTower:			return STAGE_TYPE.ExamTower;
+			case eClearOpenStageType.OrdealTower:		return STAGE_TYPE.OrdealTower;
+			case eClearOpenStageType.HonorTower:		return STAGE_TYPE.HonorTower;
 			default:									return STAGE_TYPE.Adventure;
 			}
 		}
@@ -1035,8 +1097,8 @@ namespace DORTATIA
 				if (!dic.ContainsKey(infos[i].index))
 					dic.Add(infos[i].index, new List<cTutorialData>());
 				dic[infos[i].index].Add(data);
-				if (dic == _dicTutorialCompleteData)
-					_arrTutorialGUIOpenCheck[(int)infos[i].eOpenFuncType] = infos[i].eOpenFuncType < eTutorial_OpenFunc.Max;
+				if (dic == _dicTutorialCompleteData && infos[i].eOpenFuncType < eTutorial_OpenFunc.Max)
+					_arrTutorialGUIOpenCheck[(int)infos[i].eOpenFuncType] = true;
 			}
 		}
 
@@ -1156,61 +1218,174 @@ namespace DORTATIA
 
 		public eTutorial_ActiveValue GetActiveValueType(eTutorial_Active activeType_)
 		{
-			eTutorial_ActiveValue value;
-			return Enum.TryParse<eTutorial_ActiveValue>(activeType_.ToString(), out value) ? value : eTutorial_ActiveValue.Max;
+			switch (activeType_)
+			{
+			case eTutorial_Active.Visit_Lobby_Stage_Clear:
+			case eTutorial_Active.Target_Stage_Clear:				return eTutorial_ActiveValue.StageClear;
+			case eTutorial_Active.Target_Stage_BattleStart:			return eTutorial_ActiveValue.BattleStartVisit;
+			case eTutorial_Active.Target_Quest_Complete:			return eTutorial_ActiveValue.MissionComplete;
+			case eTutorial_Active.Visit_Lobby_Quest_Complete_Count:	return eTutorial_ActiveValue.MissionCompleteCount;
+			case eTutorial_Active.Visit_Lobby_Get_Mail_Count:		return eTutorial_ActiveValue.MailCount;
+			case eTutorial_Active.Get_Skill_MaxReinforce_Count:		return eTutorial_ActiveValue.SkillMaxReinforceCount;
+			case eTutorial_Active.Character_Lv_Arrive:				return eTutorial_ActiveValue.CharterLevelArrive;
+			case eTutorial_Active.Character_Death_Count:			return eTutorial_ActiveValue.CharacterDeathCount;
+			case eTutorial_Active.Mail_Reward_Target_Skill:			return eTutorial_ActiveValue.MailRewardTargetSkill;
+			case eTutorial_Active.Mail_Reward_Target_Item:			return eTutorial_ActiveValue.MailRewardTargetItem;
+			case eTutorial_Active.StoryCutScene_Read_Out:			return eTutorial_ActiveValue.StoryCutSceneReadOut;
+			default:
+				return activeType_.ToString().StartsWith("Insert_Target_Skill") ? eTutorial_ActiveValue.InsertTargetSkill : eTutorial_ActiveValue.Max;
+			}
 		}
 
 		/// <summary>
-		/// The tutorial's active value must match the value the event carries; 0 matches any.
+		/// Whether the account has reached the tutorial's active value: a stage, mission, skill
+		/// or item index, or a count.
 		/// </summary>
 		public bool CheckTutorialActiveValue(cTutorialData tutorialData_, eTutorial_ActiveValue activeValueType_)
 		{
 			int activeValue = tutorialData_.TutorialInfoData.activeValue;
-			return activeValue == 0 || activeValue == (int)activeValueType_;
+			switch (activeValueType_)
+			{
+			case eTutorial_ActiveValue.StageClear:
+				cAdventureStageData stageData = _curStageInfoData == null ? null : FindAdventureStageData(_curStageInfoData.Zone_Index, activeValue);
+				return stageData != null && stageData.IsClear;
+			case eTutorial_ActiveValue.BattleStartVisit:		return _curStageInfoData != null && _curStageInfoData.Stage_Index == activeValue;
+			case eTutorial_ActiveValue.MissionComplete:			return _dicMissionCompleteData.ContainsKey(activeValue);
+			case eTutorial_ActiveValue.MissionCompleteCount:
+				int count = 0;
+				foreach (var list in _dicMissionCompleteData.Values)
+					count += list.Count;
+				return activeValue <= count;
+			case eTutorial_ActiveValue.MailCount:				return activeValue <= TotalMailCount;
+			case eTutorial_ActiveValue.SkillMaxReinforceCount:	return activeValue <= _tutorialSkillMaxReinforceCount;
+			case eTutorial_ActiveValue.CharterLevelArrive:		return activeValue <= CharacterLevel;
+			case eTutorial_ActiveValue.CharacterDeathCount:		return activeValue <= _tutorialCharacterDeathCount;
+			case eTutorial_ActiveValue.MailRewardTargetSkill:	return _tutorialSkillData.SkillIndex == activeValue;
+			case eTutorial_ActiveValue.MailRewardTargetItem:	return _tutorialItemData.ItemIndex == activeValue;
+			case eTutorial_ActiveValue.InsertTargetSkill:		return _tutorialEquipSkillData.SkillIndex == activeValue;
+			case eTutorial_ActiveValue.StoryCutSceneReadOut:	return _tutorialCutSceneStoryIndex == activeValue;
+			default:											return false;
+			}
 		}
 
+		/// <summary>
+		/// The lobby panel on which a tutorial's condition is checked.
+		/// </summary>
 		public eUIPanelType GetLobbyPanelType(eTutorial_Active activeType_)
 		{
-			eUIPanelType panelType;
-			string name = activeType_.ToString().Replace("First_Visit_", string.Empty).Replace("_", string.Empty);
-			return Enum.TryParse<eUIPanelType>(name, out panelType) ? panelType : eUIPanelType.LobbyMain;
+			switch (activeType_)
+			{
+			case eTutorial_Active.First_Visit_Adventure_Main:			return eUIPanelType.AdventureMain;
+			case eTutorial_Active.First_Visit_StoryDungeon_Main:		return eUIPanelType.StoryDungeon;
+			case eTutorial_Active.First_Visit_TabooTower_Main:			return eUIPanelType.TabooTower;
+			case eTutorial_Active.First_Visit_CollectingDungeon_Main:	return eUIPanelType.CollectingDungeon;
+			case eTutorial_Active.First_Visit_Arena_Main:				return eUIPanelType.Arena;
+			case eTutorial_Active.First_Visit_GuildRace_Main:			return eUIPanelType.GuildRace;
+			case eTutorial_Active.First_Visit_GuildMatchUpWeekdays_Main:	return eUIPanelType.GuildMatchUp;
+			case eTutorial_Active.First_Visit_CharacterTalent_Main:		return eUIPanelType.CharacterTalent;
+			case eTutorial_Active.First_Visit_Mission_Main:				return eUIPanelType.MissionMain;
+			case eTutorial_Active.First_Visit_SkillSynthetic_Main:		return eUIPanelType.SkillMain;
+			case eTutorial_Active.Target_Stage_BattleStart:				return eUIPanelType.StageStart;
+			default:													return eUIPanelType.LobbyMain;
+			}
 		}
 
+		/// <summary>
+		/// The lobby panel a tutorial sends the player to.
+		/// </summary>
 		public eUIPanelType GetMovePanelType(eTutorial_MovePanel movePanelType_)
 		{
-			eUIPanelType panelType;
-			return Enum.TryParse<eUIPanelType>(movePanelType_.ToString(), out panelType) ? panelType : eUIPanelType.LobbyMain;
+			string name = movePanelType_.ToString();
+			if (name.StartsWith("Adventure_Main"))
+				return eUIPanelType.AdventureMain;
+			if (name.StartsWith("Mail_"))
+				return eUIPanelType.MailMain;
+			if (name.StartsWith("Mission_"))
+				return eUIPanelType.MissionMain;
+			switch (movePanelType_)
+			{
+			case eTutorial_MovePanel.Dungeon_Main:				return eUIPanelType.DungeonMain;
+			case eTutorial_MovePanel.StoryDungeon_Main:			return eUIPanelType.StoryDungeon;
+			case eTutorial_MovePanel.TabooTower_Main:			return eUIPanelType.TabooTower;
+			case eTutorial_MovePanel.CollectingDungeon_Main:	return eUIPanelType.CollectingDungeon;
+			case eTutorial_MovePanel.ExamTower:					return eUIPanelType.ExamTower;
+			case eTutorial_MovePanel.HonorTower:				return eUIPanelType.HonorTower;
+			case eTutorial_MovePanel.PvP_Main:					return eUIPanelType.PvpMain;
+			case eTutorial_MovePanel.Arena_Main:				return eUIPanelType.Arena;
+			case eTutorial_MovePanel.Skill_Main:				return eUIPanelType.SkillMain;
+			case eTutorial_MovePanel.Item_Main:					return eUIPanelType.ItemMain;
+			case eTutorial_MovePanel.CharacterTalent_Main:		return eUIPanelType.CharacterTalent;
+			case eTutorial_MovePanel.Shop_Skill:				return eUIPanelType.ShopMain;
+			default:											return eUIPanelType.LobbyMain;
+			}
 		}
 
+		/// <summary>
+		/// The top menu button that opens a panel, or Max when it has none.
+		/// </summary>
 		public eTopMenuButton GetTopMainBtnType(eUIPanelType panelType_)
 		{
-			eTopMenuButton button;
-			return Enum.TryParse<eTopMenuButton>(panelType_.ToString(), out button) ? button : eTopMenuButton.Max;
+			switch (panelType_)
+			{
+			case eUIPanelType.MailMain:	return eTopMenuButton.Mail;
+			case eUIPanelType.ChatMain:	return eTopMenuButton.Chat;
+			default:					return eTopMenuButton.Max;
+			}
 		}
 
+		/// <summary>
+		/// The lobby main button that opens a panel, or Max when it has none.
+		/// </summary>
 		public eLobbyMainButton GetLobbyMainBtnType(eUIPanelType panelType_)
 		{
-			eLobbyMainButton button;
-			return Enum.TryParse<eLobbyMainButton>(panelType_.ToString(), out button) ? button : eLobbyMainButton.Max;
+			switch (panelType_)
+			{
+			case eUIPanelType.SkillMain:
+			case eUIPanelType.ItemMain:
+			case eUIPanelType.CharacterTalent:	return eLobbyMainButton.Hero;
+			case eUIPanelType.RecordSkill:
+			case eUIPanelType.RecordItem:		return eLobbyMainButton.Record;
+			case eUIPanelType.MissionMain:		return eLobbyMainButton.Mission;
+			case eUIPanelType.FriendMain:		return eLobbyMainButton.Friend;
+			case eUIPanelType.GuildMain:		return eLobbyMainButton.Guild;
+			case eUIPanelType.ShopMain:			return eLobbyMainButton.Shop;
+			case eUIPanelType.CharacterCostume:	return eLobbyMainButton.Costume;
+			case eUIPanelType.PvpMain:
+			case eUIPanelType.Arena:			return eLobbyMainButton.Pvp;
+			case eUIPanelType.DungeonMain:
+			case eUIPanelType.StoryDungeon:
+			case eUIPanelType.TabooTower:
+			case eUIPanelType.CollectingDungeon:
+			case eUIPanelType.ExamTower:		return eLobbyMainButton.Dungeon;
+			case eUIPanelType.AdventureMain:	return eLobbyMainButton.Adventure;
+			default:							return eLobbyMainButton.Max;
+			}
 		}
 
 		public eSkillTaskState GetSkillTaskStateType(eTutorial_Active activeType_)
 		{
-			eSkillTaskState state;
-			return Enum.TryParse<eSkillTaskState>(activeType_.ToString().Replace("Skill_", string.Empty), out state) ? state : (eSkillTaskState)0;
+			return activeType_ == eTutorial_Active.First_Visit_SkillSynthetic_Main ? eSkillTaskState.Synthesis : eSkillTaskState.None;
 		}
 
 		public eMaterialType GetSkillMaterialType(eTutorial_Active activeType_)
 		{
-			eMaterialType type;
-			return Enum.TryParse<eMaterialType>(activeType_.ToString().Replace("Skill_", string.Empty), out type) ? type : (eMaterialType)0;
+			switch (activeType_)
+			{
+			case eTutorial_Active.First_Get_Skill_MakingMaterial:		return eMaterialType.MakingMaterial;
+			case eTutorial_Active.First_Get_Skill_EvolvementMaterial:	return eMaterialType.EvolvementMaterial;
+			default:													return eMaterialType.Max;
+			}
 		}
 
-		public bool CheckTutorialSkillSlot(eTutorial_Active activeType_, cTutorialData tutorialData_)
+		/// <summary>
+		/// Whether the skill sits equipped in the slot the tutorial names (A1-A6, P1-P3).
+		/// </summary>
+		public bool CheckTutorialSkillSlot(eTutorial_Active activeType_, cSkillData skillData_)
 		{
-			int slot = tutorialData_.TutorialInfoData.activeValue;
-			cSkillData[] slots = activeType_.ToString().Contains("Passive") ? CurSkillSlotData_Passive : CurSkillSlotData_Active;
-			return slot >= 0 && slot < slots.Length && slots[slot].IsSlotState_Equip;
+			string name = activeType_.ToString();
+			cSkillData[] slots = name[name.Length - 2] == 'P' ? CurSkillSlotData_Passive : CurSkillSlotData_Active;
+			int slot = name[name.Length - 1] - '1';
+			return 0 <= slot && slot < slots.Length && slots[slot].IsSlotState_Equip && slots[slot].SkillIndex == skillData_.SkillIndex;
 		}
 
 		public bool StackDungeonMain(ref eUIPanelType panelType_)
@@ -1267,27 +1442,68 @@ namespace DORTATIA
 		public int TotalRecordRewardCount { get { return _listRecordRewardData.Count; } }
 		public int CurRecordRewardCount { get { return _listRecordRewardData.FindAll((data) => data.IsComplete).Count; } }
 
-		public void AddRecordSkillData(List<int> listSkillIndex_, bool isAll_)
+		/// <summary>
+		/// On the record load the records are built from the record tables (each row in its
+		/// sub-category and in its category's "_All" one), then the opened indexes are marked.
+		/// </summary>
+		public void AddRecordSkillData(List<int> listSkillIndex_, bool isLoad_)
 		{
+			if (isLoad_)
+			{
+				InitRecordSkillData(ref _dictRecordSkillData);
+				List<RecordInfo_SkillData> rows = new List<RecordInfo_SkillData>(TableManager.inst.RECORD_INFO_SKILL.GetDataAll().Values);
+				rows.Sort((a_, b_) => a_.SubCategoryIndex.CompareTo(b_.SubCategoryIndex));
+				for (int i = 0; i < rows.Count; i++)
+				{
+					var subs = _dictRecordSkillData[rows[i].Category];
+					SkillInfoData infoData = TableManager.inst.GetSkillInfoData(rows[i].SkillIndex, rows[i].Reinforce);
+					subs[rows[i].SubCategory].Setup(infoData);
+					foreach (var pair in subs)
+						if (pair.Key != rows[i].SubCategory && IsAllSubCategory(pair.Key))
+							pair.Value.Setup(infoData);
+				}
+				_recordSkill_TotalAchieveCount = rows.Count;
+				_recordSkill_CurAchieveCount = 0;
+			}
 			if (listSkillIndex_ == null)
 				return;
 			for (int i = 0; i < listSkillIndex_.Count; i++)
-				AddRecordSkillData(listSkillIndex_[i], isAll_);
+				AddRecordSkillData(listSkillIndex_[i], isLoad_);
 		}
 
-		public void AddRecordSkillData(int skillIndex_, bool isAll_ = false)
+		/// <summary>
+		/// Opens a skill in its records; one gained in play (not loaded) shows as new.
+		/// </summary>
+		public void AddRecordSkillData(int skillIndex_, bool isLoad_ = false)
 		{
-			foreach (var sub in _dictRecordSkillData.Values)
-				foreach (var record in sub.Values)
-					record.SetOpened(skillIndex_, isAll_, !isAll_);
+			foreach (var subs in _dictRecordSkillData.Values)
+				foreach (var pair in subs)
+					pair.Value.SetOpened(skillIndex_, IsAllSubCategory(pair.Key), !isLoad_);
 		}
 
-		public void AddRecordItemData(List<int> listItemIndex_, bool isAll_)
+		public void AddRecordItemData(List<int> listItemIndex_, bool isLoad_)
 		{
+			if (isLoad_)
+			{
+				InitRecordItemData(ref _dictRecordItemData);
+				List<RecordInfo_ItemData> rows = new List<RecordInfo_ItemData>(TableManager.inst.RECORD_INFO_ITEM.GetDataAll().Values);
+				rows.Sort((a_, b_) => a_.SubCategoryIndex.CompareTo(b_.SubCategoryIndex));
+				for (int i = 0; i < rows.Count; i++)
+				{
+					var subs = _dictRecordItemData[rows[i].Category];
+					ItemInfoData infoData = TableManager.inst.GetItemInfoData(rows[i].ItemIndex);
+					subs[rows[i].SubCategory].Setup(infoData);
+					foreach (var pair in subs)
+						if (pair.Key != rows[i].SubCategory && IsAllSubCategory(pair.Key))
+							pair.Value.Setup(infoData);
+				}
+				_recordItem_TotalAchieveCount = rows.Count;
+				_recordItem_CurAchieveCount = 0;
+			}
 			if (listItemIndex_ == null)
 				return;
 			for (int i = 0; i < listItemIndex_.Count; i++)
-				AddRecordItemData(listItemIndex_[i], isAll_);
+				AddRecordItemData(listItemIndex_[i], isLoad_);
 		}
 
 		public void AddRecordItemData(ItemStorageSlotData rawItemStorageSlotData_)
@@ -1295,11 +1511,16 @@ namespace DORTATIA
 			AddRecordItemData(rawItemStorageSlotData_.ItemData.ItemIndex);
 		}
 
-		public void AddRecordItemData(int itemIndex_, bool isAll_ = false)
+		public void AddRecordItemData(int itemIndex_, bool isLoad_ = false)
 		{
-			foreach (var sub in _dictRecordItemData.Values)
-				foreach (var record in sub.Values)
-					record.SetOpened(itemIndex_, isAll_, !isAll_);
+			foreach (var subs in _dictRecordItemData.Values)
+				foreach (var pair in subs)
+					pair.Value.SetOpened(itemIndex_, IsAllSubCategory(pair.Key), !isLoad_);
+		}
+
+		private static bool IsAllSubCategory(Enum subCategory_)
+		{
+			return subCategory_.ToString().EndsWith("_All");
 		}
 #endregion
 

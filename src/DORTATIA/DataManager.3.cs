@@ -399,7 +399,7 @@ namespace DORTATIA
 		/// With no list given, the stored item list itself is sorted and kept. A given list is
 		/// sorted in place and returned.
 		/// </summary>
-		public List<cItemData> SortItemStorageData(eSortOrderType sortOrderType_, List<cItemData> listItemData_ = null)
+		public List<cItemData> SortItemStorageData(eSortOrderType sortOrderType_ = eSortOrderType.Desc, List<cItemData> listItemData_ = null)
 		{
 			bool flag = listItemData_ == null;
 			if (flag)

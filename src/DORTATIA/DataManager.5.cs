@@ -234,85 +234,35 @@ namespace DORTATIA
         }
 
         /// <summary>
-        /// This builds every skill category and sub-category pair with a fresh T. Dictionary.Add
-        /// throws if a pair is added twice.
+        /// This builds every skill category and sub-category pair with a fresh T.
         /// </summary>
         private void InitRecordSkillData<T>(ref Dictionary<eRecordSkillCategory, Dictionary<eRecordSkillSubCategory, T>> dictData_) where T : new()
         {
             dictData_ = new Dictionary<eRecordSkillCategory, Dictionary<eRecordSkillSubCategory, T>>();
-            dictData_.Add(eRecordSkillCategory.Special1, new Dictionary<eRecordSkillSubCategory, T>());
-            dictData_[eRecordSkillCategory.Special1].Add(eRecordSkillSubCategory.Attack, new T());   // 기본 공격
-            dictData_[eRecordSkillCategory.Special1].Add(eRecordSkillSubCategory.Defense, new T()); // 기본 방어
-            dictData_[eRecordSkillCategory.Special1].Add(eRecordSkillSubCategory.Buff, new T());   // 버프 스킬
-            dictData_[eRecordSkillCategory.Special1].Add(eRecordSkillSubCategory.Awakening, new T());      // 각성 스킬
-            dictData_[eRecordSkillCategory.Special1].Add(eRecordSkillSubCategory.Guard, new T());  // 가드
-            dictData_[eRecordSkillCategory.Special1].Add(eRecordSkillSubCategory.WeaponSkill, new T());   // 웨폰스킬
-            dictData_[eRecordSkillCategory.Special1].Add(eRecordSkillSubCategory.SummonSkill, new T());   // 소환스킬
-            dictData_.Add(eRecordSkillCategory.Special2, new Dictionary<eRecordSkillSubCategory, T>());
-            dictData_[eRecordSkillCategory.Special2].Add(eRecordSkillSubCategory.Mon, new T());     // 몬스터(몹)
-            dictData_[eRecordSkillCategory.Special2].Add(eRecordSkillSubCategory.Mastery, new T()); // 숙련 스킬
-            dictData_[eRecordSkillCategory.Special2].Add(eRecordSkillSubCategory.Mic, new T());     // 마이크로
-            dictData_[eRecordSkillCategory.Special2].Add(eRecordSkillSubCategory.Pixie, new T());   // 픽시
-            dictData_[eRecordSkillCategory.Special2].Add(eRecordSkillSubCategory.Passive, new T()); // 패시브
-            dictData_[eRecordSkillCategory.Special2].Add(eRecordSkillSubCategory.Rares, new T());   // 레어스킬
-            dictData_[eRecordSkillCategory.Special2].Add(eRecordSkillSubCategory.Relic, new T());   // 렐릭스킬
-            dictData_.Add(eRecordSkillCategory.Normal1, new Dictionary<eRecordSkillSubCategory, T>());
-            dictData_[eRecordSkillCategory.Normal1].Add(eRecordSkillSubCategory.Map, new T());      // 지역
-            dictData_[eRecordSkillCategory.Normal1].Add(eRecordSkillSubCategory.Tarvern, new T());  // 주점
-            dictData_[eRecordSkillCategory.Normal1].Add(eRecordSkillSubCategory.Arena, new T());
-            dictData_[eRecordSkillCategory.Normal1].Add(eRecordSkillSubCategory.Esoterics, new T());// 은밀지역
-            dictData_[eRecordSkillCategory.Normal1].Add(eRecordSkillSubCategory.Quest, new T());    // 퀘스트
-            dictData_[eRecordSkillCategory.Normal1].Add(eRecordSkillSubCategory.Companion, new T());// 동료
-            dictData_.Add(eRecordSkillCategory.Normal2, new Dictionary<eRecordSkillSubCategory, T>());
-            dictData_[eRecordSkillCategory.Normal2].Add(eRecordSkillSubCategory.Dungeon, new T());  // 던전
-            dictData_[eRecordSkillCategory.Normal2].Add(eRecordSkillSubCategory.Layer, new T());    // 연층
-            dictData_[eRecordSkillCategory.Normal2].Add(eRecordSkillSubCategory.BossLayer, new T());// 보스연층
-            dictData_[eRecordSkillCategory.Normal2].Add(eRecordSkillSubCategory.Design, new T());   // 디자인
-            dictData_[eRecordSkillCategory.Normal2].Add(eRecordSkillSubCategory.Tower, new T());
-            dictData_[eRecordSkillCategory.Normal2].Add(eRecordSkillSubCategory.Knights, new T());  // 기사단
-            dictData_[eRecordSkillCategory.Normal2].Add(eRecordSkillSubCategory.Medal, new T());    // 훈장
-            dictData_.Add(eRecordSkillCategory.Normal3, new Dictionary<eRecordSkillSubCategory, T>());
-            dictData_[eRecordSkillCategory.Normal3].Add(eRecordSkillSubCategory.Total, new T());    // 종합
-            dictData_[eRecordSkillCategory.Normal3].Add(eRecordSkillSubCategory.Weapon, new T());   // 무기
-            dictData_[eRecordSkillCategory.Normal3].Add(eRecordSkillSubCategory.Armor, new T());    // 방어구
+            // Each sub-category is named after its category: Special1_All belongs to Special1.
+            for (eRecordSkillSubCategory subCategory = (eRecordSkillSubCategory)0; subCategory < eRecordSkillSubCategory.Max; subCategory++)
+            {
+                eRecordSkillCategory category = (eRecordSkillCategory)Enum.Parse(typeof(eRecordSkillCategory), subCategory.ToString().Split('_')[0]);
+                if (!dictData_.ContainsKey(category))
+                    dictData_.Add(category, new Dictionary<eRecordSkillSubCategory, T>());
+                dictData_[category].Add(subCategory, new T());
+            }
         }
 
         /// <summary>
-        /// This builds every item category and sub-category pair with a fresh T. Lookups for any
-        /// pair not listed here throw.
+        /// This builds every item category and sub-category pair with a fresh T.
         /// </summary>
         private void InitRecordItemData<T>(ref Dictionary<eRecordItemCategory, Dictionary<eRecordItemSubCategory, T>> dictData_) where T : new()
         {
             dictData_ = new Dictionary<eRecordItemCategory, Dictionary<eRecordItemSubCategory, T>>();
-            dictData_.Add(eRecordItemCategory.Special1, new Dictionary<eRecordItemSubCategory, T>());
-            dictData_[eRecordItemCategory.Special1].Add(eRecordItemSubCategory.Resource, new T());      // 재료템 (N)
-            dictData_[eRecordItemCategory.Special1].Add(eRecordItemSubCategory.Material, new T());      // 제작템 (N)
-            dictData_[eRecordItemCategory.Special1].Add(eRecordItemSubCategory.Consumable, new T());    // 소비템 (N)
-            dictData_[eRecordItemCategory.Special1].Add(eRecordItemSubCategory.Etc, new T());           // 기타템 (N)
-            dictData_.Add(eRecordItemCategory.Special2, new Dictionary<eRecordItemSubCategory, T>());
-            dictData_[eRecordItemCategory.Special2].Add(eRecordItemSubCategory.Attachment, new T());    // 부착템(일반)
-            dictData_[eRecordItemCategory.Special2].Add(eRecordItemSubCategory.Exchange, new T());      // 교환템(일반)
-            dictData_[eRecordItemCategory.Special2].Add(eRecordItemSubCategory.Relic, new T());         // 레릭 (일반)
-            dictData_[eRecordItemCategory.Special2].Add(eRecordItemSubCategory.BuffItem, new T());      // 버프템
-            dictData_.Add(eRecordItemCategory.Weapon, new Dictionary<eRecordItemSubCategory, T>());
-            dictData_[eRecordItemCategory.Weapon].Add(eRecordItemSubCategory.WeaponNormal, new T());    // 일반 장비 N
-            dictData_[eRecordItemCategory.Weapon].Add(eRecordItemSubCategory.WeaponHero, new T());      // 영웅 장비
-            dictData_[eRecordItemCategory.Weapon].Add(eRecordItemSubCategory.WeaponSkill, new T());     // 웨폰 스킬
-            dictData_[eRecordItemCategory.Weapon].Add(eRecordItemSubCategory.WeaponRare, new T());      // 레어
-            dictData_[eRecordItemCategory.Weapon].Add(eRecordItemSubCategory.WeaponUnique, new T());    // 유니크
-            dictData_[eRecordItemCategory.Weapon].Add(eRecordItemSubCategory.WeaponLegend, new T());    // 전설
-            dictData_.Add(eRecordItemCategory.Armor, new Dictionary<eRecordItemSubCategory, T>());
-            dictData_[eRecordItemCategory.Armor].Add(eRecordItemSubCategory.ArmorNormal, new T());      // 일반 장비 N
-            dictData_[eRecordItemCategory.Armor].Add(eRecordItemSubCategory.ArmorHero, new T());        // 영웅 장비
-            dictData_[eRecordItemCategory.Armor].Add(eRecordItemSubCategory.ArmorSuit, new T());        // 히어로
-            dictData_.Add(eRecordItemCategory.Accessories, new Dictionary<eRecordItemSubCategory, T>());
-            dictData_[eRecordItemCategory.Accessories].Add(eRecordItemSubCategory.Family, new T());     // 패밀리 장신구
-            dictData_[eRecordItemCategory.Accessories].Add(eRecordItemSubCategory.Normal, new T());     // 일반 장신구
-            dictData_[eRecordItemCategory.Accessories].Add(eRecordItemSubCategory.Rare, new T());       // 레어
-            dictData_[eRecordItemCategory.Accessories].Add(eRecordItemSubCategory.Unique, new T());      // 유니크
-            dictData_.Add(eRecordItemCategory.Material, new Dictionary<eRecordItemSubCategory, T>());
-            dictData_[eRecordItemCategory.Material].Add(eRecordItemSubCategory.MaterialNormal, new T());// 일반 재료
-            dictData_[eRecordItemCategory.Material].Add(eRecordItemSubCategory.MaterialRare, new T());  // 희귀 재료
+            // Each sub-category is named after its category: Special1_All belongs to Special1.
+            for (eRecordItemSubCategory subCategory = (eRecordItemSubCategory)0; subCategory < eRecordItemSubCategory.Max; subCategory++)
+            {
+                eRecordItemCategory category = (eRecordItemCategory)Enum.Parse(typeof(eRecordItemCategory), subCategory.ToString().Split('_')[0]);
+                if (!dictData_.ContainsKey(category))
+                    dictData_.Add(category, new Dictionary<eRecordItemSubCategory, T>());
+                dictData_[category].Add(subCategory, new T());
+            }
         }
 
         #region  ---  public 속성  ---

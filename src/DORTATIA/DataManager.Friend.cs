@@ -299,7 +299,7 @@ namespace DORTATIA
 		{
 			// The lobby friend marker ends up true if any friend category marker is set, and false
 			// only when all are clear.
-			for(int i = 0; i < (int)eNewMark_Friend.Count; ++ i)
+			for(int i = 0; i < (int)eNewMark_Friend.Max; ++ i)
 			{
 				if(GetNewMark_Friend((eNewMark_Friend)i) == false)
 				{

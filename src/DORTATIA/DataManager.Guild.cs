@@ -227,7 +227,7 @@ namespace DORTATIA
 			for(int i = 1; i <= 10; ++i)
 			{
 				GuildSkillData data = new GuildSkillData();
-				for(int j = 0; j < (int)eGuildSkill._eMax; ++ j)
+				for(int j = 0; j < (int)eGuildSkill.Max; ++ j)
 				{
 					GuildSkill skill = new GuildSkill();
 					skill.Enabled = false;

@@ -344,11 +344,11 @@ namespace DORTATIA
 				if(skillData.SkillInfoData.Passive01_Spell_Index == 11205)
 				{
 					SpellInfoData spellInfoData02 = MonoSingleton<TableManager, DontDestroyable>.inst.SPELL_INFO.GetData(skillData.SkillInfoData.Passive01_Spell_Index);
-					// Only Fixed and Percent are handled. Any other calculate type leaves this
+					// Only Integer and Percent are handled. Any other calculate type leaves this
 					// slot's bonus at 0.
 					SPELL_CALCULATE_TYPE spellCalType = GameUtil.StringToEnum<SPELL_CALCULATE_TYPE>(spellInfoData02.Calculate_Type);
 					
-					if(spellCalType == SPELL_CALCULATE_TYPE.Fixed)
+					if(spellCalType == SPELL_CALCULATE_TYPE.Integer)
 						skillStat_1 = skillData.SkillInfoData.Passive01_Value;
 					else if(spellCalType == SPELL_CALCULATE_TYPE.Percent)
 						skillStat_1 = totalResist_ * (skillData.SkillInfoData.Passive01_Value * 0.01f);
@@ -358,7 +358,7 @@ namespace DORTATIA
 					SpellInfoData spellInfoData02 = MonoSingleton<TableManager, DontDestroyable>.inst.SPELL_INFO.GetData(skillData.SkillInfoData.Passive02_Spell_Index);
 					SPELL_CALCULATE_TYPE spellCalType = GameUtil.StringToEnum<SPELL_CALCULATE_TYPE>(spellInfoData02.Calculate_Type);
 					
-					if(spellCalType == SPELL_CALCULATE_TYPE.Fixed)
+					if(spellCalType == SPELL_CALCULATE_TYPE.Integer)
 						skillStat_2 = skillData.SkillInfoData.Passive02_Value;
 					else if(spellCalType == SPELL_CALCULATE_TYPE.Percent)
 						skillStat_2 = totalResist_ * (skillData.SkillInfoData.Passive02_Value * 0.01f);
@@ -368,7 +368,7 @@ namespace DORTATIA
 					SpellInfoData spellInfoData02 = MonoSingleton<TableManager, DontDestroyable>.inst.SPELL_INFO.GetData(skillData.SkillInfoData.Passive03_Spell_Index);
 					SPELL_CALCULATE_TYPE spellCalType = GameUtil.StringToEnum<SPELL_CALCULATE_TYPE>(spellInfoData02.Calculate_Type);
 					
-					if(spellCalType == SPELL_CALCULATE_TYPE.Fixed)
+					if(spellCalType == SPELL_CALCULATE_TYPE.Integer)
 						skillStat_3 = skillData.SkillInfoData.Passive03_Value;
 					else if(spellCalType == SPELL_CALCULATE_TYPE.Percent)
 						skillStat_3 = totalResist_ * (skillData.SkillInfoData.Passive03_Value * 0.01f);
@@ -477,7 +477,7 @@ namespace DORTATIA
 		/// <summary>
 		/// Indexed by ePopupPacakge, and every entry starts false.
 		/// </summary>
-		bool[] _arrIsShowPopup	= new bool[(int)ePopupPacakge.MAX];
+		bool[] _arrIsShowPopup	= new bool[(int)ePopupPacakge.Max];
 		
 		bool	_isShowDailyPopup		= false;
 		int _latelyBuyShopSN			= 0;
@@ -736,14 +736,14 @@ namespace DORTATIA
 
 		/// <summary>
 		/// Runs when the component is constructed, before any Unity callback. The mission refresh
-		/// flags start as true for DAY, WEEK and ALL, so each mission list is treated as needing a
+		/// flags start as true for Daily, Weekly and Hero, so each mission list is treated as needing a
 		/// refresh at first.
 		/// </summary>
 		public DataManager()
 		{
-			_dicMissionRefresh.Add(eMissionType.DAY, true);
-			_dicMissionRefresh.Add(eMissionType.WEEK, true);
-			_dicMissionRefresh.Add(eMissionType.ALL, true);
+			_dicMissionRefresh.Add(eMissionType.Daily, true);
+			_dicMissionRefresh.Add(eMissionType.Weekly, true);
+			_dicMissionRefresh.Add(eMissionType.Hero, true);
 
 			// Fixed at 5 slots, one per arena ranking type, and indexed by eArenaRank.
 			_arrArenaRankUpdateTIme = new System.DateTime[5];

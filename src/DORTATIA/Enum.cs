@@ -504,6 +504,7 @@ namespace DORTATIA
 
     public enum eAdventureZoneType
     {
+        None = 0,               // before Zone01 (UIPanel_AdventureMain steps below the first zone)
         Zone01 = 1,
         Zone02,
         Zone03,

@@ -582,7 +582,7 @@ namespace DORTATIA
                                 if ((target_Kind == OBJECT_KIND.MON_BOSS) ||
                                     (target_Kind == OBJECT_KIND.MON_MINION) ||
                                     (target_Kind == OBJECT_KIND.MON_ISOLATE) ||
-                                    (target_Kind == OBJECT_KIND.MON_NONTARGET))
+                                    (target_Kind == OBJECT_KIND.ELITE))
                                 {
                                     is_target_monster = true;
                                 }
@@ -1036,7 +1036,7 @@ namespace DORTATIA
                     if ((target_Kind == OBJECT_KIND.MON_BOSS)       ||
                         (target_Kind == OBJECT_KIND.MON_MINION)     ||
                         (target_Kind == OBJECT_KIND.MON_ISOLATE)    ||
-                        (target_Kind == OBJECT_KIND.MON_NONTARGET))
+                        (target_Kind == OBJECT_KIND.ELITE))
                     {
                         is_target_monster = true;
                     }

@@ -54,7 +54,7 @@ namespace DORTATIA
 			
 			CRI_DMG_Ratio cri_dmg = null;
 			// Normal attacks use their own critical table.
-			if (SkillAttribute == SKILL_ATTRIBUTE._2Normal)
+			if (SkillAttribute == SKILL_ATTRIBUTE.NormalAttack)
 			{
 				cri_dmg = objectBattlePlayer.GetDamageFinalCriForNormalAttack(dmgDef);
 			}

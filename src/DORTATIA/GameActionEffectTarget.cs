@@ -396,18 +396,18 @@ namespace DORTATIA
 
         bool Is_Damage_Spell(SPELL_CATEGORY_TYPE Category)
         {
-            if ((Category == SPELL_CATEGORY_TYPE.Damage) || (Category == SPELL_CATEGORY_TYPE.DOT) || (Category == SPELL_CATEGORY_TYPE.DDT))
+            if ((Category == SPELL_CATEGORY_TYPE.DD) || (Category == SPELL_CATEGORY_TYPE.DOT) || (Category == SPELL_CATEGORY_TYPE.DDT))
                 return true;
             return false;
         }
 
         /// <summary>
-        /// Relies on the enum order: every kind from ENEMY_A through BOSS inclusive counts as a
+        /// Relies on the enum order: every kind from MON_BOSS through ELITE inclusive counts as a
         /// monster.
         /// </summary>
         bool Is_Monster(OBJECT_KIND Kind)
         {
-            if ((Kind >= OBJECT_KIND.ENEMY_A) && (Kind <= OBJECT_KIND.BOSS))
+            if ((Kind >= OBJECT_KIND.MON_BOSS) && (Kind <= OBJECT_KIND.ELITE))
             {
                 return true;
             }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DownloadDataType = DORTATIA.DownloadManager.DownloadDataType;
 using DORTATIA;
 using VELDANIA;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -841,7 +840,7 @@ namespace DORTATIA
 		/// </summary>
 		public bool ShowShopPopup(Packet.Define.ePopupType popupType_, ePopupPacakge popupPackageType_, cGroupShopData groupShopData_ = null)
 		{
-			if (popupType_ == Packet.Define.ePopupType.No ||
+			if (popupType_ == Packet.Define.ePopupType.Single ||
 				popupType_ == Packet.Define.ePopupType.Queue ||
 				popupType_ == Packet.Define.ePopupType.Daily ||
 				popupType_ == Packet.Define.ePopupType.Condition)
@@ -1014,7 +1013,7 @@ namespace DORTATIA
 			// 팝업이 열린상태라면 연속모험을 종료시킨다.
 			if (IsPopupShow == true)
 			{
-				MonoSingleton<DataManager, DontDestroyable>.inst.AutoAdventureData.SetUp();
+				MonoSingleton<DataManager, DontDestroyable>.inst.AutoAdventureData.SetUp(false);
 				yield break;
 			}
 
@@ -1043,7 +1042,7 @@ namespace DORTATIA
 			if (MonoSingleton<DataManager, DontDestroyable>.inst.AutoAdventureData.IsPlay == false)
 				return;
 
-			MonoSingleton<DataManager, DontDestroyable>.inst.AutoAdventureData.SetUp();
+			MonoSingleton<DataManager, DontDestroyable>.inst.AutoAdventureData.SetUp(false);
 
 			if (null != MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle)
 			{
@@ -1099,7 +1098,7 @@ namespace DORTATIA
 
 		public void ProcessGuildMatchUpHistory(bool isGuildMatchUpStart_)
 		{
-			SendPkt_GuildMatchUpHistory(isGuildMatchUpStart_ == true ? Packet.DataType.eGuildMatchUpHistoryTime.Start : Packet.DataType.eGuildMatchUpHistoryTime.NotStart);
+			SendPkt_GuildMatchUpHistory(isGuildMatchUpStart_ == true ? Packet.DataType.eGuildMatchUpHistoryTime.Today : Packet.DataType.eGuildMatchUpHistoryTime.Yesterday);
 		}
 		#endregion
 		#endregion

@@ -485,7 +485,7 @@ namespace DORTATIA
         public static void Playvibrate()
         {
             GAME_OPTION_BATTLE_END_VIBRATE vibrate = MonoSingleton<GameOptions, DontDestroyable>.inst.BATTLE_END_VIBRATE;
-            if (vibrate == GAME_OPTION_BATTLE_END_VIBRATE.GAME_OPTION_BATTLE_END_VIBRATE_ON)
+            if (vibrate == GAME_OPTION_BATTLE_END_VIBRATE.ON)
             {
                 MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Vibrate(500);
             }

@@ -177,7 +177,7 @@ namespace DORTATIA
             foreach (var belt_info in MonoSingleton<TableManager, DontDestroyable>.inst.ARENA_RANK_REWARD)
             {
                 if (belt_info.Value == null) continue;
-                if (belt_info.Value.ArenaRankType == eArenaRankType.Ranking)
+                if (belt_info.Value.ArenaRankType == eArenaRankType.Rank)
                 {
                     // Both bounds are inclusive: More 1 and Less 3 cover ranks 1, 2 and 3.
                     if (belt_info.Value.More <= iColiseumRank && iColiseumRank <= belt_info.Value.Less)

@@ -3,7 +3,7 @@ namespace DORTATIA
 {
     public class ItemAccessoriesOptionData
     {
-        public eItemSlotType Slot_Position = eItemSlotType.NONE;
+        public eItemSlotType Slot_Position = eItemSlotType.None;
         public int Item_Grade = 0;
         public int Check_Rate = 0;
         public int Accuracy_Rate = 0;

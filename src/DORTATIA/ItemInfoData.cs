@@ -12,10 +12,10 @@ namespace DORTATIA
     {
         public int index = 0;
         public int Item_Grade = 0;
-        public eItemCharacterRank CharacterRank = eItemCharacterRank.NONE;
-        public eItemType eItem_Type = eItemType.NONE;
-        public eItemSlotType eSlot_Position = eItemSlotType.NONE;
-        public eItemMaterialType Material_Type = eItemMaterialType.NONE;
+        public eItemCharacterRank CharacterRank = eItemCharacterRank.Norank;
+        public eItemType eItem_Type = eItemType.Max;
+        public eItemSlotType eSlot_Position = eItemSlotType.None;
+        public eItemMaterialType Material_Type = eItemMaterialType.Max;
         public int Sell_Price = 0;
         public int Max_StackCount = 0;
         public int Max_Reinforce = 0;

@@ -898,7 +898,7 @@ namespace DORTATIA
             if (AI == null)
                 return true;
 
-            if (AI.GetObjectKind() == OBJECTKIND.FRIEND)
+            if (AI.GetObjectKind() == OBJECT_KIND.OTHER_COOP)
                 return true;
 
             playDamageBlinkEffect(0.3f);

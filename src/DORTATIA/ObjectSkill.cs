@@ -1155,13 +1155,13 @@ namespace DORTATIA
 
 				skillInstance.AddGameAction(_CameraMove);
 
-				// A roll is made only if some sound is a Battle voice; otherwise voiceProb stays 0
-				// and the else branch drops Battle voices and keeps Shout. With a roll of 1..100,
-				// values 50..100 (51 of 100) keep Battle and drop Shout.
+				// A roll is made only if some sound is a Speech voice; otherwise voiceProb stays 0
+				// and the else branch drops Speech voices and keeps Shout. With a roll of 1..100,
+				// values 50..100 (51 of 100) keep Speech and drop Shout.
 				float voiceProb = 0;
 				foreach( GameActionSound sound in soundList )
 				{
-					if( sound._voiceType == VOICE_TYPE.Battle )
+					if( sound._voiceType == VOICE_TYPE.Speech )
 					{
 						voiceProb = UnityEngine.Random.Range (1, 101);
 						break;
@@ -1180,7 +1180,7 @@ namespace DORTATIA
 						}
 						else
 						{
-							if( sound._voiceType != VOICE_TYPE.Battle )
+							if( sound._voiceType != VOICE_TYPE.Speech )
 							{
 								skillInstance.AddGameAction( (GameActionSound) Instantiate(sound) );
 							}
@@ -1306,12 +1306,12 @@ namespace DORTATIA
 					skillInstance.AddGameAction(_targetInstance);
 				}
 				
-				// Same voice roll as the projectile branch: 50..100 keeps Battle voices and drops
-				// Shout, otherwise Battle is dropped.
+				// Same voice roll as the projectile branch: 50..100 keeps Speech voices and drops
+				// Shout, otherwise Speech is dropped.
 				float voiceProb = 0;
 				foreach( GameActionSound sound in soundList )
 				{
-					if( sound._voiceType == VOICE_TYPE.Battle )
+					if( sound._voiceType == VOICE_TYPE.Speech )
 					{
 						voiceProb = UnityEngine.Random.Range (1, 101);
 						break;
@@ -1330,7 +1330,7 @@ namespace DORTATIA
 						}
 						else
 						{
-							if( sound._voiceType != VOICE_TYPE.Battle )
+							if( sound._voiceType != VOICE_TYPE.Speech )
 							{
 								skillInstance.AddGameAction( (GameActionSound) Instantiate(sound) );
 							}

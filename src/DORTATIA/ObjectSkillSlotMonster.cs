@@ -42,9 +42,9 @@ namespace DORTATIA
             // any lookup, so nothing is added to the dictionary for them.
             if (skillindex <= 0)
                 return;
-            // MON_NONE and MAX are bounds, not real slots. Only values strictly between them are
+            // NONE and MAX are bounds, not real slots. Only values strictly between them are
             // accepted.
-            if (Slot <= MON_SKILL_SLOT.MON_NONE || Slot >= MON_SKILL_SLOT.MAX)
+            if (Slot <= MON_SKILL_SLOT.NONE || Slot >= MON_SKILL_SLOT.MAX)
                 return;
 
             if (skillInfo == null)
@@ -135,7 +135,7 @@ namespace DORTATIA
                                         // however, come from the grouped row.
                                         SetMonsterAniName(Slot, tempDirectionInfo);
                                         DIRECTION_POSITION Direction_Position = GameUtil.StringToEnum<DIRECTION_POSITION>(tempSkillDirectionInfo.Direction_Position);
-                                        if (Direction_Position == DIRECTION_POSITION.Skill_Pre) {
+                                        if (Direction_Position == DIRECTION_POSITION.Pre) {
                                             GameActionAnimationPre pPreAction = ScriptableObject.CreateInstance<GameActionAnimationPre>();
                                             // The table stores milliseconds, and MilliSecond2Float
                                             // converts them for delayTime. The same conversion is
@@ -354,7 +354,7 @@ namespace DORTATIA
             spell.duration = skillData.Act01_Duration;
             // Only the Act01 spell carries SkillAttribute. Act02 and Act03 leave it at its
             // default.
-            spell.SkillAttribute = GameUtil.StringToEnum<Packet.SKILL_ATTRIBUTE>(skillData.SkillAttribute);
+            spell.SkillAttribute = GameUtil.StringToEnum<SKILL_ATTRIBUTE>(skillData.SkillAttribute);
             spell.SpellWeaponGroup = GameUtil.StringToEnum<eWeaponGroup>(skillData.WeaponGroup);
 
             spell.TickTime = skillData.Act01_TickTime;
@@ -482,7 +482,7 @@ namespace DORTATIA
         /// finished.
         /// </summary>
         public void Set_Monster_Passive_Skill(MON_SKILL_SLOT SlotInfo, bool bActive) {
-            if (SlotInfo <= MON_SKILL_SLOT.MON_NONE || SlotInfo >= MON_SKILL_SLOT.MAX)
+            if (SlotInfo <= MON_SKILL_SLOT.NONE || SlotInfo >= MON_SKILL_SLOT.MAX)
                 return;
 
             if (_monsterAttackSlotList.ContainsKey(SlotInfo)) {

@@ -266,9 +266,9 @@ namespace DORTATIA
                 {
                     // 이동 스킬 타입이라면 굳이 끊지 안아도 된다고 생각함.
                     ACTION_TYPE type = _skill.GetActionType();
-                    // Outside range, only Normal action-type skills raise Speed by 0.3 per frame
+                    // Outside range, only Melee action-type skills raise Speed by 0.3 per frame
                     // up to 1; other types leave Speed as it is.
-                    if (type == ACTION_TYPE.Normal)
+                    if (type == ACTION_TYPE.Melee)
                     {
                         _anim.SetAnim(ANIMATION.Speed, Mathf.Min(currentSpeed + 0.3f, 1f));
                     }

@@ -225,6 +225,8 @@ namespace DORTATIA
 		CoolD, 
         /// <summary> 종속개체 </summary>
         Summon,
+		/// <summary> passive skill spell: GameActionBuffBase shows no start for it </summary>
+		Passive,
 		Max
 	}
 

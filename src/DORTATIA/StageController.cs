@@ -686,7 +686,7 @@ namespace DORTATIA
 		/// </summary>
 		void SetStageClearOpenDataMap_Adventure(StageInfoData curStageInfoData_, Packet.Data.StageClearOpenDataMap stageClearOpenDataMap_)
 		{
-			string key = Convert.ToString((int)Packet.Define.eStageClearOpenDataKind.AdventureMode);
+			string key = Convert.ToString((int)Packet.Define.eStageType.Adventure);
 			if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 			{
 				Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];
@@ -703,7 +703,7 @@ namespace DORTATIA
 
 			if (curStageInfoData_.Clear_Open_StoryDungeonStage_Index > 0)
 			{
-				key = Convert.ToString((int)Packet.Define.eStageClearOpenDataKind.StoryDungeonMode);
+				key = Convert.ToString((int)Packet.Define.eStageType.StoryDungeon);
 				if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 				{
 					Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];
@@ -760,7 +760,7 @@ namespace DORTATIA
 		
 			if (curStageInfoData_.Clear_Open_TabooTowerStage_Index > 0)
 			{
-				key = Convert.ToString((int)Packet.Define.eStageClearOpenDataKind.TabooTowerMode);
+				key = Convert.ToString((int)Packet.Define.eStageType.TabooTower);
 				if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 				{
 					Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];
@@ -778,7 +778,7 @@ namespace DORTATIA
 		
 			if (curStageInfoData_.Clear_Open_ExamTowerStage_Index > 0)
 			{
-				key = Convert.ToString((int)Packet.Define.eStageClearOpenDataKind.ExamTowerMode);
+				key = Convert.ToString((int)Packet.Define.eStageType.ExamTower);
 				if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 				{
 					Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];
@@ -793,7 +793,7 @@ namespace DORTATIA
 
 			if (curStageInfoData_.Clear_Open_OrdealTowerStage_Index > 0)
 			{
-				key = Convert.ToString((int)Packet.Define.eStageClearOpenDataKind.OrdealTowerMode);
+				key = Convert.ToString((int)Packet.Define.eStageType.OrdealTower);
 				if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 				{
 					Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];
@@ -916,7 +916,7 @@ namespace DORTATIA
 
 		void SetStageClearOpenDataMap_TabooTower(StageInfoData curStageInfoData_, Packet.Data.StageClearOpenDataMap stageClearOpenDataMap_)
 		{
-			string key = Convert.ToString((int)Packet.Define.eStageClearOpenDataKind.TabooTowerMode);
+			string key = Convert.ToString((int)Packet.Define.eStageType.TabooTower);
 			if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 			{
 				Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];
@@ -1913,7 +1913,7 @@ namespace DORTATIA
 				}
 				else
 				{
-					if (StageClearType == STAGE_CLEAR_TYPE.BattleClear)
+					if (StageClearType == STAGE_CLEAR_TYPE.AllKill)
 					{
 						StartCoroutine(NextStage());
 					}
@@ -3107,7 +3107,7 @@ namespace DORTATIA
 		IEnumerator HERO_WIN_DIRECTION_Process()
 		{
 			dungeonPlayFlagArray[(int)DUNGEON_PLAY.HERO_WIN_DIRECTION] = true;
-			if (StageClearType == STAGE_CLEAR_TYPE.BattleClear)
+			if (StageClearType == STAGE_CLEAR_TYPE.AllKill)
 			{
 				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle.HidePopupAll();
 				MonoSingleton<SoundManager, DontDestroyable>.inst.StopBGM();

@@ -29,8 +29,9 @@ namespace DORTATIA
             Txt_SystemMessageInfoData data = new Txt_SystemMessageInfoData();
             data.Index = ParseInt(column_[column++]);
             data.PacketId = ParseEnum<ePacketId>(column_[column++], true);
-            // Rows whose packet id parses to None are dropped before the rest of the row is read.
-            if (data.PacketId == ePacketId.None)
+            // Rows whose packet id does not parse (default 0, which no packet has) are dropped before
+            // the rest of the row is read.
+            if (data.PacketId == default(ePacketId))
                 return;
 
             // ResultCode is kept raw so it can be compared with the ToString of the result enum.

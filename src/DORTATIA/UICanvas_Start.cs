@@ -400,18 +400,18 @@ namespace DORTATIA
 			// 마지막 구글 플레이 로그인
             if (!MonoSingleton<NativeManager, DontDestroyable>.inst.GetPlatformID(Packet.DataType.ePlatformType.GooglePlus).Equals(string.Empty))
 			{
-                MonoSingleton<PlatformManager, DontDestroyable>.inst.Send_XignCodeCookieSeedCreate(StartGoogleSignIn);
+                MonoSingleton<PlatformManager, DontDestroyable>.inst.Send_XignCodeCookieSeedCreate(StartGoogleSignIn, false);
 			}
 			// 마지막 페이스북 로그인
             else if (!MonoSingleton<NativeManager, DontDestroyable>.inst.GetPlatformID(Packet.DataType.ePlatformType.Facebook).Equals(string.Empty))
 			{
-                MonoSingleton<PlatformManager, DontDestroyable>.inst.Send_XignCodeCookieSeedCreate(StartFaceookSignIn);
+                MonoSingleton<PlatformManager, DontDestroyable>.inst.Send_XignCodeCookieSeedCreate(StartFaceookSignIn, false);
 			}
 			// 로그인 기록 없음
 			else
 			{
 				// 구글 플레이 로그인
-                MonoSingleton<PlatformManager, DontDestroyable>.inst.Send_XignCodeCookieSeedCreate(StartGoogleSignIn);
+                MonoSingleton<PlatformManager, DontDestroyable>.inst.Send_XignCodeCookieSeedCreate(StartGoogleSignIn, false);
 			}
 		}
 

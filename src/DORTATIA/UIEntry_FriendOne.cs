@@ -103,7 +103,7 @@ namespace DORTATIA
         /// </summary>
         private void SetFriendData()
         {
-            if (this._CurFriendType == eFriendType.GAME)
+            if (this._CurFriendType == eFriendType.Game)
             {
                 this._FriendData = MonoSingleton<DataManager, DontDestroyable>.inst.ListGameFriend[this._CurIndex];
             }

@@ -94,15 +94,15 @@ namespace DORTATIA
         }
 
         /// <summary>
-        /// In defence history the data's Self and Rival entries are swapped, so the left slot
+        /// In defence history the data's My and Opponent entries are swapped, so the left slot
         /// always shows the same side in both modes.
         /// </summary>
         private sUserData GetUserData(int guildMatchTargetIdx_)
         {
             if (_curStrategyType == eStrategy.Defence)
             {
-                // Any index other than Rival maps to Rival, and Rival maps to Self.
-                int reverseIdx = guildMatchTargetIdx_ == (int)eGuildMatchTarget.Rival ? (int)eGuildMatchTarget.Self : (int)eGuildMatchTarget.Rival;
+                // Any index other than Opponent maps to Opponent, and Opponent maps to My.
+                int reverseIdx = guildMatchTargetIdx_ == (int)eGuildMatchTarget.Opponent ? (int)eGuildMatchTarget.My : (int)eGuildMatchTarget.Opponent;
                 return _matchHistoryData.GetUserData(reverseIdx);
             }
             return _matchHistoryData.GetUserData(guildMatchTargetIdx_);
@@ -135,7 +135,7 @@ namespace DORTATIA
         /// </summary>
         private void UpdateResult(eStageStopType stageStopType_)
         {
-            if (_curStrategyType == eStrategy.Offense)
+            if (_curStrategyType == eStrategy.Attack)
             {
                 if (stageStopType_ == eStageStopType.Succeed)
                 {
@@ -178,10 +178,10 @@ namespace DORTATIA
         {
             // Turns the clicked UI slot back into a data index, mirroring the swap in GetUserData;
             // for any other strategy the previous target is kept.
-            if (_curStrategyType == eStrategy.Offense)
+            if (_curStrategyType == eStrategy.Attack)
                 _curGuildMatchTarget = guildTargetType_;
             else if (_curStrategyType == eStrategy.Defence)
-                _curGuildMatchTarget = guildTargetType_ == eGuildMatchTarget.Self ? eGuildMatchTarget.Rival : eGuildMatchTarget.Self;
+                _curGuildMatchTarget = guildTargetType_ == eGuildMatchTarget.My ? eGuildMatchTarget.Opponent : eGuildMatchTarget.My;
 
             SendPkt_GuildMatchUpHistoryBattleData(_curGuildMatchTarget);
         }
@@ -193,8 +193,8 @@ namespace DORTATIA
             pkt.AuthKey = MonoSingleton<DataManager>.inst.AuthKey;
             // The attack/defence side and this/last season are both taken from the modes stored in
             // SetUp.
-            pkt.GuildMatchUpHistoryType = _curStrategyType == eStrategy.Offense ? Packet.DataType.eGuildMatchUpHistoryType.Attack : Packet.DataType.eGuildMatchUpHistoryType.Defence;
-            pkt.GuildMatchUpHistoryTime = _curMatchHistoryType == eMatchHistory.Recent ? Packet.DataType.eGuildMatchUpHistoryTime.ThisSeason : Packet.DataType.eGuildMatchUpHistoryTime.LastSeason;
+            pkt.GuildMatchUpHistoryType = _curStrategyType == eStrategy.Attack ? Packet.DataType.eGuildMatchUpHistoryType.Atteck : Packet.DataType.eGuildMatchUpHistoryType.Defense;
+            pkt.GuildMatchUpHistoryTime = _curMatchHistoryType == eMatchHistory.Today ? Packet.DataType.eGuildMatchUpHistoryTime.Today : Packet.DataType.eGuildMatchUpHistoryTime.Yesterday;
             pkt.TargetAccountSN = _matchHistoryData.GetUserData((int)guildTargetType_).AccountSN;
 
             MonoSingleton<NetworkManager>.inst.SendPacket(pkt, RecvPkt_GuildMatchUpHistoryBattleData);
@@ -232,7 +232,7 @@ namespace DORTATIA
                             MonoSingleton<UIManager>.inst.ClosePopup();
                             MonoSingleton<UIManager>.inst.CanvasLobby.MoveToLobbyMain();
                         };
-                        MonoSingleton<UIManager>.inst.CanvasLobby.ShowOneButtonPopup(tmp, tmp.ResultCode, endCallback: endCallback);
+                        MonoSingleton<UIManager>.inst.CanvasLobby.ShowOneButtonPopup(tmp, tmp.ResultCode, actOnClickBtn_: endCallback);
                     }
                     break;
 

@@ -138,7 +138,7 @@ namespace DORTATIA
                 siege_VisitString_Text.text = MonoSingleton<TableManager, DontDestroyable>.inst.GetTxtMessage(20422);
                 siege_VisitLock_Image.gameObject.SetActive(false);
 
-                if (guildRaceMyGuildMemberData.GuildGrade == GuildRelationEnum.GuildMaster)
+                if (guildRaceMyGuildMemberData.GuildGrade == Packet.DataType.eGuildGrade.Master)
                 {
                     user_GuildMaster_Image.gameObject.SetActive(true);
                 }

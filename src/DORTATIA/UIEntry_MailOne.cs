@@ -61,7 +61,7 @@ namespace DORTATIA
         private        cMailEventData     _MailEventData  = null;
 
         // 메일 대분류
-        private        eMailCategory      _CurMailCatergory = eMailCategory.All;
+        private        eMailCategory      _CurMailCatergory = eMailCategory.Max;
 
         // 현재 리스트 표시 상의 엔트리 인덱스
         private        int                _EntryIndex = 0;

@@ -42,7 +42,7 @@ namespace DORTATIA
             _imgStar = new Image[6];
             for (int i = 0; i < _imgStar.Length; i++)
             {
-                _imgStar[i] = Find<Image>(_transform, "Panel_StarGroup/Image_Star_" + (i + 1).ToString("00"));
+                _imgStar[i] = _transform.Find<Image>("Panel_StarGroup/Image_Star_" + (i + 1).ToString("00"));
             }
 
             _btnSlot = Find<Button>("Button");

@@ -162,7 +162,7 @@ namespace DORTATIA
 
             // MoneyType None is the branch that never gets the gacha discount. OnClick_BtnBuy
             // treats the same type as a real-money buy that goes through the guest check.
-            if (_shopData.MoneyType == Packet.Define.eMoneyType.None)
+            if (_shopData.MoneyType == Packet.Define.eShopMoneyType.Payment)
             {
                 decimal salesPrice = _shopData.Price;
                 _txtPrice.text = Extension.ToStringMoney(salesPrice);
@@ -254,7 +254,7 @@ namespace DORTATIA
         {
             // Real-money goods wait for the guest-account check. When it returns false, it has
             // taken the ShowShopBuy callback and opens the popup itself later.
-            if (_shopData.MoneyType == Packet.Define.eMoneyType.None)
+            if (_shopData.MoneyType == Packet.Define.eShopMoneyType.Payment)
             {
                 if (GameManager.inst.CheckGuestPayment(() => ShowShopBuy()) == false)
                     return;

@@ -122,7 +122,7 @@ namespace DORTATIA
 
             // MoneyType None never gets the gacha discount and is the type that goes through the
             // guest check when bought.
-            if (_shopData.MoneyType == Packet.Define.eMoneyType.None)
+            if (_shopData.MoneyType == Packet.Define.eShopMoneyType.Payment)
             {
                 decimal salesPrice = _shopData.Price;
                 _txtPrice.text = Extension.ToStringMoney(salesPrice);
@@ -175,7 +175,7 @@ namespace DORTATIA
         {
             // Real-money buys wait for the guest check. On false, the check owns the callback that
             // opens the popup.
-            if (_shopData.MoneyType == Packet.Define.eMoneyType.None)
+            if (_shopData.MoneyType == Packet.Define.eShopMoneyType.Payment)
             {
                 if (GameManager.inst.CheckGuestPayment(() => ShowShopBuy()) == false)
                     return;

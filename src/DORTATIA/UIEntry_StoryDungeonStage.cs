@@ -166,9 +166,9 @@ namespace DORTATIA
             if (stageDataMap.DataMap.ContainsKey(key))
             {
                 StageData stageData = stageDataMap.DataMap[key];
-                // None lights all three stars, Normal lights two and Bad lights one. A stage with
+                // Good lights all three stars, Normal lights two and Bad lights one. A stage with
                 // no record dims all three (black, alpha 90).
-                if (stageData.StageClearTimeGrade == Packet.Define.eStageClearTimeGrade.None)
+                if (stageData.StageClearTimeGrade == Packet.Define.eStageClearTimeGrade.Good)
                 {
                     _UIData.arrImgGrade[0].color = new Color32(255, 255, 255, 255);
                     _UIData.arrImgGrade[1].color = new Color32(255, 255, 255, 255);

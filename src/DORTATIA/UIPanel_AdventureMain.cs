@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using Packet;
-using EventTouch = EventTouchUI.EventTouch;
 
 namespace DORTATIA
 {
@@ -470,7 +469,7 @@ namespace DORTATIA
                 view_.Setup(data_);
 
                 return true;
-            });
+            }, null);
         }
 
         private void UpdateActName()
@@ -487,7 +486,7 @@ namespace DORTATIA
                 view_.name = Const.NAME_ENTRY_ADVENTURE_STORY + (idx + 1).ToString("000");
                 view_.Setup(data_);
                 return true;
-            });
+            }, null);
         }
 
         private void UpdateDifficultyTab()

@@ -564,7 +564,7 @@ namespace DORTATIA
             // Uses _PlayerCount, so SetMyInfo must have run before this is used for reward popups.
             double recvPercentage_ = MathUtility.GetRanking(recvRank_, _PlayerCount);
 
-            foreach (ArenaRank_RewardInfoData data in TableManager.inst.ARENA_RANK_REWARD.Values)
+            foreach (ArenaRank_RewardInfoData data in TableManager.inst.ARENA_RANK_REWARD.GetDataAll().Values)
             {
                 if (null == data)
                 {
@@ -598,7 +598,7 @@ namespace DORTATIA
             long recvRank_ = Rank_ + 1;
             double recvPercentage_ = MathUtility.GetRanking(recvRank_, _PlayerCount);
 
-            foreach (ArenaJoin_RewardInfoData data in TableManager.inst.ARENA_JOIN_REWARD.Values)
+            foreach (ArenaJoin_RewardInfoData data in TableManager.inst.ARENA_JOIN_REWARD.GetDataAll().Values)
             {
                 if (null == data)
                 {

@@ -529,7 +529,7 @@ namespace DORTATIA
 
                 WEAPON_TYPE eWeaponType = _myCharObject.GetSkillClassforSkillSlot((SKILL_SLOT)slot_);
                 // With no weapon type the class icon is left in its previous state.
-                if (WEAPON_TYPE.NONE == eWeaponType) return;
+                if (WEAPON_TYPE.None == eWeaponType) return;
 
                 Sprite sprite = MonoSingleton<AssetManager, DontDestroyable>.inst.LoadSprite_WeaponIcon(eWeaponType);
                 if (null != sprite)

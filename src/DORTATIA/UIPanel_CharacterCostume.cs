@@ -50,7 +50,7 @@ namespace DORTATIA
 		private int							_curCostumeIndex		= 0;
 
 		// 현재 선택된 캐릭터 타겟
-		private eCharacterTarget			_curCharacterTarget		= eCharacterTarget.None;
+		private eCharacterTarget			_curCharacterTarget		= eCharacterTarget.Max;
 		// 현재 탭 상태
 		private eCharacterCostumeTab		_curCostumeTab;
 

@@ -482,7 +482,7 @@ namespace DORTATIA
 					case Packet.DataType.eGuildDropOutReason.GuildDestroy:
 					case Packet.DataType.eGuildDropOutReason.GuildForceDropOut:
 						string desc = MonoSingleton<DataManager>.inst.CurChatGuildStateType == Packet.DataType.eGuildDropOutReason.GuildDestroy ? MonoSingleton<TableManager>.inst.GetTxtMessage(25277) : MonoSingleton<TableManager>.inst.GetTxtMessage(25276);
-						MonoSingleton<UIManager>.inst.ShowPopup_OneButton(desc, okCallback:() =>
+						MonoSingleton<UIManager>.inst.ShowPopup_OneButton(desc, actOnClickBtn_:() =>
 						{
 							MonoSingleton<DataManager>.inst.GuildDataClear(true);
 							CheckGuildJoin();
@@ -668,7 +668,7 @@ namespace DORTATIA
 						case Packet.DataType.eGuildDropOutReason.GuildDestroy:
 						case Packet.DataType.eGuildDropOutReason.GuildForceDropOut:
 							string desc = MonoSingleton<DataManager>.inst.CurChatGuildStateType == Packet.DataType.eGuildDropOutReason.GuildDestroy ? MonoSingleton<TableManager>.inst.GetTxtMessage(25277) : MonoSingleton<TableManager>.inst.GetTxtMessage(25276);
-							MonoSingleton<UIManager>.inst.ShowPopup_OneButton(desc, okCallback:() =>
+							MonoSingleton<UIManager>.inst.ShowPopup_OneButton(desc, actOnClickBtn_:() =>
 							{
 								MonoSingleton<DataManager>.inst.GuildDataClear(true);
 								CheckGuildJoin();

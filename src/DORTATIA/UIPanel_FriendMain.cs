@@ -495,7 +495,7 @@ namespace DORTATIA
         /// </summary>
         private void OnInputNameEndEdit(string value)
         {
-            value = Util.emojiRegex.Replace(value, new MatchEvaluator(Util.replaceEmoji));
+            value = Util.emojiRegex.Replace(value, Util.replaceEmoji);
             this._AcceptUI.inputNameSerach.text = value;
         }
 

@@ -38,7 +38,7 @@ namespace DORTATIA
             Packet.PKTGuildDestroy pkt = new Packet.PKTGuildDestroy();
             pkt.AccountSN = MonoSingleton<DataManager, DontDestroyable>.inst.AccountSN;
             pkt.AuthKey = MonoSingleton<DataManager, DontDestroyable>.inst.AuthKey;
-            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, OnRecvNetwork: RecvPkt_GuildDestory);
+            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, recvCallback_: RecvPkt_GuildDestory);
         }
         private void RecvPkt_GuildDestory(Packet.Base.IPacket pkt_)
         {
@@ -72,7 +72,7 @@ namespace DORTATIA
             // Sends the join mode already held in _GuildInfoData. The admin view is updated only
             // after the server reports success.
             pkt.FreeJoin = _GuildInfoData.IsFreeJoin;
-            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, OnRecvNetwork: RecvPkt_GuildFreeJoinMode);
+            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, recvCallback_: RecvPkt_GuildFreeJoinMode);
         }
         private void RecvPkt_GuildFreeJoinMode(Packet.Base.IPacket pkt_)
         {
@@ -95,7 +95,7 @@ namespace DORTATIA
             pkt.AccountSN = MonoSingleton<DataManager, DontDestroyable>.inst.AccountSN;
             pkt.AuthKey = MonoSingleton<DataManager, DontDestroyable>.inst.AuthKey;
             pkt.Notice = _GuildAdminData.inputNotice.text;
-            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, OnRecvNetwork: RecvPkt_GuildNotice);
+            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, recvCallback_: RecvPkt_GuildNotice);
         }
         private void RecvPkt_GuildNotice(Packet.Base.IPacket pkt_)
         {
@@ -121,7 +121,7 @@ namespace DORTATIA
             pkt.AccountSN = MonoSingleton<DataManager, DontDestroyable>.inst.AccountSN;
             pkt.AuthKey = MonoSingleton<DataManager, DontDestroyable>.inst.AuthKey;
             pkt.Introduction = _GuildAdminData.inputIntroduction.text;
-            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, OnRecvNetwork: RecvPkt_GuildIntroduction);
+            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, recvCallback_: RecvPkt_GuildIntroduction);
         }
         private void RecvPkt_GuildIntroduction(Packet.Base.IPacket pkt_)
         {
@@ -159,15 +159,15 @@ namespace DORTATIA
 
         private void Awake_Buff()
         {
-            // The scene paths must match the prefab. The Recover buff is bound to the
+            // The scene paths must match the prefab. The DEF buff is bound to the
             // "Group_Defense" objects, both here and in the group loop below.
             Transform tmBuff = Find("Panel_GuildMain/Panel_Guild_Main/Panel_Guild_Info/Group_Buff");
-            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.Life].txtValue = tmBuff.Find("Group_Life/Text_Buff_Value").GetComponent<Text>();
-            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.Life].txtTime = tmBuff.Find("Group_Life/Text_Buff_Time").GetComponent<Text>();
-            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.Attack].txtValue = tmBuff.Find("Group_Attack/Text_Buff_Value").GetComponent<Text>();
-            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.Attack].txtTime = tmBuff.Find("Group_Attack/Text_Buff_Time").GetComponent<Text>();
-            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.Recover].txtValue = tmBuff.Find("Group_Defense/Text_Buff_Value").GetComponent<Text>();
-            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.Recover].txtTime = tmBuff.Find("Group_Defense/Text_Buff_Time").GetComponent<Text>();
+            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.HP].txtValue = tmBuff.Find("Group_Life/Text_Buff_Value").GetComponent<Text>();
+            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.HP].txtTime = tmBuff.Find("Group_Life/Text_Buff_Time").GetComponent<Text>();
+            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.ATK].txtValue = tmBuff.Find("Group_Attack/Text_Buff_Value").GetComponent<Text>();
+            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.ATK].txtTime = tmBuff.Find("Group_Attack/Text_Buff_Time").GetComponent<Text>();
+            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.DEF].txtValue = tmBuff.Find("Group_Defense/Text_Buff_Value").GetComponent<Text>();
+            _BuffStatInfo[(int)Packet.DataType.eGuildBuff.DEF].txtTime = tmBuff.Find("Group_Defense/Text_Buff_Time").GetComponent<Text>();
 
             // At buff level 0 there is no active buff, so the values start as zeros until
             // SetUp_Buff runs.
@@ -183,9 +183,9 @@ namespace DORTATIA
             for (int i = 0; i < _BuffGroupInfo.Length; i++)
             {
                 Transform tmGroup = tmBuff.Find("Group_Life");
-                if (i == (int)Packet.DataType.eGuildBuff.Attack)
+                if (i == (int)Packet.DataType.eGuildBuff.ATK)
                     tmGroup = tmBuff.Find("Group_Attack");
-                else if (i == (int)Packet.DataType.eGuildBuff.Recover)
+                else if (i == (int)Packet.DataType.eGuildBuff.DEF)
                     tmGroup = tmBuff.Find("Group_Defense");
 
                 _BuffGroupInfo[i].txtDecException = tmGroup.Find("Button_Enter/Text_Exception").GetComponent<Text>();
@@ -604,7 +604,7 @@ namespace DORTATIA
             // this check passes.
             if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA != null)
             {
-                if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA.GRADE != Packet.DataType.eGuildGradeType.GUILD_MASTER)
+                if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA.GRADE != Packet.DataType.eGuildGrade.Master)
                 {
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(new Packet.PKTGuildBuffLevelResult(), Packet.PKTGuildBuffLevelResult.eResultCode.NOT_GUILD_MASTER);
                     return false;
@@ -674,7 +674,7 @@ namespace DORTATIA
             // The client's current level is sent with the request, so the server can refuse it if
             // the level has changed.
             pkt.BuffLevel = MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_INFO_DATA.CUR_GUILD_BUFF_LEVEL;
-            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, OnRecvNetwork: RecvPkt_GuildBuffStatValue);
+            MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, recvCallback_: RecvPkt_GuildBuffStatValue);
         }
 
         #endregion

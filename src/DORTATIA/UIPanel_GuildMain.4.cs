@@ -213,7 +213,7 @@ namespace DORTATIA
 			if (Util.IsBetweenTime(MonoSingleton<DataManager, DontDestroyable>.inst.GuildMatchUpConfigData.AdjustmentStartTime, MonoSingleton<DataManager, DontDestroyable>.inst.GuildMatchUpConfigData.AdjustmentEndTime))
 			{
 				string message2 = MonoSingleton<DataManager, DontDestroyable>.inst.GetGuildMatchUp_TxtMessage(25170);
-				CanvasLobby canvasLobby = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby;
+				UICanvas_Lobby canvasLobby = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby;
 				((UICanvas)canvasLobby).ShowOneButtonPopup(message2, null, null, null);
 				return;
 			}
@@ -255,7 +255,7 @@ namespace DORTATIA
 				// for example because the device clock differs.
 				case PKTGuildMatchUpMyInfoLoadResult.eResultCode.BREAK_TIME: {
 						string message = MonoSingleton<DataManager, DontDestroyable>.inst.GetGuildMatchUp_TxtMessage(25170);
-						CanvasLobby canvasLobby = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby;
+						UICanvas_Lobby canvasLobby = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby;
 						((UICanvas)canvasLobby).ShowOneButtonPopup(message, null, null, null);
 						break;
 					}

@@ -269,7 +269,7 @@ namespace DORTATIA {
         /// </summary>
         public void SetGuildAdminTabBtn() {
             DataType.eGuildGrade guildGrade = MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA.GRADE;
-            if (guildGrade == DataType.eGuildGrade.GuildMaster) {
+            if (guildGrade == DataType.eGuildGrade.Master) {
                 _EtcMainData.tgTab[4].gameObject.Show();
             } else {
                 _EtcMainData.tgTab[4].gameObject.Hide();
@@ -280,7 +280,7 @@ namespace DORTATIA {
             // With no member data for this player the check passes; only a known non-master grade
             // is rejected.
             if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA != null) {
-                if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA.GRADE != DataType.eGuildGrade.GuildMaster) {
+                if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA.GRADE != DataType.eGuildGrade.Master) {
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(new PKTGuildMemberGradeResult(), PKTGuildMemberGradeResult.eResultCode.NOT_GUILD_MASTER);
                     return false;
                 }
@@ -291,7 +291,7 @@ namespace DORTATIA {
 
         private bool GuildMasterGradeCheck() {
             if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA != null) {
-                if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA.GRADE != DataType.eGuildGrade.GuildMaster) {
+                if (MonoSingleton<DataManager, DontDestroyable>.inst.MY_GUILD_MEMBER_DATA.GRADE != DataType.eGuildGrade.Master) {
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(new PKTGuildMemberGradeResult(), PKTGuildMemberGradeResult.eResultCode.NOT_GUILD_MASTER);
                     return false;
                 }

@@ -381,7 +381,7 @@ namespace DORTATIA
 				// again instead of only refilling the list.
 				if (this._curGuildHistoryLastIndex > 0)
 				{
-					this.PanelShow(UIPanel_GuildMain.eGuildMain.History);
+					this.PanelShow(eGuildMain.History);
 				}
 				else
 				{
@@ -433,7 +433,7 @@ namespace DORTATIA
 				this.SetGuildMainFreeJoin(pkt_.GuildInfoData.FreeJoin);
 				this.SetGuildMainBuffLevel(pkt_.GuildInfoData.GuildBuffLevel);
 				this.SetGuildMainBuffData(pkt_.GuildBuffDataMap);
-				this.SetGuildMainMemberData(UIPanel_GuildMain.eGuildRefresh.All, pkt_.GuildMemberDataMap);
+				this.SetGuildMainMemberData(eGuildRefresh.All, pkt_.GuildMemberDataMap);
 				this.SetGuildDropOutBtn();
 				this.SetUp_Admin(pkt_);
 				this.UpdateGuildAttendance();
@@ -443,7 +443,7 @@ namespace DORTATIA
 
 		public void SetGuildMemberAdd(Packet.Data.GuildMemberDataMap GuildMemberDataMap_)
 		{
-			this.SetGuildMainMemberData(UIPanel_GuildMain.eGuildRefresh.Select, GuildMemberDataMap_);
+			this.SetGuildMainMemberData(eGuildRefresh.Select, GuildMemberDataMap_);
 		}
 
 		public void SetGuildMemberDelete(cGuildMemberData GuildMemberData_)
@@ -470,11 +470,11 @@ namespace DORTATIA
 			this.SetGuildAdminPoint(Point_);
 		}
 
-		public void SetNewMark(UIPanel_GuildMain.eNewMark_Guild type_, bool isActive_)
+		public void SetNewMark(eNewMark_Guild type_, bool isActive_)
 		{
 			switch (type_)
 			{
-			case UIPanel_GuildMain.eNewMark_Guild.GuildRacePlayCount:
+			case eNewMark_Guild.GuildRacePlayCount:
 				// The badge is toggled only when its state differs, which skips redundant
 				// SetActive calls.
 				if (isActive_ != this._GuildInfoData.tmGuildRaceBadge.gameObject.activeSelf)
@@ -482,7 +482,7 @@ namespace DORTATIA
 					this._GuildInfoData.tmGuildRaceBadge.gameObject.SetActive(isActive_);
 				}
 				break;
-			case UIPanel_GuildMain.eNewMark_Guild.GuildMatchPlayCount:
+			case eNewMark_Guild.GuildMatchPlayCount:
 				if (isActive_ != this._GuildInfoData.tmGuildMatchUpBadge.gameObject.activeSelf)
 				{
 					this._GuildInfoData.tmGuildMatchUpBadge.gameObject.SetActive(isActive_);

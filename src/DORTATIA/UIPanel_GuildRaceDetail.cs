@@ -422,9 +422,9 @@ namespace DORTATIA
                     rank_Indicate_Text.gameObject.SetActive(true);
 
                     Packet.DataType.eGuildRaceGrade guildRaceRewardGrade = DataManager.Inst.GUILD_RACE_INFO.MYGUILDREACEINFO.RewardRank;
-                    // At grade SSS there is no higher grade, so the next-grade text is a
+                    // At grade S there is no higher grade, so the next-grade text is a
                     // placeholder and progress is shown as full.
-                    if (guildRaceRewardGrade == Packet.DataType.eGuildRaceGrade.SSS)
+                    if (guildRaceRewardGrade == Packet.DataType.eGuildRaceGrade.S)
                     {
                         rank_Indicate_Text.text = "--";
                         guildRank_Top_Slider_Text.text = "100%";

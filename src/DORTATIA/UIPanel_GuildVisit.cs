@@ -714,7 +714,7 @@ namespace DORTATIA
             if (!(bool)args_[0])
             {
                 _GuildVisitRequestType = (eGuildRequest)(int)args_[2];
-                if (_GuildVisitRequestType == eGuildRequest.JoinApp)
+                if (_GuildVisitRequestType == eGuildRequest.Request)
                 {
                     // The incoming data is copied into a fresh object rather than kept as a
                     // reference.
@@ -785,7 +785,7 @@ namespace DORTATIA
                     _GuildVisitData.arrBtnRequest[j].gameObject.SetActive(isCancelButton);
                 }
             }
-            else if (_GuildVisitRequestType == eGuildRequest.JoinApp)
+            else if (_GuildVisitRequestType == eGuildRequest.Request)
             {
                 if (isFreeJoin_)
                 {
@@ -1190,7 +1190,7 @@ namespace DORTATIA
             pKTGuildVisitGuildSkillDataLoad.AuthKey = MonoSingleton<DataManager, DontDestroyable>.inst.AuthKey;
             pKTGuildVisitGuildSkillDataLoad.Guild_SN = _GuildVisitSN;
             // LastIndex 0 asks for the data from the start.
-            pKTGuildVisitGuildSkillDataLoad.LastIndex = 0L;
+            pKTGuildVisitGuildSkillDataLoad.LastIndex = 0;
             MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pKTGuildVisitGuildSkillDataLoad, RecvPkt_GuildVisitSkillDataLoad);
         }
 

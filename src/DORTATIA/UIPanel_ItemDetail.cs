@@ -482,7 +482,7 @@ namespace DORTATIA
             bool useSetOption = false;
             cItemData linkItem = null;
             //전체 슬롯에서 세트 옵션 사용여부 체크
-            for (eItemSlotType type = eItemSlotType.Weapon; type < eItemSlotType.Max; type++)
+            for (eItemSlotType type = eItemSlotType.ArcaneSword; type < eItemSlotType.Max; type++)
             {
                 linkItem = MonoSingleton<DataManager>.inst.CurItemSlotData[type];
                 if (linkItem == null)

@@ -200,7 +200,7 @@ namespace DORTATIA
 
             RawImage rimgEquipCharacter = tm.Find<RawImage>("Panel_ItemInformation/Mask_RTCharacter/Image_RTCharacter");
             rimgEquipCharacter.texture = MonoSingleton<WorldManager>.inst.CanvasLobby.RTexEquipCharacter;
-            this.Show(rimgEquipCharacter);
+            rimgEquipCharacter.Show();
 
             tm = Find("Panel_MyItemList");
             Transform tmTogglesCategory = tm.Find("ToggleGroup_Category");

@@ -480,7 +480,7 @@ namespace DORTATIA
 
 					// 둘다 검사야,,,, ㅡㅡ
 					if ((material == eItemMaterialType.Max && _targetItemData.ItemType == data_.ItemType)
-						|| (material == eItemMaterialType.Normal && itemType == eItemType.Material)) return true;
+						|| (material == eItemMaterialType.Reinforce && itemType == eItemType.Material)) return true;
 
                     return false;
 				}

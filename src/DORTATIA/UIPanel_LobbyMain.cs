@@ -527,7 +527,7 @@ namespace DORTATIA
                         _arrTxtPackage[i].Show();
                         _arrTxtPackage[i].text = groupShopData.Name;
 
-                        GameManager.inst.ShowFirstLoginPopup((ePopupPacakge)i);
+                        GameManager.inst.ShowFirstLoginPopup((ePopupPacakge)i, false);
                     }
 
                     DataManager.inst.AddShowPopupData((ePopupPacakge)i, groupShopData);
@@ -1053,9 +1053,9 @@ namespace DORTATIA
                     {
                         // Shows the consecutive-type event first and falls back to the cumulative
                         // type when none is shown.
-                        if (GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Continuity) == false)
+                        if (GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Continuity, true) == false)
                         {
-                            GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Accrue);
+                            GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Accrue, true);
                         }
                     }
                     break;
@@ -1063,7 +1063,7 @@ namespace DORTATIA
                     UIManager.inst.CanvasLobby.OpenPanelEx(eUIPanelType.HelpMain, -1, true);
                     break;
                 case eLobbyMainButton.Notice:
-                    PlatformManager.inst.ShowNoticePopup(ePlatform433Noti.Board);
+                    PlatformManager.inst.ShowNoticePopup(ePlatform433Noti.Board, null);
                     break;
                 case eLobbyMainButton.Shop:
                 case eLobbyMainButton.Package_1:
@@ -1364,7 +1364,7 @@ namespace DORTATIA
             {
                 case PKTMissionDataLoadResult.eResultCode.SUCCEED:                                            // 성공
                     DataManager.inst.MissionPresentTime = DateTime.Now;
-                    DataManager.inst.MakeMissionData(recvPacket.MissionDataList);
+                    DataManager.inst.MakeMissionData(recvPacket.MissionDataList, false);
                     UIManager.inst.CanvasLobby.OpenPanelEx(eUIPanelType.MissionMain);
                     break;
                 default:
@@ -1569,10 +1569,10 @@ namespace DORTATIA
                     DataManager.inst.SetDailyRewardDay(eAttendanceEvent.Consecutive, DateTime.Now.Day);
                     DataManager.inst.InitEventAttendanceList(recvPacket.AttendanceDateList, recvPacket.ResultCode);
                     
-                    bool returnValue = GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Continuity);
+                    bool returnValue = GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Continuity, true);
                     if (returnValue == false)
                     {
-                        returnValue = GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Accrue);
+                        returnValue = GameManager.inst.ShowEventAttendance(Packet.DataType.eEventAttendanceType.Accrue, true);
                     }
 
                     // Mail count and badge rise only when an event popup was actually shown.

@@ -42,9 +42,9 @@ namespace DORTATIA
             _tgTab[3] = Find("ToggleGroup_Post/Toggle_Gacha").GetComponent<Toggle>();
 
             // Tabs, badges and lists are indexed by the eMailCategory value, so the toggle order
-            // Normal, Goods, Point, Gacha must match the enum order, and eMailCategory.Count must
+            // Normal, Goods, Point, Gacha must match the enum order, and eMailCategory.Max must
             // not exceed 4.
-            for (int i = 0; i < (int)eMailCategory.Count; ++i)
+            for (int i = 0; i < (int)eMailCategory.Max; ++i)
             {
                 // Copied into a local so each lambda keeps its own category instead of the shared
                 // loop counter.
@@ -66,7 +66,7 @@ namespace DORTATIA
 
             // Every category gets a list here, so later lookups by _curMailCatergory never miss a
             // key.
-            for (int i = 0; i < (int)eMailCategory.Count; ++i)
+            for (int i = 0; i < (int)eMailCategory.Max; ++i)
             {
                 _dicMailData.Add((eMailCategory)i, new List<cMailData>());
             }
@@ -323,7 +323,7 @@ namespace DORTATIA
         /// </summary>
         void InitMailList()
         {
-            for (int i = 0; i < (int)eMailCategory.Count; ++i)
+            for (int i = 0; i < (int)eMailCategory.Max; ++i)
             {
                 // The lists are cleared, not replaced, because the scroll callback in SetMailList
                 // reads _dicMailData on every row; the same list objects must stay in place.

@@ -268,7 +268,7 @@ namespace DORTATIA
 					view.SetShadow(!data.ListOpened[entryIndex_]);
 
 					view.SetButtonEvent(
-						OnClick: () => view.BtnItem.GetComponent<PlaySound>().SimpleSound.PlaySound());
+						action_: () => view.BtnItem.GetComponent<PlaySound>().SimpleSound.PlaySound());
 
 					view.BtnItem.AddEvent(() => OnClick_BtnItemSlot(view));
 
@@ -277,7 +277,7 @@ namespace DORTATIA
 				});
 
 			// 뷰 Hide에서 캔버스 꺼졌으나 스크롤 뷰가 생성되지 않아서 처리 안돼 있음
-			_reuseScroll.Content.gameObject.AttachCanvas(isEnabled_: false);
+			_reuseScroll.Content.gameObject.AttachCanvas(isEnable: false);
 		}
 
 		public override void Show()

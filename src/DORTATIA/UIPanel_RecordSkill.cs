@@ -439,7 +439,7 @@ namespace DORTATIA
 
         bool CheckCategory(UIEntry_SkillEntity view_)
         {
-            RecordInfo_SkillData recordData = MonoSingleton<TableManager, DontDestroyable>.inst.RECORD_INFO_SKILL.GetDataBySkillIndex(view_.SkillData.SkillIndex);
+            RecordInfo_SkillData recordData = MonoSingleton<TableManager, DontDestroyable>.inst.RECORD_INFO_SKILL.GetDataBySkillIndex(view_.SkillData.SkillIndex, 0);
             if (recordData != null)
             {
                 // A skill from another main category is never shown, whatever sub-category is

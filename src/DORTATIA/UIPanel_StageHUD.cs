@@ -405,8 +405,8 @@ namespace DORTATIA
 		{
 			// Damage and time bonus scores add up across calls while MyScore is replaced, so
 			// callers must pass increments for the first two and a total for the last.
-			this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.Damage] += addDamageScore_;
-			this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.TimeBonus] += addTimeBonusScore_;
+			this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.DamageScore] += addDamageScore_;
+			this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.TimeBonusScore] += addTimeBonusScore_;
 			this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.MyScore] = myScore_;
 		}
 
@@ -424,10 +424,10 @@ namespace DORTATIA
 			string strTitle = string.Empty;
             // The time bonus shown is the running total from SetGuildRaceScore, not the TimeScore
             // argument, which is not read.
-            if (0 < this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.TimeBonus])
+            if (0 < this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.TimeBonusScore])
 			{
 				strTitle = score_.ToStringMoney() + MonoSingleton<TableManager, DontDestroyable>.inst.GetTxtMessage((int)eTextMessage.E_TXT_SYSTEM_GUILD_RACE_TITLE_1);
-                strTitle += "(+" + this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.TimeBonus].ToStringMoney() + ")";
+                strTitle += "(+" + this._guildRaceUI._arrCurScore[(int)eGuildRaceScore.TimeBonusScore].ToStringMoney() + ")";
 			}
 			else
 			{
@@ -904,7 +904,7 @@ namespace DORTATIA
 					WEAPON_TYPE weaponType = this._myCharObject.GetSkillClassforSkillSlot((SKILL_SLOT)slot_);
 					// When no weapon type or sprite is found, the class icon keeps its previous
 					// sprite and visibility.
-					if (WEAPON_TYPE.NONE != weaponType)
+					if (WEAPON_TYPE.None != weaponType)
 					{
 						Sprite weaponItcon = MonoSingleton<AssetManager, DontDestroyable>.inst.LoadSprite_WeaponIcon(weaponType);
 						if (null != weaponItcon)

@@ -116,7 +116,7 @@ namespace DORTATIA
 						msg + "\n" + TableManager.inst.GetTxtMessage(20739), null, null,
 						() => {
 						// * 자동전투 끄기
-						DataManager.inst.AutoAdventureData.SetUp();
+						DataManager.inst.AutoAdventureData.SetUp(false);
 						SoundManager.inst.StartBGM(Const.PATH_SND_BGM_LOBBY);
 					},
 						null, () => {
@@ -147,7 +147,7 @@ namespace DORTATIA
 				UIManager.inst.ShowPopup_TwoButton(msg + " " + TableManager.inst.GetTxtMessage(20987), null, null, 
            	                                  () => {
 					// * 자동전투 끄기
-					DataManager.inst.AutoAdventureData.SetUp();
+					DataManager.inst.AutoAdventureData.SetUp(false);
 					SoundManager.inst.StartBGM(Const.PATH_SND_BGM_LOBBY);
 				}, null, () => {
 					// * 대기 팝업 열기

@@ -307,12 +307,12 @@ namespace DORTATIA
 		}
 
 		// Util
-		private bool CheckSpecialItem(Packet.Data.ItemInfoData itemInfoData_)
+		private bool CheckSpecialItem(ItemInfoData itemInfoData_)
 		{
 			// Grade 4 or above, or any character rank other than None, Normal and Max, counts as
 			// rare.
 			if(itemInfoData_.Item_Grade >= 4 ||
-				(itemInfoData_.CharacterRank != eItemCharacterRank.None &&
+				(itemInfoData_.CharacterRank != eItemCharacterRank.Norank &&
 				itemInfoData_.CharacterRank != eItemCharacterRank.Normal &&
 				itemInfoData_.CharacterRank != eItemCharacterRank.Max))
 			{

@@ -260,7 +260,7 @@ namespace DORTATIA
             // 재화 정보 업데이트.
             MonoSingleton<GameManager, DontDestroyable>.inst.UpdateGold(pktRecv_.Gold);
             // 합성 재료 arg_의 차감된 개수의 업데이트.
-            MonoSingleton<GameManager, DontDestroyable>.inst.RemoveItemEntity(_targetItemData.StorageSlotId);
+            MonoSingleton<GameManager, DontDestroyable>.inst.RemoveItemEntity(_targetItemData.StorageSlotId, 0);
             // Removes the consumed material count reported by the server, not the table count.
             MonoSingleton<GameManager, DontDestroyable>.inst.RemoveItemEntity(_materialItemData.StorageSlotId, pktRecv_.Count);
             // 합성 아이템을 저장소에 넣어준다.

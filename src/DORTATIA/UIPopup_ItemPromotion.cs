@@ -163,7 +163,7 @@ namespace DORTATIA
             MonoSingleton<GameManager, DontDestroyable>.inst.UpdateGold(pktRecv_.Gold);
 
             // 장비 아이템의 저장소 인덱스 n을 통해 조회한 ListStorage의 n번을 제거.
-            MonoSingleton<GameManager, DontDestroyable>.inst.RemoveItemEntity(_targetItemData.StorageSlotId);
+            MonoSingleton<GameManager, DontDestroyable>.inst.RemoveItemEntity(_targetItemData.StorageSlotId, 0);
 
             // 저장소에 받은 인벤토리의 SlotId 에 장비를 등록.
             newItemData = MonoSingleton<GameManager, DontDestroyable>.inst.CreateItemEntity(pktRecv_.NewItemData, pktRecv_.NewItemStorageSlotId);

@@ -375,7 +375,7 @@ namespace DORTATIA
             // sent.
             for (int i = 0; i < pktRecv_.MaterialItemStorageSlotIdList.Count; ++i)
             {
-                GameManager.inst.RemoveItemEntity(pktRecv_.MaterialItemStorageSlotIdList[i]);
+                GameManager.inst.RemoveItemEntity(pktRecv_.MaterialItemStorageSlotIdList[i], 0);
             }
 
             // 연출 처리.

@@ -97,7 +97,7 @@ namespace DORTATIA
         /// <summary>
         /// 아이템 판매 패킷 (수신).
         /// </summary>
-        private void RecvPkt_ItemSell(IPacket pkt_)
+        private void RecvPkt_ItemSell(Packet.Base.IPacket pkt_)
         {
             PKTItemSellResult pktRecv = pkt_ as PKTItemSellResult;
 
@@ -106,7 +106,7 @@ namespace DORTATIA
             switch (pktRecv.ResultCode)
             {
                 case PKTItemSellResult.eResultCode.SUCCEED:
-                    GameManager.inst.RemoveItemEntity(_curItemData.StorageSlotId);
+                    GameManager.inst.RemoveItemEntity(_curItemData.StorageSlotId, 0);
 
                     UIManager.inst.CanvasLobby.ClosePopup();
                     UIManager.inst.CanvasLobby.BackwardPanel();

@@ -771,7 +771,7 @@ namespace DORTATIA
 
 		private void OnClick_BtnNotice()
 		{
-			MonoSingleton<PlatformManager>.inst.ShowNoticePopup(ePlatform433Noti.Board);
+			MonoSingleton<PlatformManager>.inst.ShowNoticePopup(ePlatform433Noti.Board, null);
 		}
 
 		private void OnClick_BtnClause()

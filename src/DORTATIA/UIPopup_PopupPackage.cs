@@ -159,7 +159,7 @@ namespace DORTATIA
                 {
                     if (!isShopBuyComplete_)
                     {
-                        if (cGroupShopData.PopupType == ePopupType.None || cGroupShopData.PopupType == ePopupType.Queue || cGroupShopData.PopupType == ePopupType.Daily)
+                        if (cGroupShopData.PopupType == ePopupType.Single || cGroupShopData.PopupType == ePopupType.Queue || cGroupShopData.PopupType == ePopupType.Daily)
                         {
                             this._groupShopData.Apply(cGroupShopData);
                             return true;

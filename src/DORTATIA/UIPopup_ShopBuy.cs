@@ -364,7 +364,7 @@ namespace DORTATIA {
 
             case PKTCustomGoodsBuyResult.eResultCode.BUY_LIMIT:
             case PKTCustomGoodsBuyResult.eResultCode.ERROR_SALES_PERIOD: {
-                    MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(recvPkt, recvPkt.ResultCode, delegateOK: () => {
+                    MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(recvPkt, recvPkt.ResultCode, actOnClickBtn_: () => {
                         eShopCategory category = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelShopMain.CurCategory;
                         MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelShopMain.RefreshShopList(category);
                     });
@@ -378,7 +378,7 @@ namespace DORTATIA {
                     }break;
 
                 case PKTCustomGoodsBuyResult.eResultCode.SYNCHRONIZATION_IS_REQUIRED: {
-                        MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(recvPkt, recvPkt.ResultCode, delegateOK: () => {
+                        MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(recvPkt, recvPkt.ResultCode, actOnClickBtn_: () => {
                             // Re-syncing starts only after the player confirms the message, so the
                             // request never runs while the popup is still open.
                             SendPkt_ShopSynCheck();
@@ -388,7 +388,7 @@ namespace DORTATIA {
                 case PKTCustomGoodsBuyResult.eResultCode.GOLD_IS_NOT_ENOUGH:
                 case PKTCustomGoodsBuyResult.eResultCode.FRIENDSHIPOINT_IS_NOT_ENOUGH:
                 case PKTCustomGoodsBuyResult.eResultCode.CONTRIBUTEPOINT_IS_NOT_ENOUGH: {
-                        MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(recvPkt, recvPkt.ResultCode, delegateOK: () => {
+                        MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(recvPkt, recvPkt.ResultCode, actOnClickBtn_: () => {
                             eShopCategory category = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelShopMain.CurCategory;
                             MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelShopMain.RefreshShopList(category);
                         });

@@ -63,22 +63,22 @@ namespace DORTATIA
 			switch (MonoSingleton<DataManager>.inst.CurStageInfoData.Stage_Type) {
 				case STAGE_TYPE.Adventure:
 					if (null != stageCtrl) {
-						stageCtrl.SendPkt_AdventureStop(false);
+						stageCtrl.SendPkt_AdventureStop(false, 1);
 					}
 					break;
 				case STAGE_TYPE.StoryDungeon:
 					if (null != stageCtrl) {
-						stageCtrl.SendPkt_StoryDungeonStop(false);
+						stageCtrl.SendPkt_StoryDungeonStop(false, 1);
 					}
 					break;
 				case STAGE_TYPE.TabooTower:
 					if (null != stageCtrl) {
-						stageCtrl.SendPkt_TabooTowerStop(false);
+						stageCtrl.SendPkt_TabooTowerStop(false, 1);
 					}
 					break;
 				case STAGE_TYPE.CollectingDungeon:
 					if (null != stageCtrl) {
-						stageCtrl.SendPkt_CollectingStop(false);
+						stageCtrl.SendPkt_CollectingStop(false, 1);
 					}
 					break;
 				default:

@@ -61,6 +61,8 @@ namespace DORTATIA
 	
 	public class BaseMonoSingleton : MonoBehaviour {}
 	
+	// The one-argument form some files write (MonoSingleton<DataManager>.inst): the same instance,
+	// since every manager is DontDestroyable.
 	public class MonoSingleton<TInst> : MonoSingleton<TInst, DontDestroyable> where TInst : UnityEngine.Component {}
 
 	public class MonoSingleton<TInst, TDestroy> : BaseMonoSingleton

@@ -204,9 +204,9 @@ namespace DORTATIA
 
 					for( int index = 0;index < guildMatchUpDeckItem.Length;++index )
 					{
-						// Item decks have one slot per type, from ArcaneSword to AccessoryRing,
+						// Item decks have one slot per type, from ArcaneSword to Accessories4,
 						// and no inner array as skill decks do.
-						foreach( eItemSlotType type in Utility.Fn.EachEnum<eItemSlotType>( eItemSlotType.ArcaneSword, eItemSlotType.AccessoryRing ) )
+						foreach( eItemSlotType type in Utility.Fn.EachEnum<eItemSlotType>( eItemSlotType.ArcaneSword, eItemSlotType.Accessories4 ) )
 						{
 							cItemData data = guildMatchUpDeckItem[index][type];
 

@@ -1,6 +1,7 @@
 using System;
 using Packet.DataType;
 using Packet.Define;
+using Packet.Data;
 using UnityEngine;
 
 namespace DORTATIA

@@ -366,7 +366,7 @@ namespace DORTATIA
 					if (_arrDataList[i][j] is cSkillData)
 					{
 						cSkillData skillData = _arrDataList[i][j] as cSkillData;
-                        Txt_SkillInfoData skillTxtData = TableManager.inst.GetTxt_SkillInfoData(skillData.SkillIndex);
+                        Txt_SkillInfoData skillTxtData = TableManager.inst.GetTxt_SkillInfoData(skillData.SkillIndex, skillData.ReinforcementLevel);
 
 						if (skillTxtData.Name.Contains(searchWord_))
 							return true;

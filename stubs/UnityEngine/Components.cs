@@ -702,6 +702,59 @@ namespace UnityEngine
 		}
 	}
 
+	// contacts from the colliders' boxes, once a frame: OnTriggerEnter/Stay/Exit and OnCollisionEnter/Stay/Exit
+	// go to both objects when one of them has a Rigidbody, as in Unity
+	static class Contacts
+	{
+		static HashSet<(Collider, Collider)> s_touching = new HashSet<(Collider, Collider)>();
+
+		internal static void Simulate()
+		{
+			List<Collider> colliders = new List<Collider>();
+			foreach (Object o in Player.FindObjects(typeof(Collider), false))
+				if (((Collider)o).enabled)
+					colliders.Add((Collider)o);
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < colliders.Count; i++)
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Collider a = colliders[i], b = colliders[j];
+					if (a.attachedRigidbody == null && b.attachedRigidbody == null)
+						continue;
+					if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody)
+						continue;
+					if (Physics.GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer))
+						continue;
+					Bounds ba = a.WorldBounds, bb = b.WorldBounds;
+					bool overlap = true;
+					for (int k = 0; k < 3 && overlap; k++)
+						overlap = ba.min[k] <= bb.max[k] && bb.min[k] <= ba.max[k];
+					if (overlap)
+						now.Add((a, b));
+				}
+			foreach ((Collider a, Collider b) in now)
+				Tell(a, b, s_touching.Contains((a, b)) ? "Stay" : "Enter");
+			foreach ((Collider a, Collider b) in s_touching)
+				if (!now.Contains((a, b)) && a != null && b != null)
+					Tell(a, b, "Exit");
+			s_touching = now;
+		}
+
+		static void Tell(Collider a, Collider b, string phase)
+		{
+			if (a.isTrigger || b.isTrigger)
+			{
+				Player.Send(a.gameObject, "OnTrigger" + phase, b, true);
+				Player.Send(b.gameObject, "OnTrigger" + phase, a, true);
+			}
+			else
+			{
+				Player.Send(a.gameObject, "OnCollision" + phase, new Collision { collider = b }, true);
+				Player.Send(b.gameObject, "OnCollision" + phase, new Collision { collider = a }, true);
+			}
+		}
+	}
+
 	// ---- navigation (pre-5.5 layout: in UnityEngine) ----
 	public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
 	public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }

@@ -409,7 +409,7 @@ namespace UnityEngine
 				{
 					if (!t.m_gameObject.m_placeholder || t.m_destroyed)
 						return null;
-					next = Player.MakeChild(t, part);
+					next = Player.MakeChild(t, part).m_transform;
 				}
 				t = next;
 			}
@@ -558,5 +558,81 @@ namespace UnityEngine
 	{
 		public readonly string header;
 		public HeaderAttribute(string header) { this.header = header; }
+	}
+}
+
+namespace UnityEngine
+{
+	// Stand-in for the Unity engine: the UI's rectangle transform, with Unity's anchor math.
+	public sealed class RectTransform : Transform
+	{
+		public enum Axis { Horizontal, Vertical }
+		public enum Edge { Left, Right, Top, Bottom }
+		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), sizeDelta = new Vector2(100f, 100f), pivot = new Vector2(0.5f, 0.5f);
+
+		Rect ParentRect { get { RectTransform p = m_parent as RectTransform; return p != null ? p.rect : new Rect(0f, 0f, Screen.width, Screen.height); } }
+		Vector2 AnchorReference
+		{
+			get
+			{
+				Rect pr = ParentRect;
+				return new Vector2(pr.x + pr.width * Mathf.Lerp(anchorMin.x, anchorMax.x, pivot.x), pr.y + pr.height * Mathf.Lerp(anchorMin.y, anchorMax.y, pivot.y));
+			}
+		}
+		public Rect rect
+		{
+			get
+			{
+				Rect pr = m_parent is RectTransform ? ((RectTransform)m_parent).rect : new Rect(0f, 0f, 0f, 0f);
+				float w = sizeDelta.x + pr.width * (anchorMax.x - anchorMin.x), h = sizeDelta.y + pr.height * (anchorMax.y - anchorMin.y);
+				return new Rect(-pivot.x * w, -pivot.y * h, w, h);
+			}
+		}
+		public Vector2 anchoredPosition
+		{
+			get { Vector2 a = AnchorReference; return new Vector2(m_localPosition.x - a.x, m_localPosition.y - a.y); }
+			set { Vector2 a = AnchorReference; m_localPosition = new Vector3(a.x + value.x, a.y + value.y, m_localPosition.z); }
+		}
+		public Vector3 anchoredPosition3D
+		{
+			get { Vector2 p = anchoredPosition; return new Vector3(p.x, p.y, m_localPosition.z); }
+			set { anchoredPosition = new Vector2(value.x, value.y); m_localPosition.z = value.z; }
+		}
+		public Vector2 offsetMin
+		{
+			get { return anchoredPosition - new Vector2(sizeDelta.x * pivot.x, sizeDelta.y * pivot.y); }
+			set
+			{
+				Vector2 d = value - offsetMin;
+				sizeDelta -= d;
+				anchoredPosition += new Vector2(d.x * (1f - pivot.x), d.y * (1f - pivot.y));
+			}
+		}
+		public Vector2 offsetMax
+		{
+			get { return anchoredPosition + new Vector2(sizeDelta.x * (1f - pivot.x), sizeDelta.y * (1f - pivot.y)); }
+			set
+			{
+				Vector2 d = value - offsetMax;
+				sizeDelta += d;
+				anchoredPosition += new Vector2(d.x * pivot.x, d.y * pivot.y);
+			}
+		}
+		public void SetSizeWithCurrentAnchors(Axis axis, float size)
+		{
+			Rect pr = m_parent is RectTransform ? ((RectTransform)m_parent).rect : new Rect(0f, 0f, 0f, 0f);
+			if (axis == Axis.Horizontal)
+				sizeDelta = new Vector2(size - pr.width * (anchorMax.x - anchorMin.x), sizeDelta.y);
+			else
+				sizeDelta = new Vector2(sizeDelta.x, size - pr.height * (anchorMax.y - anchorMin.y));
+		}
+		public void GetWorldCorners(Vector3[] fourCornersArray)
+		{
+			Rect r = rect;
+			fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
+			fourCornersArray[1] = TransformPoint(new Vector3(r.xMin, r.yMax, 0f));
+			fourCornersArray[2] = TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
+			fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
+		}
 	}
 }

@@ -33,9 +33,10 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> s_scenes = new Dictionary<string, Action>();
 		static readonly List<string> s_sceneOrder = new List<string>();
 		static readonly Dictionary<string, int> s_layers = new Dictionary<string, int>();
-		static readonly Dictionary<string, MethodInfo> s_messages = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> s_messages = new Dictionary<(Type, string, bool), MethodInfo>();
 		internal static readonly List<WWW> s_requests = new List<WWW>();
 		static string s_pendingScene;
+		static bool s_building;
 		static AsyncOperation s_pendingOp;
 		static float s_fixedAccumulator;
 		internal static int s_frame;
@@ -81,6 +82,8 @@ namespace UnityEngine
 			Action build;
 			if (s_scenes.TryGetValue(name, out build))
 			{
+				// as in a loaded scene, every object exists before the first Awake runs
+				s_building = true;
 				try
 				{
 					build();
@@ -89,6 +92,13 @@ namespace UnityEngine
 				{
 					LogException(e);
 				}
+				finally
+				{
+					s_building = false;
+				}
+				foreach (GameObject go in s_objects.ToArray())
+					if (go.m_transform.m_parent == null && !go.m_destroyed)
+						ActiveChanged(go, false);
 			}
 			else
 				Log.WriteLine("[Unity] scene '" + name + "' is not registered: it is empty");
@@ -100,7 +110,7 @@ namespace UnityEngine
 
 		/// <summary>Makes a root object of the current scene; it is a placeholder (its missing children and components appear when asked for).</summary>
 		public static GameObject SceneObject(string name) { return new GameObject(name, true, false); }
-		/// <summary>Makes a placeholder root object of the current scene with the component T (Awake and OnEnable run at once).</summary>
+		/// <summary>Makes a placeholder root object of the current scene with the component T (inside a scene's builder, Awake runs once the whole scene is made).</summary>
 		public static T SceneObject<T>(string name) where T : Component { return SceneObject(name).AddComponent<T>(); }
 		/// <summary>The root objects of the scene, in creation order (active or not).</summary>
 		public static GameObject[] Roots
@@ -144,6 +154,7 @@ namespace UnityEngine
 			s_unscaledTime += dt;
 			s_time += s_deltaTime;
 			WaitForRequests();
+			Device.Deliver();
 			RunStarts();
 			s_fixedAccumulator += s_deltaTime;
 			while (s_fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
@@ -151,6 +162,7 @@ namespace UnityEngine
 				s_fixedAccumulator -= Time.fixedDeltaTime;
 				CallAll("FixedUpdate");
 			}
+			Contacts.Simulate();
 			CallAll("Update");
 			RunInvokes();
 			RunCoroutines(false);
@@ -196,6 +208,7 @@ namespace UnityEngine
 					foreach (Component c in go.m_components.ToArray())
 						if (c is MonoBehaviour)
 							Call((MonoBehaviour)c, "OnApplicationQuit", null, false);
+			PlayerPrefs.Save();
 			QuitRequested = true;
 		}
 
@@ -249,7 +262,7 @@ namespace UnityEngine
 		internal static void ComponentAdded(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null && !c.m_gameObject.m_asset && c.m_gameObject.activeInHierarchy)
+			if (mb != null && !s_building && !c.m_gameObject.m_asset && c.m_gameObject.activeInHierarchy)
 				Wake(mb);
 		}
 
@@ -278,7 +291,7 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject go, bool was)
 		{
-			if (go.m_asset || go.m_destroyed)
+			if (go.m_asset || go.m_destroyed || s_building)
 				return;
 			bool now = go.activeInHierarchy;
 			if (was == now)
@@ -325,7 +338,7 @@ namespace UnityEngine
 		internal static bool CanAdd(Type type)
 		{
 			return !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && typeof(Component).IsAssignableFrom(type)
-				&& type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour);
+				&& type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour) && type != typeof(UnityEngine.UI.Selectable);
 		}
 
 		internal static void DestroyLater(Object obj, float delay)
@@ -457,7 +470,7 @@ namespace UnityEngine
 		// ---- messages ----
 		internal static MethodInfo Message(Type type, string name, bool withArg)
 		{
-			string key = type.FullName + ":" + name + ":" + withArg;
+			(Type, string, bool) key = (type, name, withArg);
 			MethodInfo found;
 			if (s_messages.TryGetValue(key, out found))
 				return found;
@@ -631,13 +644,30 @@ namespace UnityEngine
 		/// <summary>Presses a key for the next frame (Input.GetKeyDown answers true in it).</summary>
 		public static void PressKey(KeyCode key) { s_keysDown.Add(key); }
 		/// <summary>Clicks a UI object: pointer down, up and click to its Selectable and EventTrigger, as a tap does.</summary>
-		public static void Click(GameObject go) { UnityEngine.EventSystems.EventSystem.Tap(go); }
+		public static void Click(GameObject go)
+		{
+			try
+			{
+				UnityEngine.EventSystems.EventSystem.Tap(go);
+			}
+			catch (Exception e)
+			{
+				LogException(e);
+			}
+		}
 		/// <summary>Types text into an InputField and ends the edit.</summary>
 		public static void Type(GameObject go, string text)
 		{
 			UnityEngine.UI.InputField field = go.GetComponent<UnityEngine.UI.InputField>();
-			field.text = text;
-			field.onEndEdit.Invoke(field.text);
+			try
+			{
+				field.text = text;
+				field.onEndEdit.Invoke(field.text);
+			}
+			catch (Exception e)
+			{
+				LogException(e);
+			}
 		}
 	}
 

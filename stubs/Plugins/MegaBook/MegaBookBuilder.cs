@@ -35,7 +35,7 @@ public class MegaBookPageList
 				Transform child = book.transform.Find(name);
 				if (child == null)
 				{
-					child = new GameObject(name).transform;
+					child = new GameObject(name, typeof(MeshRenderer)).transform;
 					child.SetParent(book.transform, false);
 				}
 				MegaBookPage added = new MegaBookPage();

@@ -1,0 +1,72 @@
+using Packet;
+using UnityEngine.UI;
+
+namespace DORTATIA
+{
+	/// <summary>
+	/// Guild match-up panel of the PvP screen (eUIPanelType.GuildMatchUp). Its ready button loads
+	/// the opponent guild's members and opens GuildMatchUpSelect, where the opponent is picked.
+	/// </summary>
+	public class UIPanel_GuildMatchUp : UIPanel
+	{
+		/// <summary>
+		/// True once the player's guild is matched with its opponent for the season
+		/// (GuildMatchUpMyInfoLoad).
+		/// </summary>
+		public bool isGuildMatchUpStart
+		{
+			get
+			{
+				PKTGuildMatchUpMyInfoLoadResult myInfo = MonoSingleton<DataManager, DontDestroyable>.inst.GUILD_MATCHUP_DATA.GUILDMATCHUP_MYINFOLOAD;
+				return myInfo != null && myInfo.IsMatching;
+			}
+		}
+
+		protected override void Awake()
+		{
+			base.Awake();
+			Find<Button>("Panel_GuildMatchUp/Button_Ready").AddEvent(OnClick_ReadyGuildMatch_Btn);
+		}
+
+		public override void Show()
+		{
+			base.Show();
+			SetSizeDeltaToOne();
+		}
+
+		public void OnClick_ReadyGuildMatch_Btn()
+		{
+			if (isGuildMatchUpStart == false)
+			{
+				return;
+			}
+
+			PKTGuildMatchUpOpponentGuildMemberList pkt = new PKTGuildMatchUpOpponentGuildMemberList();
+			pkt.AccountSN = MonoSingleton<DataManager, DontDestroyable>.inst.AccountSN;
+			pkt.AuthKey = MonoSingleton<DataManager, DontDestroyable>.inst.AuthKey;
+			pkt.DailyCalculateSequence = MonoSingleton<DataManager, DontDestroyable>.inst.GUILD_MATCHUP_DATA.GUILDMATCHUP_MYINFOLOAD.DailyCalculateSequence;
+
+			MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, RecvPkt_GuildMatchUpOpponentGuildMemberList);
+		}
+
+		private void RecvPkt_GuildMatchUpOpponentGuildMemberList(Packet.Base.IPacket pkt_)
+		{
+			PKTGuildMatchUpOpponentGuildMemberListResult result = (PKTGuildMatchUpOpponentGuildMemberListResult)pkt_;
+			switch (result.ResultCode)
+			{
+				case PKTGuildMatchUpOpponentGuildMemberListResult.eResultCode.SUCCEED:
+					MonoSingleton<DataManager, DontDestroyable>.inst.GUILD_MATCHUP_DATA.GUILDMATCHUP_VSINFO = result.GuildMatchUpOpponentDataList;
+					MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.GuildMatchUpSelect);
+					break;
+				case PKTGuildMatchUpOpponentGuildMemberListResult.eResultCode.NOT_GUILD_MEMBER:
+				case PKTGuildMatchUpOpponentGuildMemberListResult.eResultCode.CANNOT_FIND_GUILD_DB_DISTRIBUTION_DATA:
+					MonoSingleton<DataManager, DontDestroyable>.inst.GuildDataClear(false);
+					MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(result, result.ResultCode, null, null, null);
+					break;
+				default:
+					MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(result, result.ResultCode, null, null, null);
+					break;
+			}
+		}
+	}
+}

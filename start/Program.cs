@@ -1,0 +1,151 @@
+// The start: does the Unity player's part. It sets the engine stand-in's data root and host map, starts the
+// servers' stand-in on 127.0.0.1 (unless given a server address), registers for each scene that the code loads
+// the root objects that the code finds in it, loads WM_Logo and runs the loop by typed commands (Commands.cs).
+//   dotnet run --project start [-- --server HOST:PORT] [--data DATA_FOLDER]
+using System;
+using System.Collections.Generic;
+using System.IO;
+using DORTATIA;
+using UnityEngine;
+
+namespace Dortatia.Start
+{
+	public static class Program
+	{
+		static readonly List<GameObject> s_roots = new List<GameObject>();
+
+		public static int Main(string[] args)
+		{
+			string address = null, dataRoot = null;
+			for (int i = 0; i + 1 < args.Length; i += 2)
+			{
+				if (args[i] == "--server")
+					address = args[i + 1];
+				else if (args[i] == "--data")
+					dataRoot = args[i + 1];
+			}
+			dataRoot = dataRoot ?? GameServer.Program.FindDataRoot();
+			if (dataRoot == null)
+			{
+				Console.Error.WriteLine("start: no data folder found; run it from the checkout or give --data DATA_FOLDER.");
+				return 1;
+			}
+			GameServer.Server server = null;
+			if (address == null)
+			{
+				server = new GameServer.Server(dataRoot);
+				address = "127.0.0.1:" + server.Start();
+			}
+			Setup(dataRoot, address);
+			Console.WriteLine("WM_Logo loaded; servers at " + address + ". Commands: screen, click PATH, toggle PATH, type PATH TEXT, wait SECONDS, quit.");
+			Commands commands = new Commands(Console.Out);
+			string line;
+			while ((line = Console.ReadLine()) != null && commands.Run(line))
+			{
+			}
+			if (!Player.QuitRequested)
+				Player.Quit();
+			if (server != null)
+				server.Stop();
+			return 0;
+		}
+
+		/// <summary>Sets up the player as the device would be at launch and loads the first scene, WM_Logo.</summary>
+		public static void Setup(string dataRoot, string serverAddress)
+		{
+			Player.DataRoot = dataRoot;
+			Player.HostMap["*.example"] = serverAddress;
+			Player.RegisterScene("WM_Logo", () =>
+			{
+				GameObject canvas = Root("UI_Canvas_Logo", typeof(UICanvas_Logo));
+				Child(canvas, "UI_Panel_Logo", typeof(UIPanel_Logo));
+				Child(canvas, "UI_Popup_AndroidPermission", typeof(UIPopup_AndroidPermission)).SetActive(false);
+				Wake();
+			});
+			Player.RegisterScene("WM_Start", () =>
+			{
+				GameObject canvas = Root("UI_Canvas_Start", typeof(UICanvas_Start));
+				Child(canvas, "UI_Panel_StartMain", typeof(UIPanel_StartMain));
+				Child(canvas, "UI_Popup_UpdatePatch", typeof(UIPopup_UpdatePatch)).SetActive(false);
+				Wake();
+			});
+			Player.RegisterScene("WM_Loading", () =>
+			{
+				GameObject canvas = Root("UI_Canvas_Loading", typeof(UICanvas_Loading));
+				Child(canvas, "UI_Panel_Loading", typeof(UIPanel_Loading));
+				Wake();
+			});
+			Player.RegisterScene("WM_CharacterCreate", () =>
+			{
+				Root("UI_Canvas_CharacterCreate", typeof(UICanvas_CharacterCreate));
+				Root("World_Canvas_CharacterCreate", typeof(WorldCanvas_CharacterCreate));
+				Wake();
+			});
+			Player.RegisterScene("WM_Lobby", () =>
+			{
+				Root("UI_Canvas_Lobby", typeof(UICanvas_Lobby));
+				GameObject world = Root("World_Canvas_Lobby", typeof(WorldCanvas_Lobby));
+				Child(world, "Node_MainLobby/CameraRoot/Camera_Lobby", typeof(Camera)).tag = "MainCamera";
+				Wake();
+			});
+			Player.RegisterScene("WM_CutScene", () =>
+			{
+				GameObject canvas = Root("UI_Canvas_CutScene", typeof(UICanvas_CutScene));
+				Child(canvas, "UI_Panel_CutScene", typeof(UIPanel_CutScene));
+				GameObject world = Root("World_Canvas_CutScene", typeof(WorldCanvas_CutScene));
+				Child(world, "World_Node_CutSceneBook", typeof(WorldNode_CutSceneBook));
+				Wake();
+			});
+			// the stage scenes are the StageInfo table's Stage_Resource names that hold "WM_" (as SceneManager takes them)
+			string[] stageInfo = File.ReadAllLines(Path.Combine(dataRoot, "Bundles/Data/BaseLoadInfo/StageInfo.csv"));
+			int column = Array.IndexOf(stageInfo[0].Split(','), "Stage_Resource");
+			for (int i = 1; i < stageInfo.Length && column >= 0; i++)
+			{
+				string[] cells = stageInfo[i].Split(',');
+				if (cells.Length > column && cells[column].Contains("WM_"))
+					Player.RegisterScene(cells[column], Stage);
+			}
+			Player.LoadFirstScene("WM_Logo");
+		}
+
+		// a stage: the loaders on "StageSceneLoader", the battle canvas, the main camera under its CameraMove root,
+		// the touch target and the navigation helper; active in this order, as each one's Awake finds the ones before
+		static void Stage()
+		{
+			Root("StageSceneLoader", typeof(StageSceneLoader), typeof(StageController), typeof(MapLoader), typeof(BattleFieldLoader),
+				typeof(WayPointLoader), typeof(SpawnLoader), typeof(SpawnGroupLoader), typeof(MonsterLoader));
+			GameObject camera = Root("MainCameraRoot", typeof(CameraMove));
+			Child(camera, "CameraAnim/MainCamera", typeof(Camera)).tag = "MainCamera";
+			Root("UI_Canvas_Battle", typeof(UICanvas_Battle));
+			Root("TouchTargetController", typeof(WM_TouchTarget));
+			Root("NavHelper", typeof(NavHelpController));
+			Wake();
+		}
+
+		// a scene's root object (a placeholder), inactive until Wake, so that a scene's objects all exist before their Awake
+		static GameObject Root(string name, params Type[] components)
+		{
+			GameObject root = Player.SceneObject(name);
+			root.SetActive(false);
+			s_roots.Add(root);
+			foreach (Type component in components)
+				root.AddComponent(component);
+			return root;
+		}
+
+		static GameObject Child(GameObject root, string path, Type component)
+		{
+			GameObject child = root.transform.Find(path).gameObject;
+			child.AddComponent(component);
+			return child;
+		}
+
+		// wakes the scene's roots in the order they were made, as the player does once a scene is loaded
+		static void Wake()
+		{
+			foreach (GameObject root in s_roots)
+				root.SetActive(true);
+			s_roots.Clear();
+		}
+	}
+}
