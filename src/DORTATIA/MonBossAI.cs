@@ -779,12 +779,12 @@ namespace DORTATIA
 				stageInfo = stageContrl.STAGE_INFO_DATA;
 				if( stageInfo != null ) {
 					STAGE_TYPE tmpdata = stageInfo.Stage_Type;
-					// Guild raids always use the extended AI. Other stages use it only at hero
+					// Guild raids always use the extended AI. Other stages use it only at Hard
 					// difficulty or above, judged by the enum's integer order.
 					if( tmpdata == STAGE_TYPE.GuildRace ) {
 						tmpbHardMode = true; // 강제 HardMode로 가도록
 					} else {
-						if( ( int )stageInfo.Stage_Difficult >= ( int )STAGE_DIFFICULT.DIFFICULT_HERO )	 {
+						if( ( int )stageInfo.Stage_Difficult >= ( int )STAGE_DIFFICULTY.Hard )	 {
 							tmpbHardMode = true;
 						}
 					}

@@ -839,7 +839,7 @@ namespace DORTATIA
                     {
                         bEnable = true;
                     }
-                    else if ((int)stageInfo.Stage_Difficult >= (int)Packet.DataType.eDifficultLevel.Dif_Hard)
+                    else if ((int)stageInfo.Stage_Difficult >= (int)STAGE_DIFFICULTY.Hard)
                 {
                     bEnable = true;
                 }

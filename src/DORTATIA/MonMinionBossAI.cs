@@ -940,8 +940,8 @@ namespace DORTATIA
                             break;
 
                         default:
-                            // Outside guild races, extended AI needs difficulty GRADE_3 or higher.
-                            if ((int)stageInfo.Stage_Difficult >= (int)STAGE_DIFFICULT.GRADE_3)
+                            // Outside guild races, extended AI needs difficulty Hard or higher.
+                            if ((int)stageInfo.Stage_Difficult >= (int)STAGE_DIFFICULTY.Hard)
                                 bEnable = true;
 
                             break;

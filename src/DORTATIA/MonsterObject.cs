@@ -981,11 +981,11 @@ namespace DORTATIA
 
 
                             // Make PlayTrace_Info
-                            PlayTraceInfo PlayTrace_Info = new PlayTraceInfo();
+                            PlayTraceInfo LevelUpTrace_Info = new PlayTraceInfo();
 
-                            PlayTrace_Info.Kind = GAMEPLAY_KIND.LEVEL_UP;
-                            PlayTrace_Info.U_Index = MonoSingleton<DataManager>.inst.CharacterLevel;
-                            MonoSingleton<GamePlayTraceManager>.inst.Make_PlayTraceInfo(PlayTrace_Info);
+                            LevelUpTrace_Info.Kind = GAMEPLAY_KIND.LEVEL_UP;
+                            LevelUpTrace_Info.U_Index = MonoSingleton<DataManager>.inst.CharacterLevel;
+                            MonoSingleton<GamePlayTraceManager>.inst.Make_PlayTraceInfo(LevelUpTrace_Info);
                         }
                     }
 
@@ -996,11 +996,11 @@ namespace DORTATIA
                         if (DropGold > 0)
                         {
                             // Make PlayTrace_Info
-                            PlayTraceInfo PlayTrace_Info = new PlayTraceInfo();
+                            PlayTraceInfo EarnMoneyTrace_Info = new PlayTraceInfo();
 
-                            PlayTrace_Info.Kind = GAMEPLAY_KIND.EARN_MONEY;
-                            PlayTrace_Info.U_Index = DropGold;
-                            MonoSingleton<GamePlayTraceManager>.inst.Make_PlayTraceInfo(PlayTrace_Info);
+                            EarnMoneyTrace_Info.Kind = GAMEPLAY_KIND.EARN_MONEY;
+                            EarnMoneyTrace_Info.U_Index = DropGold;
+                            MonoSingleton<GamePlayTraceManager>.inst.Make_PlayTraceInfo(EarnMoneyTrace_Info);
                         }
 
                         MonoSingleton<DataManager>.inst.SetAddGold(DropGold);

@@ -632,7 +632,7 @@ namespace DORTATIA
 			_skillSlotArray[(int)slot]._skillAction.Speed = skillInfoData.Speed;
 			_skillSlotArray[(int)slot]._skillAction.SKILL_ICON = skillInfoData.SKILL_ICON;
 			_skillSlotArray[(int)slot].nNoneSpellCondition = skillInfoData.Condition_NOT;
-			_skillSlotArray[(int)slot].weaponGroup = GameUtil.StringToEnum<Packet.DataType.eWeaponGroup>(skillInfoData.WeaponGroup);
+			_skillSlotArray[(int)slot].weaponGroup = skillInfoData.WeaponGroup;
 
 			_skillSlotArray[(int)slot].fStartSkillTime = 0.0f;
 
@@ -1054,7 +1054,7 @@ namespace DORTATIA
 			_skillSlotArray[(int)slot]._skillAction.Speed = skillInfoData.Speed;
 			_skillSlotArray[(int)slot]._skillAction.SKILL_ICON = skillInfoData.SKILL_ICON;
 			_skillSlotArray[(int)slot].nNoneSpellCondition = skillInfoData.Condition_NOT;
-			_skillSlotArray[(int)slot].weaponGroup = GameUtil.StringToEnum<Packet.DataType.eWeaponGroup>(skillInfoData.WeaponGroup);
+			_skillSlotArray[(int)slot].weaponGroup = skillInfoData.WeaponGroup;
 
 			_skillSlotArray[(int)slot].fStartSkillTime = 0.0f;
 
@@ -1500,9 +1500,9 @@ namespace DORTATIA
 
 			sace._voiceType = inputVoiceType;
 
-			// Only ePlay1 voice sounds are preloaded, and they are attached under this gameObject,
+			// Only Speech voice sounds are preloaded, and they are attached under this gameObject,
 			// which must therefore stay active.
-			if (inputVoiceType == VOICE_TYPE.ePlay1)
+			if (inputVoiceType == VOICE_TYPE.Speech)
 			{
 				//sound 오브젝트는 gameobject 의 자식으로 붙이기 때문에 이 gameobject 는 비활성화 하면 안됨. 
 				StartCoroutine(sace.ExcuteEffectPreLoad(this.gameObject));

@@ -142,7 +142,7 @@ namespace DORTATIA
 					List<cItemData> listData = MonoSingleton<DataManager, DontDestroyable>.inst.VisitData.ListVisitItemStorageData;
 					// Visited data holds a flat item list; the weapon occupying this slot type is
 					// searched for.
-					cItemData item = listData.Find(data => data.ItemType == eItemType.Weapon && data.ItemSlotType == slotType);
+					cItemData item = listData.Find(data => data.ItemType == Packet.DataType.eItemType.Weapon && data.ItemSlotType == slotType);
 					// Slots with no match keep whatever they showed before.
 					if (null == item)
 						continue;

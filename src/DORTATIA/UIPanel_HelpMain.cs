@@ -15,6 +15,15 @@ namespace DORTATIA
     /// </summary>
     public class UIPanel_HelpMain : UIPanel
     {   
+        /// <summary>
+        /// Help index a panel opens this one with (UIPanel_RecordSkill); no literal in the other
+        /// panels shows the record skill's index.
+        /// </summary>
+        public enum ePopupContentType
+        {
+            RECORD_SKILL,
+        }
+
         eHelp_Category _curCategroy = eHelp_Category.Hero;
 
         Transform _tmSubCategoryEntryRoot   = null;

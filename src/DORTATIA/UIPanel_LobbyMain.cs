@@ -767,7 +767,7 @@ namespace DORTATIA
                     return;
                 }
 
-                if (realTimeData.EventCommandType == eRealTimeEventType.Attendance ||
+                if (realTimeData.EventCommandType == eRealTimeEventType.CostChange_ExperienceBuff ||
                     realTimeData.EventCommandType == eRealTimeEventType.CostChange_GoldBuff ||
                     realTimeData.EventCommandType == eRealTimeEventType.CostChange_SkillDroupRateBuff ||
                     realTimeData.EventCommandType == eRealTimeEventType.CostChange_ItemDroupRateBuff)

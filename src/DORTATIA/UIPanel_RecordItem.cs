@@ -120,7 +120,7 @@ namespace DORTATIA
 			MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Special1, goTglGroup);
 			// The Special1 toggles are indexed by the raw enum value with no offset, so
 			// Special1_All must be value 0 and the toggle order must match the enum order.
-			for (int i = (int)eRecordItemSubCategory.Special1_All; i <= (int)eRecordItemSubCategory.Special1_Foot; i++)
+			for (int i = (int)eRecordItemSubCategory.Special1_All; i <= (int)eRecordItemSubCategory.Special1_Accessory; i++)
 			{
 				// Copied into a local so each lambda keeps its own index; capturing i directly
 				// would hand every toggle the value the loop ended on.
@@ -136,11 +136,11 @@ namespace DORTATIA
 			goTglGroup = Find("ToggleGroup_Special2");
 			goTglGroup.gameObject.Show();
 			MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Special2, goTglGroup);
-			for (int i = (int)eRecordItemSubCategory.Special2_All; i <= (int)eRecordItemSubCategory.Special2_Ring; i++)
+			for (int i = (int)eRecordItemSubCategory.Special2_All; i <= (int)eRecordItemSubCategory.Special2_Accessory; i++)
 			{
 				var saveIdx = i;
 				// The other groups subtract their first enum value, so toggle 0 in each group is
-				// that group's first sub-category. For example, Weapon_Bow maps to (Weapon_Bow -
+				// that group's first sub-category. For example, Weapon_PsychicBow maps to (Weapon_PsychicBow -
 				// Weapon_ArcaneSword) in its group.
 				_arrTglSubCategory_Special2[(int)saveIdx - (int)eRecordItemSubCategory.Special2_All].AddEvent((isResult_) => OnValueChanged_TglSubCategory(saveIdx));
 			}
@@ -154,7 +154,7 @@ namespace DORTATIA
 			goTglGroup = Find("ToggleGroup_Weapon");
 			goTglGroup.gameObject.Show();
 			MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Weapon, goTglGroup);
-			for (int i = (int)eRecordItemSubCategory.Weapon_ArcaneSword; i <= (int)eRecordItemSubCategory.Weapon_Bow; i++)
+			for (int i = (int)eRecordItemSubCategory.Weapon_ArcaneSword; i <= (int)eRecordItemSubCategory.Weapon_EnergyGauntlet; i++)
 			{
 				var saveIdx = i;
 				_arrTglSubCategory_Weapon[(int)saveIdx - (int)eRecordItemSubCategory.Weapon_ArcaneSword].AddEvent((isResult_) => OnValueChanged_TglSubCategory(saveIdx));
@@ -169,7 +169,7 @@ namespace DORTATIA
 			goTglGroup = Find("ToggleGroup_Armor");
 			goTglGroup.gameObject.Show();
 			MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Armor, goTglGroup);
-			for (int i = (int)eRecordItemSubCategory.Armor_Helmet; i <= (int)eRecordItemSubCategory.Armor_Boots; i++)
+			for (int i = (int)eRecordItemSubCategory.Armor_Helmet; i <= (int)eRecordItemSubCategory.Armor_Glove; i++)
 			{
 				var saveIdx = i;
 				_arrTglSubCategory_Armor[(int)saveIdx - (int)eRecordItemSubCategory.Armor_Helmet].AddEvent((isResult_) => OnValueChanged_TglSubCategory(saveIdx));
@@ -199,7 +199,7 @@ namespace DORTATIA
 			goTglGroup = Find("ToggleGroup_Material");
 			goTglGroup.gameObject.Show();
 			MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Material, goTglGroup);
-			for (int i = (int)eRecordItemSubCategory.Material_All; i <= (int)eRecordItemSubCategory.Material_Exchange; i++)
+			for (int i = (int)eRecordItemSubCategory.Material_All; i <= (int)eRecordItemSubCategory.Material_Reinforce; i++)
 			{
 				var saveIdx = i;
 				_arrTglSubCategory_Material[(int)saveIdx - (int)eRecordItemSubCategory.Material_All].AddEvent((isResult_) => OnValueChanged_TglSubCategory(saveIdx));
@@ -485,7 +485,7 @@ namespace DORTATIA
 		private void SetNewMark()
 		{
 			var newExist = false;
-			for (int i = (int)eRecordItemSubCategory.Special1_All; i <= (int)eRecordItemSubCategory.Special1_Foot; i++)
+			for (int i = (int)eRecordItemSubCategory.Special1_All; i <= (int)eRecordItemSubCategory.Special1_Accessory; i++)
 			{
 				if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordItem((eRecordItemSubCategory)i))
 				{
@@ -503,7 +503,7 @@ namespace DORTATIA
 			else _arrTmCategoryBadge[0].gameObject.Hide();
 
 			newExist = false;
-			for (int i = (int)eRecordItemSubCategory.Special2_All; i <= (int)eRecordItemSubCategory.Special2_Ring; i++)
+			for (int i = (int)eRecordItemSubCategory.Special2_All; i <= (int)eRecordItemSubCategory.Special2_Accessory; i++)
 			{
 				if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordItem((eRecordItemSubCategory)i))
 				{
@@ -519,7 +519,7 @@ namespace DORTATIA
 			else _arrTmCategoryBadge[1].gameObject.Hide();
 
 			newExist = false;
-			for (int i = (int)eRecordItemSubCategory.Weapon_ArcaneSword; i <= (int)eRecordItemSubCategory.Weapon_Bow; i++)
+			for (int i = (int)eRecordItemSubCategory.Weapon_ArcaneSword; i <= (int)eRecordItemSubCategory.Weapon_EnergyGauntlet; i++)
 			{
 				if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordItem((eRecordItemSubCategory)i))
 				{
@@ -535,7 +535,7 @@ namespace DORTATIA
 			else _arrTmCategoryBadge[2].gameObject.Hide();
 
 			newExist = false;
-			for (int i = (int)eRecordItemSubCategory.Armor_Helmet; i <= (int)eRecordItemSubCategory.Armor_Boots; i++)
+			for (int i = (int)eRecordItemSubCategory.Armor_Helmet; i <= (int)eRecordItemSubCategory.Armor_Glove; i++)
 			{
 				if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordItem((eRecordItemSubCategory)i))
 				{
@@ -567,7 +567,7 @@ namespace DORTATIA
 			else _arrTmCategoryBadge[4].gameObject.Hide();
 
 			newExist = false;
-			for (int i = (int)eRecordItemSubCategory.Material_All; i <= (int)eRecordItemSubCategory.Material_Exchange; i++)
+			for (int i = (int)eRecordItemSubCategory.Material_All; i <= (int)eRecordItemSubCategory.Material_Reinforce; i++)
 			{
 				if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordItem((eRecordItemSubCategory)i))
 				{

@@ -142,7 +142,7 @@ namespace DORTATIA
             // Each toggle in the group is bound to one sub-category value in order, so the group
             // must hold at least as many toggles as the range has values, or indexing past the end
             // throws.
-            for (int i = (int)eRecordSkillSubCategory.Special1_All; i <= (int)eRecordSkillSubCategory.Special1_AttackRune; i++)
+            for (int i = (int)eRecordSkillSubCategory.Special1_All; i <= (int)eRecordSkillSubCategory.Special1_EnergyGauntlet; i++)
             {
                 // Copies the loop value so each handler keeps its own sub-category rather than the
                 // last one reached by the loop.
@@ -162,7 +162,7 @@ namespace DORTATIA
             tglGroupTransform = Find("ToggleGroup_Special2");
             tglGroupTransform.gameObject.Show();
             MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Special2, tglGroupTransform);
-            for (int i = (int)eRecordSkillSubCategory.Special2_All; i <= (int)eRecordSkillSubCategory.Special2_Boost; i++)
+            for (int i = (int)eRecordSkillSubCategory.Special2_All; i <= (int)eRecordSkillSubCategory.Special2_EnergyGauntlet; i++)
             {
                 int saveIdx = i;
 
@@ -181,7 +181,7 @@ namespace DORTATIA
             tglGroupTransform = Find("ToggleGroup_Normal1");
             tglGroupTransform.gameObject.Show();
             MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Normal1, tglGroupTransform);
-            for (int i = (int)eRecordSkillSubCategory.Normal1_ArcaneSword; i <= (int)eRecordSkillSubCategory.Normal1_Valora; i++)
+            for (int i = (int)eRecordSkillSubCategory.Normal1_ArcaneSword; i <= (int)eRecordSkillSubCategory.Normal1_EnergyGauntlet; i++)
             {
                 int saveIdx = i;
 
@@ -200,7 +200,7 @@ namespace DORTATIA
             tglGroupTransform = Find("ToggleGroup_Normal2");
             tglGroupTransform.gameObject.Show();
             MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Normal2, tglGroupTransform);
-            for (int i = (int)eRecordSkillSubCategory.Normal2_All; i <= (int)eRecordSkillSubCategory.Normal2_Boned; i++)
+            for (int i = (int)eRecordSkillSubCategory.Normal2_All; i <= (int)eRecordSkillSubCategory.Normal2_EnergyGauntlet; i++)
             {
                 int saveIdx = i;
 
@@ -219,7 +219,7 @@ namespace DORTATIA
             tglGroupTransform = Find("ToggleGroup_Normal3");
             tglGroupTransform.gameObject.Show();
             MonoSingleton<UIManager, DontDestroyable>.inst.InitToggleGroup(ref _arrTglSubCategory_Normal3, tglGroupTransform);
-            for (int i = (int)eRecordSkillSubCategory.Normal3_All; i <= (int)eRecordSkillSubCategory.Normal3_Undead; i++)
+            for (int i = (int)eRecordSkillSubCategory.Normal3_All; i <= (int)eRecordSkillSubCategory.Normal3_MakingMaterial; i++)
             {
                 int saveIdx = i;
 
@@ -507,7 +507,7 @@ namespace DORTATIA
         {
             // Special1
             bool isNewMark_Special1 = false;
-            for (int i = (int)eRecordSkillSubCategory.Special1_All; i <= (int)eRecordSkillSubCategory.Special1_AttackRune; i++)
+            for (int i = (int)eRecordSkillSubCategory.Special1_All; i <= (int)eRecordSkillSubCategory.Special1_EnergyGauntlet; i++)
             {
                 if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordSkill((eRecordSkillSubCategory)i))
                 {
@@ -528,7 +528,7 @@ namespace DORTATIA
 
             // Special2
             bool isNewMark_Special2 = false;
-            for (int i = (int)eRecordSkillSubCategory.Special2_All; i <= (int)eRecordSkillSubCategory.Special2_Boost; i++)
+            for (int i = (int)eRecordSkillSubCategory.Special2_All; i <= (int)eRecordSkillSubCategory.Special2_EnergyGauntlet; i++)
             {
                 if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordSkill((eRecordSkillSubCategory)i))
                 {
@@ -549,7 +549,7 @@ namespace DORTATIA
 
             // Normal1
             bool isNewMark_Normal1 = false;
-            for (int i = (int)eRecordSkillSubCategory.Normal1_ArcaneSword; i <= (int)eRecordSkillSubCategory.Normal1_Valora; i++)
+            for (int i = (int)eRecordSkillSubCategory.Normal1_ArcaneSword; i <= (int)eRecordSkillSubCategory.Normal1_EnergyGauntlet; i++)
             {
                 if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordSkill((eRecordSkillSubCategory)i))
                 {
@@ -568,7 +568,7 @@ namespace DORTATIA
 
             // Normal2
             bool isNewMark_Normal2 = false;
-            for (int i = (int)eRecordSkillSubCategory.Normal2_All; i <= (int)eRecordSkillSubCategory.Normal2_Boned; i++)
+            for (int i = (int)eRecordSkillSubCategory.Normal2_All; i <= (int)eRecordSkillSubCategory.Normal2_EnergyGauntlet; i++)
             {
                 if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordSkill((eRecordSkillSubCategory)i))
                 {
@@ -587,7 +587,7 @@ namespace DORTATIA
 
             // Normal3
             bool isNewMark_Normal3 = false;
-            for (int i = (int)eRecordSkillSubCategory.Normal3_All; i <= (int)eRecordSkillSubCategory.Normal3_Undead; i++)
+            for (int i = (int)eRecordSkillSubCategory.Normal3_All; i <= (int)eRecordSkillSubCategory.Normal3_MakingMaterial; i++)
             {
                 if (MonoSingleton<DataManager, DontDestroyable>.inst.GetNewMark_RecordSkill((eRecordSkillSubCategory)i))
                 {
@@ -615,7 +615,7 @@ namespace DORTATIA
             // Clears the new flag for every sub-category from the first Special1 value through the
             // last Normal3 value, which depends on those being the enum's first and last record
             // values.
-            for(int i = (int)eRecordSkillSubCategory.Special1_All; i <= (int)eRecordSkillSubCategory.Normal3_Undead; i++)
+            for(int i = (int)eRecordSkillSubCategory.Special1_All; i <= (int)eRecordSkillSubCategory.Normal3_MakingMaterial; i++)
             {
                 MonoSingleton<DataManager, DontDestroyable>.inst.SetNewMark_RecordSkill((eRecordSkillSubCategory)i, false);
             }
@@ -717,7 +717,7 @@ namespace DORTATIA
 
         void OnClick_BtnHelpMain()
         {
-            MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.HelpMain, UIPanel_HelpMain.ePopupContentType.RECORD_SKILL, true);
+            MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.HelpMain, (int)UIPanel_HelpMain.ePopupContentType.RECORD_SKILL, true);
         }
         #endregion
     }

@@ -54,9 +54,9 @@ namespace DORTATIA
             // ContributePoint would leave a null slot, and the loop below would fail on it.
             _arrTglTabBtn[(int)eShopCategory.Package] = Find("ToggleGroup_Mission/Toggle_Special").GetComponent<Toggle>();
             _arrTglTabBtn[(int)eShopCategory.Skill] = Find("ToggleGroup_Mission/Toggle_Skill").GetComponent<Toggle>();
-            _arrTglTabBtn[(int)eShopCategory.Gem] = Find("ToggleGroup_Mission/Toggle_Gem").GetComponent<Toggle>();
+            _arrTglTabBtn[(int)eShopCategory.Cash] = Find("ToggleGroup_Mission/Toggle_Gem").GetComponent<Toggle>();
             _arrTglTabBtn[(int)eShopCategory.Equipment] = Find("ToggleGroup_Mission/Toggle_Equip").GetComponent<Toggle>();
-            _arrTglTabBtn[(int)eShopCategory.Stamina] = Find("ToggleGroup_Mission/Toggle_Stamina").GetComponent<Toggle>();
+            _arrTglTabBtn[(int)eShopCategory.Power] = Find("ToggleGroup_Mission/Toggle_Stamina").GetComponent<Toggle>();
             _arrTglTabBtn[(int)eShopCategory.Gold] = Find("ToggleGroup_Mission/Toggle_Gold").GetComponent<Toggle>();
             _arrTglTabBtn[(int)eShopCategory.ContributePoint] = Find("ToggleGroup_Mission/Toggle_Contribution").GetComponent<Toggle>();
 

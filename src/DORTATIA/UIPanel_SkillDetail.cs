@@ -71,7 +71,7 @@ namespace DORTATIA
 		Text _txtLock = null;	// 잠금 버튼 텍스트.
 
 		[SerializeField]
-		eSkillEntrySelect _skillEntitySelect = eSkillEntrySelect.NONE;	// 선택 상태.
+		eSkillEntrySelect _skillEntitySelect = eSkillEntrySelect.None;	// 선택 상태.
 		[SerializeField]
 		cSkillData _curSkillData = null;	// 스킬 데이터.
 		int _stageInfoDataIndex = 0;	// 스테이지 정보 데이터 인덱스.

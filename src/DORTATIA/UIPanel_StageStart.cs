@@ -23,6 +23,14 @@ namespace DORTATIA
 		private int _serverCommandSN;
 		private bool _isFriendChoice;
 
+		/// <summary>
+		/// Type of the stage on show (UIPanel_TopMenu reads it).
+		/// </summary>
+		public STAGE_TYPE StageType
+		{
+			get { return _curStageInfoData != null ? _curStageInfoData.Stage_Type : STAGE_TYPE.Max; }
+		}
+
 		protected override void Awake()
 		{
 			base.Awake();

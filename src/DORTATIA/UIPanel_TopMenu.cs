@@ -107,11 +107,11 @@ namespace DORTATIA
         /// </summary>
         private bool[] _isStagePowerRemainTime = new bool[(int)Packet.Define.eStagePowerType.Max];
         /// <summary>
-        /// One fewer than the number of eGoodsType values, so the last enum member has no slot.
+        /// One fewer than the number of eMoneyType values, so the last enum member has no slot.
         /// Only Gold, Cash and FriendShipPoint are filled in Awake.
         /// </summary>
-        private Text[] _txtMoneyData_Main = new Text[System.Enum.GetValues(typeof(Packet.Define.eGoodsType)).Length - 1];
-        private Text[] _txtMoneyData_Sub = new Text[System.Enum.GetValues(typeof(Packet.Define.eGoodsType)).Length - 1];
+        private Text[] _txtMoneyData_Main = new Text[System.Enum.GetValues(typeof(eMoneyType)).Length - 1];
+        private Text[] _txtMoneyData_Sub = new Text[System.Enum.GetValues(typeof(eMoneyType)).Length - 1];
 
         private eUIPanelType _curLobbyPanelType = eUIPanelType.None;
 
@@ -343,11 +343,11 @@ namespace DORTATIA
         /// Format "###,##0" adds group separators and shows 0 as "0" (for example 1234567 becomes
         /// "1,234,567", in a locale that uses commas).
         /// </summary>
-        public void SetupGold_Main(int gold_) { _txtMoneyData_Main[(int)Packet.Define.eGoodsType.Gold].text = gold_.ToString("###,##0"); }
+        public void SetupGold_Main(int gold_) { _txtMoneyData_Main[(int)eMoneyType.Gold].text = gold_.ToString("###,##0"); }
 
-        public void SetupCash_Main(int cash_) { _txtMoneyData_Main[(int)Packet.Define.eGoodsType.Cash].text = cash_.ToString("###,##0"); }
+        public void SetupCash_Main(int cash_) { _txtMoneyData_Main[(int)eMoneyType.Cash].text = cash_.ToString("###,##0"); }
 
-        public void SetupFriendShipPoint_Main(int point_) { _txtMoneyData_Main[(int)Packet.Define.eGoodsType.FriendShipPoint].text = point_.ToString("###,##0"); }
+        public void SetupFriendShipPoint_Main(int point_) { _txtMoneyData_Main[(int)eMoneyType.FriendShipPoint].text = point_.ToString("###,##0"); }
 
         public void SetupStagePower_Main()
         {
@@ -403,9 +403,9 @@ namespace DORTATIA
             }
         }
 
-        public void SetupGold_Sub(int gold_) { _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.Gold].text = gold_.ToString("###,##0"); }
+        public void SetupGold_Sub(int gold_) { _txtMoneyData_Sub[(int)eMoneyType.Gold].text = gold_.ToString("###,##0"); }
 
-        public void SetupCash_Sub(int cash_) { _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.Cash].text = cash_.ToString("###,##0"); }
+        public void SetupCash_Sub(int cash_) { _txtMoneyData_Sub[(int)eMoneyType.Cash].text = cash_.ToString("###,##0"); }
 
         public void SetupFriendShipPoint_Sub(int point_) { UpdatePoint_Sub(); }
 
@@ -525,16 +525,16 @@ namespace DORTATIA
                 switch (type_)
                 {
                     case eTopMenuEffect.Gold:
-                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_Gold));
+                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_Gold, 0f));
                         break;
                     case eTopMenuEffect.Cash:
-                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_Cash));
+                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_Cash, 0f));
                         break;
                     case eTopMenuEffect.FriendShipPoint:
-                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_FriendShipPoint));
+                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_FriendShipPoint, 0f));
                         break;
                     case eTopMenuEffect.StagePower:
-                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_StagePower));
+                           StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)eSFXKind.InfoUpdate_StagePower, 0f));
                         break;
                 }
 
@@ -567,7 +567,7 @@ namespace DORTATIA
                         if (curContributePoint > 100000000)
                             curContributePoint = 100000000;
 
-                        _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.FriendShipPoint].text = Extension.ToStringMoney(curContributePoint);
+                        _txtMoneyData_Sub[(int)eMoneyType.FriendShipPoint].text = Extension.ToStringMoney(curContributePoint);
                         _imgPoint_Sub.sprite = MonoSingleton<AssetManager>.inst.LoadIcon_TopMenuPoint(Const.PATH_IMG_CONTRIBUTE_POINT);
                     }
                     break;
@@ -583,14 +583,14 @@ namespace DORTATIA
                             if (curContributePoint > 100000000)
                                 curContributePoint = 100000000;
 
-                            _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.FriendShipPoint].text = Extension.ToStringMoney(curContributePoint);
+                            _txtMoneyData_Sub[(int)eMoneyType.FriendShipPoint].text = Extension.ToStringMoney(curContributePoint);
                             _imgPoint_Sub.sprite = MonoSingleton<AssetManager>.inst.LoadIcon_TopMenuPoint(Const.PATH_IMG_CONTRIBUTE_POINT);
                         }
                         else
                         {
                             var curFriendshipPoint = MonoSingleton<DataManager>.inst.CurFriendShipPoint;
 
-                            _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.FriendShipPoint].text = Extension.ToStringMoney(curFriendshipPoint);
+                            _txtMoneyData_Sub[(int)eMoneyType.FriendShipPoint].text = Extension.ToStringMoney(curFriendshipPoint);
                             _imgPoint_Sub.sprite = MonoSingleton<AssetManager>.inst.LoadIcon_TopMenuPoint(Const.PATH_IMG_FRIENDSHIP_POINT);
                         }
                     }
@@ -605,14 +605,14 @@ namespace DORTATIA
                             if (curContributePoint > 100000000)
                                 curContributePoint = 100000000;
 
-                            _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.FriendShipPoint].text = Extension.ToStringMoney(curContributePoint);
+                            _txtMoneyData_Sub[(int)eMoneyType.FriendShipPoint].text = Extension.ToStringMoney(curContributePoint);
                             _imgPoint_Sub.sprite = MonoSingleton<AssetManager>.inst.LoadIcon_TopMenuPoint(Const.PATH_IMG_CONTRIBUTE_POINT);
                         }
                         else
                         {
                             var curFriendshipPoint = MonoSingleton<DataManager>.inst.CurFriendShipPoint;
 
-                            _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.FriendShipPoint].text = Extension.ToStringMoney(curFriendshipPoint);
+                            _txtMoneyData_Sub[(int)eMoneyType.FriendShipPoint].text = Extension.ToStringMoney(curFriendshipPoint);
                             _imgPoint_Sub.sprite = MonoSingleton<AssetManager>.inst.LoadIcon_TopMenuPoint(Const.PATH_IMG_FRIENDSHIP_POINT);
                         }
                     }
@@ -622,7 +622,7 @@ namespace DORTATIA
                     {
                         var curFriendshipPoint = MonoSingleton<DataManager>.inst.CurFriendShipPoint;
 
-                        _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.FriendShipPoint].text = Extension.ToStringMoney(curFriendshipPoint);
+                        _txtMoneyData_Sub[(int)eMoneyType.FriendShipPoint].text = Extension.ToStringMoney(curFriendshipPoint);
                         _imgPoint_Sub.sprite = MonoSingleton<AssetManager>.inst.LoadIcon_TopMenuPoint(Const.PATH_IMG_FRIENDSHIP_POINT);
                     }
                     break;
@@ -1503,9 +1503,9 @@ namespace DORTATIA
             _tmTopMenuRoot[0] = Find("Panel_Main");
             _txtStagePower_Main = Find("Panel_Main/Panel_GoodsAdventurePower/Text_Value").GetComponent<Text>();
             _txtStagePowerTime_Main = Find("Panel_Main/Panel_GoodsAdventurePower/Text_StagePowerTime").GetComponent<Text>();
-            _txtMoneyData_Main[(int)Packet.Define.eGoodsType.Gold] = Find("Panel_Main/Panel_GoodsGold/Text_Value").GetComponent<Text>();
-            _txtMoneyData_Main[(int)Packet.Define.eGoodsType.Cash] = Find("Panel_Main/Panel_GoodsCash/Text_Value").GetComponent<Text>();
-            _txtMoneyData_Main[(int)Packet.Define.eGoodsType.FriendShipPoint] = Find("Panel_Main/Panel_GoodsFriendshipPoint/Text_Value").GetComponent<Text>();
+            _txtMoneyData_Main[(int)eMoneyType.Gold] = Find("Panel_Main/Panel_GoodsGold/Text_Value").GetComponent<Text>();
+            _txtMoneyData_Main[(int)eMoneyType.Cash] = Find("Panel_Main/Panel_GoodsCash/Text_Value").GetComponent<Text>();
+            _txtMoneyData_Main[(int)eMoneyType.FriendShipPoint] = Find("Panel_Main/Panel_GoodsFriendshipPoint/Text_Value").GetComponent<Text>();
 
             _tmTopMenuRoot[1] = Find("Panel_Sub");
 
@@ -1515,9 +1515,9 @@ namespace DORTATIA
             _imgStagePower_Sub = Find<Image>("Panel_Sub/Panel_GoodsAdventurePower/Icon_Goods/Image");
             _txtStagePower_Sub = Find("Panel_Sub/Panel_GoodsAdventurePower/Text_Value").GetComponent<Text>();
             _txtStagePowerTime_Sub = Find("Panel_Sub/Panel_GoodsAdventurePower/Text_StagePowerTime").GetComponent<Text>();
-            _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.Gold] = Find("Panel_Sub/Panel_GoodsGold/Text_Value").GetComponent<Text>();
-            _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.Cash] = Find("Panel_Sub/Panel_GoodsCash/Text_Value").GetComponent<Text>();
-            _txtMoneyData_Sub[(int)Packet.Define.eGoodsType.FriendShipPoint] = Find("Panel_Sub/Panel_GoodsFriendshipPoint/Text_Value").GetComponent<Text>();
+            _txtMoneyData_Sub[(int)eMoneyType.Gold] = Find("Panel_Sub/Panel_GoodsGold/Text_Value").GetComponent<Text>();
+            _txtMoneyData_Sub[(int)eMoneyType.Cash] = Find("Panel_Sub/Panel_GoodsCash/Text_Value").GetComponent<Text>();
+            _txtMoneyData_Sub[(int)eMoneyType.FriendShipPoint] = Find("Panel_Sub/Panel_GoodsFriendshipPoint/Text_Value").GetComponent<Text>();
             _panelGoodsAdventurePower = Find("Panel_Sub/Panel_GoodsAdventurePower").gameObject;
             _panelGoodsGold = Find("Panel_Sub/Panel_GoodsGold").gameObject;
             _panelGoodsCash = Find("Panel_Sub/Panel_GoodsCash").gameObject;

@@ -309,7 +309,7 @@ namespace DORTATIA
 		// Util
 		private bool CheckSpecialItem(ItemInfoData itemInfoData_)
 		{
-			// Grade 4 or above, or any character rank other than None, Normal and Max, counts as
+			// Grade 4 or above, or any character rank other than Norank, Normal and Max, counts as
 			// rare.
 			if(itemInfoData_.Item_Grade >= 4 ||
 				(itemInfoData_.CharacterRank != eItemCharacterRank.Norank &&

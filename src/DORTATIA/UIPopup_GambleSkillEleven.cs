@@ -302,11 +302,11 @@ namespace DORTATIA
 		// Util
 		private bool CheckSpecialSkill(cSkillData skillData_)
 		{
-			// Any passive skill, grade 4 or above, or a character rank other than None, Normal and
+			// Any passive skill, grade 4 or above, or a character rank other than Norank, Normal and
 			// Max counts as rare.
-			if(	skillData_.UseType == eSkillUseType.Passive ||
+			if(	skillData_.UseType == Packet.DataType.eSkillUseType.Passive ||
 				skillData_.SkillInfoData.Grade >= 4 ||
-				(skillData_.SkillInfoData.CharacterRank != eSkillCharacterRank.None &&
+				(skillData_.SkillInfoData.CharacterRank != eSkillCharacterRank.Norank &&
 				skillData_.SkillInfoData.CharacterRank != eSkillCharacterRank.Normal &&
 				skillData_.SkillInfoData.CharacterRank != eSkillCharacterRank.Max))
 			{

@@ -121,7 +121,7 @@ namespace DORTATIA
         {
             // Only a known non-master grade is blocked; when the member data is null this check
             // passes and the server decides.
-            if (MonoSingleton<DataManager>.inst.MY_GUILD_MEMBER_DATA != null && MonoSingleton<DataManager>.inst.MY_GUILD_MEMBER_DATA.GRADE != eGuildGrade.GuildChairMan)
+            if (MonoSingleton<DataManager>.inst.MY_GUILD_MEMBER_DATA != null && MonoSingleton<DataManager>.inst.MY_GUILD_MEMBER_DATA.GRADE != Packet.DataType.eGuildGrade.Master)
             {
                 MonoSingleton<UIManager>.inst.CanvasLobby.ShowOneButtonPopup(new PKTGuildMemberGradeResult(), PKTGuildMemberGradeResult.eResultCode.NOT_GUILD_MASTER);
                 return false;

@@ -11,6 +11,11 @@ namespace DORTATIA
 {
 	public class UIPopup_GuildMatchUpHistory : UIControl
 	{
+		// Shortcuts to the managers, as this popup names them.
+		UIManager mUIMgr { get { return UIManager.inst; } }
+		DataManager mData { get { return DataManager.inst; } }
+		AssetManager mAssetMgr { get { return AssetManager.inst; } }
+
 		private struct sUIView
 		{
 			public Toggle[]				arrTglMatchUpHistory;
@@ -571,7 +576,7 @@ namespace DORTATIA
 			PKTGuildMatchUpHistory pkt = new PKTGuildMatchUpHistory();
 			pkt.AccountSN				= mData.AccountSN;
 			pkt.AuthKey					= mData.AuthKey;
-			pkt.GuildMatchUpHistoryType	= (_curStrategyType == eStrategy.Attack) ? DataType.eGuildMatchUpHistoryType.Attack : DataType.eGuildMatchUpHistoryType.Defence;
+			pkt.GuildMatchUpHistoryType	= (_curStrategyType == eStrategy.Attack) ? DataType.eGuildMatchUpHistoryType.Atteck : DataType.eGuildMatchUpHistoryType.Defense;
 			pkt.GuildMatchUpHistoryTime	= (_curMatchHistoryType == eMatchHistory.Yesterday) ? DataType.eGuildMatchUpHistoryTime.Yesterday : DataType.eGuildMatchUpHistoryTime.Today;
 
 			cMatchHistoryInfo matchHistoryInfo = _dicMatchHistoryData[_curMatchHistoryType][_curStrategyType];

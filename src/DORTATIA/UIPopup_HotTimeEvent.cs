@@ -38,7 +38,7 @@ namespace DORTATIA
             {
                 eRealTimeEventType eventType = (eRealTimeEventType)i;
 
-                if (eventType != eRealTimeEventType.CostChange_Reset  &&
+                if (eventType != eRealTimeEventType.CostChange_ExperienceBuff  &&
                     eventType != eRealTimeEventType.CostChange_GoldBuff  &&
                     eventType != eRealTimeEventType.CostChange_SkillDroupRateBuff  &&
                     eventType != eRealTimeEventType.CostChange_ItemDroupRateBuff )

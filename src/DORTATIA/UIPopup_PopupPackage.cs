@@ -483,9 +483,9 @@ namespace DORTATIA
             string message2 = MonoSingleton<TableManager, DontDestroyable>.inst.GetTxtMessage(0x50A9);
             MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowTwoButtonPopup(message, null, null, null, message2, delegate
             {
-                // The native in-app purchase is started only for the Free money type. Confirming
+                // The native in-app purchase is started only for the Payment money type. Confirming
                 // for any other money type sends nothing from here.
-                if (this.CheckBuyPacket(this._shopData) && this._shopData.MoneyType == eShopMoneyType.Free)
+                if (this.CheckBuyPacket(this._shopData) && this._shopData.MoneyType == eShopMoneyType.Payment)
                 {
                     MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Buy_InApp_Item(this._shopData, new NativeManager.InAppBuyEventDelegate(this.RecvPkt_GoodsBuy), this._groupShopData);
                 }
@@ -509,9 +509,9 @@ namespace DORTATIA
 
         private void OnClick_BtnShopBuy()
         {
-            // For a Free item, CheckGuestPayment may take over and call ShowShopBuy later. A false
+            // For a Payment item, CheckGuestPayment may take over and call ShowShopBuy later. A false
             // result stops this path so the confirm popup does not open twice.
-            if (this._shopData.MoneyType == eShopMoneyType.Free && !MonoSingleton<GameManager, DontDestroyable>.inst.CheckGuestPayment(new Action(this.ShowShopBuy)))
+            if (this._shopData.MoneyType == eShopMoneyType.Payment && !MonoSingleton<GameManager, DontDestroyable>.inst.CheckGuestPayment(new Action(this.ShowShopBuy)))
             {
                 return;
             }

@@ -78,9 +78,9 @@ namespace DORTATIA
 			SetSizeDeltaToOne();
 
 			if (_rewardType == eRewardType.DungeonPower)
-				StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)UI_SFX.UI_DUNGEON_POWER));
+				StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)UI_SFX.UI_DUNGEON_POWER, 0f));
 			else if (_rewardType == eRewardType.ContributePoint)
-				StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)UI_SFX.UI_CONTRIBUTE_POINT));
+				StartCoroutine(MonoSingleton<SoundManager>.inst.PlaySFX((int)UI_SFX.UI_CONTRIBUTE_POINT, 0f));
 		}
 
 		private void Clear()
@@ -181,7 +181,7 @@ namespace DORTATIA
 
 		private void InitArenaReward(eArenaReward arenaRewardType_, int rank_)
 		{
-			if (arenaRewardType_ == eArenaReward.Rank)
+			if (arenaRewardType_ == eArenaReward.Battle)
 			{
 				ArenaRank_RewardInfoData arenaRankReward = MonoSingleton<TableManager>.inst.GetArenaRankRewardInfo(rank_);
 				Txt_ArenaRank_RewardInfoData TxtArenaRankReward = MonoSingleton<TableManager>.inst.GetTxtArenaRankRewardInfo(rank_);

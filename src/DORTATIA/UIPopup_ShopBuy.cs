@@ -234,7 +234,7 @@ namespace DORTATIA {
                 case PKTCustomGoodsBuyResult.eResultCode.SUCCEED: {
                     // Hot deal goods are delivered to the mail box, so the mail badge is lit, but
                     // only when the top menu panel exists.
-                    if(_shopData.Category == eShopCategory.HotDeal && MonoSingleton<UIManager, DontDestroyable>.inst.IsExistPanel(eUIPanelType.TopMenu)) {
+                    if(_shopData.Category == eShopCategory.Special && MonoSingleton<UIManager, DontDestroyable>.inst.IsExistPanel(eUIPanelType.TopMenu)) {
                         MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelTopMenu.SetBadge(eTopMenuButton.Mail, true);
                     }
                     MonoSingleton<DataManager, DontDestroyable>.inst.LatelyBuyShopSN = _shopData.SN;

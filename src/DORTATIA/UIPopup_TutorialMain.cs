@@ -668,7 +668,7 @@ namespace DORTATIA
 						}
 					}
 
-					if( _tutorialData.TutorialInfoData.eCountType == eTutorial_Count.Limit )
+					if( _tutorialData.TutorialInfoData.eCountType == eTutorial_Count.Once )
 					{
 						MonoSingleton<DataManager, DontDestroyable>.inst.DicTutorialData[_tutorialData.TutorialInfoData.index].Clear();
 						MonoSingleton<DataManager, DontDestroyable>.inst.DicTutorialData.Remove(_tutorialData.TutorialInfoData.index);

@@ -315,7 +315,7 @@ namespace DORTATIA
 		//-----------------------------------------------------------------------------------
 		private void FlipNextPage( int nextOpenPageNum_ = -1, int nextOpenChapterNum_ = -1 )
 		{
-			StartCoroutine( MonoSingleton<SoundManager, DontDestroyable>.inst.PlaySFX( 1008 ) );
+			StartCoroutine( MonoSingleton<SoundManager, DontDestroyable>.inst.PlaySFX( 1008, 0f ) );
 			// No turn happens when the current chapter's entry is -1.
 			if( _listChapterNum[_curChapterIndex] != -1 )
 			{
@@ -346,7 +346,7 @@ namespace DORTATIA
 		//-----------------------------------------------------------------------------------
 		private void FlipPrevPage( int prevOpenPageNum_ = -1, int prevOpenChapterNum_ = -1 )
 		{
-			StartCoroutine( MonoSingleton<SoundManager, DontDestroyable>.inst.PlaySFX( 1008 ) );
+			StartCoroutine( MonoSingleton<SoundManager, DontDestroyable>.inst.PlaySFX( 1008, 0f ) );
 			int prevChapter = _curChapterIndex - 1;
 
 			// 1페이지에서 이전 페이지로 넘어가려 할때는 예외 처리

@@ -474,10 +474,10 @@ namespace DORTATIA
 			// them by position, so the server list may hold at most two.
 			_arrSlotEquip = new bool[2][];
 			// The first index is the deck type and the second is the deck number: three normal
-			// decks and one Goda deck. CurSlotEquip, UnequipEntity and SetSlotEquip all index this
+			// decks and one guild match-up deck. CurSlotEquip, UnequipEntity and SetSlotEquip all index this
 			// shape.
 			_arrSlotEquip[(int)eDeckType.NormalDeck] = new bool[3];
-			_arrSlotEquip[(int)eDeckType.GodaDeck] = new bool[1];
+			_arrSlotEquip[(int)eDeckType.GuildMatchUpDeck] = new bool[1];
 
 			// Init loops over _subOptionData, so the array must be allocated before this call.
 			Init();
@@ -538,14 +538,14 @@ namespace DORTATIA
 				_isLock = itemData_.Locked;
 
 				_itemInfoData = TableManager.inst.GetItemInfoData(_itemIndex);
-				if(_itemInfoData == null) { kDebug.LogError("아이템 데이터가 null 입니다."); }
+				if(_itemInfoData == null) { Debug.LogError("아이템 데이터가 null 입니다."); }
 				// Grade and item type always come from the item table, never from the server
 				// packet, so a table entry must exist for every index the server sends.
 				_grade = _itemInfoData.Item_Grade;
 				_itemType = _itemInfoData.eItem_Type;
 
 				_itemTxtInfoData = TableManager.inst.GetTxt_ItemInfoData(_itemIndex);
-				if(_itemTxtInfoData == null) { kDebug.LogError("아이템 데이터가 null 입니다."); }
+				if(_itemTxtInfoData == null) { Debug.LogError("아이템 데이터가 null 입니다."); }
 
 				for(int option = 0; option < itemData_.ItemSubOptionList.Count; option++)
 				{
@@ -586,13 +586,6 @@ namespace DORTATIA
 							value = itemData_.ItemSubOptionList[option].SubOptionValue;
 							switch(type)
 							{
-								// The two percent-based attack and defence options show a percent
-								// sign. For example, a value of 15 becomes "+15%" once the "+"
-								// below is added.
-								case eItemSubOptionType.Weapon_Addsive_AttackPercent:
-								case eItemSubOptionType.Armor_Addsive_DefencePercent:
-									desc = value.ToString() + "%";
-									break;
 								default:
 									desc = value.ToString();
 									break;
@@ -664,11 +657,11 @@ namespace DORTATIA
 			_grade = itemInfoData_.Item_Grade;
 
 			_itemInfoData = TableManager.inst.GetItemInfoData(_itemIndex);
-			if(_itemInfoData == null) { kDebug.LogError("아이템 데이터가 null 입니다."); }
+			if(_itemInfoData == null) { Debug.LogError("아이템 데이터가 null 입니다."); }
 			_itemType = _itemInfoData.eItem_Type;
 
 			_itemTxtInfoData = TableManager.inst.GetTxt_ItemInfoData(_itemIndex);
-			if(_itemTxtInfoData == null) { kDebug.LogError("아이템 데이터가 null 입니다."); }
+			if(_itemTxtInfoData == null) { Debug.LogError("아이템 데이터가 null 입니다."); }
 
 			for(int option = 0; option < _subOptionData.Length; option++)
 				_subOptionData[option].Init();
@@ -742,10 +735,10 @@ namespace DORTATIA
 
 			// The table rows are looked up again by index, not taken from other_.
 			_itemInfoData = TableManager.inst.GetItemInfoData(other_._itemIndex);
-			if(_itemInfoData == null) { kDebug.LogError("아이템 데이터가 null 입니다."); }
+			if(_itemInfoData == null) { Debug.LogError("아이템 데이터가 null 입니다."); }
 
 			_itemTxtInfoData = TableManager.inst.GetTxt_ItemInfoData(other_._itemIndex);
-			if(_itemTxtInfoData == null) { kDebug.LogError("아이템 데이터가 null 입니다."); }
+			if(_itemTxtInfoData == null) { Debug.LogError("아이템 데이터가 null 입니다."); }
 		}
 		/// <summary>
 		/// Init clears the item data but leaves the deck equip flags as they are.

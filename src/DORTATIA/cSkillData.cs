@@ -821,7 +821,7 @@ namespace DORTATIA
 			_isTutorialLoopSkillMaxLvCheck = false;
 
 			if( _storageSlotId > -1 )
-				if( _useType == eSkillUseType.Active || _useType == eSkillUseType.None )
+				if( _useType == eSkillUseType.Active || _useType == eSkillUseType.Max )
 					if( _level < _skillInfoData.MaxLevel )
 						_isTutorialLoopSkillMaxLvCheck = true;
 		}

@@ -65,7 +65,7 @@ namespace DORTATIA
 
 
             // 스토리 타입별 오픈상태 처리
-            if (_storyInfoData.Active_Type == Packet.Define.eActiveType.None ||
+            if (_storyInfoData.Active_Type == Packet.Define.eActiveType.Open ||
                 _storyInfoData.Active_Type == Packet.Define.eActiveType.StageClear && MonoSingleton<DataManager, DontDestroyable>.inst.CurOpenStageData_Adventure.StageIndex > _storyInfoData.Active_Value ||
                 _storyInfoData.Active_Type == Packet.Define.eActiveType.StageClear && MonoSingleton<DataManager, DontDestroyable>.inst.CurOpenStageData_Adventure.StageIndex == _storyInfoData.Active_Value &&
                 MonoSingleton<DataManager, DontDestroyable>.inst.CurOpenStageData_Adventure.IsClear)

@@ -256,11 +256,11 @@ namespace DORTATIA
 			AccountSN = -1;
 			FriendIndex = -1;
 
-			// args_[1] is unboxed according to the visit type: an int friend index for
-			// GameFriend_List, a long AccountSN for every other type. A wrong boxed type throws
+			// args_[1] is unboxed according to the visit type: a friend index (int or long) for
+			// Friend, a long AccountSN for every other type. A wrong boxed type throws
 			// InvalidCastException.
-			if(VisitType == eVisitType.GameFriend_List){
-				FriendIndex = (int)args_[1];
+			if(VisitType == eVisitType.Friend){
+				FriendIndex = System.Convert.ToInt32(args_[1]);
 			}else{
 				AccountSN = (long)args_[1];
 			}
@@ -713,7 +713,7 @@ namespace DORTATIA
 						// Hit특수값
 						SpellInfoData spellInfoData = TableManager.inst.SPELL_INFO.GetData(skillInfoData.Passive01_Spell_Index);
 						var eCalcType = GameUtil.StringToEnum<SPELL_CALCULATE_TYPE>(spellInfoData.Calculate_Type);
-						if(eCalcType == SPELL_CALCULATE_TYPE.Fix)
+						if(eCalcType == SPELL_CALCULATE_TYPE.Integer)
 						{
 							first_bonusResist = skillInfoData.Passive01_Value;
 						}
@@ -730,7 +730,7 @@ namespace DORTATIA
 						// Hit특수값
 						SpellInfoData spellInfoData = TableManager.inst.SPELL_INFO.GetData(skillInfoData.Passive02_Spell_Index);
 						var eCalcType = GameUtil.StringToEnum<SPELL_CALCULATE_TYPE>(spellInfoData.Calculate_Type);
-						if(eCalcType == SPELL_CALCULATE_TYPE.Fix)
+						if(eCalcType == SPELL_CALCULATE_TYPE.Integer)
 						{
 							second_bonusResist = skillInfoData.Passive02_Value;
 						}
@@ -745,7 +745,7 @@ namespace DORTATIA
 						// Hit특수값
 						SpellInfoData spellInfoData = TableManager.inst.SPELL_INFO.GetData(skillInfoData.Passive03_Spell_Index);
 						var eCalcType = GameUtil.StringToEnum<SPELL_CALCULATE_TYPE>(spellInfoData.Calculate_Type);
-						if(eCalcType == SPELL_CALCULATE_TYPE.Fix)
+						if(eCalcType == SPELL_CALCULATE_TYPE.Integer)
 						{
 							third_bonusResist = skillInfoData.Passive03_Value;
 						}

@@ -302,6 +302,7 @@ namespace DORTATIA
 	/// </summary>
 	public enum eSkillConfirmPopup
 	{
+		None = -1				,	// no popup chosen yet (UIPopup_SkillReinforce)
 		Sell					,
 		Craft					,
 		Reinforce				,

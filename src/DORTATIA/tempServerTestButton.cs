@@ -612,11 +612,11 @@ namespace DORTATIA
             // Storage slot numbers are hard-coded per test (19 with materials 1–5 here, 6–18 in
             // the tests below), so each test expects those slots to be filled on the test account.
             reqPacket.SourceSkillStorageSlotId = 19;
-            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToUInt32(1));
-            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToUInt32(2));
-            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToUInt32(3));
-            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToUInt32(4));
-            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToUInt32(5));
+            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToInt32(1));
+            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToInt32(2));
+            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToInt32(3));
+            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToInt32(4));
+            reqPacket.MaterialSkillStorageSlotIdList.Add(Convert.ToInt32(5));
 
             WebServerRequest.SendForGet(reqPacket);
         }
@@ -712,10 +712,10 @@ namespace DORTATIA
             reqPacket.AuthKey = MonoSingleton<DataManager, DontDestroyable>.inst.AuthKey;
             // Slots 15 to 18 are sold; running this once removes them, so later tests that use
             // these slots need the data refilled.
-            reqPacket.SkillStorageSlotIdList.Add(Convert.ToUInt32(15));
-            reqPacket.SkillStorageSlotIdList.Add(Convert.ToUInt32(16));
-            reqPacket.SkillStorageSlotIdList.Add(Convert.ToUInt32(17));
-            reqPacket.SkillStorageSlotIdList.Add(Convert.ToUInt32(18));
+            reqPacket.SkillStorageSlotIdList.Add(Convert.ToInt32(15));
+            reqPacket.SkillStorageSlotIdList.Add(Convert.ToInt32(16));
+            reqPacket.SkillStorageSlotIdList.Add(Convert.ToInt32(17));
+            reqPacket.SkillStorageSlotIdList.Add(Convert.ToInt32(18));
 
             WebServerRequest.SendForGet(reqPacket);
         }

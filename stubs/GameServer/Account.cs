@@ -1,4 +1,9 @@
 // Stand-in for the game server's account store: one account kept in memory per AccountSN.
+using System;
+using System.Collections.Generic;
+
+using GameLib.Data;
+using GameLib.Utility;
 using Packet;
 using Packet.Data;
 using Packet.DataType;
@@ -30,6 +35,11 @@ namespace GameServer
 
 		public AccountData Data { get { return Load.AccountData; } }
 
+		/// <summary>
+		/// The mails waiting in the mail box (PKTMailList).
+		/// </summary>
+		public MailDataList MailDataList { get; private set; }
+
 		public Account(long accountSN, ePlatformType platformType, string accountId)
 		{
 			AccountSN = accountSN;
@@ -40,6 +50,7 @@ namespace GameServer
 			Load = new PKTAccountDataLoadResult();
 			Load.AccountData = new AccountData();
 			Load.AccountData.AccountSN = accountSN;
+			MailDataList = new MailDataList();
 		}
 
 		/// <summary>
@@ -48,6 +59,50 @@ namespace GameServer
 		public long NewSN()
 		{
 			return AccountSN * 100000 + ++_lastSN;
+		}
+
+		/// <summary>
+		/// Puts a new item of the table row into the first free slot of the item storage; the
+		/// slot id is -1 when the storage is full.
+		/// </summary>
+		public ItemStorageSlotData AddItem(ItemInfo itemInfo)
+		{
+			var slotId = Data.ItemStorageData.GetNewSlotId(Data.AccountInfoData.ItemStorageCount);
+			var slot = ContentsFactoryManager.NewItemStorageSlotData(eSlotUpdateType.Inserted, slotId, ContentsFactoryManager.NewItemData(NewSN(), itemInfo.Item_Index, new List<ItemSubOptionXMLData>()));
+			if (slotId >= 0)
+			{
+				Data.ItemStorageData.Slot[slotId.ToString()] = slot.ItemData;
+			}
+			return slot;
+		}
+
+		/// <summary>
+		/// Puts a new skill of the table row into the first free slot of the skill storage; the
+		/// slot id is -1 when the storage is full.
+		/// </summary>
+		public SkillStorageSlotData AddSkill(SkillInfo skillInfo, int count = 1)
+		{
+			var skill = ContentsFactoryManager.NewSkillData(skillInfo, count);
+			skill.SequenceNumber = NewSN();
+			var slotId = Data.SkillStorageData.GetNewSlotId(Data.AccountInfoData.SkillStorageCount);
+			var slot = ContentsFactoryManager.NewSkillStorageSlotData(eSlotUpdateType.Inserted, slotId, skill);
+			if (slotId >= 0)
+			{
+				Data.SkillStorageData.Slot[slotId.ToString()] = skill;
+			}
+			return slot;
+		}
+
+		/// <summary>
+		/// Sends the mail of the table row, with the reward it gives, into the mail box.
+		/// </summary>
+		public MailData AddMail(MailInfo mailInfo, RewardData rewardData)
+		{
+			var mail = ContentsFactoryManager.NewMailData(NewSN(), mailInfo.Mail_Index, rewardData, DateTime.Now.AddHours(mailInfo.Expire_Time));
+			mail.RegDateTime = DateTime.Now;
+			MailDataList.DataList.Add(mail);
+			Load.TotalMailCount = MailDataList.DataList.Count;
+			return mail;
 		}
 	}
 }

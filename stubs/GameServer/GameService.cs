@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Reflection;
 
 using ClientNetworkLib.Network;
+using GameLib.Data;
 using GameLib.Utility;
 using Network.Base;
 using Network.Packet;
@@ -23,12 +24,16 @@ namespace GameServer
 		private readonly object _lock = new object();
 		private readonly Dictionary<long, Account> _accounts = new Dictionary<long, Account>();
 		private long _lastAccountSN = 10000;
+		private readonly Dictionary<long, GuildData> _guilds = new Dictionary<long, GuildData>();
+		private long _lastGuildSN = 0;
 
 		public IPacketManager PacketManager { get; private set; }
 		public IMarshaller Marshaller { get; private set; }
+		public Tables Tables { get; private set; }
 
-		public GameService()
+		public GameService(string dataRoot)
 		{
+			Tables = new Tables(dataRoot);
 			IPacketManager packetManager = new PacketManager();
 			PacketManagerUtility.Initialize(ref packetManager);
 			PacketManager = packetManager;
@@ -174,11 +179,20 @@ namespace GameServer
 					{
 						var packet = (PKTCharacterCreate)request;
 						var character = new CharacterData();
+						CharacterSetInfo characterSetInfo;
+						if (Tables.CharacterSetInfos.TryGetValue(packet.CharacterIndex, out characterSetInfo))
+						{
+							characterSetInfo.Serialize(character);
+						}
 						character.CharacterSN = account.NewSN();
 						character.CharacterIndex = packet.CharacterIndex;
 						character.CostumeIndex = packet.CostumeIndex;
 						character.CharacterGrade = eCharacterGrade.C;
 						account.Data.CharacterDataList.Add(character);
+						if (characterSetInfo != null)
+						{
+							AddStartingEquipment(account, character, characterSetInfo);
+						}
 						account.Data.CostumeDataList.Add(ContentsFactoryManager.NewCostumeData(packet.CostumeIndex, (eCharacterTarget)packet.CharacterIndex, DateTime.MaxValue));
 						account.Data.AccountInfoData.AppearanceCharacterSN = character.CharacterSN;
 						var reply = (PKTCharacterCreateResult)result;
@@ -206,6 +220,125 @@ namespace GameServer
 							{
 								character.CostumeIndex = packet.CostumeIndex;
 							}
+						}
+					}
+					break;
+				case ePacketId.PKTMailList:
+					if (account != null)
+					{
+						((PKTMailListResult)result).MailDataList = account.MailDataList;
+					}
+					break;
+				case ePacketId.PKTMailReceive:
+					if (account != null)
+					{
+						var reply = (PKTMailReceiveResult)result;
+						if (ReceiveMail(account, ((PKTMailReceive)request).MailSN, reply.SkillStorageSlotDataList, reply.ItemStorageSlotDataList) == false)
+						{
+							reply.ResultCode = PKTMailReceiveResult.eResultCode.INVALID_MAIL;
+						}
+						reply.PropertyData = NewPropertyData(account);
+					}
+					break;
+				case ePacketId.PKTMailReceiveAll:
+					if (account != null)
+					{
+						var reply = (PKTMailReceiveAllResult)result;
+						foreach (var mailSN in ((PKTMailReceiveAll)request).deleteMailSNList)
+						{
+							if (ReceiveMail(account, mailSN, reply.SkillStorageSlotDataList, reply.ItemStorageSlotDataList))
+							{
+								reply.DeleteMailSNList.Add(mailSN);
+							}
+						}
+						reply.PropertyData = NewPropertyData(account);
+					}
+					break;
+				case ePacketId.PKTGuildCreate:
+					if (account != null)
+					{
+						var packet = (PKTGuildCreate)request;
+						var reply = (PKTGuildCreateResult)result;
+						if (account.Data.AccountInfoData.MoneyData.Gold < Tables.GuildInfo.Create_Price)
+						{
+							reply.ResultCode = PKTGuildCreateResult.eResultCode.NOT_ENOUGH_GOLD;
+							break;
+						}
+						var guild = new GuildData();
+						guild.Guild_SN = ++_lastGuildSN;
+						guild.GuildInfoData = ContentsFactoryManager.NewGuildInfoData(packet.GuildName, 1, packet.Emblem, 0, packet.FreeJoin, 0, 0, DateTime.Today.AddDays(1), string.Empty, packet.Introduction, Tables.GuildInfo.Def_GuildBuff_Level);
+						for (int i = 0; i < (int)eGuildSkill.Max; i++)
+						{
+							guild.GuildSkillDataMap.DataMap[i.ToString()] = ContentsFactoryManager.NewGuildSkillData(0, (eGuildSkill)i, Tables.GuildInfo.Def_GuildSkills[i], false);
+						}
+						for (int i = 0; i < (int)eGuildBuff.Max; i++)
+						{
+							guild.GuildBuffDataMap.DataMap[i.ToString()] = ContentsFactoryManager.NewGuildBuffData();
+						}
+						_guilds.Add(guild.Guild_SN, guild);
+						JoinGuild(account, guild, eGuildGrade.Master);
+						account.Data.AccountInfoData.MoneyData.Gold -= Tables.GuildInfo.Create_Price;
+						reply.Guild_SN = guild.Guild_SN;
+						reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
+					}
+					break;
+				case ePacketId.PKTGuildJoin:
+					{
+						var packet = (PKTGuildJoin)request;
+						GuildData guild;
+						if (account != null && _guilds.TryGetValue(packet.GuildListData.Guild_SN, out guild))
+						{
+							var character = MainCharacter(account);
+							var nickName = account.Data.AccountInfoData.NickName;
+							guild.GuildJoinDataMap.DataMap[account.AccountSN.ToString()] = ContentsFactoryManager.NewGuildJoinData(guild.Guild_SN, account.AccountSN, nickName, character.CharacterLevel, character.CostumeIndex, character.CharacterGrade, DateTime.Now);
+							var reply = (PKTGuildJoinResult)result;
+							reply.Guild_SN = guild.Guild_SN;
+							reply.GuildRequestData = ContentsFactoryManager.NewGuildRequestData(guild.GuildInfoData.GuildName, guild.GuildInfoData.Level, packet.GuildListData.GuildMasterName, guild.GuildInfoData.Emblem, DateTime.Now);
+							account.Data.GuildRequestDataMap.DataMap[guild.Guild_SN.ToString()] = reply.GuildRequestData;
+						}
+					}
+					break;
+				case ePacketId.PKTGuildFreeJoin:
+					{
+						GuildData guild;
+						if (account != null && _guilds.TryGetValue(((PKTGuildFreeJoin)request).GuildSN, out guild))
+						{
+							JoinGuild(account, guild, eGuildGrade.Normal);
+						}
+					}
+					break;
+				case ePacketId.PKTGuildJoinPermit:
+					{
+						var guild = FindGuild(account);
+						var peer = FindAccount(((PKTGuildJoinPermit)request).PeerAccountSN);
+						if (guild != null && peer != null && guild.GuildJoinDataMap.DataMap.ContainsKey(peer.AccountSN.ToString()))
+						{
+							JoinGuild(peer, guild, eGuildGrade.Normal);
+							var reply = (PKTGuildJoinPermitResult)result;
+							reply.GuildMemberDataMap = new GuildMemberDataMap();
+							reply.GuildMemberDataMap.DataMap[peer.AccountSN.ToString()] = guild.GuildMemberDataMap.DataMap[peer.AccountSN.ToString()];
+						}
+					}
+					break;
+				case ePacketId.PKTGuildHistory:
+					{
+						var guild = FindGuild(account);
+						var history = ((PKTGuildHistory)request).GuildHistoryData;
+						if (guild != null && history != null)
+						{
+							guild.GuildHistoryDataList.DataList.Add(ContentsFactoryManager.NewGuildHistoryData(history.Account_SN, history.CostumeIndex, history.Level, history.NickName, history.Content, history.GuildHistory, DateTime.Now));
+						}
+					}
+					break;
+				case ePacketId.PKTGuildDataLoad:
+				case ePacketId.PKTGuildHistoryDataLoad:
+				case ePacketId.PKTGuildJoinDataLoad:
+				case ePacketId.PKTGuildSkillDataLoad:
+					{
+						var guild = FindGuild(account);
+						if (guild != null)
+						{
+							CopyMembers(guild, result);
 						}
 					}
 					break;
@@ -314,8 +447,211 @@ namespace GameServer
 			{
 				created.AccountId = "guest-" + created.AccountSN;
 			}
+			// A new account starts with the money, storage sizes and stage powers of AccountSetInfo,
+			// and a welcome mail: the first MailInfo row.
+			var accountInfo = created.Data.AccountInfoData;
+			accountInfo.MoneyData.Gold = Tables.AccountSetInfo.Def_Gold;
+			accountInfo.MoneyData.Cash = Tables.AccountSetInfo.Def_Cash;
+			accountInfo.SkillStorageCount = (short)Tables.AccountSetInfo.Def_SkillStorageCount;
+			accountInfo.ItemStorageCount = (short)Tables.AccountSetInfo.Def_ItemStorageCount;
+			for (int i = 0; i < accountInfo.StagePowerDataList.DataList.Count && i < Tables.AccountSetInfo.Def_StagePower.Length; i++)
+			{
+				accountInfo.StagePowerDataList.DataList[i].StagePowerCount = Tables.AccountSetInfo.Def_StagePower[i];
+			}
+			if (Tables.MailInfos.Count > 0)
+			{
+				created.AddMail(Tables.MailInfos[0], NewRewardData(Tables.MailInfos[0].Reward_Index));
+			}
 			_accounts.Add(created.AccountSN, created);
 			return created;
+		}
+
+		/// <summary>
+		/// Gives a new character the starting weapon and skills of its table row, and equips them in
+		/// each normal deck, whose item slots all open.
+		/// </summary>
+		private void AddStartingEquipment(Account account, CharacterData character, CharacterSetInfo characterSetInfo)
+		{
+			var itemSlots = new List<ItemStorageSlotData>();
+			ItemInfo itemInfo;
+			foreach (var itemIndex in characterSetInfo.EquipmentItemIndexs)
+			{
+				if (Tables.ItemInfos.TryGetValue(itemIndex, out itemInfo))
+				{
+					itemSlots.Add(account.AddItem(itemInfo));
+				}
+			}
+			var activeSlots = AddSkills(account, characterSetInfo.Default_ActiveSkill_Index);
+			var passiveSlots = AddSkills(account, new int[] { characterSetInfo.Default_PassiveSkill_Index });
+			foreach (var deck in character.ItemDeckDataList)
+			{
+				if (deck.DeckType != eDeckType.NormalDeck)
+				{
+					continue;
+				}
+				foreach (var slot in deck.SlotData.Slot.Values)
+				{
+					slot.IsEnabled = true;
+				}
+				foreach (var itemSlot in itemSlots)
+				{
+					var key = ((int)Tables.ItemInfos[itemSlot.ItemData.ItemIndex].Slot_Position).ToString();
+					if (deck.SlotData.Slot.ContainsKey(key))
+					{
+						deck.SlotData.Slot[key] = ContentsFactoryManager.NewDeckSlotData(itemSlot.ItemStorageSlotId, true);
+					}
+				}
+			}
+			foreach (var deck in character.SkillDeckDataList)
+			{
+				if (deck.DeckType != eDeckType.NormalDeck)
+				{
+					continue;
+				}
+				for (int i = 0; i < activeSlots.Count && i < deck.ActiveSkillSlotData.Slot.Count; i++)
+				{
+					deck.ActiveSkillSlotData.Slot[i.ToString()] = ContentsFactoryManager.NewDeckSlotData(activeSlots[i].SkillStorageSlotId, true);
+				}
+				for (int i = 0; i < passiveSlots.Count && i < deck.PassiveSkillSlotData.Slot.Count; i++)
+				{
+					deck.PassiveSkillSlotData.Slot[i.ToString()] = ContentsFactoryManager.NewDeckSlotData(passiveSlots[i].SkillStorageSlotId, true);
+				}
+			}
+		}
+
+		private List<SkillStorageSlotData> AddSkills(Account account, int[] skillIndexes)
+		{
+			var slots = new List<SkillStorageSlotData>();
+			SkillInfo skillInfo;
+			foreach (var skillIndex in skillIndexes)
+			{
+				if (Tables.SkillInfos.TryGetValue(skillIndex, out skillInfo))
+				{
+					slots.Add(account.AddSkill(skillInfo));
+				}
+			}
+			return slots;
+		}
+
+		/// <summary>
+		/// The reward of the RewardInfo row: its first kind with a rate, at the least amount.
+		/// </summary>
+		private RewardData NewRewardData(int rewardIndex)
+		{
+			var rewardData = new RewardData() { Count = 1 };
+			RewardInfo rewardInfo;
+			if (Tables.RewardInfos.TryGetValue(rewardIndex, out rewardInfo) == false)
+			{
+				return rewardData;
+			}
+			if (rewardInfo.IsExistsType(eRewardType.Gold))
+			{
+				rewardData.RewardType = eRewardType.Gold;
+				rewardData.Value = rewardInfo.Gold_Min;
+			}
+			else if (rewardInfo.IsExistsType(eRewardType.Cash))
+			{
+				rewardData.RewardType = eRewardType.Cash;
+				rewardData.Value = rewardInfo.Cash_Min;
+			}
+			else if (rewardInfo.IsExistsType(eRewardType.FriendshipPoint))
+			{
+				rewardData.RewardType = eRewardType.FriendshipPoint;
+				rewardData.Value = rewardInfo.FriendshipPoint_Min;
+			}
+			else if (rewardInfo.IsExistsType(eRewardType.SkillFixed))
+			{
+				rewardData.RewardType = eRewardType.SkillFixed;
+				rewardData.Value = rewardInfo.Skill_Index;
+			}
+			else if (rewardInfo.IsExistsType(eRewardType.ItemFixed))
+			{
+				rewardData.RewardType = eRewardType.ItemFixed;
+				rewardData.Value = rewardInfo.Item_Index;
+				rewardData.Count = Math.Max(1, rewardInfo.Item_CountMin);
+			}
+			return rewardData;
+		}
+
+		/// <summary>
+		/// Takes the mail out of the mail box and gives its reward to the account: money and points
+		/// add up, a skill or item goes into the storage and into the slot lists. False when the
+		/// mail is not there.
+		/// </summary>
+		private bool ReceiveMail(Account account, long mailSN, SkillStorageSlotDataList skillSlots, ItemStorageSlotDataList itemSlots)
+		{
+			var mail = account.MailDataList.DataList.Find(data => data.MailSN == mailSN);
+			if (mail == null)
+			{
+				return false;
+			}
+			account.MailDataList.DataList.Remove(mail);
+			account.Load.TotalMailCount = account.MailDataList.DataList.Count;
+			var accountInfo = account.Data.AccountInfoData;
+			SkillInfo skillInfo;
+			ItemInfo itemInfo;
+			switch (mail.RewardData.RewardType)
+			{
+				case eRewardType.Gold:
+					accountInfo.MoneyData.Gold += mail.RewardData.Value;
+					break;
+				case eRewardType.Cash:
+					accountInfo.MoneyData.Cash += mail.RewardData.Value;
+					break;
+				case eRewardType.FriendshipPoint:
+					accountInfo.FriendshipPoint += mail.RewardData.Value;
+					break;
+				case eRewardType.SkillFixed:
+					if (Tables.SkillInfos.TryGetValue(mail.RewardData.Value, out skillInfo))
+					{
+						skillSlots.Add(account.AddSkill(skillInfo, mail.RewardData.Count));
+					}
+					break;
+				case eRewardType.ItemFixed:
+					for (int i = 0; i < mail.RewardData.Count && Tables.ItemInfos.TryGetValue(mail.RewardData.Value, out itemInfo); i++)
+					{
+						itemSlots.Add(account.AddItem(itemInfo));
+					}
+					break;
+			}
+			return true;
+		}
+
+		private static PropertyData NewPropertyData(Account account)
+		{
+			var propertyData = new PropertyData(account.Data.AccountInfoData);
+			propertyData.StagePowerDataList = account.Data.AccountInfoData.StagePowerDataList;
+			propertyData.GuildContributePoint = account.Load.GuildContributePoint;
+			return propertyData;
+		}
+
+		private GuildData FindGuild(Account account)
+		{
+			GuildData guild = null;
+			if (account != null)
+			{
+				_guilds.TryGetValue(account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN, out guild);
+			}
+			return guild;
+		}
+
+		/// <summary>
+		/// Makes the account a member of the guild with that grade; its join requests end.
+		/// </summary>
+		private static void JoinGuild(Account account, GuildData guild, eGuildGrade grade)
+		{
+			var character = MainCharacter(account);
+			guild.GuildMemberDataMap.DataMap[account.AccountSN.ToString()] = ContentsFactoryManager.NewGuildMemberData(account.AccountSN, account.Data.AccountInfoData.NickName, grade, character.CharacterLevel, character.CostumeIndex, false, character.CharacterGrade, account.Data.AccountInfoData.LoginDateTime);
+			guild.GuildInfoData.GuildMemberCount = guild.GuildMemberDataMap.DataMap.Count;
+			guild.GuildJoinDataMap.DataMap.Remove(account.AccountSN.ToString());
+			account.Data.GuildRequestDataMap.DataMap.Clear();
+			account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN = guild.Guild_SN;
+			account.Load.GuildName = guild.GuildInfoData.GuildName;
+		}
+
+		private static CharacterData MainCharacter(Account account)
+		{
+			return account.Data.CharacterDataList.Count > 0 ? account.Data.CharacterDataList[0] : new CharacterData();
 		}
 
 		private static void Log(string format, params object[] args)

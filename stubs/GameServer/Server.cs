@@ -39,7 +39,7 @@ namespace GameServer
 		{
 			DataRoot = Path.GetFullPath(dataRoot);
 			_portalRoot = Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "Portal");
-			Game = new GameService();
+			Game = new GameService(DataRoot);
 			Chat = new ChatService(Game);
 			VersionStatus = "0";
 		}

@@ -7,17 +7,14 @@ namespace UnityEngine
 {
 	public delegate void AndroidJavaRunnable();
 
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		internal readonly string m_className;
 		public AndroidJavaObject(string className, params object[] args) { m_className = className; }
 		public void Call(string methodName, params object[] args) { Device.Call(m_className, methodName, args, typeof(void)); }
-		public T Call<T>(string methodName, params object[] args) { return (T)Device.Call(m_className, methodName, args, typeof(T)); }
 		public void CallStatic(string methodName, params object[] args) { Device.Call(m_className, methodName, args, typeof(void)); }
 		public T CallStatic<T>(string methodName, params object[] args) { return (T)Device.Call(m_className, methodName, args, typeof(T)); }
 		public T GetStatic<T>(string fieldName) { return (T)Device.Call(m_className, fieldName, new object[0], typeof(T)); }
-		public T Get<T>(string fieldName) { return (T)Device.Call(m_className, fieldName, new object[0], typeof(T)); }
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
@@ -88,7 +85,7 @@ namespace UnityEngine
 				case "GetLanguageCode":
 					return "ko";
 				case "GetBuildModel":
-					return SystemInfo.deviceModel;
+					return "Stand-in Device";
 				case "GetBuildVersion":
 					return "19";
 				case "GetADID":
@@ -133,7 +130,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface IUserProfile
 	{
-		string userName { get; }
 		string id { get; }
 	}
 
@@ -146,7 +142,6 @@ namespace UnityEngine.SocialPlatforms
 	sealed class LocalTestUser : ILocalUser
 	{
 		bool m_authenticated;
-		public string userName { get { return "TestPlayer"; } }
 		public string id { get { return m_authenticated ? "G:0000000001" : "0"; } }
 		public bool authenticated { get { return m_authenticated; } }
 		public void Authenticate(Action<bool> callback)

@@ -7,8 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	public class AnimationState
 	{
@@ -18,7 +17,7 @@ namespace UnityEngine
 		public string name;
 		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public float speed = 1f;
+		internal float speed = 1f;
 		public float weight = 1f;
 		public bool enabled
 		{
@@ -26,7 +25,7 @@ namespace UnityEngine
 			set { if (value && !m_playing) m_startTime = Time.time; m_playing = value; }
 		}
 		public float length { get { return clip != null ? clip.length : 0f; } }
-		public float time
+		internal float time
 		{
 			get { return m_playing ? (Time.time - m_startTime) * speed : 0f; }
 			set { m_startTime = Time.time - (speed != 0f ? value / speed : 0f); }
@@ -41,17 +40,17 @@ namespace UnityEngine
 			get
 			{
 				WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : m_owner.wrapMode;
-				return m_playing && (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever || time < length);
+				return m_playing && (mode == WrapMode.Loop || time < length);
 			}
 		}
 	}
 
-	public sealed class Animation : Behaviour, IEnumerable
+	public sealed class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
 		AnimationClip m_clip;
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
+		internal WrapMode wrapMode;
 		public AnimationClip clip
 		{
 			get { return m_clip ?? (m_clip = new AnimationClip { m_name = m_gameObject != null ? m_gameObject.m_name : "" }); }
@@ -71,9 +70,6 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public void AddClip(AnimationClip clip, string newName) { m_states[newName] = new AnimationState { m_owner = this, name = newName, clip = clip, wrapMode = clip.wrapMode }; }
-		public AnimationClip GetClip(string name) { return this[name].clip; }
-		public int GetClipCount() { return m_states.Count; }
 		public bool isPlaying
 		{
 			get
@@ -84,10 +80,8 @@ namespace UnityEngine
 				return false;
 			}
 		}
-		public bool IsPlaying(string name) { return m_states.ContainsKey(name) && m_states[name].playing; }
 		public bool Play() { return Play(clip.m_name); }
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-		public bool Play(string animation, PlayMode mode)
+		public bool Play(string animation)
 		{
 			foreach (AnimationState s in m_states.Values)
 				s.m_playing = false;
@@ -96,8 +90,6 @@ namespace UnityEngine
 			st.m_startTime = Time.time;
 			return true;
 		}
-		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 		public void Stop()
 		{
 			foreach (AnimationState s in m_states.Values)
@@ -108,30 +100,21 @@ namespace UnityEngine
 			if (m_states.ContainsKey(name))
 				m_states[name].m_playing = false;
 		}
-		public void Sample() { }
-		public IEnumerator GetEnumerator() { return new List<AnimationState>(m_states.Values).GetEnumerator(); }
 	}
 
-	public class Motion : Object { }
-
-	public sealed class AnimationClip : Motion
+	public sealed class AnimationClip : Object
 	{
 		// a blank clip (art not written) lasts one second of game time
 		public float length = 1f;
-		public float frameRate = 30f;
-		public WrapMode wrapMode;
-		public bool legacy = true;
+		internal WrapMode wrapMode;
 	}
 
-	public class RuntimeAnimatorController : Object
-	{
-		public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
-	}
+	public class RuntimeAnimatorController : Object { }
 
 	public sealed class AnimationClipPair
 	{
 		public AnimationClip originalClip;
-		public AnimationClip overrideClip;
+		internal AnimationClip overrideClip;
 	}
 
 	public sealed class AnimatorOverrideController : RuntimeAnimatorController
@@ -163,19 +146,12 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		internal float m_length, m_normalizedTime;
 		public int nameHash;
-		public float length { get { return m_length; } }
-		public float normalizedTime { get { return m_normalizedTime; } }
-		public bool loop { get { return false; } }
-		public bool IsName(string name) { return Animator.StringToHash(name) == nameHash; }
 	}
 
 	public struct AnimatorTransitionInfo
 	{
 		public int nameHash;
-		public float normalizedTime;
-		public bool IsName(string name) { return Animator.StringToHash(name) == nameHash; }
 	}
 
 	public sealed class Animator : Behaviour
@@ -183,7 +159,6 @@ namespace UnityEngine
 		readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
 		readonly Dictionary<int, float> m_layerWeights = new Dictionary<int, float>();
 		int m_state;
-		float m_stateStart;
 		public bool applyRootMotion;
 		public float speed = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController;
@@ -208,23 +183,11 @@ namespace UnityEngine
 		public void SetFloat(int id, float value) { m_params[id] = value; }
 		public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
 		public float GetFloat(int id) { return Get<float>(id); }
-		public void SetInteger(string name, int value) { m_params[StringToHash(name)] = value; }
 		public void SetInteger(int id, int value) { m_params[id] = value; }
-		public int GetInteger(string name) { return Get<int>(StringToHash(name)); }
 		public int GetInteger(int id) { return Get<int>(id); }
-		public void SetTrigger(string name) { m_params[StringToHash(name)] = true; }
 		public void SetLayerWeight(int layerIndex, float weight) { m_layerWeights[layerIndex] = weight; }
-		public float GetLayerWeight(int layerIndex) { float w; return m_layerWeights.TryGetValue(layerIndex, out w) ? w : (layerIndex == 0 ? 1f : 0f); }
-		public void Play(string stateName) { CrossFade(stateName, 0f); }
-		public void CrossFade(string stateName, float transitionDuration)
-		{
-			m_state = StringToHash(stateName);
-			m_stateStart = Time.time;
-		}
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-		{
-			return new AnimatorStateInfo { nameHash = m_state, m_length = 1f, m_normalizedTime = (Time.time - m_stateStart) * speed };
-		}
+		public void CrossFade(string stateName, float transitionDuration) { m_state = StringToHash(stateName); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { nameHash = m_state }; }
 		public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex) { return new AnimatorTransitionInfo(); }
 	}
 
@@ -234,12 +197,9 @@ namespace UnityEngine
 		float m_startTime;
 		// a blank effect (art not written) plays once for one second of game time
 		public float duration = 1f;
-		public bool loop;
-		public bool playOnAwake = true;
-		public float startRotation, startDelay, startSpeed = 5f, startSize = 1f, startLifetime = 5f, playbackSpeed = 1f, emissionRate = 10f;
-		public Color startColor = Color.white;
+		internal bool loop;
+		public float startRotation;
 		public bool isPlaying { get { return m_playing && (loop || Time.time - m_startTime < duration); } }
-		public bool isStopped { get { return !isPlaying; } }
 		public void Play() { Play(true); }
 		public void Play(bool withChildren)
 		{
@@ -249,15 +209,12 @@ namespace UnityEngine
 				ps.m_startTime = Time.time;
 			}
 		}
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren)
+		public void Stop()
 		{
-			foreach (ParticleSystem ps in Systems(withChildren))
+			foreach (ParticleSystem ps in Systems(true))
 				ps.m_playing = false;
 		}
-		public void Pause() { m_playing = false; }
 		public void Clear() { }
-		public void Clear(bool withChildren) { }
 		ParticleSystem[] Systems(bool withChildren) { return withChildren ? m_gameObject.GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
 	}
 
@@ -273,32 +230,20 @@ namespace UnityEngine
 		float m_startTime;
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		public bool isPlaying { get { return m_playing && clip != null && (loop || Time.time - m_startTime < clip.length); } }
 		public void Play() { m_playing = true; m_startTime = Time.time; }
 		public void Stop() { m_playing = false; }
-		public void Pause() { m_playing = false; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
-	public sealed class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
-
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public sealed class AudioListener : Behaviour { }
 
 	public sealed class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth, orthographicSize = 5f;
-		public bool orthographic;
+		public float fieldOfView = 60f;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public RenderTexture targetTexture;
-		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
 		public static Camera main
 		{
@@ -326,22 +271,13 @@ namespace UnityEngine
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
 			Vector3 p = transform.InverseTransformDirection(position - transform.position);
-			if (orthographic)
-				return new Vector3(0.5f + p.x / (2f * orthographicSize * pixelWidth / pixelHeight), 0.5f + p.y / (2f * orthographicSize), p.z);
-			float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * Math.Max(p.z, 1E-05f), w = h * pixelWidth / pixelHeight;
+			float h = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * Math.Max(p.z, 1E-05f), w = h * pixelWidth / pixelHeight;
 			return new Vector3(0.5f + p.x / (2f * w), 0.5f + p.y / (2f * h), p.z);
-		}
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
 		}
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			float vx = position.x / pixelWidth - 0.5f, vy = position.y / pixelHeight - 0.5f;
-			if (orthographic)
-				return new Ray(transform.TransformPoint(new Vector3(vx * 2f * orthographicSize * pixelWidth / pixelHeight, vy * 2f * orthographicSize, 0f)), transform.forward);
-			float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), w = h * pixelWidth / pixelHeight;
+			float h = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), w = h * pixelWidth / pixelHeight;
 			return new Ray(transform.position, transform.TransformDirection(new Vector3(vx * 2f * w, vy * 2f * h, 1f)));
 		}
 	}
@@ -351,11 +287,8 @@ namespace UnityEngine
 		Material m_material;
 		Material[] m_materials;
 		public bool enabled = true;
-		public bool castShadows, receiveShadows;
 		public int lightmapIndex = -1;
-		public int sortingOrder;
 		public Vector4 lightmapTilingOffset = new Vector4(1f, 1f, 0f, 0f);
-		public bool isVisible { get { return enabled && m_gameObject.activeInHierarchy; } }
 		public Material sharedMaterial
 		{
 			get { return sharedMaterials[0]; }
@@ -375,29 +308,21 @@ namespace UnityEngine
 	}
 
 	public sealed class MeshRenderer : Renderer { }
-	public sealed class SkinnedMeshRenderer : Renderer
-	{
-		public Mesh sharedMesh;
-	}
+	public sealed class SkinnedMeshRenderer : Renderer { }
 
 	public sealed class MeshFilter : Component
 	{
 		Mesh m_mesh;
 		public Mesh mesh { get { return m_mesh ?? (m_mesh = new Mesh()); } set { m_mesh = value; } }
-		public Mesh sharedMesh { get { return mesh; } set { m_mesh = value; } }
 	}
 
 	public sealed class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
-		public Vector3[] normals = new Vector3[0];
-		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
 		public Color[] colors = new Color[0];
 		public void Optimize() { }
-		public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
-		public void RecalculateBounds() { }
-		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0]; }
+		public void RecalculateNormals() { }
 	}
 
 	public sealed class Shader : Object
@@ -416,59 +341,35 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
 		public Shader shader;
-		public int renderQueue = -1;
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
 		{
 			shader = source.shader;
 			m_name = source.m_name;
-			renderQueue = source.renderQueue;
 			foreach (KeyValuePair<string, object> p in source.m_values)
 				m_values[p.Key] = p.Value;
 		}
-		T Get<T>(string name) { object v; return m_values.TryGetValue(name, out v) && v is T ? (T)v : default(T); }
-		public Color color { get { return HasProperty("_Color") ? GetColor("_Color") : Color.white; } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-		public bool HasProperty(string name) { return m_values.ContainsKey(name); }
 		public void SetFloat(string name, float value) { m_values[name] = value; }
-		public float GetFloat(string name) { return Get<float>(name); }
-		public void SetColor(string name, Color value) { m_values[name] = value; }
-		public Color GetColor(string name) { return Get<Color>(name); }
 		public void SetTexture(string name, Texture value) { m_values[name] = value; }
-		public Texture GetTexture(string name) { return Get<Texture>(name); }
 		public void SetTextureOffset(string name, Vector2 offset) { m_values[name + "_ST_Offset"] = offset; }
-		public Vector2 GetTextureOffset(string name) { return Get<Vector2>(name + "_ST_Offset"); }
 		public void SetTextureScale(string name, Vector2 scale) { m_values[name + "_ST_Scale"] = scale; }
-		public Vector2 GetTextureScale(string name) { object v; return m_values.TryGetValue(name + "_ST_Scale", out v) ? (Vector2)v : Vector2.one; }
 	}
-
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
 	public class Texture : Object
 	{
 		// a blank texture (art not written) is 2 x 2
 		internal int m_width = 2, m_height = 2;
-		public int width { get { return m_width; } set { m_width = value; } }
-		public int height { get { return m_height; } set { m_height = value; } }
-		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode;
+		public int width { get { return m_width; } }
+		public int height { get { return m_height; } }
 	}
 
 	public sealed class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { m_width = width; m_height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		internal Texture2D() { }
-		public void Apply() { }
 	}
 
 	public sealed class RenderTexture : Texture
 	{
-		public RenderTexture(int width, int height, int depth) { m_width = width; m_height = height; }
 		internal RenderTexture() { }
 	}
 
@@ -478,9 +379,6 @@ namespace UnityEngine
 		internal Rect m_rect = new Rect(0f, 0f, 2f, 2f);
 		internal Vector2 m_pivot;
 		public Rect rect { get { return m_rect; } }
-		public Rect textureRect { get { return m_rect; } }
-		public Texture2D texture { get { return m_texture; } }
-		public Vector2 pivot { get { return m_pivot; } }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
 			return new Sprite { m_texture = texture, m_rect = rect, m_pivot = new Vector2(rect.width * pivot.x, rect.height * pivot.y), m_name = texture != null ? texture.name : "" };
@@ -491,7 +389,7 @@ namespace UnityEngine
 
 	public sealed class LightmapData
 	{
-		public Texture2D lightmapFar, lightmapNear;
+		public Texture2D lightmapFar;
 	}
 
 	public enum LightmapsMode { Single = 0, Dual = 1, Directional = 2 }
@@ -523,46 +421,27 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Vector2 pixelOffset;
-		public Color color = Color.white;
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum VerticalWrapMode { Truncate, Overflow }
-	public enum HorizontalWrapMode { Wrap, Overflow }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public struct UIVertex
 	{
-		public Vector3 position, normal;
 		public Color32 color;
-		public Vector2 uv0, uv1;
-		public Vector4 tangent;
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
-	public sealed class Canvas : Behaviour
-	{
-		public RenderMode renderMode;
-		public Camera worldCamera;
-		public int sortingOrder;
-		public bool overrideSorting;
-		public float planeDistance = 100f, scaleFactor = 1f;
-	}
+	public sealed class Canvas : Behaviour { }
 
 	public sealed class CanvasGroup : Component
 	{
 		public float alpha = 1f;
-		public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
 	}
 
 	public sealed class CanvasRenderer : Component
 	{
 		Color m_color = Color.white;
 		public void SetColor(Color color) { m_color = color; }
-		public Color GetColor() { return m_color; }
-		public void SetAlpha(float alpha) { m_color.a = alpha; }
-		public float GetAlpha() { return m_color.a; }
 	}
 
 	// ---- physics ----
@@ -570,10 +449,9 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+		internal Rigidbody attachedRigidbody { get { return m_gameObject.GetComponentInParent<Rigidbody>(); } }
 		// the world box the collider fills, from its transform (rotation left aside)
 		internal virtual Bounds WorldBounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-		public Bounds bounds { get { return WorldBounds; } }
 	}
 
 	public sealed class BoxCollider : Collider
@@ -584,7 +462,7 @@ namespace UnityEngine
 
 	public sealed class SphereCollider : Collider
 	{
-		public Vector3 center;
+		internal Vector3 center;
 		public float radius = 0.5f;
 		internal override Bounds WorldBounds
 		{
@@ -594,9 +472,10 @@ namespace UnityEngine
 
 	public sealed class CapsuleCollider : Collider
 	{
-		public Vector3 center;
-		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
+		internal Vector3 center;
+		public float radius = 0.5f;
+		internal float height = 2f;
+		internal int direction = 1;
 		internal override Bounds WorldBounds
 		{
 			get
@@ -608,39 +487,33 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class MeshCollider : Collider { }
-
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, inertiaTensor = Vector3.one;
 		public Quaternion inertiaTensorRotation = Quaternion.identity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public float drag;
 		public bool isKinematic, useGravity = true, detectCollisions = true;
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 	}
 
 	public class Collision
 	{
-		public Collider collider;
-		public Vector3 relativeVelocity;
+		internal Collider collider;
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct RaycastHit
 	{
 		internal Collider m_collider;
-		public Vector3 point, normal;
-		public float distance;
+		internal float distance;
+		public Vector3 point;
 		public Collider collider { get { return m_collider; } }
 		public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
-		public Rigidbody rigidbody { get { return m_collider != null ? m_collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int AllLayers = -1;
+		const int DefaultRaycastLayers = ~(1 << 2);
 		static readonly HashSet<int> s_ignored = new HashSet<int>();
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
@@ -652,11 +525,9 @@ namespace UnityEngine
 			else
 				s_ignored.Remove(key);
 		}
-		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return s_ignored.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2)); }
+		internal static bool GetIgnoreLayerCollision(int layer1, int layer2) { return s_ignored.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2)); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(origin, direction, out hitInfo, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
@@ -666,10 +537,9 @@ namespace UnityEngine
 			return hits.Length > 0;
 		}
 		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray.origin, ray.direction, distance, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return RaycastAll(ray.origin, ray.direction, distance, layerMask); }
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance) { return RaycastAll(origin, direction, distance, DefaultRaycastLayers); }
 		// nearest first; each collider answers as the box it fills
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask)
+		static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask)
 		{
 			List<RaycastHit> hits = new List<RaycastHit>();
 			Vector3 dir = direction.normalized;
@@ -695,7 +565,7 @@ namespace UnityEngine
 					}
 				}
 				if (hit)
-					hits.Add(new RaycastHit { m_collider = c, distance = near, point = origin + dir * near, normal = -dir });
+					hits.Add(new RaycastHit { m_collider = c, distance = near, point = origin + dir * near });
 			}
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();
@@ -761,10 +631,7 @@ namespace UnityEngine
 
 	public sealed class NavMeshPath
 	{
-		internal Vector3[] m_corners = new Vector3[0];
 		public NavMeshPathStatus status = NavMeshPathStatus.PathInvalid;
-		public Vector3[] corners { get { return m_corners; } }
-		public void ClearCorners() { m_corners = new Vector3[0]; }
 	}
 
 	// the ground is open everywhere: an agent walks straight to its destination at its speed
@@ -772,16 +639,11 @@ namespace UnityEngine
 	{
 		Vector3 m_destination;
 		bool m_hasPath, m_stopped;
-		public float speed = 3.5f, acceleration = 8f, angularSpeed = 120f, stoppingDistance, height = 2f, radius = 0.5f, baseOffset;
-		public bool autoBraking = true, autoRepath = true, autoTraverseOffMeshLink = true, updatePosition = true, updateRotation = true;
+		public float speed = 3.5f, acceleration = 8f, angularSpeed = 120f, stoppingDistance, height = 2f, radius = 0.5f;
+		public bool autoBraking = true, autoRepath = true, autoTraverseOffMeshLink = true;
 		public int avoidancePriority = 50;
 		public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
-		public Vector3 velocity;
 		public bool pathPending { get { return false; } }
-		public bool hasPath { get { return m_hasPath; } }
-		public bool isOnNavMesh { get { return true; } }
-		public Vector3 destination { get { return m_destination; } set { SetDestination(value); } }
-		public float remainingDistance { get { return m_hasPath ? Vector3.Distance(transform.position, m_destination) : 0f; } }
 		public bool SetDestination(Vector3 target)
 		{
 			m_destination = target;
@@ -791,40 +653,28 @@ namespace UnityEngine
 		}
 		public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
 		{
-			path.m_corners = new[] { transform.position, targetPosition };
 			path.status = NavMeshPathStatus.PathComplete;
 			return true;
 		}
-		public void Stop() { m_stopped = true; velocity = Vector3.zero; }
-		public void Stop(bool stopUpdates) { Stop(); }
-		public void Resume() { m_stopped = false; }
-		public void ResetPath() { m_hasPath = false; velocity = Vector3.zero; }
-		public bool Warp(Vector3 newPosition) { transform.position = newPosition; m_hasPath = false; return true; }
-		public void Move(Vector3 offset) { transform.position += offset; }
+		public void Stop() { m_stopped = true; }
 
 		internal void Advance(float dt)
 		{
 			if (!m_hasPath || m_stopped || !m_gameObject.activeInHierarchy)
-			{
-				velocity = Vector3.zero;
 				return;
-			}
 			Vector3 pos = transform.position, to = m_destination - pos;
 			float dist = to.magnitude;
 			if (dist <= Math.Max(stoppingDistance, 0.001f))
 			{
-				velocity = Vector3.zero;
 				if (dist <= 0.001f)
 					m_hasPath = false;
 				return;
 			}
 			float step = Math.Min(speed * dt, dist - stoppingDistance);
 			Vector3 dir = to / dist;
-			velocity = dir * speed;
-			if (updatePosition)
-				transform.position = pos + dir * step;
+			transform.position = pos + dir * step;
 			Vector3 flat = new Vector3(dir.x, 0f, dir.z);
-			if (updateRotation && flat.sqrMagnitude > 1E-06f)
+			if (flat.sqrMagnitude > 1E-06f)
 				transform.rotation = Quaternion.LookRotation(flat);
 		}
 	}

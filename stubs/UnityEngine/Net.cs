@@ -20,9 +20,8 @@ namespace UnityEngine
 				m_body.Append('&');
 			m_body.Append(WebUtility.UrlEncode(fieldName)).Append('=').Append(WebUtility.UrlEncode(value ?? ""));
 		}
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return Encoding.UTF8.GetBytes(m_body.ToString()); } }
-		public Dictionary<string, string> headers
+		internal byte[] data { get { return Encoding.UTF8.GetBytes(m_body.ToString()); } }
+		internal Dictionary<string, string> headers
 		{
 			get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
 		}
@@ -39,12 +38,10 @@ namespace UnityEngine
 		Texture2D m_texture;
 		bool m_isBundle;
 		public ThreadPriority threadPriority = ThreadPriority.Normal;
-		public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-		public WWW(string url, byte[] postData) : this(url, postData, new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			m_url = url;
 			lock (Player.s_requests)
@@ -74,10 +71,6 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await s_client.SendAsync(request))
 				{
 					m_bytes = await response.Content.ReadAsByteArrayAsync();
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-						responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers)
-						responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
 					if (!response.IsSuccessStatusCode)
 						m_error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
@@ -126,9 +119,8 @@ namespace UnityEngine
 		public string url { get { return m_url; } }
 		public bool isDone { get { return m_task.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return isDone ? m_error : null; } }
-		public byte[] bytes { get { return isDone ? m_bytes : new byte[0]; } }
+		byte[] bytes { get { return isDone ? m_bytes : new byte[0]; } }
 		public string text { get { return isDone ? Assets.Decode(m_bytes) : ""; } }
 		public AssetBundle assetBundle
 		{
@@ -186,7 +178,6 @@ namespace UnityEngine
 		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
 
 		static string CachePath(string url, int version) { return Path.Combine(Player.PlayerFolder, "Bundles", Assets.Key(new Uri(url).AbsolutePath).Replace('/', '_') + "." + version); }
 		static readonly Dictionary<string, int> s_versions = new Dictionary<string, int>();
@@ -246,9 +237,6 @@ namespace UnityEngine
 		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v != null ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue; }
 		public static void SetFloat(string key, float value) { Values[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Player.PlayerFolder);

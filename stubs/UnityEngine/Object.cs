@@ -25,7 +25,6 @@ namespace UnityEngine
 			get { Component c = this as Component; return (object)c != null && (object)c.m_gameObject != null ? c.m_gameObject.m_name : m_name; }
 			set { Component c = this as Component; if ((object)c != null && (object)c.m_gameObject != null) c.m_gameObject.m_name = value; else m_name = value; }
 		}
-		public int GetInstanceID() { return m_id; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.m_destroyed; }
 
@@ -56,9 +55,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Player.DestroyLater(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Player.DestroyLater(obj, t); }
 		public static void DestroyObject(Object obj) { Player.DestroyLater(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Player.DestroyLater(obj, t); }
 		public static void DestroyImmediate(Object obj) { Player.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Player.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
@@ -70,15 +67,6 @@ namespace UnityEngine
 			foreach (Object o in Player.FindObjects(type, false))
 				return o;
 			return null;
-		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Player.FindObjects(type, false)).ToArray(); }
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> list = new List<T>();
-			foreach (Object o in Player.FindObjects(typeof(T), false))
-				list.Add((T)o);
-			return list.ToArray();
 		}
 	}
 
@@ -199,7 +187,7 @@ namespace UnityEngine
 				list.Add((T)(object)c);
 			return list.ToArray();
 		}
-		public T GetComponentInParent<T>()
+		internal T GetComponentInParent<T>()
 		{
 			for (Transform t = m_transform; t != null; t = t.m_parent)
 			{
@@ -214,31 +202,16 @@ namespace UnityEngine
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Player.Send(this, methodName, value, value != null) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			foreach (Transform t in Player.Walk(m_transform, false))
-				Player.Send(t.m_gameObject, methodName, parameter, parameter != null);
-		}
 
 		public static GameObject Find(string name) { return Player.FindGameObject(name); }
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] found = FindGameObjectsWithTag(tag);
-			return found.Length > 0 ? found[0] : null;
-		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> list = new List<GameObject>();
@@ -269,20 +242,15 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject.m_transform; } }
 		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-		public bool CompareTag(string tag) { return m_gameObject.tag == tag; }
 		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 		public Component GetComponentInChildren(Type type) { return m_gameObject.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -291,7 +259,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -305,8 +272,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
 		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
-		public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
+		internal Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
 		public Vector3 position
 		{
 			get { return m_parent == null ? m_localPosition : m_parent.TransformPoint(m_localPosition); }
@@ -317,20 +283,18 @@ namespace UnityEngine
 			get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
 			set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x != 0f ? v.x / s.x : 0f, s.y != 0f ? v.y / s.y : 0f, s.z != 0f ? v.z / s.z : 0f);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public void Translate(Vector3 translation) { position += rotation * translation; }
+		internal Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+		internal Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		public void Rotate(Vector3 eulerAngles) { m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void LookAt(Vector3 worldPosition)
@@ -339,7 +303,6 @@ namespace UnityEngine
 			if (d.sqrMagnitude > 1E-10f)
 				rotation = Quaternion.LookRotation(d);
 		}
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
@@ -366,18 +329,6 @@ namespace UnityEngine
 				m_localScale = new Vector3(ps.x != 0f ? scale.x / ps.x : 0f, ps.y != 0f ? scale.y / ps.y : 0f, ps.z != 0f ? scale.z / ps.z : 0f);
 			}
 			Player.ActiveChanged(m_gameObject, was);
-		}
-		public void DetachChildren()
-		{
-			foreach (Transform c in m_children.ToArray())
-				c.SetParent(null);
-		}
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.m_parent)
-				if (t == p)
-					return true;
-			return false;
 		}
 		public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
 		public void SetSiblingIndex(int index)
@@ -433,7 +384,7 @@ namespace UnityEngine
 				Player.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_enabled && m_gameObject.activeInHierarchy; } }
+		internal bool isActiveAndEnabled { get { return m_enabled && m_gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -441,19 +392,14 @@ namespace UnityEngine
 		internal bool m_awoken, m_started, m_onEnabled;
 		internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
 
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = Player.Message(GetType(), methodName, value != null);
+			MethodInfo m = Player.Message(GetType(), methodName, false);
 			if (m == null)
 				throw new MissingMethodException(GetType().Name, methodName);
-			IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-			return Player.StartCoroutine(this, routine, methodName);
+			return Player.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(IEnumerator routine) { Player.StopCoroutines(this, c => c.m_routine == routine); }
 		public void StopCoroutine(Coroutine routine) { Player.StopCoroutines(this, c => c == routine); }
 		public void StopCoroutine(string methodName) { Player.StopCoroutines(this, c => c.m_methodName == methodName); }
@@ -463,7 +409,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Player.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -471,7 +416,7 @@ namespace UnityEngine
 	public class ScriptableObject : Object
 	{
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-		public static ScriptableObject CreateInstance(Type type)
+		static ScriptableObject CreateInstance(Type type)
 		{
 			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
 			so.m_name = "";
@@ -501,27 +446,16 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool m_done;
 		public bool isDone { get { return m_done; } }
 		public float progress { get { return m_done ? 1f : 0f; } }
-		public int priority;
-		public bool allowSceneActivation = true;
-	}
-
-	public class ResourceRequest : AsyncOperation
-	{
-		internal Object m_asset;
-		public Object asset { get { return m_asset; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
@@ -566,8 +500,6 @@ namespace UnityEngine
 	// Stand-in for the Unity engine: the UI's rectangle transform, with Unity's anchor math.
 	public sealed class RectTransform : Transform
 	{
-		public enum Axis { Horizontal, Vertical }
-		public enum Edge { Left, Right, Top, Bottom }
 		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), sizeDelta = new Vector2(100f, 100f), pivot = new Vector2(0.5f, 0.5f);
 
 		Rect ParentRect { get { RectTransform p = m_parent as RectTransform; return p != null ? p.rect : new Rect(0f, 0f, Screen.width, Screen.height); } }
@@ -617,22 +549,6 @@ namespace UnityEngine
 				sizeDelta += d;
 				anchoredPosition += new Vector2(d.x * pivot.x, d.y * pivot.y);
 			}
-		}
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			Rect pr = m_parent is RectTransform ? ((RectTransform)m_parent).rect : new Rect(0f, 0f, 0f, 0f);
-			if (axis == Axis.Horizontal)
-				sizeDelta = new Vector2(size - pr.width * (anchorMax.x - anchorMin.x), sizeDelta.y);
-			else
-				sizeDelta = new Vector2(sizeDelta.x, size - pr.height * (anchorMax.y - anchorMin.y));
-		}
-		public void GetWorldCorners(Vector3[] fourCornersArray)
-		{
-			Rect r = rect;
-			fourCornersArray[0] = TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
-			fourCornersArray[1] = TransformPoint(new Vector3(r.xMin, r.yMax, 0f));
-			fourCornersArray[2] = TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
-			fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
 		}
 	}
 }

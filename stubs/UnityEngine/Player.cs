@@ -676,12 +676,10 @@ namespace UnityEngine
 		public static float time { get { return Player.s_time; } }
 		public static float deltaTime { get { return Player.s_deltaTime; } }
 		public static float unscaledDeltaTime { get { return Player.s_unscaledDeltaTime; } }
-		public static float unscaledTime { get { return Player.s_unscaledTime; } }
 		public static float realtimeSinceStartup { get { return Player.s_unscaledTime; } }
 		public static float timeSinceLevelLoad { get { return Player.s_time - Player.s_levelLoadTime; } }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get { return Player.s_frame; } }
 	}
 
 	public static class Debug
@@ -689,9 +687,7 @@ namespace UnityEngine
 		public static bool developerConsoleVisible;
 		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Player.Log.WriteLine(message); }
-		public static void LogWarning(object message) { Player.Log.WriteLine("[Warning] " + message); }
 		public static void LogError(object message) { Player.Log.WriteLine("[Error] " + message); }
-		public static void LogException(Exception exception) { Player.LogException(exception); }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -700,18 +696,10 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static string loadedLevelName { get { return Player.s_levelName; } }
-		public static int loadedLevel { get { return Player.s_level; } }
 		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
 		public static string streamingAssetsPath { get { return Path.Combine(Player.DataRoot, "StreamingAssets"); } }
-		public static string persistentDataPath { get { return Player.PlayerFolder; } }
-		public static string temporaryCachePath { get { return Path.Combine(Player.PlayerFolder, "Cache"); } }
-		public static string dataPath { get { return Player.DataRoot; } }
-		public static string version { get { return "1.0"; } }
 		public static void LoadLevel(string name) { Player.RequestScene(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Player.RequestScene(name); }
 		/// <summary>There is no browser on the stand-in device: the address is logged.</summary>
@@ -723,42 +711,30 @@ namespace UnityEngine
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
+		public int width, height;
 	}
 
 	public static class Screen
 	{
-		public static int width = 1280, height = 720;
-		public static float dpi = 320f;
+		internal static int width = 1280, height = 720;
 		public static bool autorotateToLandscapeLeft, autorotateToLandscapeRight, autorotateToPortrait, autorotateToPortraitUpsideDown;
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static int sleepTimeout;
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
-	public static class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
-	}
-
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public struct Touch
 	{
 		public int fingerId;
-		public Vector2 position;
 	}
 
 	public static class Input
 	{
 		public static Vector3 mousePosition;
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
 		public static bool GetKeyDown(KeyCode key) { return Player.s_keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return Player.s_keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
@@ -772,9 +748,6 @@ namespace UnityEngine
 		public static int graphicsPixelFillrate { get { return 1000; } }
 		public static int maxTextureSize { get { return 4096; } }
 		public static int systemMemorySize { get { return 2048; } }
-		public static string deviceUniqueIdentifier { get { return "stand-in-device-0001"; } }
-		public static string deviceModel { get { return "Stand-in Device"; } }
-		public static string operatingSystem { get { return "Android OS 4.4.2 / API-19"; } }
 	}
 
 	public enum BlendWeights { OneBone = 1, TwoBones = 2, FourBones = 4 }

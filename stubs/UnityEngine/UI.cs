@@ -9,7 +9,6 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
 	public abstract class UnityEventBase
 	{
@@ -60,25 +59,15 @@ namespace UnityEngine.EventSystems
 	public class BaseEventData
 	{
 		public BaseEventData(EventSystem eventSystem) { }
-		public bool used;
-		public void Use() { used = true; }
 	}
 
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton { Left, Right, Middle }
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-		public Vector2 position, pressPosition, delta;
-		public int pointerId, clickCount;
-		public InputButton button;
-		public GameObject pointerPress;
+		public Vector2 position;
 	}
 
-	public struct RaycastResult
-	{
-		public GameObject gameObject;
-		public float distance;
-	}
+	public struct RaycastResult { }
 
 	public class EventSystem : UIBehaviour
 	{
@@ -90,12 +79,10 @@ namespace UnityEngine.EventSystems
 			get
 			{
 				if (s_current == null)
-					s_current = FindObjectOfType<EventSystem>() ?? new GameObject("EventSystem").AddComponent<EventSystem>();
+					s_current = (EventSystem)FindObjectOfType(typeof(EventSystem)) ?? new GameObject("EventSystem").AddComponent<EventSystem>();
 				return s_current;
 			}
-			set { s_current = value; }
 		}
-		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
 		// there is no pointer over the headless screen
 		public bool IsPointerOverGameObject() { return false; }
 		public bool IsPointerOverGameObject(int pointerId) { return false; }
@@ -123,7 +110,7 @@ namespace UnityEngine.EventSystems
 			}
 			foreach (EventTrigger trigger in go.GetComponents<EventTrigger>())
 			{
-				if (!trigger.isActiveAndEnabled || trigger.delegates == null)
+				if (!trigger.enabled || trigger.delegates == null)
 					continue;
 				handled = true;
 				foreach (EventTriggerType type in new[] { EventTriggerType.PointerDown, EventTriggerType.PointerUp, EventTriggerType.PointerClick })
@@ -147,23 +134,21 @@ namespace UnityEngine.EventSystems
 		}
 		public List<Entry> delegates;
 	}
-
-	public abstract class BaseRaycaster : UIBehaviour { }
 }
 
 namespace UnityEngine.UI
 {
 	public struct ColorBlock
 	{
-		public Color normalColor, highlightedColor, pressedColor, disabledColor;
+		public Color normalColor, pressedColor, disabledColor;
 		public float colorMultiplier, fadeDuration;
-		public static ColorBlock defaultColorBlock
+		internal static ColorBlock defaultColorBlock
 		{
 			get
 			{
 				return new ColorBlock
 				{
-					normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f), pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f),
+					normalColor = Color.white, pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f),
 					disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f), colorMultiplier = 1f, fadeDuration = 0.1f
 				};
 			}
@@ -174,33 +159,22 @@ namespace UnityEngine.UI
 	{
 		protected Color m_Color = Color.white;
 		public Material material;
-		public bool raycastTarget = true;
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 		public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); } }
 		public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { canvasRenderer.SetColor(targetColor); }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { canvasRenderer.SetAlpha(alpha); }
-		public virtual void SetAllDirty() { }
-		public virtual void SetVerticesDirty() { }
-		public virtual void SetNativeSize() { }
 	}
 
-	public abstract class MaskableGraphic : Graphic
-	{
-		public bool maskable = true;
-	}
+	public abstract class MaskableGraphic : Graphic { }
 
 	public class Text : MaskableGraphic
 	{
 		protected string m_Text = "";
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-		public int fontSize = 14;
-		public FontStyle fontStyle;
-		public float lineSpacing = 1f;
-		public bool supportRichText = true, resizeTextForBestFit;
+		internal int fontSize = 14;
+		public bool supportRichText = true;
 		public TextAnchor alignment;
 		public VerticalWrapMode verticalOverflow;
-		public HorizontalWrapMode horizontalOverflow;
 		// the width of the text in one line, with rich-text tags left out: each character takes half the font size, a wide (CJK) one all of it
 		public float preferredWidth
 		{
@@ -217,27 +191,21 @@ namespace UnityEngine.UI
 				return w;
 			}
 		}
-		public float preferredHeight { get { return fontSize * lineSpacing * (1 + m_Text.Split('\n').Length - 1); } }
 	}
 
 	public class Image : MaskableGraphic
 	{
 		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		float m_FillAmount = 1f;
-		public Sprite sprite, overrideSprite;
+		public Sprite sprite;
 		public Type type;
-		public FillMethod fillMethod = FillMethod.Radial360;
-		public int fillOrigin;
-		public bool preserveAspect, fillCenter = true, fillClockwise = true;
+		public bool preserveAspect;
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-		public Texture mainTexture { get { return sprite != null ? sprite.texture : null; } }
 	}
 
 	public class RawImage : MaskableGraphic
 	{
 		public Texture texture;
-		public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
 	}
 
 	public class Selectable : UIBehaviour
@@ -262,10 +230,6 @@ namespace UnityEngine.UI
 		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 		public virtual bool IsInteractable()
 		{
-			for (Transform t = transform; t != null; t = t.parent)
-				foreach (CanvasGroup g in t.gameObject.GetComponents<CanvasGroup>())
-					if (!g.interactable)
-						return false;
 			return m_Interactable;
 		}
 		protected bool IsPressed() { return m_Pressed && IsActive(); }
@@ -273,7 +237,6 @@ namespace UnityEngine.UI
 		public virtual void OnPointerUp(PointerEventData eventData) { m_Pressed = false; }
 		public virtual void OnPointerEnter(PointerEventData eventData) { }
 		public virtual void OnPointerExit(PointerEventData eventData) { }
-		public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
 	}
 
 	public class Button : Selectable
@@ -289,12 +252,9 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		public enum ToggleTransition { None, Fade }
 		public class ToggleEvent : UnityEvent<bool> { }
 		bool m_IsOn;
 		ToggleGroup m_Group;
-		public ToggleTransition toggleTransition = ToggleTransition.Fade;
-		public Graphic graphic;
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		public ToggleGroup group
 		{
@@ -322,8 +282,6 @@ namespace UnityEngine.UI
 				m_IsOn = value;
 				if (value && m_Group != null)
 					m_Group.NotifyToggleOn(this);
-				if (graphic != null)
-					graphic.canvasRenderer.SetAlpha(value ? 1f : 0f);
 				onValueChanged.Invoke(value);
 			}
 		}
@@ -337,9 +295,9 @@ namespace UnityEngine.UI
 	public class ToggleGroup : UIBehaviour
 	{
 		internal readonly List<Toggle> m_Toggles = new List<Toggle>();
-		public bool allowSwitchOff;
+		internal bool allowSwitchOff;
 		internal bool AnyOtherOn(Toggle toggle) { return m_Toggles.Exists(t => t != toggle && t.isOn); }
-		public void NotifyToggleOn(Toggle toggle)
+		internal void NotifyToggleOn(Toggle toggle)
 		{
 			foreach (Toggle t in m_Toggles.ToArray())
 				if (t != toggle && t.isOn)
@@ -350,60 +308,33 @@ namespace UnityEngine.UI
 					allowSwitchOff = keep;
 				}
 		}
-		public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
-		public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
-		public bool AnyTogglesOn() { return m_Toggles.Exists(t => t.isOn); }
-		public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.FindAll(t => t.isOn); }
-		public void SetAllTogglesOff()
-		{
-			bool keep = allowSwitchOff;
-			allowSwitchOff = true;
-			foreach (Toggle t in m_Toggles.ToArray())
-				t.isOn = false;
-			allowSwitchOff = keep;
-		}
 	}
 
 	public class Slider : Selectable
 	{
-		public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
 		public class SliderEvent : UnityEvent<float> { }
 		float m_Value, m_MinValue, m_MaxValue = 1f;
-		public bool wholeNumbers;
-		public Direction direction;
-		public RectTransform fillRect, handleRect;
 		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; this.value = m_Value; } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; this.value = m_Value; } }
 		public float value
 		{
-			get { return wholeNumbers ? Mathf.Round(m_Value) : m_Value; }
+			get { return m_Value; }
 			set
 			{
 				float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-				if (wholeNumbers)
-					v = Mathf.Round(v);
 				if (m_Value == v)
 					return;
 				m_Value = v;
 				onValueChanged.Invoke(v);
 			}
 		}
-		public float normalizedValue
-		{
-			get { return m_MaxValue == m_MinValue ? 0f : (value - m_MinValue) / (m_MaxValue - m_MinValue); }
-			set { this.value = m_MinValue + (m_MaxValue - m_MinValue) * value; }
-		}
 	}
 
 	public class Scrollbar : Selectable
 	{
-		public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
 		public class ScrollEvent : UnityEvent<float> { }
 		float m_Value, m_Size = 0.2f;
-		public int numberOfSteps;
-		public Direction direction;
-		public RectTransform handleRect;
 		public ScrollEvent onValueChanged = new ScrollEvent();
 		public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
 		public float value
@@ -422,14 +353,11 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour
 	{
-		public enum MovementType { Unrestricted, Elastic, Clamped }
 		public class ScrollRectEvent : UnityEvent<Vector2> { }
 		Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
 		RectTransform m_Content;
 		Scrollbar m_HorizontalScrollbar, m_VerticalScrollbar;
 		public bool horizontal = true, vertical = true, inertia = true;
-		public MovementType movementType = MovementType.Elastic;
-		public float elasticity = 0.1f, decelerationRate = 0.135f, scrollSensitivity = 1f;
 		// a placeholder's content and scroll bars are blank children, as a made scroll view's are
 		public RectTransform content
 		{
@@ -463,30 +391,17 @@ namespace UnityEngine.UI
 				onValueChanged.Invoke(value);
 			}
 		}
-		public float horizontalNormalizedPosition { get { return m_NormalizedPosition.x; } set { normalizedPosition = new Vector2(value, m_NormalizedPosition.y); } }
 		public float verticalNormalizedPosition { get { return m_NormalizedPosition.y; } set { normalizedPosition = new Vector2(m_NormalizedPosition.x, value); } }
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { velocity = Vector2.zero; }
 		public virtual void OnBeginDrag(PointerEventData eventData) { }
-		public virtual void OnDrag(PointerEventData eventData) { }
 		public virtual void OnEndDrag(PointerEventData eventData) { }
-		public virtual void OnScroll(PointerEventData data) { }
-		public void StopMovement() { velocity = Vector2.zero; }
 	}
 
 	public class InputField : Selectable
 	{
-		public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-		public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
 		public class SubmitEvent : UnityEvent<string> { }
-		public class OnChangeEvent : UnityEvent<string> { }
 		string m_Text = "";
 		public int characterLimit;
-		public ContentType contentType;
-		public LineType lineType;
-		public Text textComponent;
-		public Graphic placeholder;
 		public SubmitEvent onEndEdit = new SubmitEvent();
-		public OnChangeEvent onValueChange = new OnChangeEvent();
 		public bool isFocused { get { return false; } }
 		public string text
 		{
@@ -496,72 +411,27 @@ namespace UnityEngine.UI
 				string v = value ?? "";
 				if (characterLimit > 0 && v.Length > characterLimit)
 					v = v.Substring(0, characterLimit);
-				if (m_Text == v)
-					return;
 				m_Text = v;
-				if (textComponent != null)
-					textComponent.text = v;
-				onValueChange.Invoke(v);
 			}
 		}
-		public void ActivateInputField() { }
-		public void DeactivateInputField() { }
 	}
 
-	public class RectOffset
+	public class GridLayoutGroup : UIBehaviour
 	{
-		public int left, right, top, bottom;
-	}
-
-	public abstract class LayoutGroup : UIBehaviour
-	{
-		public RectOffset padding = new RectOffset();
-		public TextAnchor childAlignment;
-	}
-
-	public class GridLayoutGroup : LayoutGroup
-	{
-		public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
-		public enum Axis { Horizontal, Vertical }
-		public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
 		public Vector2 cellSize = new Vector2(100f, 100f), spacing;
-		public Corner startCorner;
-		public Axis startAxis;
-		public Constraint constraint;
-		public int constraintCount = 2;
 	}
-
-	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-	{
-		public float spacing;
-		public bool childForceExpandWidth = true, childForceExpandHeight = true;
-	}
-	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 
 	public class LayoutElement : UIBehaviour
 	{
 		public bool ignoreLayout;
-		public float minWidth = -1f, minHeight = -1f, preferredWidth = -1f, preferredHeight = -1f, flexibleWidth = -1f, flexibleHeight = -1f;
+		public float minWidth = -1f;
 	}
 
-	public class CanvasScaler : UIBehaviour
-	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-		public ScaleMode uiScaleMode;
-		public Vector2 referenceResolution = new Vector2(800f, 600f);
-		public float matchWidthOrHeight;
-	}
+	public class CanvasScaler : UIBehaviour { }
 
-	public class GraphicRaycaster : BaseRaycaster
-	{
-		public bool ignoreReversedGraphics = true;
-	}
+	public class GraphicRaycaster : UIBehaviour { }
 
-	public class Mask : UIBehaviour
-	{
-		public bool showMaskGraphic = true;
-	}
+	public class Mask : UIBehaviour { }
 
 	public abstract class BaseVertexEffect : UIBehaviour
 	{

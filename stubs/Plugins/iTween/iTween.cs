@@ -50,7 +50,7 @@ public class iTween : MonoBehaviour
 		iTween tween = Launch(target, Hash("time", time));
 		tween.rotate = true;
 		tween.toRotation = target.transform.rotation;
-		tween.fromRotation = Quaternion.Euler(rotation.x, rotation.y, rotation.z);
+		tween.fromRotation = Quaternion.Euler(rotation);
 		target.transform.rotation = tween.fromRotation;
 	}
 
