@@ -58,6 +58,7 @@ namespace DORTATIA
 		public bool 		IS_REAL_HERO {get;set;}
 		public bool 		IS_FRIEND {get;set;}
 		public Packet.DataType.eCharacterTarget 		CHARACTER_TARGET { get;set;}
+		public MODEL_TYPE 		MODEL_TYPE { get;set;}
 		
 		private void Awake( )
 		{

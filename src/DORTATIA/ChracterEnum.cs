@@ -1465,6 +1465,9 @@ namespace DORTATIA
 		Sound, /// <summary> 사운드 </summary>
 		Voice, /// <summary> 음성 </summary>
 		Bullet, /// <summary> 원거리 물체 </summary>
+		Action, /// <summary> skill animation (ObjectSkillSlot) </summary>
+		Action_Non_Loop,
+		CameraMove,
 		Max
 	};
 

@@ -1044,7 +1044,7 @@ namespace DORTATIA
 		public bool GetLastPlayStage(eLastPlayStageType type_) { return _arrIsLastPlayStage[(int)type_]; }
 		public void SetLastPlayStage(eLastPlayStageType type_, bool isLastPlay_) { _arrIsLastPlayStage[(int)type_] = isLastPlay_; }
 
-		public string GetDifficultyString(eStageDifficulty difficulty_)
+		public string GetDifficultyString(STAGE_DIFFICULTY difficulty_)
 		{
 			return difficulty_.ToString();
 		}

@@ -64,4 +64,43 @@ namespace DORTATIA
 			Slider_ExpStringValue,
 		}
 	}
+
+	// Types that ObjectSkillSlot.SetSkillSlot reads from the skill table's other version.
+
+	/// <summary>
+	/// Enemy difficulty option that scales a PvP opponent's skill values (Normal keeps them).
+	/// </summary>
+	public enum eGameDifficulty
+	{
+		eSoEasy,
+		eEasy,
+		eNormal,
+		eToughest,
+	}
+
+	public enum SKILL_GROUP
+	{
+	}
+
+	public enum CROWD_CONTROL_LEVEL
+	{
+	}
+
+	/// <summary>
+	/// Character model kind (CharacterObject.MODEL_TYPE).
+	/// </summary>
+	public enum MODEL_TYPE
+	{
+		None,
+		EMIL,
+	}
+
+	/// <summary>
+	/// Stage mode (GameManager.StageMode).
+	/// </summary>
+	public enum eStageMode
+	{
+		None,
+		Defence,
+	}
 }

@@ -5,6 +5,14 @@ namespace DORTATIA
 	public class GameActionAnimation : IGameAction 
 	{
 		public ANIMATION animation;
+		// The clip and play settings that ObjectSkillSlot.SetSkillSlot reads from the direction table.
+		public ANIMAION_CLIP AniClip;
+		public string effectName;
+		public bool bLoop;
+		public bool bLoopSkef;
+		public bool bAnimationUse;
+		public float time;
+		public float speed;
 		private BaseObject baseobject;
 
 		public GameActionAnimation() {}

@@ -28,6 +28,16 @@ namespace DORTATIA
 		
 		public ANIMATION animation { get; set; }
 
+		// The animation and camera moves that ObjectSkillSlot.SetSkillSlot builds from the skill's
+		// direction rows.
+		public GameActionAnimation Action;
+		public System.Collections.Generic.List<GameActionCameraMoveSkill> CameraMoveList = new System.Collections.Generic.List<GameActionCameraMoveSkill>();
+
+		public void AddCameraMove(GameActionCameraMoveSkill cameraMove_)
+		{
+			CameraMoveList.Add(cameraMove_);
+		}
+
 		
 		//속도 전송
 		public float GetSpeedValue()

@@ -4,6 +4,7 @@ namespace DORTATIA
 	public class GameActionCameraMoveSkill : IGameAction
 	{
 		public CAMERA_POSITION cameraPos;
+		public DIRECTION_POSITION DirectionPosition;
 		BaseObject baseObject = null;
 		
 		public override void Final()

@@ -53,6 +53,23 @@ namespace DORTATIA
             set;
         }
 
+        // Skill table values that ObjectSkillSlot.SetSkillSlot copies in.
+        public int side;
+        public TARGET_TYPE Act_Target;
+        public SKILL_ATTRIBUTE SkillAttribute;
+        public SKILL_GROUP SkillGroup;
+        public float Action_Distance;
+        public float Action_Duration;
+        public float Action_Tick_Time;
+        public int Spell_index;
+        public float Speed;
+        public string SKILL_ICON;
+        public string preTargetEffect;
+        public string skillEffect;
+        public string skillTargetEffect;
+        public string skillSoundDamage;
+        public string skillTargetSound;
+
         public GameActionSkill()
         {
         }

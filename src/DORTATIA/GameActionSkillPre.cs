@@ -11,6 +11,8 @@ namespace DORTATIA
         List<GameActionEffect> _EffectList;
         List<GameActionSound> _SoundList;
 
+        public int Spell_index_pre;
+
         public GameActionSkillPre()
         {
         }

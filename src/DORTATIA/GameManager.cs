@@ -14,6 +14,9 @@ namespace DORTATIA
 	public class GameManager : MonoManager<GameManager, DontDestroyable>
 	{
 		#region property
+		/// <summary> stage mode; ObjectSkillSlot gives the Defence mode its own attack sound </summary>
+		public eStageMode StageMode { get; set; }
+
 		public bool IsProcessLobbyFirstWork
 		{
 			get { return _isProcessLobbyFirstWork; }

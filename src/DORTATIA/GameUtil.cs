@@ -245,6 +245,26 @@ namespace DORTATIA
         }
 
         /// <summary>
+        /// Table flags written as TRUE/FALSE (any case) or 1/0; anything else is false.
+        /// </summary>
+        public static bool StringToBool(string inputString)
+        {
+            if (string.IsNullOrEmpty(inputString))
+                return false;
+            return inputString.Trim().ToUpper() == "TRUE" || inputString.Trim() == "1";
+        }
+
+        /// <summary>
+        /// Loads a skill animation clip by its ANIMAION_CLIP name from the hero costume's animation
+        /// bundle (AnimationLoader). isCommonModel_ chose the clip source by model in the version
+        /// ObjectSkillSlot was written for; this version has the one source.
+        /// </summary>
+        public static System.Collections.IEnumerator GetAnimationClip(bool isCommonModel_, ANIMAION_CLIP clip_, System.Action<AnimationClip> returnClip_)
+        {
+            yield return MonoSingleton<GameObjectManager, DontDestroyable>.inst.ANIMATION_LOADER.AniSkillLoad(returnClip_, MonoSingleton<DataManager, DontDestroyable>.inst.CostumeIndex, clip_.ToString());
+        }
+
+        /// <summary>
         /// Parsing ignores case. Null, empty or unknown names, and a non-enum T, yield default(T),
         /// the enum's zero value. Numeric strings parse even when no member has that value.
         /// </summary>

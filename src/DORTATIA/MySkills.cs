@@ -145,6 +145,18 @@ namespace DORTATIA
         /// </summary>
         public GameActionSkillPre _skillAction_pre = null; 
 
+        // Filled by ObjectSkillSlot.SetSkillSlot.
+        public GameActionAnimationPre _skillActionAnim = null;
+        public GameActionAnimationPre _skillActionAnim_pre = null;
+        public int nNoneSpellCondition;
+        public int RequiredPieceCount;
+        public int PieceCondition;
+        public CROWD_CONTROL_LEVEL CrowdControlLevel;
+        public string preEffect;
+        public string skillCameraEffect;
+        public string skillTargetEffect;
+        public int TargetNumber;
+
         /// <summary>
         /// 스킬 시작을 눌럿는지에 대한 변수
         /// 시간값 날라가는게 없어서 트리거가 필요함

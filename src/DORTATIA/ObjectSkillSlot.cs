@@ -609,9 +609,9 @@ namespace DORTATIA
 			}
 
 
-			// The direction table is keyed by group ID. The skill group, pre group, animation and
-			// camera groups are looked up separately below.
-			var sdiroffsetskill = skilldirection.GetSkillDirectionInfoData(skillInfoData.Skill_GroupID);
+			// The direction table is keyed by the skill index for the skill's own rows. The pre,
+			// animation and camera groups are looked up separately below.
+			var sdiroffsetskill = skilldirection.GetSkillDirectionInfoData(skillInfoData.Skill_Index);
 
 			// The previous action object is deleted before the new one is created, so rebuilding a
 			// slot does not leave the old ScriptableObject behind.
@@ -636,7 +636,7 @@ namespace DORTATIA
 
 			_skillSlotArray[(int)slot].fStartSkillTime = 0.0f;
 
-			_skillSlotArray[(int)slot].Cooltime = skillInfoData.Cooltime;
+			_skillSlotArray[(int)slot].Cooltime = skillInfoData.CoolDown;
 
 			_skillSlotArray[(int)slot].RequiredPieceCount = skillInfoData.RequiredPieceCount;
 			_skillSlotArray[(int)slot].PieceCondition = skillInfoData.PieceCondition;
@@ -1035,7 +1035,7 @@ namespace DORTATIA
 			// This overload skips the difficulty scaling and DataManager. It is used for objects
 			// whose data comes from CharObjectInfo.
 			var skillInfoData = skillInfo.GetData(Skillindex);
-			var sdiroffsetskill = skilldirection.GetSkillDirectionInfoData(skillInfoData.Skill_GroupID);
+			var sdiroffsetskill = skilldirection.GetSkillDirectionInfoData(skillInfoData.Skill_Index);
 
 			GameUtil.Delete(_skillSlotArray[(int)slot]._skillAction);
 			_skillSlotArray[(int)slot]._skillAction = ScriptableObject.CreateInstance<GameActionSkill>();
@@ -1058,7 +1058,7 @@ namespace DORTATIA
 
 			_skillSlotArray[(int)slot].fStartSkillTime = 0.0f;
 
-			_skillSlotArray[(int)slot].Cooltime = skillInfoData.Cooltime;
+			_skillSlotArray[(int)slot].Cooltime = skillInfoData.CoolDown;
 
 			_skillSlotArray[(int)slot].RequiredPieceCount = skillInfoData.RequiredPieceCount;
 			_skillSlotArray[(int)slot].PieceCondition = skillInfoData.PieceCondition;

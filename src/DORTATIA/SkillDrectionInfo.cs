@@ -20,6 +20,9 @@ namespace DORTATIA
         public string Resource_Name; /// @ 리소스 이름 
         public string Camera_Position; /// @ 카메라 좌표 
         public string Reaction_Ani; /// @ 반응 동작 이름
+        // Columns of the other version's sheet (ObjectSkillSlot); SetData leaves them empty.
+        public string Loop;
+        public string Loop_Skef;
     }
 
     /// <summary>

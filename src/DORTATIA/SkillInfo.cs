@@ -128,6 +128,40 @@ namespace DORTATIA
         public int Passive02_Spell_Index; /// @ 패시브 종류
         public int Passive02_Value; /// @ 수치
 
+        // Columns of the skill table's other version that ObjectSkillSlot.SetSkillSlot reads; this
+        // version's sheet has none of them, so SetData leaves them at their defaults.
+        public int side;
+        public string Act_Target;
+        public string SkillGroup;
+        public float Action_Distance;
+        public float ModifyDuration;
+        public float Action_Tick_Time;
+        public int Spell_index;
+        public int Spell_index_pre;
+        public float Speed;
+        public string SKILL_ICON;
+        public int Condition_NOT;
+        public int RequiredPieceCount;
+        public int PieceCondition;
+        public string CrowdControlLevel;
+        public string preEffect;
+        public string preTargetEffect;
+        public string skillEffect;
+        public string skillTargetEffect;
+        public string skillCameraEffect;
+        public string skillSoundDamage;
+        public int TargetNumber;
+        public string Slot;
+        public int preSkill_GroupID;
+        public int Animation_GroupID;
+        public int Animation_GroupID_Pre;
+        public float Animation_Speed;
+        public int CameraMove_GroupID;
+        public int CameraMove_GroupID_Pre;
+        public int Act01_ValueEasy, Act01_ValueMedium, Act01_ValueHard;
+        public int Act02_ValueEasy, Act02_ValueMedium, Act02_ValueHard;
+        public int Act03_ValueEasy, Act03_ValueMedium, Act03_ValueHard;
+
         public int Passive03_Spell_Index; /// @ 패시브 종류
         public int Passive03_Value; /// @ 수치
 
