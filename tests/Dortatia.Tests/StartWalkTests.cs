@@ -10,6 +10,7 @@ namespace Dortatia.Tests
 	// The start's walk as a new user makes it, in-process and driven by the start's own commands: the logo and its
 	// permission popup, the start screen (version check, patch, bundles, tables, terms), a guest sign-in, the new
 	// account's nickname and character, then the lobby showing the account's nickname.
+	[Collection("Player")]
 	public class StartWalkTests
 	{
 		readonly StringWriter _out = new StringWriter();
@@ -56,7 +57,13 @@ namespace Dortatia.Tests
 		[Fact]
 		public void NewUserWalksFromTheLogoToTheLobby()
 		{
-			var server = new GameServer.Server(GameServer.Program.FindDataRoot());
+			string data = AppContext.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(data, "data", "Bundles")))
+				data = Path.GetDirectoryName(data);
+			var server = new GameServer.Server(Path.Combine(data, "data"));
+			// a new user on a new device: nothing kept from an earlier run in this process
+			foreach (GameObject root in Player.Roots)
+				UnityEngine.Object.DestroyImmediate(root);
 			Player.PlayerFolder = Path.Combine(Path.GetTempPath(), "dortatia-walk-" + Guid.NewGuid().ToString("N"));
 			try
 			{
