@@ -138,6 +138,8 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = this;
 			m_components.Add(c);
+			if (m_placeholder)
+				Player.Link(c);
 			Player.ComponentAdded(c);
 			return c;
 		}
@@ -152,8 +154,12 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			Component c = GetComponentNoAdd(type);
-			if (c == null && m_placeholder && !m_destroyed && typeof(Component).IsAssignableFrom(type) && Player.CanAdd(type))
-				c = AddComponent(type);
+			if (c == null && m_placeholder && !m_destroyed && typeof(Component).IsAssignableFrom(type))
+			{
+				Type made = Player.PlaceholderType(type, m_name);
+				if (Player.CanAdd(made))
+					c = AddComponent(made);
+			}
 			return c;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -168,8 +174,8 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type)
 		{
 			Component found = FindInChildren(type, false);
-			if (found == null && m_placeholder && !m_destroyed && Player.CanAdd(type))
-				found = AddComponent(type);
+			if (found == null && m_placeholder && !m_destroyed && typeof(Component).IsAssignableFrom(type))
+				found = GetComponent(type);
 			return found;
 		}
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }

@@ -335,6 +335,58 @@ namespace UnityEngine
 			return go;
 		}
 
+		// the component a placeholder gets for a requested type: the type itself, or its subclass named as the
+		// object is (the game names each prefab after its script: "UI_Popup_Waiting" carries UIPopup_Waiting)
+		internal static Type PlaceholderType(Type type, string objectName)
+		{
+			if (type.IsSealed || type.Assembly == typeof(Player).Assembly)
+				return type;
+			string key = Simple(objectName);
+			Type found;
+			if (!s_named.TryGetValue((type, key), out found))
+			{
+				foreach (Type t in type.Assembly.GetTypes())
+					if (!t.IsAbstract && type.IsAssignableFrom(t) && Simple(t.Name) == key)
+						found = t;
+				s_named[(type, key)] = found;
+			}
+			return found ?? type;
+		}
+		static readonly Dictionary<(Type, string), Type> s_named = new Dictionary<(Type, string), Type>();
+		static string Simple(string name) { return name.Replace("(Clone)", "").Replace("_", "").Replace(" ", "").ToLowerInvariant(); }
+
+		// the editor's settings that a placeholder lacks: a serialized reference to a component type that its
+		// object carries points at that component (e.g. a script's AudioSource beside its RequireComponent), and
+		// serialized art (a sprite, or an array of them) is blank art
+		internal static void Link(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t.Assembly != typeof(Player).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.GetValue(c) != null)
+						continue;
+					Type type = f.FieldType;
+					if (typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type))
+					{
+						Component own = c.m_gameObject.GetComponentNoAdd(type);
+						if (own != null && own != c)
+							f.SetValue(c, own);
+					}
+					else if (type.IsArray && type.GetArrayRank() == 1 && Assets.Blank(type.GetElementType(), f.Name) != null)
+					{
+						Array blank = Array.CreateInstance(type.GetElementType(), 1);
+						blank.SetValue(Assets.Blank(type.GetElementType(), f.Name), 0);
+						f.SetValue(c, blank);
+					}
+					else
+					{
+						Object art = Assets.Blank(type, f.Name);
+						if (art != null)
+							f.SetValue(c, art);
+					}
+				}
+		}
+
 		internal static bool CanAdd(Type type)
 		{
 			return !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && typeof(Component).IsAssignableFrom(type)
