@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.CompilerServices;
 using DORTATIA;
 using UnityEngine;
 using Xunit;
@@ -32,12 +33,9 @@ namespace Dortatia.Tests
 			Directory.Delete(_root, true);
 		}
 
-		static string FindData()
+		static string FindData([CallerFilePath] string file = "")
 		{
-			string dir = AppContext.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(dir, "data", "Bundles")))
-				dir = Path.GetDirectoryName(dir);
-			return Path.Combine(dir, "data");
+			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "data"));
 		}
 
 		static void CopyFolder(string from, string to)
