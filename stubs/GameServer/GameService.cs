@@ -19,8 +19,12 @@ using Packet.Utility;
 
 namespace GameServer
 {
-	public class GameService
+	public partial class GameService
 	{
+		/// <summary>Answers that a job's area adds, each area in its own GameService.<Area>.cs file.</summary>
+		private delegate void AreaAnswer(IPacket request, IPacket result, Account account);
+		private readonly Dictionary<ePacketId, AreaAnswer> _areaAnswers = new Dictionary<ePacketId, AreaAnswer>();
+
 		private readonly object _lock = new object();
 		private readonly Dictionary<long, Account> _accounts = new Dictionary<long, Account>();
 		private long _lastAccountSN = 10000;
@@ -39,7 +43,20 @@ namespace GameServer
 			PacketManager = packetManager;
 			Marshaller = new JSONMarshaller();
 			Marshaller.SetCryptoConverter(new TripleDESConverter());
+			RegisterSignIn();
+			RegisterLobby();
+			RegisterHeroes();
+			RegisterShop();
+			RegisterStage();
+			RegisterContents();
 		}
+
+		partial void RegisterSignIn();
+		partial void RegisterLobby();
+		partial void RegisterHeroes();
+		partial void RegisterShop();
+		partial void RegisterStage();
+		partial void RegisterContents();
 
 		public Account FindAccount(long accountSN)
 		{
@@ -351,6 +368,15 @@ namespace GameServer
 							{
 								account.Load.TutorialDataList.DataList.Add(update.TutorialIndex);
 							}
+						}
+					}
+					break;
+				default:
+					{
+						AreaAnswer answer;
+						if (result != null && _areaAnswers.TryGetValue(request.GetPacketId(), out answer))
+						{
+							answer(request, result, account);
 						}
 					}
 					break;

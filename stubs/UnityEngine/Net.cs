@@ -81,7 +81,6 @@ namespace UnityEngine
 			}
 			finally
 			{
-				Player.Log.WriteLine("[WWW] " + url + " -> " + (m_error ?? "ok") + " " + m_bytes.Length);
 				lock (Player.s_requests)
 					Player.s_requests.Remove(this);
 			}

@@ -112,6 +112,20 @@ namespace UnityEngine
 		public static GameObject SceneObject(string name) { return new GameObject(name, true, false); }
 		/// <summary>Makes a placeholder root object of the current scene with the component T (inside a scene's builder, Awake runs once the whole scene is made).</summary>
 		public static T SceneObject<T>(string name) where T : Component { return SceneObject(name).AddComponent<T>(); }
+		/// <summary>
+		/// Registers the shape of a prefab whose content the code counts on (e.g. how many toggles a group holds):
+		/// when a prefab of that name (its path without extension, or its file name) is first made as a placeholder,
+		/// shape gets it to add children and components. Components added there run no Awake (the prefab is an asset).
+		/// </summary>
+		public static void RegisterPrefab(string name, Action<GameObject> shape) { s_prefabShapes[Assets.Key(name)] = shape; }
+		static readonly Dictionary<string, Action<GameObject>> s_prefabShapes = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
+		internal static void ShapePrefab(string key, GameObject prefab)
+		{
+			Action<GameObject> shape;
+			if (s_prefabShapes.TryGetValue(key, out shape) || s_prefabShapes.TryGetValue(Assets.Leaf(key), out shape))
+				shape(prefab);
+		}
+
 		/// <summary>The root objects of the scene, in creation order (active or not).</summary>
 		public static GameObject[] Roots
 		{
