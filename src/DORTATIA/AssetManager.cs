@@ -34,7 +34,7 @@ namespace DORTATIA
 		private Dictionary<string, cAssetData> _dictAsset = new Dictionary<string, cAssetData>();
 
 		/// <summary>
-		/// Assets read from Resources, key: Resources path.
+		/// Assets read from Resources, key: Resources path and asset type.
 		/// </summary>
 		private Dictionary<string, Object> _dictResource = new Dictionary<string, Object>();
 
@@ -310,7 +310,11 @@ namespace DORTATIA
 				if (!_dictBundleUrl.ContainsKey(url_))
 					_dictAsset.Remove(url_);
 			}
-			_dictResource.Remove(url_);
+			foreach (string key in new List<string>(_dictResource.Keys))
+			{
+				if (key.StartsWith(url_ + "|") || key.StartsWith(url_ + "/"))
+					_dictResource.Remove(key);
+			}
 		}
 
 		private bool IsLoadedBundle(string url_)
@@ -340,7 +344,8 @@ namespace DORTATIA
 		private T LoadFromResources<T>(string path_) where T : Object
 		{
 			Object asset;
-			if (!_dictResource.TryGetValue(path_, out asset) || null == asset)
+			string key = path_ + "|" + typeof(T).Name;
+			if (!_dictResource.TryGetValue(key, out asset) || null == asset)
 			{
 				if (typeof(Component).IsAssignableFrom(typeof(T)))
 				{
@@ -351,7 +356,7 @@ namespace DORTATIA
 				{
 					asset = Resources.Load(path_, typeof(T));
 				}
-				_dictResource[path_] = asset;
+				_dictResource[key] = asset;
 			}
 			return asset as T;
 		}
