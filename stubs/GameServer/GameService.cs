@@ -37,7 +37,7 @@ namespace GameServer
 
 		public GameService(string dataRoot)
 		{
-			Tables = new Tables(dataRoot);
+			Tables = new Tables(DataRoot = dataRoot);
 			IPacketManager packetManager = new PacketManager();
 			PacketManagerUtility.Initialize(ref packetManager);
 			PacketManager = packetManager;

@@ -15,7 +15,7 @@ namespace GameServer
 	/// <summary>
 	/// Routes by path: /1/updatechecker.aspx (update check), POST /PacketHandler (game server, form
 	/// field param), WebSocket /api/PacketReceiver (chat), /cdn/&lt;path&gt; (files of the data root; a
-	/// folder asked as &lt;path&gt;.zip comes zipped), any other path: the portal page of that path
+	/// folder asked as &lt;path&gt;.zip or .pjs comes zipped), any other path: the portal page of that path
 	/// under Portal/ beside this assembly.
 	/// </summary>
 	public class Server
@@ -152,7 +152,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The file data/&lt;path&gt;, or for &lt;path&gt;.zip where data/&lt;path&gt; is a folder, a zip of its files
+		/// The file data/&lt;path&gt;, or for &lt;path&gt;.zip (.pjs, as the bundle loaders ask) where data/&lt;path&gt; is a folder, a zip of its files
 		/// named relative to the folder. Null when neither exists.
 		/// </summary>
 		public byte[] CdnFile(string path)
@@ -162,12 +162,18 @@ namespace GameServer
 			{
 				return File.ReadAllBytes(file);
 			}
-			if (path.EndsWith(".zip", StringComparison.OrdinalIgnoreCase) == false)
+			var extension = Path.GetExtension(path).ToLowerInvariant();
+			if (extension != ".zip" && extension != ".pjs")
 			{
 				return null;
 			}
 			var folder = Path.GetFullPath(Path.Combine(DataRoot, path.Substring(0, path.Length - 4)));
-			if (folder.StartsWith(DataRoot) == false || Directory.Exists(folder) == false)
+			if (folder.StartsWith(DataRoot) == false)
+			{
+				return null;
+			}
+			// a bundle with no folder in data/ holds only art, which is not shipped: it comes empty
+			if (Directory.Exists(folder) == false && path.StartsWith("Bundles/", StringComparison.OrdinalIgnoreCase) == false)
 			{
 				return null;
 			}
@@ -175,7 +181,7 @@ namespace GameServer
 			{
 				using (var zip = new ZipArchive(memory, ZipArchiveMode.Create, true))
 				{
-					foreach (var entryFile in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+					foreach (var entryFile in Directory.Exists(folder) ? Directory.GetFiles(folder, "*", SearchOption.AllDirectories) : new string[0])
 					{
 						zip.CreateEntryFromFile(entryFile, Path.GetRelativePath(folder, entryFile).Replace('\\', '/'));
 					}

@@ -1,0 +1,221 @@
+// Stand-in for the game server's stage answers: a new character's first open stages, the adventure's
+// start (power and gold it costs), its stop (a clear gives exp, gold, the clear reward and the next open
+// stage), revival in battle (cash it costs) and a story chapter's reward. Each keeps what it changes in
+// the account, so that later answers show it. The stages are the rows of the client's StageInfo table.
+using System;
+using System.Collections.Generic;
+
+using GameLib.Data;
+using GameLib.Utility;
+using Network.Packet;
+using Packet;
+using Packet.Data;
+using Packet.Define;
+using Packet.DataType;
+
+namespace GameServer
+{
+	public partial class GameService
+	{
+		/// <summary>The stage and character that each account started last, for its stop packet.</summary>
+		private readonly Dictionary<long, KeyValuePair<int, long>> _startedStages = new Dictionary<long, KeyValuePair<int, long>>();
+		private List<Dictionary<string, string>> _stageRows;
+		private List<Dictionary<string, string>> _expRows;
+
+		partial void RegisterStage()
+		{
+			_stageRows = ReadTable("StageInfo");
+			_expRows = ReadTable("CharExp");
+
+			_areaAnswers[ePacketId.PKTAdventureStart] = (request, result, account) =>
+			{
+				var packet = (PKTAdventureStart)request;
+				var reply = (PKTAdventureStartResult)result;
+				var stage = FindStage(packet.StageIndex);
+				var accountInfo = account == null ? null : account.Data.AccountInfoData;
+				if (stage == null || accountInfo == null)
+				{
+					reply.ResultCode = PKTAdventureStartResult.eResultCode.INVALID_STAGE_INDEX;
+					return;
+				}
+				var power = accountInfo.StagePowerDataList.DataList[(int)eStagePowerType.AdventurePower];
+				if (power.StagePowerCount < Cell(stage, "Need_AdventurePower"))
+				{
+					reply.ResultCode = PKTAdventureStartResult.eResultCode.NOT_ENOUGH_POWER;
+					return;
+				}
+				if (accountInfo.MoneyData.Gold < Cell(stage, "Need_Gold"))
+				{
+					reply.ResultCode = PKTAdventureStartResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				power.StagePowerCount -= Cell(stage, "Need_AdventurePower");
+				accountInfo.MoneyData.Gold -= Cell(stage, "Need_Gold");
+				_startedStages[account.AccountSN] = new KeyValuePair<int, long>(packet.StageIndex, packet.CharacterSN);
+				reply.StagePowerData = power;
+				reply.Gold = accountInfo.MoneyData.Gold;
+			};
+
+			_areaAnswers[ePacketId.PKTAdventureStop] = (request, result, account) =>
+			{
+				var packet = (PKTAdventureStop)request;
+				var reply = (PKTAdventureStopResult)result;
+				KeyValuePair<int, long> started;
+				if (account == null || _startedStages.TryGetValue(account.AccountSN, out started) == false)
+				{
+					reply.ResultCode = PKTAdventureStopResult.eResultCode.CANNOT_PROCEED_STAGE_STOP;
+					return;
+				}
+				_startedStages.Remove(account.AccountSN);
+				var stage = FindStage(started.Key);
+				var character = account.Data.CharacterDataList.Find(data => data.CharacterSN == started.Value) ?? MainCharacter(account);
+				if (packet.StageStopType == eStageStopType.Succeed)
+				{
+					ClearStage(account, character, stage, packet, reply);
+				}
+				reply.CharacterLevelData = new CharacterLevelData() { CharacterSN = character.CharacterSN, Exp = character.CharacterExp, Level = character.CharacterLevel };
+				reply.CharacterGrade = character.CharacterGrade;
+				reply.CharacterTalentPoint = character.TalentPoint;
+				reply.TalentPointGuildMatchUp = character.TalentPointGuildMatchUp;
+				reply.PropertyData = NewPropertyData(account);
+			};
+
+			_areaAnswers[ePacketId.PKTCharacterRevival] = (request, result, account) =>
+			{
+				var reply = (PKTCharacterRevivalResult)result;
+				var stage = FindStage(((PKTCharacterRevival)request).StageIndex);
+				if (account == null || stage == null)
+				{
+					reply.ResultCode = PKTCharacterRevivalResult.eResultCode.CANNOT_STAGE_REVIVAL;
+					return;
+				}
+				var money = account.Data.AccountInfoData.MoneyData;
+				if (money.Cash < Cell(stage, "Revival_Price"))
+				{
+					reply.ResultCode = PKTCharacterRevivalResult.eResultCode.NOT_ENOUGH_CASH;
+					return;
+				}
+				money.Cash -= Cell(stage, "Revival_Price");
+				reply.MoneyData = money;
+			};
+
+			_areaAnswers[ePacketId.PKTStoryGridRewardReceive] = (request, result, account) =>
+			{
+				if (account == null)
+				{
+					return;
+				}
+				var storyIndex = ((PKTStoryGridRewardReceive)request).StoryIndex.ToString();
+				StoryGridComplete story;
+				if (account.Data.StoryGridDataMap.TryGetValue(storyIndex, out story) == false)
+				{
+					story = new StoryGridComplete() { StoryIndex = ((PKTStoryGridRewardReceive)request).StoryIndex };
+					account.Data.StoryGridDataMap[storyIndex] = story;
+				}
+				story.ReceivedReward = true;
+				((PKTStoryGridRewardReceiveResult)result).StoryGridComplete = story;
+			};
+		}
+
+		/// <summary>
+		/// Opens to a new character the first stage of each kind of the StageInfo table: the adventure's
+		/// under the clear-open key 0, and so on; a kind without stages stays at zone and stage 0.
+		/// </summary>
+		private void OpenFirstStages(CharacterData character)
+		{
+			for (var type = (eClearOpenStageType)0; type < eClearOpenStageType.Max; type++)
+			{
+				var first = _stageRows.Find(row => row["Stage_Type"] == type.ToString());
+				if (first != null)
+				{
+					character.StageClearOpenDataMap.DataMap[((int)type).ToString()] = ContentsFactoryManager.NewStageClearOpenData(Cell(first, "Zone_Index"), Cell(first, "Stage_Index"));
+				}
+			}
+		}
+
+		/// <summary>
+		/// A clear: the exp and gold gained and the stage's clear exp and reward, its clear-time grade
+		/// (the best one stays), and the next adventure stage opens when this one was the open one
+		/// (zone and stage 0 once the last one is cleared).
+		/// </summary>
+		private void ClearStage(Account account, CharacterData character, Dictionary<string, string> stage, PKTAdventureStop packet, PKTAdventureStopResult reply)
+		{
+			var accountInfo = account.Data.AccountInfoData;
+			var exp = packet.AcquiredExp + Cell(stage, "ClearReward_EXP");
+			character.CharacterExp += exp;
+			foreach (var row in _expRows)
+			{
+				if (Cell(row, "Level") > character.CharacterLevel && Cell(row, "Cumulative_XP") <= character.CharacterExp)
+				{
+					character.CharacterLevel = Cell(row, "Level");
+				}
+			}
+			accountInfo.MoneyData.Gold += packet.AcquiredGold;
+			reply.AcquiredTotalExp = exp;
+			reply.AcquiredTotalGold = packet.AcquiredGold;
+
+			var stageIndex = Cell(stage, "Stage_Index");
+			var grade = packet.StageClearTime <= Cell(stage, "ClearTime_Good") ? eStageClearTimeGrade.Good : packet.StageClearTime <= Cell(stage, "ClearTime_Normal") ? eStageClearTimeGrade.Normal : eStageClearTimeGrade.Bad;
+			StageData stageData;
+			if (account.Data.StageDataMap.DataMap.TryGetValue(stageIndex.ToString(), out stageData) == false)
+			{
+				stageData = new StageData() { StageIndex = stageIndex, StageClearTimeGrade = eStageClearTimeGrade.Max };
+				account.Data.StageDataMap.DataMap[stageIndex.ToString()] = stageData;
+			}
+			stageData.StageStopType = eStageStopType.Succeed;
+			if (grade < stageData.StageClearTimeGrade)
+			{
+				stageData.StageClearTimeGrade = grade;
+			}
+			reply.StageClearTimeGrade = (int)grade;
+
+			StageClearOpenData open;
+			if (character.StageClearOpenDataMap.DataMap.TryGetValue(((int)eClearOpenStageType.Adventure).ToString(), out open) && open.ClearOpenStageIndex == stageIndex)
+			{
+				open.ClearOpenZoneIndex = Cell(stage, "Clear_Open_AdventureZone_Index");
+				open.ClearOpenStageIndex = Cell(stage, "Clear_Open_AdventureStage_Index");
+			}
+
+			reply.RewardData = NewRewardData(Cell(stage, "ClearReward_Index"));
+			SkillInfo skillInfo;
+			ItemInfo itemInfo;
+			switch (reply.RewardData.RewardType)
+			{
+				case eRewardType.Gold:
+					accountInfo.MoneyData.Gold += reply.RewardData.Value;
+					break;
+				case eRewardType.Cash:
+					accountInfo.MoneyData.Cash += reply.RewardData.Value;
+					break;
+				case eRewardType.SkillFixed:
+					if (Tables.SkillInfos.TryGetValue(reply.RewardData.Value, out skillInfo))
+					{
+						reply.SkillStorageSlotDataList.Add(account.AddSkill(skillInfo, reply.RewardData.Count));
+					}
+					break;
+				case eRewardType.ItemFixed:
+					for (int i = 0; i < reply.RewardData.Count && Tables.ItemInfos.TryGetValue(reply.RewardData.Value, out itemInfo); i++)
+					{
+						reply.ItemStorageSlotDataList.Add(account.AddItem(itemInfo));
+					}
+					break;
+			}
+		}
+
+		private Dictionary<string, string> FindStage(int stageIndex)
+		{
+			return _stageRows.Find(row => Cell(row, "Stage_Index") == stageIndex);
+		}
+
+		/// <summary>
+		/// The number in the row's cell of that column; zero when there is none.
+		/// </summary>
+		private static int Cell(Dictionary<string, string> row, string column)
+		{
+			string text;
+			int value;
+			int.TryParse(row != null && row.TryGetValue(column, out text) ? text : null, out value);
+			return value;
+		}
+	}
+}
