@@ -173,6 +173,7 @@ namespace GameServer
 						var reply = (PKTGameLoginResult)result;
 						reply.AuthKey = account.AuthKey;
 						reply.accountSN = account.AccountSN;
+						AnswerDropOut(account, reply);
 					}
 					break;
 				case ePacketId.PKTXignCodeCookieSeedCreate:
@@ -206,6 +207,7 @@ namespace GameServer
 						character.CostumeIndex = packet.CostumeIndex;
 						character.CharacterGrade = eCharacterGrade.C;
 						account.Data.CharacterDataList.Add(character);
+						OpenFirstStages(character);
 						if (characterSetInfo != null)
 						{
 							AddStartingEquipment(account, character, characterSetInfo);

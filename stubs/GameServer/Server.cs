@@ -127,6 +127,11 @@ namespace GameServer
 					Answer(context, bytes == null ? 404 : 200, "application/octet-stream", bytes ?? new byte[0]);
 					return;
 				}
+				if (Game.NoticePage != null && path.EndsWith("/Service/KR.aspx", StringComparison.OrdinalIgnoreCase))
+				{
+					Answer(context, 200, "application/json", Encoding.UTF8.GetBytes(Game.NoticePage));
+					return;
+				}
 				var page = LocalFile(_portalRoot, path.TrimStart('/'));
 				Answer(context, page == null ? 404 : 200, "application/json", page == null ? new byte[0] : File.ReadAllBytes(page));
 			}
@@ -146,8 +151,8 @@ namespace GameServer
 		private string UpdateCheck()
 		{
 			var json = new StringBuilder();
-			json.Append("{\"Code\":0,\"Url\":\"").Append(BaseUrl).Append("/PacketHandler,ws://127.0.0.1:").Append(Port).Append("/api/PacketReceiver\"");
-			json.Append(",\"Msg\":\"\",\"ext\":\"").Append(CdnUrl).Append("\",\"data\":{\"versionStatus\":\"").Append(VersionStatus).Append("\"}}");
+			json.Append("{\"Code\":").Append(Game.UpdateCode).Append(",\"Url\":\"").Append(BaseUrl).Append("/PacketHandler,ws://127.0.0.1:").Append(Port).Append("/api/PacketReceiver\"");
+			json.Append(",\"Msg\":\"").Append(Game.UpdateMessage).Append("\",\"ext\":\"").Append(CdnUrl).Append("\",\"data\":{\"versionStatus\":\"").Append(VersionStatus).Append("\"}}");
 			return json.ToString();
 		}
 

@@ -9,7 +9,7 @@ namespace Dortatia.Tests
 {
 	// The start's walk as a new user makes it, in-process and driven by the start's own commands: the logo and its
 	// permission popup, the start screen (version check, patch, bundles, tables, terms), a guest sign-in, the new
-	// account's nickname and character, then the lobby showing the account's nickname.
+	// account's nickname and character, then the lobby showing the account's nickname and goods.
 	[Collection("Player")]
 	public class StartWalkTests
 	{
@@ -84,8 +84,7 @@ namespace Dortatia.Tests
 				string lobby = WaitFor(line => line.EndsWith(" \"Tester\"") && line.StartsWith("UI_Canvas_Lobby/"), "the nickname in the lobby");
 				Assert.StartsWith("scene WM_Lobby", lobby);
 				Assert.Contains("/UI_Panel_LobbyMain", lobby);
-				Assert.Contains("/UI_Panel_TopMenu", lobby);
-				Assert.Contains("/UI_Panel_ChatMain", lobby);
+				Assert.Matches("/UI_Panel_TopMenu/Panel_Main/Panel_GoodsGold/Text_Value \"[1-9]", lobby);
 			}
 			finally
 			{

@@ -1,0 +1,566 @@
+// Stand-in for the game server's hero answers (skills, items, talent): each request changes the
+// account's storages, decks, levels and money, so that later answers show it. Prices, rates and
+// steps come from the client's own tables (data/Bundles/Data/BaseLoadInfo/*.csv).
+using System;
+using System.Collections.Generic;
+
+using Packet;
+using Packet.Base;
+using Packet.Data;
+using Packet.DataType;
+
+namespace GameServer
+{
+	public partial class GameService
+	{
+		private readonly Random _heroRandom = new Random();
+
+		partial void RegisterHeroes()
+		{
+			// Skill decks
+			_areaAnswers[ePacketId.PKTSkillEquip] = (request, result, account) =>
+			{
+				var packet = (PKTSkillEquip)request;
+				SetDeckSlot(SkillSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId, packet.SkillUseType), packet.DeckSlotId, packet.SkillStorageSlotId);
+			};
+			_areaAnswers[ePacketId.PKTSkillChange] = (request, result, account) =>
+			{
+				var packet = (PKTSkillChange)request;
+				SetDeckSlot(SkillSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId, packet.SkillUseType), packet.DeckSlotId, packet.SkillStorageSlotId);
+			};
+			_areaAnswers[ePacketId.PKTSkillUnequip] = (request, result, account) =>
+			{
+				var packet = (PKTSkillUnequip)request;
+				SetDeckSlot(SkillSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId, packet.SkillUseType), packet.DeckSlotId, -1);
+			};
+			_areaAnswers[ePacketId.PKTSkillAllUnequip] = (request, result, account) =>
+			{
+				var packet = (PKTSkillAllUnequip)request;
+				foreach (var deck in Character(account, packet.CharacterSN).SkillDeckDataList)
+				{
+					ClearDeckSlots((packet.SkillUseType == eSkillUseType.Passive ? deck.PassiveSkillSlotData : deck.ActiveSkillSlotData).Slot, packet.UnequipSkillStorageSlotId);
+				}
+			};
+			_areaAnswers[ePacketId.PKTSkillDeckSlotMove] = (request, result, account) =>
+			{
+				var packet = (PKTSkillDeckSlotMove)request;
+				var slots = SkillSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId, packet.SkillUseType);
+				SetDeckSlot(slots, packet.SourceDeckSlotId, -1);
+				SetDeckSlot(slots, packet.MoveDeckSlotId, packet.MoveSkillStorageSlotId);
+			};
+			_areaAnswers[ePacketId.PKTSkillDeckSlotChange] = (request, result, account) =>
+			{
+				var packet = (PKTSkillDeckSlotChange)request;
+				var slots = SkillSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId, packet.SkillUseType);
+				SetDeckSlot(slots, packet.SourceDeckSlotId, packet.TargetSkillStorageSlotId);
+				SetDeckSlot(slots, packet.TargetDeckSlotId, packet.SourceSkillStorageSlotId);
+			};
+			_areaAnswers[ePacketId.PKTSkillChangeLock] = (request, result, account) =>
+			{
+				var packet = (PKTSkillChangeLock)request;
+				SkillData skill;
+				if (account != null && account.Data.SkillStorageData.Slot.TryGetValue(packet.SourceStorageSlotId.ToString(), out skill))
+				{
+					skill.Locked = packet.IsLock;
+				}
+			};
+
+			// Skill storage
+			_areaAnswers[ePacketId.PKTSkillReinforce] = (request, result, account) =>
+			{
+				var packet = (PKTSkillReinforce)request;
+				var reply = (PKTSkillReinforceResult)result;
+				SkillData source;
+				if (account == null || account.Data.SkillStorageData.Slot.TryGetValue(packet.SourceSkillStorageSlotId.ToString(), out source) == false)
+				{
+					reply.ResultCode = PKTSkillReinforceResult.eResultCode.INVALID_SOURCE_SLOT_ID;
+					return;
+				}
+				var sourceInfo = HeroRow("SkillInfo", "Skill_Index", source.SkillIndex);
+				int grade = HeroInt(sourceInfo, "Grade");
+				int maxReinforce = HeroInt(sourceInfo, "MaxReinforce");
+				var money = account.Data.AccountInfoData.MoneyData;
+				for (int i = 0; i < packet.MaterialSkillStorageSlotIdList.Count && source.ReinforcementLevel < maxReinforce; i++)
+				{
+					var slotId = packet.MaterialSkillStorageSlotIdList[i];
+					SkillData material;
+					if (account.Data.SkillStorageData.Slot.TryGetValue(slotId.ToString(), out material) == false)
+					{
+						continue;
+					}
+					int price = SkillReinforcePrice(grade, source.ReinforcementLevel + 1);
+					if (money.Gold < price)
+					{
+						break;
+					}
+					money.Gold -= price;
+					// The material's grade row gives the chance (in hundredths of a percent) for the
+					// target's grade; a miss adds the chance to the next try.
+					int rate = HeroArray("SkillReinforce_Rate", HeroInt(HeroRow("SkillInfo", "Skill_Index", material.SkillIndex), "Grade"), grade - 1);
+					var resultData = new ReinforceResultData() { SkillStorageSlotId = slotId };
+					if (_heroRandom.Next(10000) < rate + source.ReinforcementRewardRate)
+					{
+						source.ReinforcementLevel++;
+						source.ReinforcementRewardRate = 0;
+						resultData.ReinforcementLevel = 1;
+					}
+					else
+					{
+						source.ReinforcementRewardRate += rate;
+						resultData.RewardRate = rate;
+					}
+					reply.MaterialSkillReinforceResultMap[i.ToString()] = resultData;
+					RemoveSkill(account, slotId);
+				}
+				reply.Gold = money.Gold;
+			};
+			_areaAnswers[ePacketId.PKTSkillSell] = (request, result, account) =>
+			{
+				var reply = (PKTSkillSellResult)result;
+				if (account == null)
+				{
+					return;
+				}
+				var money = account.Data.AccountInfoData.MoneyData;
+				foreach (var slotId in ((PKTSkillSell)request).SkillStorageSlotIdList)
+				{
+					SkillData skill;
+					if (account.Data.SkillStorageData.Slot.TryGetValue(slotId.ToString(), out skill) == false)
+					{
+						reply.ResultCode = PKTSkillSellResult.eResultCode.SKILL_STORAGE_SLOT_IS_EMPTY;
+						break;
+					}
+					money.Gold += HeroInt(HeroRow("SkillInfo", "Skill_Index", skill.SkillIndex), "Sell_Price") * skill.Count;
+					RemoveSkill(account, slotId);
+				}
+				reply.Gold = money.Gold;
+			};
+			_areaAnswers[ePacketId.PKTSkillStorageSlotCountExtend] = (request, result, account) =>
+			{
+				var reply = (PKTSkillStorageSlotCountExtendResult)result;
+				var accountInfo = account == null ? null : account.Data.AccountInfoData;
+				var row = accountInfo == null ? null : HeroRow("SkillStorageCount", "MaxSkillStorage", accountInfo.SkillStorageCount);
+				if (row == null)
+				{
+					reply.ResultCode = PKTSkillStorageSlotCountExtendResult.eResultCode.INVALID_MAX_STORAGE_COUNT_KEY;
+				}
+				else if (Pay(accountInfo.MoneyData, HeroText(row, "Price_Type"), HeroInt(row, "Price_Value")) == false)
+				{
+					reply.ResultCode = PKTSkillStorageSlotCountExtendResult.eResultCode.NOT_ENOUGH_MONEY;
+				}
+				else
+				{
+					accountInfo.SkillStorageCount += (short)HeroInt(row, "AddSkillStorage");
+				}
+			};
+			_areaAnswers[ePacketId.PKTSkillCraft] = (request, result, account) =>
+			{
+				var reply = (PKTSkillCraftResult)result;
+				var slotId = ((PKTSkillCraft)request).SkillCraftStorageSlotId;
+				SkillData material;
+				if (account == null || account.Data.SkillStorageData.Slot.TryGetValue(slotId.ToString(), out material) == false)
+				{
+					reply.ResultCode = PKTSkillCraftResult.eResultCode.INVALID_MATERIAL_SKILL_FIND_KEY;
+					return;
+				}
+				var row = HeroRow("Skill_CraftInfo", "Material_Skill_Index", material.SkillIndex);
+				GameLib.Data.SkillInfo created;
+				var money = account.Data.AccountInfoData.MoneyData;
+				if (row == null || Tables.SkillInfos.TryGetValue(HeroInt(row, "Create_Skill_Index"), out created) == false || material.Count < HeroInt(row, "Material_Count"))
+				{
+					reply.ResultCode = PKTSkillCraftResult.eResultCode.INVALID_SKILL_CRAFT_INFO;
+					return;
+				}
+				if (money.Gold < HeroInt(row, "Craft_Price"))
+				{
+					reply.ResultCode = PKTSkillCraftResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				money.Gold -= HeroInt(row, "Craft_Price");
+				material.Count -= HeroInt(row, "Material_Count");
+				if (material.Count <= 0)
+				{
+					RemoveSkill(account, slotId);
+				}
+				var slot = account.AddSkill(created, Math.Max(1, HeroInt(row, "Create_Count")));
+				reply.newSkillData = slot.SkillData;
+				reply.newSkillStorageSlotId = slot.SkillStorageSlotId;
+				reply.Gold = money.Gold;
+			};
+
+			// Item decks
+			_areaAnswers[ePacketId.PKTItemEquip] = (request, result, account) =>
+			{
+				var packet = (PKTItemEquip)request;
+				SetDeckSlot(ItemSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId), packet.DeckSlotId, packet.ItemStorageSlotId);
+			};
+			_areaAnswers[ePacketId.PKTItemChange] = (request, result, account) =>
+			{
+				var packet = (PKTItemChange)request;
+				SetDeckSlot(ItemSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId), packet.DeckSlotId, packet.ItemStorageSlotId);
+			};
+			_areaAnswers[ePacketId.PKTItemUnequip] = (request, result, account) =>
+			{
+				var packet = (PKTItemUnequip)request;
+				SetDeckSlot(ItemSlots(account, packet.CharacterSN, packet.DeckType, packet.SelectDeckId), packet.DeckSlotId, -1);
+			};
+			_areaAnswers[ePacketId.PKTItemAllUnequip] = (request, result, account) =>
+			{
+				var packet = (PKTItemAllUnequip)request;
+				foreach (var deck in Character(account, packet.CharacterSN).ItemDeckDataList)
+				{
+					ClearDeckSlots(deck.SlotData.Slot, packet.UnequipItemStorageSlotId);
+				}
+			};
+			_areaAnswers[ePacketId.PKTItemChangeLock] = (request, result, account) =>
+			{
+				var packet = (PKTItemChangeLock)request;
+				ItemData item;
+				if (account != null && account.Data.ItemStorageData.Slot.TryGetValue(packet.SourceStorageSlotId.ToString(), out item))
+				{
+					item.Locked = packet.IsLock;
+				}
+			};
+
+			// Item storage
+			_areaAnswers[ePacketId.PKTItemReinforce] = (request, result, account) =>
+			{
+				var packet = (PKTItemReinforce)request;
+				var reply = (PKTItemReinforceResult)result;
+				ItemData source;
+				if (account == null || account.Data.ItemStorageData.Slot.TryGetValue(packet.SourceItemStorageSlotId.ToString(), out source) == false)
+				{
+					reply.ResultCode = PKTItemReinforceResult.eResultCode.INVALID_SOURCE_SLOT_ID;
+					return;
+				}
+				var sourceInfo = HeroRow("ItemInfo", "index", source.ItemIndex);
+				int grade = HeroInt(sourceInfo, "Item_Grade");
+				var contents = HeroRow("ItemContentsInfo", "Item_Grade", grade);
+				int needExp = Math.Max(1, HeroInt(contents, "Target_Need_Exp"));
+				int price = HeroInt(contents, HeroText(sourceInfo, "eItem_Type") + "_Target_Reinforce_Price");
+				var money = account.Data.AccountInfoData.MoneyData;
+				if (money.Gold < price * packet.MaterialItemStorageSlotIdList.Count)
+				{
+					reply.ResultCode = PKTItemReinforceResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				// Each material gives the exp of its grade's row for the target's grade, times its
+				// own ratio in percent; every Target_Need_Exp of exp is one level.
+				int totalExp = source.ReinforcementExp + needExp * source.ReinforcementLevel;
+				foreach (var slotId in packet.MaterialItemStorageSlotIdList)
+				{
+					ItemData material;
+					if (account.Data.ItemStorageData.Slot.TryGetValue(slotId.ToString(), out material))
+					{
+						var materialInfo = HeroRow("ItemInfo", "index", material.ItemIndex);
+						totalExp += HeroArray("ItemReinforce_EXP", HeroInt(materialInfo, "Item_Grade"), grade - 1) * HeroInt(materialInfo, "Reinforce_Exp_Ratio") / 100;
+						money.Gold -= price;
+						RemoveItem(account, slotId);
+					}
+				}
+				int maxReinforce = HeroInt(sourceInfo, "Max_Reinforce");
+				source.ReinforcementLevel = Math.Min(maxReinforce, totalExp / needExp);
+				source.ReinforcementExp = source.ReinforcementLevel == maxReinforce ? 0 : totalExp % needExp;
+				reply.RainforcementLevel = source.ReinforcementLevel;
+				reply.RainforcementExp = source.ReinforcementExp;
+				reply.Gold = money.Gold;
+			};
+			_areaAnswers[ePacketId.PKTItemSell] = (request, result, account) =>
+			{
+				var reply = (PKTItemSellResult)result;
+				if (account == null)
+				{
+					return;
+				}
+				var money = account.Data.AccountInfoData.MoneyData;
+				foreach (var slotId in ((PKTItemSell)request).ItemStorageSlotIdList)
+				{
+					ItemData item;
+					if (account.Data.ItemStorageData.Slot.TryGetValue(slotId.ToString(), out item) == false)
+					{
+						reply.ResultCode = PKTItemSellResult.eResultCode.ITEM_STORAGE_SLOT_IS_EMPTY;
+						break;
+					}
+					money.Gold += HeroInt(HeroRow("ItemInfo", "index", item.ItemIndex), "Sell_Price") * Math.Max(1, item.Count);
+					RemoveItem(account, slotId);
+				}
+				reply.Gold = money.Gold;
+			};
+			_areaAnswers[ePacketId.PKTItemStorageSlotCountExtend] = (request, result, account) =>
+			{
+				var reply = (PKTItemStorageSlotCountExtendResult)result;
+				var accountInfo = account == null ? null : account.Data.AccountInfoData;
+				var row = accountInfo == null ? null : HeroRow("ItemStorageCount", "MaxStorage", accountInfo.ItemStorageCount);
+				if (row == null)
+				{
+					reply.ResultCode = PKTItemStorageSlotCountExtendResult.eResultCode.INVALID_MAX_STORAGE_COUNT_KEY;
+				}
+				else if (Pay(accountInfo.MoneyData, HeroText(row, "PriceType"), HeroInt(row, "PriceValue")) == false)
+				{
+					reply.ResultCode = PKTItemStorageSlotCountExtendResult.eResultCode.NOT_ENOUGH_MONEY;
+				}
+				else
+				{
+					accountInfo.ItemStorageCount += (short)HeroInt(row, "AddStorage");
+				}
+			};
+
+			// Talent
+			_areaAnswers[ePacketId.PKTCharacterTalent] = (request, result, account) =>
+			{
+				var packet = (PKTCharacterTalent)request;
+				var reply = (PKTCharacterTalentResult)result;
+				var character = Character(account, packet.CharacterSN);
+				if (account == null || character.CharacterSN != packet.CharacterSN)
+				{
+					reply.ResultCode = PKTCharacterTalentResult.eResultCode.INVALID_CHARACTER_SN;
+					return;
+				}
+				bool matchUp = packet.TalentType == eTalentType.MatchUpTalent;
+				var talents = (matchUp ? character.CharacterTalentDataMapMatchUp : character.CharacterTalentDataMap).DataMap;
+				var key = packet.CharacterTalentType.ToString();
+				int current;
+				talents.TryGetValue(key, out current);
+				// The next step is the current row's Next_Talent_Index, or the type's level 1 row; the
+				// mass point learns up to five steps at once.
+				var steps = new List<Dictionary<string, string>>();
+				var row = current > 0 ? HeroRow("Character_Talent", "Talent_Index", current) : null;
+				for (int i = 0; i < (packet.IsUseMassPoint ? 5 : 1); i++)
+				{
+					row = row != null ? HeroRow("Character_Talent", "Talent_Index", HeroInt(row, "Next_Talent_Index")) : ReadTable("Character_Talent").Find(r => HeroText(r, "Type") == key && HeroInt(r, "Type_Level") == 1);
+					if (row == null)
+					{
+						break;
+					}
+					steps.Add(row);
+				}
+				if (steps.Count == 0)
+				{
+					reply.ResultCode = PKTCharacterTalentResult.eResultCode.INVALID_TALENT_INDEX;
+					return;
+				}
+				int points = 0;
+				int cash = 0;
+				foreach (var step in steps)
+				{
+					points += HeroInt(step, "Active_Point");
+					cash += string.Equals(HeroText(step, "Purchase_Cash"), "True", StringComparison.OrdinalIgnoreCase) ? HeroInt(step, "Cash_Price") : 0;
+				}
+				var money = account.Data.AccountInfoData.MoneyData;
+				if ((matchUp ? character.TalentPointGuildMatchUp : character.TalentPoint) < points)
+				{
+					reply.ResultCode = PKTCharacterTalentResult.eResultCode.NOT_ENOUGH_TALENT_POINT;
+					return;
+				}
+				if (Pay(money, ePriceType.Cash.ToString(), cash) == false)
+				{
+					reply.ResultCode = PKTCharacterTalentResult.eResultCode.NOT_ENOUGH_CASH;
+					return;
+				}
+				if (matchUp)
+				{
+					character.TalentPointGuildMatchUp -= points;
+				}
+				else
+				{
+					character.TalentPoint -= points;
+				}
+				talents[key] = HeroInt(steps[steps.Count - 1], "Talent_Index");
+				reply.CharacterTalentIndex = talents[key];
+				reply.Cash = money.GetTotalCash();
+				reply.CharacterTalentPoint = character.TalentPoint;
+				reply.CharacterTalentPointMatchUp = character.TalentPointGuildMatchUp;
+			};
+			_areaAnswers[ePacketId.PKTCharacterTalentReset] = (request, result, account) =>
+			{
+				var packet = (PKTCharacterTalentReset)request;
+				var reply = (PKTCharacterTalentResetResult)result;
+				var character = Character(account, packet.CharacterSN);
+				if (account == null || character.CharacterSN != packet.CharacterSN)
+				{
+					reply.ResultCode = PKTCharacterTalentResetResult.eResultCode.CANNOT_LOAD_GAME_DATA;
+					return;
+				}
+				var row = HeroRow("Character_Talent_Reset", "ResetCount", character.TalentResetCount + 1);
+				var money = account.Data.AccountInfoData.MoneyData;
+				if (row != null && Pay(money, HeroText(row, "PriceType"), HeroInt(row, "PriceValue")) == false)
+				{
+					reply.ResultCode = HeroText(row, "PriceType") == ePriceType.Gold.ToString() ? PKTCharacterTalentResetResult.eResultCode.NOT_ENOUGH_GOLD : PKTCharacterTalentResetResult.eResultCode.NOT_ENOUGH_CASH;
+					return;
+				}
+				// Every learned step of the tree gives back its points.
+				bool matchUp = packet.TalentType == eTalentType.MatchUpTalent;
+				var talents = (matchUp ? character.CharacterTalentDataMapMatchUp : character.CharacterTalentDataMap).DataMap;
+				int points = 0;
+				foreach (var learned in talents.Values)
+				{
+					var step = ReadTable("Character_Talent").Find(r => HeroInt(r, "Talent_Index") == learned);
+					var type = HeroText(step, "Type");
+					for (int level = HeroInt(step, "Type_Level"); level > 0; level--)
+					{
+						points += HeroInt(ReadTable("Character_Talent").Find(r => HeroText(r, "Type") == type && HeroInt(r, "Type_Level") == level), "Active_Point");
+					}
+				}
+				talents.Clear();
+				if (matchUp)
+				{
+					character.TalentPointGuildMatchUp += points;
+				}
+				else
+				{
+					character.TalentPoint += points;
+				}
+				character.TalentResetCount++;
+				reply.TalentResetCount = character.TalentResetCount;
+				reply.CharacterTalentPoint = character.TalentPoint;
+				reply.CharacterTalentPointMatchUp = character.TalentPointGuildMatchUp;
+			};
+		}
+
+		private static CharacterData Character(Account account, long characterSN)
+		{
+			if (account != null)
+			{
+				foreach (var character in account.Data.CharacterDataList)
+				{
+					if (character.CharacterSN == characterSN)
+					{
+						return character;
+					}
+				}
+			}
+			return new CharacterData();
+		}
+
+		private static Dictionary<string, DeckSlotData> SkillSlots(Account account, long characterSN, eDeckType deckType, int deckId, eSkillUseType useType)
+		{
+			var deck = Character(account, characterSN).SkillDeckDataList.Find(data => data.DeckType == deckType && data.DeckId == deckId);
+			return deck == null ? new Dictionary<string, DeckSlotData>() : (useType == eSkillUseType.Passive ? deck.PassiveSkillSlotData : deck.ActiveSkillSlotData).Slot;
+		}
+
+		private static Dictionary<string, DeckSlotData> ItemSlots(Account account, long characterSN, eDeckType deckType, int deckId)
+		{
+			var deck = Character(account, characterSN).ItemDeckDataList.Find(data => data.DeckType == deckType && data.DeckId == deckId);
+			return deck == null ? new Dictionary<string, DeckSlotData>() : deck.SlotData.Slot;
+		}
+
+		/// <summary>
+		/// Puts the storage slot (-1: none) into the deck slot; the deck slot stays open.
+		/// </summary>
+		private static void SetDeckSlot(Dictionary<string, DeckSlotData> slots, int deckSlotId, int storageSlotId)
+		{
+			DeckSlotData slot;
+			if (slots.TryGetValue(deckSlotId.ToString(), out slot))
+			{
+				slot.StorageSlotId = storageSlotId;
+			}
+		}
+
+		private static void ClearDeckSlots(Dictionary<string, DeckSlotData> slots, int storageSlotId)
+		{
+			foreach (var slot in slots.Values)
+			{
+				if (slot.StorageSlotId == storageSlotId)
+				{
+					slot.StorageSlotId = -1;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Takes the skill out of the storage and out of every deck.
+		/// </summary>
+		private static void RemoveSkill(Account account, int slotId)
+		{
+			account.Data.SkillStorageData.Slot.Remove(slotId.ToString());
+			foreach (var character in account.Data.CharacterDataList)
+			{
+				foreach (var deck in character.SkillDeckDataList)
+				{
+					ClearDeckSlots(deck.ActiveSkillSlotData.Slot, slotId);
+					ClearDeckSlots(deck.PassiveSkillSlotData.Slot, slotId);
+				}
+			}
+		}
+
+		private static void RemoveItem(Account account, int slotId)
+		{
+			account.Data.ItemStorageData.Slot.Remove(slotId.ToString());
+			foreach (var character in account.Data.CharacterDataList)
+			{
+				foreach (var deck in character.ItemDeckDataList)
+				{
+					ClearDeckSlots(deck.SlotData.Slot, slotId);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Takes the price in gold or cash (bonus cash first); false when there is not enough.
+		/// </summary>
+		private static bool Pay(MoneyData money, string priceType, int price)
+		{
+			if (priceType == ePriceType.Gold.ToString())
+			{
+				if (money.Gold < price)
+				{
+					return false;
+				}
+				money.Gold -= price;
+				return true;
+			}
+			if (money.GetTotalCash() < price)
+			{
+				return false;
+			}
+			int bonus = Math.Min(money.BonusCash, price);
+			money.BonusCash -= bonus;
+			money.Cash -= price - bonus;
+			return true;
+		}
+
+		/// <summary>
+		/// The price of the reinforce step: the nearest step at or below it that has a price for
+		/// the grade, as the client's SkillReinforce_Price reckons it.
+		/// </summary>
+		private int SkillReinforcePrice(int grade, int level)
+		{
+			for (int i = level; i > level - 10; i--)
+			{
+				int price = HeroArray("SkillReinforce_Price", Math.Min(i, 5), grade - 1);
+				if (price > 0)
+				{
+					return price;
+				}
+			}
+			return 0;
+		}
+
+		private Dictionary<string, string> HeroRow(string name, string keyColumn, int key)
+		{
+			return ReadTable(name).Find(row => HeroText(row, keyColumn) == key.ToString());
+		}
+
+		private static string HeroText(Dictionary<string, string> row, string column)
+		{
+			string value;
+			return row != null && row.TryGetValue(column, out value) ? value : string.Empty;
+		}
+
+		private static int HeroInt(Dictionary<string, string> row, string column)
+		{
+			int value;
+			int.TryParse(HeroText(row, column), out value);
+			return value;
+		}
+
+		/// <summary>
+		/// The index'th cell of the array that follows the key in the table's row of that key.
+		/// </summary>
+		private int HeroArray(string name, int key, int index)
+		{
+			var cells = ReadRows(name).Find(row => Number(row[0]) == key);
+			return cells == null ? 0 : Cell(cells, 1 + index);
+		}
+	}
+}

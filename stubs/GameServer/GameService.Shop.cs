@@ -1,0 +1,652 @@
+// Stand-in for the game server's shop, friends and guild answers: the shop's goods are the rows of
+// the client's Txt_ShopInfo table, a purchase pays with the account's money and gives the good's
+// reward or gamble; friends and guild members are the other accounts of this server.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using GameLib.Data;
+using Packet;
+using Packet.Base;
+using Packet.Data;
+using Packet.DataType;
+using Packet.Define;
+
+namespace GameServer
+{
+	public partial class GameService
+	{
+		private const int FriendListMax = 50;
+		private const int FriendshipGiftPoint = 10;
+
+		private readonly Random _shopRandom = new Random();
+		private readonly DateTime _shopSyncDateTime = DateTime.Now;
+		private readonly List<CustomGoods> _shopGoods = new List<CustomGoods>();
+		private readonly List<CustomGoodsGroup> _shopGroups = new List<CustomGoodsGroup>();
+		private readonly HashSet<string> _billingTransactions = new HashSet<string>();
+		/// <summary>Each account's game friends, by the friend's AccountSN.</summary>
+		private readonly Dictionary<long, Dictionary<long, FriendData>> _friends = new Dictionary<long, Dictionary<long, FriendData>>();
+		/// <summary>Each account's friend requests waiting for its answer: the AccountSNs that asked.</summary>
+		private readonly Dictionary<long, List<long>> _friendRequests = new Dictionary<long, List<long>>();
+
+		partial void RegisterShop()
+		{
+			LoadShopGoods();
+			_areaAnswers[ePacketId.PKTCustomShopSynCheck] = (request, result, account) => ((PKTCustomShopSynCheckResult)result).LastSyncDateTime = _shopSyncDateTime;
+			_areaAnswers[ePacketId.PKTCustomShopOpen] = AnswerShopOpen;
+			_areaAnswers[ePacketId.PKTBillingTransactionRequest] = AnswerBillingTransaction;
+			_areaAnswers[ePacketId.PKTCustomGoodsBuy] = AnswerGoodsBuy;
+			_areaAnswers[ePacketId.PKTFriendInfo] = AnswerFriendInfo;
+			_areaAnswers[ePacketId.PKTFriendRecommendList] = AnswerFriendRecommendList;
+			_areaAnswers[ePacketId.PKTFriendFindByNickname] = AnswerFriendFindByNickname;
+			_areaAnswers[ePacketId.PKTFriendRequest] = AnswerFriendRequest;
+			_areaAnswers[ePacketId.PKTFriendAccept] = AnswerFriendAccept;
+			_areaAnswers[ePacketId.PKTFriendDeny] = AnswerFriendDeny;
+			_areaAnswers[ePacketId.PKTFriendDelete] = AnswerFriendDelete;
+			_areaAnswers[ePacketId.PKTFriendGiftPoints] = AnswerFriendGiftPoints;
+			_areaAnswers[ePacketId.PKTFriendVisit] = AnswerFriendVisit;
+			_areaAnswers[ePacketId.PKTGuildRecommendationSearch] = AnswerGuildRecommendationSearch;
+			_areaAnswers[ePacketId.PKTGuildFindNameInfo] = AnswerGuildFindNameInfo;
+			_areaAnswers[ePacketId.PKTGuildNameCheckRepetition] = AnswerGuildNameCheckRepetition;
+			_areaAnswers[ePacketId.PKTGuildRequestDataLoad] = (request, result, account) => ((PKTGuildRequestDataLoadResult)result).GuildRequestDataMap = account == null ? new GuildRequestDataMap() : account.Data.GuildRequestDataMap;
+			_areaAnswers[ePacketId.PKTGuildJoinCancel] = (request, result, account) => CancelGuildJoin(account);
+			_areaAnswers[ePacketId.PKTGuildJoinReject] = AnswerGuildJoinReject;
+			_areaAnswers[ePacketId.PKTGuildAttendance] = AnswerGuildAttendance;
+			_areaAnswers[ePacketId.PKTGuildMemberGrade] = AnswerGuildMemberGrade;
+			_areaAnswers[ePacketId.PKTGuildForceDropOut] = AnswerGuildForceDropOut;
+			_areaAnswers[ePacketId.PKTGuildDropOut] = AnswerGuildDropOut;
+			_areaAnswers[ePacketId.PKTGuildDestroy] = AnswerGuildDestroy;
+			_areaAnswers[ePacketId.PKTGuildFreeJoinMode] = (request, result, account) => UpdateGuild(account, guild => guild.GuildInfoData.FreeJoin = ((PKTGuildFreeJoinMode)request).FreeJoin);
+			_areaAnswers[ePacketId.PKTGuildNotice] = (request, result, account) => UpdateGuild(account, guild => guild.GuildInfoData.Notice = ((PKTGuildNotice)request).Notice);
+			_areaAnswers[ePacketId.PKTGuildVisit] = AnswerGuildVisit;
+			_areaAnswers[ePacketId.PKTGuildVisitGuildSkillDataLoad] = AnswerGuildVisitSkillDataLoad;
+		}
+
+		/// <summary>
+		/// One good per Txt_ShopInfo row, on sale from a year ago to a year ahead; its contents are
+		/// the reward of its Reward_Index row. The Package goods also make one popup group.
+		/// </summary>
+		private void LoadShopGoods()
+		{
+			var packageGroup = new CustomGoodsGroup() { PopupType = ePopupType.Group, GroupSN = 1, GroupUniqueId = new Guid(1, 0, 0, new byte[8]), Name = "Package", StartDateTime = DateTime.Today.AddYears(-1), EndDateTime = DateTime.Today.AddYears(1) };
+			foreach (var row in ReadTable("Txt_ShopInfo"))
+			{
+				var index = Number(row["Shop_Index"]);
+				var goods = new CustomGoods()
+				{
+					SN = index, UniqueId = new Guid(index, 0, 0, new byte[8]), SortedIndex = (byte)Number(row["Category_Index"]), UpdateSequence = 1,
+					ShopCategory = VELDANIA.EnumUtility.ParseEnum(row["Shop_Category"], eShopCategory.Max), BuyLimitType = eBuyLimitType.DoNotInit,
+					PaymentMethods = VELDANIA.EnumUtility.ParseEnum(row["Money_Type"], eShopMoneyType.Max), Price = Number(row["Price"]),
+					ImageType = eImageType.InGame, Image = row["Goods_Image"], Name = row["Goods_Name"], Description = row["Goods_Description"],
+					BonusDescription = row["Bonus_Description"] == "0" ? string.Empty : row["Bonus_Description"],
+					SalesStartDateTime = DateTime.Today.AddYears(-1), SalesEndDateTime = DateTime.Today.AddYears(1),
+				};
+				goods.GamblePlayType = row["GamblePlayType"] == "Max" ? string.Empty : row["GamblePlayType"];
+				goods.ProductId = goods.PaymentMethods == eShopMoneyType.Payment ? "goods_" + index : string.Empty;
+				var reward = NewRewardData(Number(row.ContainsKey("Reward_Index") ? row["Reward_Index"] : "0"));
+				if (reward.RewardType != eRewardType.Max)
+				{
+					goods.ContentsList.Add(new CustomContents() { RewardType = reward.RewardType, Value = reward.Value, Count = (byte)reward.Count });
+				}
+				if (goods.ShopCategory == eShopCategory.Package)
+				{
+					packageGroup.GoodsSNList.Add(index);
+				}
+				_shopGoods.Add(goods);
+			}
+			if (packageGroup.GoodsSNList.Count > 0)
+			{
+				_shopGroups.Add(packageGroup);
+			}
+		}
+
+		/// <summary>The goods shop gets every good but the packages; the popup packages get the packages and their group.</summary>
+		private void AnswerShopOpen(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTCustomShopOpenResult)result;
+			var popup = ((PKTCustomShopOpen)request).ShopOpenType == eShopOpenType.PopupPackage;
+			reply.GoodsList = _shopGoods.FindAll(goods => (goods.ShopCategory == eShopCategory.Package) == popup);
+			reply.GroupList = popup ? _shopGroups : new List<CustomGoodsGroup>();
+			reply.LastSyncDateTime = _shopSyncDateTime;
+		}
+
+		/// <summary>An in-app purchase starts with a transaction id that the purchase must bring back.</summary>
+		private void AnswerBillingTransaction(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTBillingTransactionRequestResult)result;
+			var goods = _shopGoods.Find(data => data.SN == ((PKTBillingTransactionRequest)request).CustomGoodsSN);
+			if (goods == null || goods.PaymentMethods != eShopMoneyType.Payment)
+			{
+				reply.ResultCode = PKTBillingTransactionRequestResult.eResultCode.SYNCHRONIZATION_IS_REQUIRED;
+				return;
+			}
+			reply.ProductId = goods.ProductId;
+			reply.TransactionId = Guid.NewGuid().ToString("N");
+			_billingTransactions.Add(reply.TransactionId);
+		}
+
+		/// <summary>
+		/// Pays the good's price with the account's money (an in-app good needs its transaction id
+		/// and the market's receipt) and gives its gamble or its contents.
+		/// </summary>
+		private void AnswerGoodsBuy(IPacket request, IPacket result, Account account)
+		{
+			var packet = (PKTCustomGoodsBuy)request;
+			var reply = (PKTCustomGoodsBuyResult)result;
+			var goods = _shopGoods.Find(data => data.SN == packet.CustomGoodsSN);
+			if (account == null || goods == null || goods.UpdateSequence != packet.CustomGoodsUpdateSequence)
+			{
+				reply.ResultCode = PKTCustomGoodsBuyResult.eResultCode.SYNCHRONIZATION_IS_REQUIRED;
+				return;
+			}
+			var money = account.Data.AccountInfoData.MoneyData;
+			var price = (int)goods.Price;
+			switch (goods.PaymentMethods)
+			{
+				case eShopMoneyType.Payment:
+					if (string.IsNullOrEmpty(packet.MarketReceipt) || _billingTransactions.Remove(packet.TransactionId ?? string.Empty) == false)
+					{
+						reply.ResultCode = PKTCustomGoodsBuyResult.eResultCode.INVALID_MARKET_RECEIPT;
+						return;
+					}
+					break;
+				case eShopMoneyType.Cash:
+					if (money.Cash < price)
+					{
+						reply.ResultCode = PKTCustomGoodsBuyResult.eResultCode.CASH_IS_NOT_ENOUGH;
+						return;
+					}
+					money.Cash -= price;
+					break;
+				case eShopMoneyType.Gold:
+					if (money.Gold < price)
+					{
+						reply.ResultCode = PKTCustomGoodsBuyResult.eResultCode.GOLD_IS_NOT_ENOUGH;
+						return;
+					}
+					money.Gold -= price;
+					break;
+				case eShopMoneyType.FriendshipPoint:
+					if (account.Data.AccountInfoData.FriendshipPoint < price)
+					{
+						reply.ResultCode = PKTCustomGoodsBuyResult.eResultCode.FRIENDSHIPOINT_IS_NOT_ENOUGH;
+						return;
+					}
+					account.Data.AccountInfoData.FriendshipPoint -= price;
+					break;
+				case eShopMoneyType.ContributePoint:
+					if (account.Load.GuildContributePoint < price)
+					{
+						reply.ResultCode = PKTCustomGoodsBuyResult.eResultCode.CONTRIBUTEPOINT_IS_NOT_ENOUGH;
+						return;
+					}
+					account.Load.GuildContributePoint -= price;
+					break;
+			}
+			var count = goods.GamblePlayType.EndsWith("Eleven") ? 11 : 1;
+			if (goods.GamblePlayType.StartsWith("Skill"))
+			{
+				var skills = Tables.SkillInfos.Values.ToList();
+				for (int i = 0; i < count && skills.Count > 0; i++)
+				{
+					reply.SkillStorageSlotDataList.Add(account.AddSkill(skills[_shopRandom.Next(skills.Count)]));
+				}
+			}
+			else if (goods.GamblePlayType.StartsWith("Item"))
+			{
+				var items = Tables.ItemInfos.Values.ToList();
+				for (int i = 0; i < count && items.Count > 0; i++)
+				{
+					reply.ItemStorageSlotDataList.Add(account.AddItem(items[_shopRandom.Next(items.Count)]));
+				}
+			}
+			else if (goods.ShopCategory == eShopCategory.Power)
+			{
+				var powers = account.Data.AccountInfoData.StagePowerDataList.DataList;
+				powers[0].StagePowerCount = Math.Max(powers[0].StagePowerCount, Tables.AccountSetInfo.Def_StagePower[0]);
+			}
+			foreach (var contents in goods.ContentsList)
+			{
+				GiveReward(account, new RewardData() { RewardType = contents.RewardType, Value = contents.Value, Count = contents.Count }, reply.SkillStorageSlotDataList, reply.ItemStorageSlotDataList);
+			}
+			reply.PropertyData = NewPropertyData(account);
+		}
+
+		/// <summary>Money and points add up; a skill or item goes into the storage and into the slot lists.</summary>
+		private void GiveReward(Account account, RewardData reward, SkillStorageSlotDataList skillSlots, ItemStorageSlotDataList itemSlots)
+		{
+			var accountInfo = account.Data.AccountInfoData;
+			SkillInfo skillInfo;
+			ItemInfo itemInfo;
+			switch (reward.RewardType)
+			{
+				case eRewardType.Gold:
+					accountInfo.MoneyData.Gold += reward.Value;
+					break;
+				case eRewardType.Cash:
+					accountInfo.MoneyData.Cash += reward.Value;
+					break;
+				case eRewardType.FriendshipPoint:
+					accountInfo.FriendshipPoint += reward.Value;
+					break;
+				case eRewardType.SkillFixed:
+					if (Tables.SkillInfos.TryGetValue(reward.Value, out skillInfo))
+					{
+						skillSlots.Add(account.AddSkill(skillInfo, reward.Count));
+					}
+					break;
+				case eRewardType.ItemFixed:
+					for (int i = 0; i < reward.Count && Tables.ItemInfos.TryGetValue(reward.Value, out itemInfo); i++)
+					{
+						itemSlots.Add(account.AddItem(itemInfo));
+					}
+					break;
+			}
+		}
+
+		// ---- friends ----
+
+		private Dictionary<long, FriendData> Friends(long accountSN)
+		{
+			Dictionary<long, FriendData> friends;
+			if (_friends.TryGetValue(accountSN, out friends) == false)
+			{
+				_friends[accountSN] = friends = new Dictionary<long, FriendData>();
+			}
+			return friends;
+		}
+
+		private List<long> FriendRequests(long accountSN)
+		{
+			List<long> requests;
+			if (_friendRequests.TryGetValue(accountSN, out requests) == false)
+			{
+				_friendRequests[accountSN] = requests = new List<long>();
+			}
+			return requests;
+		}
+
+		/// <summary>What another player sees of the account: its main character's look and level.</summary>
+		private static FriendSummaryData FriendSummary(Account account)
+		{
+			var character = MainCharacter(account);
+			return new FriendSummaryData()
+			{
+				AccountSN = account.AccountSN, NickName = account.Data.AccountInfoData.NickName, LoginDateTime = account.Data.AccountInfoData.LoginDateTime,
+				CostumeIndex = character.CostumeIndex, CharacterTarget = (eCharacterTarget)character.CharacterIndex, CharacterGrade = character.CharacterGrade, Level = character.CharacterLevel,
+			};
+		}
+
+		private void AnswerFriendInfo(IPacket request, IPacket result, Account account)
+		{
+			var info = ((PKTFriendInfoResult)result).FriendInfo;
+			if (account == null)
+			{
+				return;
+			}
+			foreach (var friend in Friends(account.AccountSN))
+			{
+				var peer = FindAccount(friend.Key);
+				if (peer != null)
+				{
+					friend.Value.FriendSummaryData = FriendSummary(peer);
+					info.GameFriend.FriendDataMap[friend.Key.ToString()] = friend.Value;
+				}
+			}
+			foreach (var accountSN in FriendRequests(account.AccountSN))
+			{
+				var peer = FindAccount(accountSN);
+				if (peer != null)
+				{
+					info.AcceptStandbyList.Add(FriendSummary(peer));
+				}
+			}
+		}
+
+		/// <summary>Up to ten players with a nickname who are not friends and have no request waiting either way.</summary>
+		private void AnswerFriendRecommendList(IPacket request, IPacket result, Account account)
+		{
+			var list = ((PKTFriendRecommendListResult)result).FriendRecommandDataList;
+			foreach (var peer in _accounts.Values)
+			{
+				if (list.Count < 10 && account != null && peer != account && string.IsNullOrEmpty(peer.Data.AccountInfoData.NickName) == false && Friends(account.AccountSN).ContainsKey(peer.AccountSN) == false
+					&& FriendRequests(account.AccountSN).Contains(peer.AccountSN) == false && FriendRequests(peer.AccountSN).Contains(account.AccountSN) == false)
+				{
+					list.Add(FriendSummary(peer));
+				}
+			}
+		}
+
+		private void AnswerFriendFindByNickname(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTFriendFindByNicknameResult)result;
+			var nickName = ((PKTFriendFindByNickname)request).Nickname;
+			var peer = _accounts.Values.FirstOrDefault(data => string.IsNullOrEmpty(nickName) == false && data.Data.AccountInfoData.NickName == nickName);
+			if (account == null || peer == null)
+			{
+				reply.ResultCode = PKTFriendFindByNicknameResult.eResultCode.CANNOT_FIND_FRIEND_DATA;
+			}
+			else if (peer == account)
+			{
+				reply.ResultCode = PKTFriendFindByNicknameResult.eResultCode.CANNOT_SEARCH_SELF;
+			}
+			else if (Friends(account.AccountSN).ContainsKey(peer.AccountSN))
+			{
+				reply.ResultCode = PKTFriendFindByNicknameResult.eResultCode.TARGET_IS_FRIEND;
+			}
+			else
+			{
+				reply.FriendSummaryData = FriendSummary(peer);
+			}
+		}
+
+		private void AnswerFriendRequest(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTFriendRequestResult)result;
+			var peer = FindAccount(((PKTFriendRequest)request).FriendAccountSN);
+			if (account == null || peer == null || peer == account)
+			{
+				reply.ResultCode = PKTFriendRequestResult.eResultCode.CANNOT_FIND_TARGET_FRIEND_DATA;
+			}
+			else if (Friends(account.AccountSN).ContainsKey(peer.AccountSN))
+			{
+				reply.ResultCode = PKTFriendRequestResult.eResultCode.TARGET_IS_A_FRIEND;
+			}
+			else if (Friends(account.AccountSN).Count >= FriendListMax)
+			{
+				reply.ResultCode = PKTFriendRequestResult.eResultCode.MY_FRIEND_LIST_MAX;
+			}
+			else if (Friends(peer.AccountSN).Count >= FriendListMax)
+			{
+				reply.ResultCode = PKTFriendRequestResult.eResultCode.TARGET_FRIEND_LIST_MAX;
+			}
+			else if (FriendRequests(peer.AccountSN).Contains(account.AccountSN))
+			{
+				reply.ResultCode = PKTFriendRequestResult.eResultCode.FIND_IN_ACCEPT_STANDBYLIST;
+			}
+			else if (FriendRequests(account.AccountSN).Contains(peer.AccountSN))
+			{
+				reply.ResultCode = PKTFriendRequestResult.eResultCode.FIND_IN_MY_ACCEPT_STANDBYLIST;
+			}
+			else
+			{
+				FriendRequests(peer.AccountSN).Add(account.AccountSN);
+			}
+		}
+
+		private void AnswerFriendAccept(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTFriendAcceptResult)result;
+			var peer = FindAccount(((PKTFriendAccept)request).FriendAccountSN);
+			if (account == null || peer == null || FriendRequests(account.AccountSN).Remove(peer.AccountSN) == false)
+			{
+				reply.ResultCode = PKTFriendAcceptResult.eResultCode.CANNOT_FIND_INFO_FROM_ACCEPT_STANDBY_LIST;
+			}
+			else if (Friends(account.AccountSN).Count >= FriendListMax)
+			{
+				reply.ResultCode = PKTFriendAcceptResult.eResultCode.MY_FRIEND_LIST_MAX;
+			}
+			else if (Friends(peer.AccountSN).Count >= FriendListMax)
+			{
+				reply.ResultCode = PKTFriendAcceptResult.eResultCode.TARGET_FRIEND_LIST_MAX;
+			}
+			else
+			{
+				Friends(account.AccountSN)[peer.AccountSN] = new FriendData() { FriendSummaryData = FriendSummary(peer) };
+				Friends(peer.AccountSN)[account.AccountSN] = new FriendData() { FriendSummaryData = FriendSummary(account) };
+			}
+		}
+
+		private void AnswerFriendDeny(IPacket request, IPacket result, Account account)
+		{
+			if (account == null || FriendRequests(account.AccountSN).Remove(((PKTFriendDeny)request).FriendAccountSN) == false)
+			{
+				((PKTFriendDenyResult)result).ResultCode = PKTFriendDenyResult.eResultCode.CANNOT_FIND_INFO_FROM_ACCEPT_STANDBY_LIST;
+			}
+		}
+
+		private void AnswerFriendDelete(IPacket request, IPacket result, Account account)
+		{
+			var friendAccountSN = ((PKTFriendDelete)request).FriendAccountSN;
+			if (account == null || Friends(account.AccountSN).Remove(friendAccountSN) == false)
+			{
+				((PKTFriendDeleteResult)result).ResultCode = PKTFriendDeleteResult.eResultCode.CANNOT_FIND_MY_FRIEND_DATA;
+				return;
+			}
+			Friends(friendAccountSN).Remove(account.AccountSN);
+		}
+
+		/// <summary>Once a day to each friend: both get the friendship points.</summary>
+		private void AnswerFriendGiftPoints(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTFriendGiftPointsResult)result;
+			var friendAccountSN = ((PKTFriendGiftPoints)request).FriendAccountSN;
+			FriendData friend;
+			var peer = FindAccount(friendAccountSN);
+			if (account == null || peer == null || Friends(account.AccountSN).TryGetValue(friendAccountSN, out friend) == false)
+			{
+				reply.ResultCode = PKTFriendGiftPointsResult.eResultCode.TARGET_IS_NOT_FRIEND;
+				return;
+			}
+			if (friend.PointSendDateTime.Date == DateTime.Today)
+			{
+				reply.ResultCode = PKTFriendGiftPointsResult.eResultCode.INTERVAL_ERROR;
+				return;
+			}
+			friend.PointSendDateTime = DateTime.Now;
+			account.Data.AccountInfoData.FriendshipPoint += FriendshipGiftPoint;
+			peer.Data.AccountInfoData.FriendshipPoint += FriendshipGiftPoint;
+			reply.GiftDateTime = friend.PointSendDateTime;
+			reply.FriendshipPoint = account.Data.AccountInfoData.FriendshipPoint;
+		}
+
+		/// <summary>A friend's main character with its first decks and storages.</summary>
+		private void AnswerFriendVisit(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTFriendVisitResult)result;
+			var peer = FindAccount(((PKTFriendVisit)request).FriendAccountSN);
+			if (account == null || peer == null || Friends(account.AccountSN).ContainsKey(peer.AccountSN) == false)
+			{
+				reply.ResultCode = PKTFriendVisitResult.eResultCode.TARGET_IS_NOT_FRIEND;
+				return;
+			}
+			var character = MainCharacter(peer);
+			reply.CharacterTarget = (eCharacterTarget)character.CharacterIndex;
+			reply.CharacterGrade = character.CharacterGrade;
+			reply.CharacterLevel = character.CharacterLevel;
+			reply.CostumeIndex = character.CostumeIndex;
+			reply.SkillDeckData = character.SkillDeckDataList.FirstOrDefault() ?? reply.SkillDeckData;
+			reply.ItemDeckData = character.ItemDeckDataList.FirstOrDefault() ?? reply.ItemDeckData;
+			reply.CharacterTalentDataMap = character.CharacterTalentDataMap;
+			reply.SkillStorageData = peer.Data.SkillStorageData;
+			reply.ItemStorageData = peer.Data.ItemStorageData;
+		}
+	
+		// ---- guilds ----
+
+		private GuildListData GuildListData(GuildData guild)
+		{
+			var master = guild.GuildMemberDataMap.DataMap.FirstOrDefault(member => member.Value.Grade == eGuildGrade.Master);
+			var masterSN = master.Key == null ? 0 : long.Parse(master.Key);
+			var listData = ContentsFactoryManager.NewGuildListData(guild.Guild_SN, guild.GuildInfoData.GuildName, guild.GuildInfoData.Emblem, guild.GuildInfoData.Level, guild.GuildInfoData.FreeJoin, masterSN, master.Value == null ? string.Empty : master.Value.NickName);
+			listData.GuildMemberCount = guild.GuildMemberDataMap.DataMap.Count;
+			return listData;
+		}
+
+		/// <summary>The guilds that are not full and that the account is not in.</summary>
+		private void AnswerGuildRecommendationSearch(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTGuildRecommendationSearchResult)result;
+			foreach (var guild in _guilds.Values)
+			{
+				if (guild.GuildMemberDataMap.DataMap.Count < Tables.GuildInfo.MaxCount && (account == null || guild.GuildMemberDataMap.DataMap.ContainsKey(account.AccountSN.ToString()) == false))
+				{
+					reply.SendGuildListDataList.Add(GuildListData(guild));
+				}
+			}
+		}
+
+		private void AnswerGuildFindNameInfo(IPacket request, IPacket result, Account account)
+		{
+			var name = ((PKTGuildFindNameInfo)request).GuildName;
+			var guild = _guilds.Values.FirstOrDefault(data => data.GuildInfoData.GuildName == name);
+			if (guild == null)
+			{
+				SetMember(result, "ResultCode", "CANNOT_FIND_GUILD");
+				return;
+			}
+			((PKTGuildFindNameInfoResult)result).GuildListData = GuildListData(guild);
+		}
+
+		private void AnswerGuildNameCheckRepetition(IPacket request, IPacket result, Account account)
+		{
+			var name = ((PKTGuildNameCheckRepetition)request).GuildName;
+			if (_guilds.Values.Any(data => data.GuildInfoData.GuildName == name))
+			{
+				SetMember(result, "ResultCode", "ALREADY_EXIST_GUILD_NAME");
+			}
+		}
+
+		/// <summary>The account's join requests end, in every guild that it asked.</summary>
+		private void CancelGuildJoin(Account account)
+		{
+			if (account == null)
+			{
+				return;
+			}
+			foreach (var guild in _guilds.Values)
+			{
+				guild.GuildJoinDataMap.DataMap.Remove(account.AccountSN.ToString());
+			}
+			account.Data.GuildRequestDataMap.DataMap.Clear();
+		}
+
+		private void AnswerGuildJoinReject(IPacket request, IPacket result, Account account)
+		{
+			var guild = FindGuild(account);
+			var peer = FindAccount(((PKTGuildJoinReject)request).PeerAccountSN);
+			if (guild != null && peer != null)
+			{
+				guild.GuildJoinDataMap.DataMap.Remove(peer.AccountSN.ToString());
+				peer.Data.GuildRequestDataMap.DataMap.Remove(guild.Guild_SN.ToString());
+			}
+		}
+
+		/// <summary>Once a day: the member's attendance counts for the guild.</summary>
+		private void AnswerGuildAttendance(IPacket request, IPacket result, Account account)
+		{
+			var guild = FindGuild(account);
+			var reply = (PKTGuildAttendanceResult)result;
+			GuildMemberData member;
+			if (guild == null || guild.GuildMemberDataMap.DataMap.TryGetValue(account.AccountSN.ToString(), out member) == false)
+			{
+				SetMember(result, "ResultCode", "NOT_GUILD_MEMBER");
+				return;
+			}
+			var guildInfo = account.Data.AccountInfoData.AccountGuildInfoData;
+			if (guildInfo.GuildAttendanceDateTime.Date == DateTime.Today)
+			{
+				SetMember(result, "ResultCode", "ALREADY_ATTENDANCE");
+				return;
+			}
+			member.Attendance = true;
+			guild.GuildInfoData.TodayAttendanceCount++;
+			guildInfo.GuildAttendanceDateTime = DateTime.Now;
+			reply.Guild_SN = guild.Guild_SN;
+			reply.GuildAttendanceDateTime = guildInfo.GuildAttendanceDateTime;
+		}
+
+		private void AnswerGuildMemberGrade(IPacket request, IPacket result, Account account)
+		{
+			var packet = (PKTGuildMemberGrade)request;
+			var guild = FindGuild(account);
+			GuildMemberData member;
+			if (guild != null && guild.GuildMemberDataMap.DataMap.TryGetValue(packet.MemberAccountSN.ToString(), out member))
+			{
+				if (packet.MemberGrade == eGuildGrade.Master)
+				{
+					guild.GuildMemberDataMap.DataMap[account.AccountSN.ToString()].Grade = eGuildGrade.Normal;
+				}
+				member.Grade = packet.MemberGrade;
+			}
+		}
+
+		private void AnswerGuildForceDropOut(IPacket request, IPacket result, Account account)
+		{
+			var guild = FindGuild(account);
+			var peer = FindAccount(((PKTGuildForceDropOut)request).PeerAccountSN);
+			if (guild != null && peer != null && peer != account)
+			{
+				LeaveGuild(peer, guild);
+			}
+		}
+
+		private void AnswerGuildDropOut(IPacket request, IPacket result, Account account)
+		{
+			var guild = FindGuild(account);
+			var reply = (PKTGuildDropOutResult)result;
+			if (guild != null)
+			{
+				LeaveGuild(account, guild);
+				reply.Guild_SN = guild.Guild_SN;
+				reply.GuildDropOutDateTime = account.Data.AccountInfoData.AccountGuildInfoData.GuildDropOutDateTime;
+			}
+		}
+
+		/// <summary>The master alone may end the guild, once every other member has left.</summary>
+		private void AnswerGuildDestroy(IPacket request, IPacket result, Account account)
+		{
+			var guild = FindGuild(account);
+			var reply = (PKTGuildDestroyResult)result;
+			if (guild == null || guild.GuildMemberDataMap.DataMap.Count > 1)
+			{
+				SetMember(result, "ResultCode", "GUILD_MEMBER_EXIST");
+				return;
+			}
+			LeaveGuild(account, guild);
+			_guilds.Remove(guild.Guild_SN);
+			account.Data.AccountInfoData.AccountGuildInfoData.GuildDestroyDateTime = DateTime.Now;
+			reply.GuildDestroyDateTime = DateTime.Now;
+			reply.GuildDropOutDateTime = account.Data.AccountInfoData.AccountGuildInfoData.GuildDropOutDateTime;
+		}
+
+		private static void LeaveGuild(Account account, GuildData guild)
+		{
+			guild.GuildMemberDataMap.DataMap.Remove(account.AccountSN.ToString());
+			guild.GuildInfoData.GuildMemberCount = guild.GuildMemberDataMap.DataMap.Count;
+			account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN = 0;
+			account.Data.AccountInfoData.AccountGuildInfoData.GuildDropOutDateTime = DateTime.Now;
+			account.Load.GuildName = string.Empty;
+		}
+
+		private void UpdateGuild(Account account, Action<GuildData> update)
+		{
+			var guild = FindGuild(account);
+			if (guild != null)
+			{
+				update(guild);
+			}
+		}
+
+		private void AnswerGuildVisit(IPacket request, IPacket result, Account account)
+		{
+			GuildData guild;
+			if (_guilds.TryGetValue(((PKTGuildVisit)request).Guild_SN, out guild) == false)
+			{
+				SetMember(result, "ResultCode", "CANNOT_FIND_GUILD");
+				return;
+			}
+			CopyMembers(guild, result);
+			((PKTGuildVisitResult)result).Guild_SN = guild.Guild_SN;
+		}
+
+		private void AnswerGuildVisitSkillDataLoad(IPacket request, IPacket result, Account account)
+		{
+			GuildData guild;
+			if (_guilds.TryGetValue(((PKTGuildVisitGuildSkillDataLoad)request).Guild_SN, out guild))
+			{
+				((PKTGuildVisitGuildSkillDataLoadResult)result).GuildSkillDataMap = guild.GuildSkillDataMap;
+			}
+		}
+	}
+}
