@@ -1,12 +1,14 @@
 // The start: does the Unity player's part. It sets the engine stand-in's data root and host map, starts the
 // servers' stand-in on 127.0.0.1 (unless given a server address), registers for each scene that the code loads
 // the root objects that the code finds in it, loads WM_Logo and runs the loop by typed commands (Commands.cs).
-//   dotnet run --project start [-- --server HOST:PORT] [--data DATA_FOLDER]
+//   dotnet run --project start [-- --server HOST:PORT] [--data DATA_FOLDER] [--player PLAYER_FOLDER]
+// (the player folder holds the device's PlayerPrefs and bundle cache; give each run that must not share them its own)
 using System;
 using System.Collections.Generic;
 using System.IO;
 using DORTATIA;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Dortatia.Start
 {
@@ -23,6 +25,8 @@ namespace Dortatia.Start
 					address = args[i + 1];
 				else if (args[i] == "--data")
 					dataRoot = args[i + 1];
+				else if (args[i] == "--player")
+					Player.PlayerFolder = Path.GetFullPath(args[i + 1]);
 			}
 			dataRoot = dataRoot ?? GameServer.Program.FindDataRoot();
 			if (dataRoot == null)
@@ -80,6 +84,20 @@ namespace Dortatia.Start
 				Root("UI_Canvas_CharacterCreate", typeof(UICanvas_CharacterCreate));
 				Root("World_Canvas_CharacterCreate", typeof(WorldCanvas_CharacterCreate));
 				Wake();
+			});
+			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order
+			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
+			{
+				Transform info = prefab.transform.Find("Panel_CharacterInformation");
+				for (eCharacterType hero = eCharacterType.Ed; hero < eCharacterType.Max; hero++)
+					info.Find("Panel_CharacterPortrait/ToggleGroup_CharacterPortrait/Toggle_" + hero).gameObject.AddComponent<Toggle>();
+				for (eCharacterCreateCostume costume = eCharacterCreateCostume.Kingdom; costume < eCharacterCreateCostume.Max; costume++)
+				{
+					Transform toggle = info.Find("Panel_CharacterCostume/ToggleGroup_CharacterCostume/Toggle_" + costume);
+					toggle.gameObject.AddComponent<Toggle>();
+					toggle.Find("Background").gameObject.AddComponent<Image>();
+					toggle.Find("Background/Checkmark").gameObject.AddComponent<Image>();
+				}
 			});
 			Player.RegisterScene("WM_Lobby", () =>
 			{

@@ -406,6 +406,8 @@ namespace DORTATIA
 			{
 				cSkillData slot = slots_[i];
 				slot.Init();
+				// each deck slot knows its own position, which an equip into it sends
+				slot.SetSlotId(deckType_, deckId_, i);
 				DeckSlotData deckSlot = null;
 				if (slotData_ == null || !slotData_.Slot.TryGetValue(i.ToString(), out deckSlot) || !deckSlot.IsEnabled)
 				{

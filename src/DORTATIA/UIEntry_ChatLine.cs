@@ -52,6 +52,7 @@ namespace DORTATIA
 
             _layoutNickName = Find<LayoutElement>("Text_NickName");
             _btnNickName = Find<Button>("Text_NickName");
+            _btnNickName.AddEvent(OnClick_BtnAccountId);
             _imgGrade = Find<Image>("Image_Grade");
 
             _toolTipInfo.arrColor = new Color[6];      // 툴팁 정보 초기화

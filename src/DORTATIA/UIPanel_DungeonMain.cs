@@ -373,10 +373,10 @@ namespace DORTATIA
 				Packet.Data.CharacterData charData = MonoSingleton<DataManager>.inst.AccountData.CharacterDataList.Find(data=>data.CharacterIndex == MonoSingleton<DataManager>.inst.CurCharacterIndex);
 				if (charData != null)
 				{
-					// StageClearOpenDataMap is keyed by the stage type's integer written as a
-					// decimal string, so the key is built with Convert.ToString of the cast enum,
-					// not from the enum name.
-					string key = Convert.ToString((int)Packet.Define.eStageType.OrdealTower);
+					// StageClearOpenDataMap is keyed by the clear-open stage type's integer written
+					// as a decimal string, so the key is built with Convert.ToString of the cast
+					// enum, not from the enum name.
+					string key = Convert.ToString((int)Packet.Define.eClearOpenStageType.OrdealTower);
 					// Stage types missing from the map are skipped rather than added, so only
 					// entries that already exist are overwritten with the zone and stage indices
 					// from the reply.
@@ -386,7 +386,7 @@ namespace DORTATIA
 						charData.StageClearOpenDataMap.DataMap[key].ClearOpenStageIndex = rev.ClearOpenOrdealTowerStageIndex;
 					}
 
-					key = Convert.ToString((int)Packet.Define.eStageType.HonorTower);
+					key = Convert.ToString((int)Packet.Define.eClearOpenStageType.HonorTower);
 					if (charData.StageClearOpenDataMap.DataMap.ContainsKey(key))
 					{
 						charData.StageClearOpenDataMap.DataMap[key].ClearOpenZoneIndex = rev.ClearOpenHonorTowerZoneIndex;

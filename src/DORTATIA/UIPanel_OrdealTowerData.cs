@@ -175,8 +175,8 @@ namespace DORTATIA
                 return false;
             }
 
-            // The clear map is keyed by the stage type's integer value written as a string.
-            string key = Convert.ToString((int)eStageType.OrdealTower);
+            // The clear map is keyed by the clear-open stage type's integer value written as a string.
+            string key = Convert.ToString((int)eClearOpenStageType.OrdealTower);
             if (characterData.StageClearOpenDataMap.DataMap.ContainsKey(key))
             {
                 StageClearOpenData stageClearOpenData = characterData.StageClearOpenDataMap.DataMap[key];

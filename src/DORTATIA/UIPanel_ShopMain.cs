@@ -50,8 +50,7 @@ namespace DORTATIA
             base.Awake();
 
             _tmScrollListRoot = Find("Panel_ShopList/Mask_List/Scroll_List");
-            // Only these seven categories get a toggle. Any other category at or below
-            // ContributePoint would leave a null slot, and the loop below would fail on it.
+            // Only these seven categories get a toggle; the loop below skips the others.
             _arrTglTabBtn[(int)eShopCategory.Package] = Find("ToggleGroup_Mission/Toggle_Special").GetComponent<Toggle>();
             _arrTglTabBtn[(int)eShopCategory.Skill] = Find("ToggleGroup_Mission/Toggle_Skill").GetComponent<Toggle>();
             _arrTglTabBtn[(int)eShopCategory.Cash] = Find("ToggleGroup_Mission/Toggle_Gem").GetComponent<Toggle>();
@@ -62,8 +61,8 @@ namespace DORTATIA
 
             for (int i = 0; i < _arrTglTabBtn.Length; i++)
             {
-                // Categories after ContributePoint have no tab and are skipped.
-                if (i > (int)eShopCategory.ContributePoint)
+                // Categories without a tab are skipped.
+                if (_arrTglTabBtn[i] == null)
                     continue;
 
                 // Copying the index into a local gives each closure its own category instead of

@@ -790,8 +790,8 @@ namespace DORTATIA
 		{
 			if(MonoSingleton<DataManager, DontDestroyable>.inst.IsUnvisited)
 			{
-				MonoSingleton<UIManager, DontDestroyable>.inst.UpdateSkillSlot(eSkillUseType.Active, _arrActiveSlotView);
-				MonoSingleton<UIManager, DontDestroyable>.inst.UpdateSkillSlot(eSkillUseType.Passive, _arrPassiveSlotView);
+				MonoSingleton<UIManager, DontDestroyable>.inst.UpdateSkillSlot(eSkillUseType.Active, _arrActiveSlotView, true);
+				MonoSingleton<UIManager, DontDestroyable>.inst.UpdateSkillSlot(eSkillUseType.Passive, _arrPassiveSlotView, true);
 			}
 			else
 			{

@@ -373,9 +373,9 @@ namespace DORTATIA
                 // have changed while the confirm popup was open.
                 if (CheckBuyPacket(_buyShopData))
                 {
-                    // Cash items go through native in-app payment, which reports back to the same
-                    // result handler; every other currency is bought with a direct packet.
-                    if (_buyShopData.MoneyType == eShopMoneyType.Cash)
+                    // Real-money items go through native in-app payment, which reports back to the
+                    // same result handler; every other currency is bought with a direct packet.
+                    if (_buyShopData.MoneyType == eShopMoneyType.Payment)
                         MonoSingleton<NativeManager>.inst.plugin.Buy_InApp_Item(_buyShopData, RecvPkt_GoodsBuy, _groupShopData);
                     else
                         SendPkt_GoodsBuy();
@@ -396,7 +396,7 @@ namespace DORTATIA
             _buyShopData = shopData_;
 
             // 결제가능여부 체크 우선으로 하도록 수정 요청
-            if (_buyShopData.MoneyType == eShopMoneyType.Cash)
+            if (_buyShopData.MoneyType == eShopMoneyType.Payment)
             {
                 // For guest accounts the payment check may defer and call ShowShopBuy itself; a
                 // false return means it has taken over the flow.

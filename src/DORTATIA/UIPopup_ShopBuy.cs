@@ -175,7 +175,7 @@ namespace DORTATIA {
             // The popup closes whether or not the checks pass, so a failed limit or funds check
             // shows its message popup after this popup is already closed.
             if(CheckBuyPacket()) {                
-                if(_shopData.MoneyType == eShopMoneyType.Cash) {
+                if(_shopData.MoneyType == eShopMoneyType.Payment) {
                     /*콜링쇼크 때문에 IAP처리시 아이템 소비처리(팝업 닫기)가 된후 Send함*/
                     MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Buy_InApp_Item(_shopData, RecvPkt_GoodsBuy, null);
                 }

@@ -239,6 +239,8 @@ namespace DORTATIA
 			}
 
 			_isLoadingLobbyCharacter = true;
+			// The lobby's nodes are found in Start, once the environment has loaded.
+			while( null == _goLobbyWorldNode ) yield return null;
 
 			Transform tmCharRoot = null;
 			// For any panel outside these cases tmCharRoot stays null and no model is placed, but
@@ -297,6 +299,7 @@ namespace DORTATIA
 		{
 			// The sign of speed_ sets the direction: a positive value moves toward the shop view,
 			// a negative one toward the default view. Zero does nothing.
+			while( null == _tmLobbyCamera ) yield return null;
 			if( 0.0f != speed_ )
 			{
 				_mainLobbyCameraDelta += speed_ * Time.deltaTime;

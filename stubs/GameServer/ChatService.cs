@@ -162,6 +162,25 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// Sends a system notice (PKTSaySystemNotifyResult) to every connected client, as the chat
+		/// server does for an operator's announcement.
+		/// </summary>
+		public async Task Notify(params string[] messages)
+		{
+			var notify = (PKTSaySystemNotifyResult)_game.PacketManager.Allocate(ePacketId.PKTSaySystemNotifyResult, "{}");
+			notify.MessageList = new List<string>(messages);
+			Client[] clients;
+			lock (_clients)
+			{
+				clients = _clients.ToArray();
+			}
+			foreach (var client in clients)
+			{
+				await Send(client, notify);
+			}
+		}
+
 		public void CloseAll()
 		{
 			lock (_clients)

@@ -188,6 +188,131 @@ namespace GameServer
 				reply.Gold = money.Gold;
 			};
 
+			_areaAnswers[ePacketId.PKTSkillUltimateReinforce] = (request, result, account) =>
+			{
+				var packet = (PKTSkillUltimateReinforce)request;
+				var reply = (PKTSkillUltimateReinforceResult)result;
+				SkillData source, material;
+				if (FindSkills(account, packet.SourceSkillStorageSlotId, packet.MaterialSkillStorageSlotId, out source, out material) == false)
+				{
+					reply.ResultCode = PKTSkillUltimateReinforceResult.eResultCode.INVALID_SOURCE_SKILL_FIND_KEY;
+					return;
+				}
+				// one level past the reinforce steps, at the price of that level's row
+				int price = HeroArray("SkillReinforce_Price", source.ReinforcementLevel + 1, HeroInt(HeroRow("SkillInfo", "Skill_Index", source.SkillIndex), "Grade") - 1);
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), price) == false)
+				{
+					reply.ResultCode = PKTSkillUltimateReinforceResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				source.ReinforcementLevel++;
+				RemoveSkill(account, packet.MaterialSkillStorageSlotId);
+				reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
+			};
+			_areaAnswers[ePacketId.PKTSkillTranscend] = (request, result, account) =>
+			{
+				var packet = (PKTSkillTranscend)request;
+				var reply = (PKTSkillTranscendResult)result;
+				SkillData source, material;
+				if (FindSkills(account, packet.SourceSkillStorageSlotId, packet.MaterialSkillStorageSlotId, out source, out material) == false)
+				{
+					reply.ResultCode = PKTSkillTranscendResult.eResultCode.INVALID_SOURCE_SKILL_FIND_KEY;
+					return;
+				}
+				// the row of the skill's level cap (each step raises it by 2)
+				var row = HeroRow("SkillTranscend_Price", "MaxLv", HeroInt(HeroRow("SkillInfo", "Skill_Index", source.SkillIndex), "MaxLevel") + source.TranscendenceStep * 2);
+				if (row == null)
+				{
+					reply.ResultCode = PKTSkillTranscendResult.eResultCode.INVALID_SKILL_TRANSCEND_INFO;
+					return;
+				}
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), HeroInt(row, "Price")) == false)
+				{
+					reply.ResultCode = PKTSkillTranscendResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				source.TranscendenceStep++;
+				RemoveSkill(account, packet.MaterialSkillStorageSlotId);
+				reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
+			};
+			_areaAnswers[ePacketId.PKTSkillEvolution] = (request, result, account) =>
+			{
+				var packet = (PKTSkillEvolution)request;
+				var reply = (PKTSkillEvolutionResult)result;
+				SkillData source, material;
+				if (FindSkills(account, packet.SourceSkillStorageSlotId, packet.MaterialSkillStorageSlotId, out source, out material) == false)
+				{
+					reply.ResultCode = PKTSkillEvolutionResult.eResultCode.INVALID_SOURCE_SKILL_FIND_KEY;
+					return;
+				}
+				var info = HeroRow("SkillInfo", "Skill_Index", source.SkillIndex);
+				GameLib.Data.SkillInfo evolved;
+				if (Tables.SkillInfos.TryGetValue(HeroInt(info, "Evolution_Skill_Index"), out evolved) == false)
+				{
+					reply.ResultCode = PKTSkillEvolutionResult.eResultCode.INVALID_EVOLUTION_SKILL_FIND_KEY;
+					return;
+				}
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), HeroInt(HeroRow("SkillEvolution_Price", "Skill_Grade", HeroInt(info, "Grade")), "Evolution_Price")) == false)
+				{
+					reply.ResultCode = PKTSkillEvolutionResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				var slot = ReplaceSkill(account, packet.SourceSkillStorageSlotId, packet.MaterialSkillStorageSlotId, evolved);
+				reply.NewSkillData = slot.SkillData;
+				reply.NewSkillStorageSlotId = slot.SkillStorageSlotId;
+				reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
+			};
+			_areaAnswers[ePacketId.PKTSkillSynthesis] = (request, result, account) =>
+			{
+				var packet = (PKTSkillSynthesis)request;
+				var reply = (PKTSkillSynthesisResult)result;
+				SkillData source, material;
+				if (FindSkills(account, packet.SourceSkillStorageSlotId, packet.MaterialSkillStorageSlotId, out source, out material) == false)
+				{
+					reply.ResultCode = PKTSkillSynthesisResult.eResultCode.INVALID_SOURCE_SKILL_FIND_KEY;
+					return;
+				}
+				int grade = HeroInt(HeroRow("SkillInfo", "Skill_Index", source.SkillIndex), "Grade");
+				var created = RandomSkillOfGrade(grade + 1);
+				if (created == null)
+				{
+					reply.ResultCode = PKTSkillSynthesisResult.eResultCode.SOURCE_SKILL_MAX_GRADE;
+					return;
+				}
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), HeroInt(HeroRow("SkillSynthetic_Price", "Skill_Grade", grade), "Synthetic_Price")) == false)
+				{
+					reply.ResultCode = PKTSkillSynthesisResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				var slot = ReplaceSkill(account, packet.SourceSkillStorageSlotId, packet.MaterialSkillStorageSlotId, created);
+				reply.NewSkillData = slot.SkillData;
+				reply.NewSkillStorageSlotId = slot.SkillStorageSlotId;
+				reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
+			};
+			_areaAnswers[ePacketId.PKTSkillReSynthesis] = (request, result, account) =>
+			{
+				var packet = (PKTSkillReSynthesis)request;
+				var reply = (PKTSkillReSynthesisResult)result;
+				SkillData source, material;
+				if (FindSkills(account, packet.SourceSkillStorageSlotId, packet.SourceSkillStorageSlotId, out source, out material) == false)
+				{
+					reply.ResultCode = PKTSkillReSynthesisResult.eResultCode.INVALID_SOURCE_SKILL_SLOT_ID;
+					return;
+				}
+				// another skill of the same grade, for cash
+				int grade = HeroInt(HeroRow("SkillInfo", "Skill_Index", source.SkillIndex), "Grade");
+				var created = RandomSkillOfGrade(grade);
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Cash.ToString(), HeroInt(HeroRow("SkillSynthetic_Price", "Skill_Grade", grade), "ReSynthetic_Price")) == false)
+				{
+					reply.ResultCode = PKTSkillReSynthesisResult.eResultCode.NOT_ENOUGH_CASH;
+					return;
+				}
+				var slot = ReplaceSkill(account, packet.SourceSkillStorageSlotId, packet.SourceSkillStorageSlotId, created);
+				reply.NewSkillData = slot.SkillData;
+				reply.NewSkillStorageSlotId = slot.SkillStorageSlotId;
+				reply.Cash = account.Data.AccountInfoData.MoneyData.GetTotalCash();
+			};
+
 			// Item decks
 			_areaAnswers[ePacketId.PKTItemEquip] = (request, result, account) =>
 			{
@@ -305,6 +430,74 @@ namespace GameServer
 				}
 			};
 
+			_areaAnswers[ePacketId.PKTItemEvolution] = (request, result, account) =>
+			{
+				var packet = (PKTItemEvolution)request;
+				var reply = (PKTItemEvolutionResult)result;
+				ItemData source = null, material = null;
+				if (account == null || account.Data.ItemStorageData.Slot.TryGetValue(packet.SourceItemStorageSlotId.ToString(), out source) == false || account.Data.ItemStorageData.Slot.TryGetValue(packet.MaterialItemStorageSlotId.ToString(), out material) == false)
+				{
+					reply.ResultCode = PKTItemEvolutionResult.eResultCode.INVALID_SOURCE_ITEM_INDEX;
+					return;
+				}
+				var row = ReadTable("ItemEvolutionInfo").Find(r => HeroInt(r, "Target_Item_Index") == source.ItemIndex && HeroInt(r, "Material_Item_Index") == material.ItemIndex);
+				GameLib.Data.ItemInfo created;
+				if (row == null || Tables.ItemInfos.TryGetValue(HeroInt(row, "Create_Item_Index"), out created) == false)
+				{
+					reply.ResultCode = PKTItemEvolutionResult.eResultCode.INVALID_ITEM_EVOLUTION_INFO;
+					return;
+				}
+				if (Math.Max(1, material.Count) < HeroInt(row, "Material_Count"))
+				{
+					reply.ResultCode = PKTItemEvolutionResult.eResultCode.NOT_ENOUGH_MATERIAL_COUNT;
+					return;
+				}
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), HeroInt(row, "Evolution_Price")) == false)
+				{
+					reply.ResultCode = PKTItemEvolutionResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				material.Count -= HeroInt(row, "Material_Count");
+				if (material.Count <= 0)
+				{
+					RemoveItem(account, packet.MaterialItemStorageSlotId);
+				}
+				var slot = ReplaceItem(account, packet.SourceItemStorageSlotId, created);
+				reply.NewItemData = slot.ItemData;
+				reply.NewItemStorageSlotId = slot.ItemStorageSlotId;
+				reply.Count = HeroInt(row, "Material_Count");
+				reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
+			};
+			_areaAnswers[ePacketId.PKTItemPromotion] = (request, result, account) =>
+			{
+				var packet = (PKTItemPromotion)request;
+				var reply = (PKTItemPromotionResult)result;
+				ItemData source;
+				if (account == null || account.Data.ItemStorageData.Slot.TryGetValue(packet.ItemStorageSlotId.ToString(), out source) == false)
+				{
+					reply.ResultCode = PKTItemPromotionResult.eResultCode.INVALID_ITEM_SLOT_ID;
+					return;
+				}
+				// the item of the next grade for the same slot and type
+				var info = HeroRow("ItemInfo", "index", source.ItemIndex);
+				var next = ReadTable("ItemInfo").Find(r => HeroText(r, "eSlot_Position") == HeroText(info, "eSlot_Position") && HeroText(r, "eItem_Type") == HeroText(info, "eItem_Type") && HeroInt(r, "Item_Grade") == HeroInt(info, "Item_Grade") + 1);
+				GameLib.Data.ItemInfo created;
+				if (next == null || Tables.ItemInfos.TryGetValue(HeroInt(next, "index"), out created) == false)
+				{
+					reply.ResultCode = PKTItemPromotionResult.eResultCode.ITEM_MAX_GRADE;
+					return;
+				}
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), HeroInt(HeroRow("ItemContentsInfo", "Item_Grade", HeroInt(info, "Item_Grade")), "Promotion_Price")) == false)
+				{
+					reply.ResultCode = PKTItemPromotionResult.eResultCode.NOT_ENOUGH_GOLD;
+					return;
+				}
+				var slot = ReplaceItem(account, packet.ItemStorageSlotId, created);
+				reply.NewItemData = slot.ItemData;
+				reply.NewItemStorageSlotId = slot.ItemStorageSlotId;
+				reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
+			};
+
 			// Talent
 			_areaAnswers[ePacketId.PKTCharacterTalent] = (request, result, account) =>
 			{
@@ -415,6 +608,46 @@ namespace GameServer
 				reply.CharacterTalentPoint = character.TalentPoint;
 				reply.CharacterTalentPointMatchUp = character.TalentPointGuildMatchUp;
 			};
+		}
+
+		private static bool FindSkills(Account account, int sourceSlotId, int materialSlotId, out SkillData source, out SkillData material)
+		{
+			source = null;
+			material = null;
+			return account != null && account.Data.SkillStorageData.Slot.TryGetValue(sourceSlotId.ToString(), out source) && account.Data.SkillStorageData.Slot.TryGetValue(materialSlotId.ToString(), out material);
+		}
+
+		/// <summary>
+		/// Takes the source and material skills out and puts the new skill into the storage.
+		/// </summary>
+		private static SkillStorageSlotData ReplaceSkill(Account account, int sourceSlotId, int materialSlotId, GameLib.Data.SkillInfo created)
+		{
+			RemoveSkill(account, sourceSlotId);
+			RemoveSkill(account, materialSlotId);
+			return account.AddSkill(created);
+		}
+
+		/// <summary>
+		/// Takes the source item out and puts the new item into the storage.
+		/// </summary>
+		private static ItemStorageSlotData ReplaceItem(Account account, int sourceSlotId, GameLib.Data.ItemInfo created)
+		{
+			RemoveItem(account, sourceSlotId);
+			return account.AddItem(created);
+		}
+
+		private GameLib.Data.SkillInfo RandomSkillOfGrade(int grade)
+		{
+			var skills = new List<GameLib.Data.SkillInfo>();
+			foreach (var row in ReadTable("SkillInfo"))
+			{
+				GameLib.Data.SkillInfo skillInfo;
+				if (HeroInt(row, "Grade") == grade && Tables.SkillInfos.TryGetValue(HeroInt(row, "Skill_Index"), out skillInfo))
+				{
+					skills.Add(skillInfo);
+				}
+			}
+			return skills.Count == 0 ? null : skills[_heroRandom.Next(skills.Count)];
 		}
 
 		private static CharacterData Character(Account account, long characterSN)

@@ -21,7 +21,6 @@ namespace GameServer
 			public readonly List<int> ItemRecords = new List<int>();
 			public int RecordRewardPoint;
 			public readonly List<RecordRewardData> RecordRewards = new List<RecordRewardData>();
-			public readonly MissionDataList Missions = new MissionDataList();
 			public readonly List<AttendanceData> EventAttendances = new List<AttendanceData>();
 			public readonly List<string> Coupons = new List<string>();
 		}
@@ -50,6 +49,14 @@ namespace GameServer
 				if (account != null)
 				{
 					ReceiveRecordReward(account, (PKTRecordRewardReceive)request, (PKTRecordRewardReceiveResult)result);
+				}
+			};
+			// The account's load holds its missions, with the progress that the account shows.
+			_areaAnswers[ePacketId.PKTAccountDataLoad] = (request, result, account) =>
+			{
+				if (account != null)
+				{
+					((PKTAccountDataLoadResult)result).MissionDataList = UpdateMissions(account);
 				}
 			};
 			_areaAnswers[ePacketId.PKTMissionDataLoad] = (request, result, account) =>
@@ -199,13 +206,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The account's missions: one for each row of the MissionInfo tables, at the first step of its quest. A daily
+		/// The account's missions (kept in its load): one for each row of the MissionInfo tables, at the first step of its quest. A daily
 		/// or weekly mission starts again once it expires; progress that the account shows (logins, level, skills,
 		/// items, gold) is counted here.
 		/// </summary>
 		private MissionDataList UpdateMissions(Account account)
 		{
-			var missions = LobbyStateOf(account).Missions;
+			var missions = account.Load.MissionDataList;
 			var quests = ReadTable("QuestInfo");
 			var tables = new string[] { "MissionInfo_Daily", "MissionInfo_Weekly", "MissionInfo_Hero", "MissionInfo_Skill", "MissionInfo_Item", "MissionInfo_Social" };
 			for (int type = 0; type < tables.Length; type++)

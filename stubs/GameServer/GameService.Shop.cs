@@ -100,13 +100,13 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The goods shop gets every good but the packages; the popup packages get the packages and their group.</summary>
+		/// <summary>The goods shop gets every good but the packages; the popup packages get the packages and their group; All gets both.</summary>
 		private void AnswerShopOpen(IPacket request, IPacket result, Account account)
 		{
 			var reply = (PKTCustomShopOpenResult)result;
-			var popup = ((PKTCustomShopOpen)request).ShopOpenType == eShopOpenType.PopupPackage;
-			reply.GoodsList = _shopGoods.FindAll(goods => (goods.ShopCategory == eShopCategory.Package) == popup);
-			reply.GroupList = popup ? _shopGroups : new List<CustomGoodsGroup>();
+			var openType = ((PKTCustomShopOpen)request).ShopOpenType;
+			reply.GoodsList = _shopGoods.FindAll(goods => openType == eShopOpenType.All || (goods.ShopCategory == eShopCategory.Package) == (openType == eShopOpenType.PopupPackage));
+			reply.GroupList = openType == eShopOpenType.GoodsShop ? new List<CustomGoodsGroup>() : _shopGroups;
 			reply.LastSyncDateTime = _shopSyncDateTime;
 		}
 
@@ -468,7 +468,7 @@ namespace GameServer
 		{
 			var master = guild.GuildMemberDataMap.DataMap.FirstOrDefault(member => member.Value.Grade == eGuildGrade.Master);
 			var masterSN = master.Key == null ? 0 : long.Parse(master.Key);
-			var listData = ContentsFactoryManager.NewGuildListData(guild.Guild_SN, guild.GuildInfoData.GuildName, guild.GuildInfoData.Emblem, guild.GuildInfoData.Level, guild.GuildInfoData.FreeJoin, masterSN, master.Value == null ? string.Empty : master.Value.NickName);
+			var listData = GameLib.Utility.ContentsFactoryManager.NewGuildListData(guild.Guild_SN, guild.GuildInfoData.GuildName, guild.GuildInfoData.Emblem, guild.GuildInfoData.Level, guild.GuildInfoData.FreeJoin, masterSN, master.Value == null ? string.Empty : master.Value.NickName);
 			listData.GuildMemberCount = guild.GuildMemberDataMap.DataMap.Count;
 			return listData;
 		}
@@ -479,7 +479,7 @@ namespace GameServer
 			var reply = (PKTGuildRecommendationSearchResult)result;
 			foreach (var guild in _guilds.Values)
 			{
-				if (guild.GuildMemberDataMap.DataMap.Count < Tables.GuildInfo.MaxCount && (account == null || guild.GuildMemberDataMap.DataMap.ContainsKey(account.AccountSN.ToString()) == false))
+				if (guild.GuildMemberDataMap.DataMap.Count < Tables.GuildInfo.Max_Count && (account == null || guild.GuildMemberDataMap.DataMap.ContainsKey(account.AccountSN.ToString()) == false))
 				{
 					reply.SendGuildListDataList.Add(GuildListData(guild));
 				}
@@ -492,7 +492,7 @@ namespace GameServer
 			var guild = _guilds.Values.FirstOrDefault(data => data.GuildInfoData.GuildName == name);
 			if (guild == null)
 			{
-				SetMember(result, "ResultCode", "CANNOT_FIND_GUILD");
+				SetMember(result, "ResultCode", "CANNOT_FIND_GUILD_DATA_INFO");
 				return;
 			}
 			((PKTGuildFindNameInfoResult)result).GuildListData = GuildListData(guild);
@@ -503,7 +503,7 @@ namespace GameServer
 			var name = ((PKTGuildNameCheckRepetition)request).GuildName;
 			if (_guilds.Values.Any(data => data.GuildInfoData.GuildName == name))
 			{
-				SetMember(result, "ResultCode", "ALREADY_EXIST_GUILD_NAME");
+				SetMember(result, "ResultCode", "EXISTED_GUILD_NAME");
 			}
 		}
 
@@ -546,7 +546,7 @@ namespace GameServer
 			var guildInfo = account.Data.AccountInfoData.AccountGuildInfoData;
 			if (guildInfo.GuildAttendanceDateTime.Date == DateTime.Today)
 			{
-				SetMember(result, "ResultCode", "ALREADY_ATTENDANCE");
+				SetMember(result, "ResultCode", "NOT_PASS_ATTENDANCE_DATETIME");
 				return;
 			}
 			member.Attendance = true;
@@ -593,17 +593,29 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The master alone may end the guild, once every other member has left.</summary>
+		/// <summary>The master alone may end the guild; every member leaves it.</summary>
 		private void AnswerGuildDestroy(IPacket request, IPacket result, Account account)
 		{
 			var guild = FindGuild(account);
 			var reply = (PKTGuildDestroyResult)result;
-			if (guild == null || guild.GuildMemberDataMap.DataMap.Count > 1)
+			if (guild == null)
 			{
-				SetMember(result, "ResultCode", "GUILD_MEMBER_EXIST");
+				reply.ResultCode = PKTGuildDestroyResult.eResultCode.CANNOT_FIND_GUILD_DATA_INFO;
 				return;
 			}
-			LeaveGuild(account, guild);
+			if (guild.GuildMemberDataMap.DataMap[account.AccountSN.ToString()].Grade != eGuildGrade.Master)
+			{
+				reply.ResultCode = PKTGuildDestroyResult.eResultCode.NOT_GUILD_MASTER_GRADE;
+				return;
+			}
+			foreach (var memberSN in guild.GuildMemberDataMap.DataMap.Keys.ToList())
+			{
+				var member = FindAccount(long.Parse(memberSN));
+				if (member != null)
+				{
+					LeaveGuild(member, guild);
+				}
+			}
 			_guilds.Remove(guild.Guild_SN);
 			account.Data.AccountInfoData.AccountGuildInfoData.GuildDestroyDateTime = DateTime.Now;
 			reply.GuildDestroyDateTime = DateTime.Now;
@@ -633,7 +645,7 @@ namespace GameServer
 			GuildData guild;
 			if (_guilds.TryGetValue(((PKTGuildVisit)request).Guild_SN, out guild) == false)
 			{
-				SetMember(result, "ResultCode", "CANNOT_FIND_GUILD");
+				SetMember(result, "ResultCode", "CANNOT_FIND_GUILD_DATA_INFO");
 				return;
 			}
 			CopyMembers(guild, result);

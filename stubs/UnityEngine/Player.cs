@@ -371,7 +371,8 @@ namespace UnityEngine
 
 		// the editor's settings that a placeholder lacks: a serialized reference to a component type that its
 		// object carries points at that component (e.g. a script's AudioSource beside its RequireComponent), and
-		// serialized art (a sprite, or an array of them) is blank art
+		// serialized art (a sprite, or an array of them) is blank art; a serialized list or array is empty, as
+		// Unity's serializer never leaves one null
 		internal static void Link(Component c)
 		{
 			for (Type t = c.GetType(); t != null && t.Assembly != typeof(Player).Assembly; t = t.BaseType)
@@ -392,6 +393,10 @@ namespace UnityEngine
 						blank.SetValue(Assets.Blank(type.GetElementType(), f.Name), 0);
 						f.SetValue(c, blank);
 					}
+					else if (type.IsArray && type.GetArrayRank() == 1)
+						f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
+					else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+						f.SetValue(c, Activator.CreateInstance(type));
 					else
 					{
 						Object art = Assets.Blank(type, f.Name);
@@ -622,28 +627,39 @@ namespace UnityEngine
 			s_coroutines.Remove(co);
 		}
 
+		// as in Unity, a routine that waits on a nested one goes on at once when that one ends (in the same frame)
 		static void Resume(Coroutine co)
 		{
-			co.m_frame = s_frame;
-			co.m_wait = null;
-			bool more;
-			try
+			object y;
+			do
 			{
-				more = co.m_routine.MoveNext();
+				co.m_frame = s_frame;
+				co.m_wait = null;
+				bool more;
+				try
+				{
+					more = co.m_routine.MoveNext();
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+					more = false;
+				}
+				if (!more || co.m_done)
+				{
+					bool stopped = co.m_done;
+					Finish(co);
+					if (!stopped)
+						foreach (Coroutine waiting in s_coroutines.ToArray())
+							if (waiting.m_wait == co && !waiting.m_done && !waiting.m_owner.m_destroyed)
+								Resume(waiting);
+					return;
+				}
+				y = co.m_routine.Current;
+				if (y is IEnumerator)
+					y = StartCoroutine(co.m_owner, (IEnumerator)y, null);
 			}
-			catch (Exception e)
-			{
-				LogException(e);
-				more = false;
-			}
-			if (!more || co.m_done)
-			{
-				Finish(co);
-				return;
-			}
-			object y = co.m_routine.Current;
-			if (y is IEnumerator)
-				y = StartCoroutine(co.m_owner, (IEnumerator)y, null);
+			while (y is Coroutine && ((Coroutine)y).m_done && !co.m_done);
 			if (y is WaitForSeconds)
 				co.m_resumeAt = s_time + ((WaitForSeconds)y).m_Seconds;
 			co.m_wait = y;

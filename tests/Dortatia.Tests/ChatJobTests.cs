@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using System.Net.WebSockets;
+using System.Text;
+using System.Threading;
+using DORTATIA;
+using Packet;
+using Packet.Base;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Dortatia.Tests
+{
+	// Issue 24: chat in the lobby, over the chat stand-in, with another player on a second connection; the tutorial.
+	[Collection("Player")]
+	public class ChatJobTests
+	{
+		const string Chat = "UI_Panel_ChatMain/Group_Chat/";
+
+		// a second player on the chat server: its login, then what it says
+		static void OtherPlayerSays(Walk walk, string nickName, string message)
+		{
+			using (var socket = new ClientWebSocket())
+			{
+				socket.ConnectAsync(new Uri("ws://127.0.0.1:" + walk.Server.Port + "/api/PacketReceiver"), CancellationToken.None).Wait();
+				var login = new PKTChatLogin() { AccountSN = 1, NickName = nickName, CharacterLevel = 7, CostumeIndex = DataManager.inst.CostumeIndex };
+				var say = new PKTSay() { AccountSN = 1, Message = message, ChatMessageType = Packet.DataType.eChatMessageType.Normal };
+				foreach (IPacket packet in new IPacket[] { login, say })
+				{
+					byte[] text = Encoding.UTF8.GetBytes(walk.Server.Game.Write(packet, null, GameServer.ChatService.DefaultCryptoKey));
+					socket.SendAsync(new ArraySegment<byte>(text), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+				}
+				walk.Run("wait 2");
+			}
+		}
+
+		// the lobby's first popups (attendance, shop offers), closed as they come
+		static void ClosePopups(Walk walk)
+		{
+			walk.Run("wait 2");
+			for (string close; (close = walk.Run("screen").Split('\n').FirstOrDefault(line => line.StartsWith("UI_Canvas_Lobby/Layer_Popup/") && line.EndsWith("/Button_Close [button]"))) != null; walk.Run("wait 2"))
+				walk.Run("click " + close.Split(' ')[0]);
+		}
+
+		[Fact]
+		public void ANewAccountsTutorialsShowInTheLobbyAndEachStepIsSent()
+		{
+			const string Tutorial = "UI_Popup_TutorialMain/Group_Message/";
+			using (var walk = new Walk())
+			{
+				ClosePopups(walk);
+				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Welcome to the lobby!\""), "the first tutorial");
+				walk.Click(Tutorial + "Button_WayPoint");
+				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Your adventure starts here.\""), "the next tutorial");
+				Assert.Equal(new[] { 1 }, walk.Account.Load.TutorialDataList.DataList);
+				walk.Click(Tutorial + "Button_WayPoint");
+				walk.Run("wait 2");
+				Assert.DoesNotContain("UI_Popup_TutorialMain", walk.Run("screen"));
+				Assert.Equal(new[] { 1, 2 }, walk.Account.Load.TutorialDataList.DataList);
+			}
+		}
+
+		[Fact]
+		public void ChatConnectsChangesChannelSendsAndShowsPlayersAndNotices()
+		{
+			using (var walk = new Walk())
+			{
+				ClosePopups(walk);
+				walk.Click("UI_Panel_TopMenu/Panel_Main/Button_Chat");
+				// the key exchange and the chat login give the first channel
+				string channel = " " + TableManager.inst.GetTxtMessage(20608);
+				walk.WaitFor(line => line.EndsWith(Chat + "Button_Channel/Text \"1" + channel + "\""), "the first channel");
+				// an empty message is not sent
+				walk.Click(Chat + "Button_Enter");
+				walk.Run("wait 2");
+				Assert.DoesNotContain("\"Tester : \"", walk.Run("screen"));
+				Assert.Equal("", walk.Run("type " + walk.WaitFor(Chat + "InputField") + " Hello there"));
+				walk.Click(Chat + "Button_Enter");
+				walk.WaitFor(line => line.EndsWith("/Text_MessageFirst \"Hello there\""), "the message back from the chat server");
+				// another channel
+				walk.Click(Chat + "Button_Channel");
+				Assert.Equal("", walk.Run("type " + walk.WaitFor("UI_Popup_ChatChannel/Panel_Popup/InputField") + " 7"));
+				walk.Click("UI_Popup_ChatChannel/Panel_Popup/Button_Enter");
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				walk.WaitFor(line => line.EndsWith(Chat + "Button_Channel/Text \"7" + channel + "\""), "the new channel");
+				Assert.Equal("7", DataManager.inst.ChatRoomName);
+				// another player's line opens that player's info
+				OtherPlayerSays(walk, "Other", "Hi Tester");
+				GameObject nickName = UIManager.inst.CanvasLobby.PanelChatMain.transform.Find("Group_Chat/Mask_Chat/Normal/Grid/Content").Cast<Transform>()
+					.Select(line => line.Find("Text_NickName").gameObject).Single(go => go.GetComponent<Text>().text.StartsWith("Other"));
+				Player.Click(nickName);
+				walk.Run("wait 1");
+				Assert.EndsWith(" \"Other\"", walk.Line("UI_Popup_ChatCharacterInfo/Panel_Popup/Text_Name"));
+				// the server's system notice
+				walk.Server.Chat.Notify("Server notice").Wait();
+				walk.WaitFor(line => line.EndsWith("Panel_Popup/Text_Title \"Server notice\""), "the global notice");
+			}
+		}
+	}
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Linq;
+using DORTATIA;
+using UnityEngine;
+using Xunit;
+
+namespace Dortatia.Tests
+{
+	// Issue 17: the shop from the lobby's shop button, a purchase with cash or gold and its gamble, a shortage's
+	// message, and an in-app purchase that the device's billing leaves unpaid.
+	[Collection("Player")]
+	public class ShopJobTests
+	{
+		// the lobby's buttons answer once the attendance popups that greet a new user are closed
+		internal static void ClosePopups(LobbyWalk walk)
+		{
+			walk.Run("wait 2");
+			string close;
+			while ((close = walk.Run("screen").Split('\n').Select(line => line.Split(' ')[0]).FirstOrDefault(path => path.Contains("/Layer_Popup/UI_Popup_Attendance") && path.EndsWith("/Button_Close"))) != null)
+			{
+				Assert.Equal("", walk.Run("click " + close));
+				walk.Run("wait 1");
+			}
+		}
+
+		// the shop on the category's tab, then the buy popup of the good with that title, confirmed
+		static void Buy(LobbyWalk walk, string tab, string title)
+		{
+			ClosePopups(walk);
+			walk.Click("Panel_BottomButtonSet/Button_Shop");
+			string toggle = walk.WaitFor("UI_Panel_ShopMain/ToggleGroup_Mission/" + tab);
+			if (!walk.Line(toggle).EndsWith("on"))
+				Assert.Equal("", walk.Run("toggle " + toggle));
+			string name = walk.WaitFor(line => line.EndsWith("/Text_ShopTitle \"" + title + "\""), title).Split('\n').First(line => line.EndsWith("/Text_ShopTitle \"" + title + "\"")).Split(' ')[0];
+			Assert.Equal("", walk.Run("click " + name.Substring(0, name.LastIndexOf('/')) + "/Button_ReceiveReward"));
+			walk.Click("UI_Popup_ShopBuy/Panel_Popup/Button_Confirm");
+		}
+
+		[Fact]
+		public void ASkillCardBoughtWithCashShowsItsGamble()
+		{
+			using (var walk = new LobbyWalk())
+			{
+				int cash = walk.Account.Data.AccountInfoData.MoneyData.Cash;
+				int skills = walk.Account.Data.SkillStorageData.Slot.Count;
+				Buy(walk, "Toggle_Skill", "Skill Card");
+				walk.WaitFor("UI_Popup_GambleSkillOne/Group_GambleEvent/Button_Confirm");
+				Assert.Equal(cash - 30, walk.Account.Data.AccountInfoData.MoneyData.Cash);
+				Assert.Equal(skills + 1, walk.Account.Data.SkillStorageData.Slot.Count);
+			}
+		}
+
+		[Fact]
+		public void AGoldShortageGetsItsMessageAndBuysNothing()
+		{
+			using (var walk = new LobbyWalk())
+			{
+				int gold = walk.Account.Data.AccountInfoData.MoneyData.Gold;
+				Buy(walk, "Toggle_Equip", "11 Equipment Boxes");
+				string message = TableManager.inst.GetTxtMessage(20720);
+				walk.WaitFor(line => line.EndsWith("UI_Popup_OneButton/Panel_Popup/Text_Body \"" + message + "\""), message);
+				Assert.Equal(gold, walk.Account.Data.AccountInfoData.MoneyData.Gold);
+			}
+		}
+
+		// the purchase restore at login found nothing unpaid-for and sent nothing; the device's billing answers
+		// unpaid, and the game shows its failure and gives nothing
+		[Fact]
+		public void AnInAppPurchaseStaysUnpaid()
+		{
+			using (var walk = new LobbyWalk())
+			{
+				Assert.DoesNotContain(Device.Calls, call => call.EndsWith(".Restore_InApp_Item"));
+				int cash = walk.Account.Data.AccountInfoData.MoneyData.Cash;
+				Buy(walk, "Toggle_Gem", "100 Gems");
+				string message = TableManager.inst.GetTxtMessage(20955);
+				walk.WaitFor(line => line.EndsWith("/Panel_Popup/Text_Body \"" + message + "\""), message);
+				Assert.Contains(Device.Calls, call => call.EndsWith(".Buy_InApp_Item"));
+				Assert.Equal(cash, walk.Account.Data.AccountInfoData.MoneyData.Cash);
+			}
+		}
+	}
+}

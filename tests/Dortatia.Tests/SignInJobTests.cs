@@ -1,0 +1,196 @@
+using System;
+using System.IO;
+using System.Linq;
+using Dortatia.Start;
+using DORTATIA;
+using UnityEngine;
+using Xunit;
+
+namespace Dortatia.Tests
+{
+	// Issue 11: the sign-in variants, a new account, the update check's other answers, the terms and notices, and the
+	// withdrawal of a drop-out. Each starts as Walk does, up to the sign-in buttons, on a servers' stand-in that the
+	// test may set first; Walk's own sign-in is the guest button.
+	[Collection("Player")]
+	public class SignInJobTests : IDisposable
+	{
+		const string Start = "UI_Panel_StartMain/Group_Start/";
+		const string NickName = "UI_Popup_NickNameCreate/Group_NickName/";
+		static readonly char[] Lines = { '\r', '\n' };
+		readonly StringWriter _out = new StringWriter();
+		readonly Commands _commands;
+		readonly GameServer.Server _server;
+
+		public SignInJobTests()
+		{
+			_commands = new Commands(_out);
+			_server = new GameServer.Server(Walk.DataRoot());
+			foreach (GameObject root in Player.Roots)
+				UnityEngine.Object.DestroyImmediate(root);
+			Player.QuitRequested = false;
+			Time.timeScale = 1f;
+			Player.PlayerFolder = Path.Combine(Path.GetTempPath(), "dortatia-signin-" + Guid.NewGuid().ToString("N"));
+		}
+
+		public void Dispose()
+		{
+			_server.Stop();
+			if (Directory.Exists(Player.PlayerFolder))
+				Directory.Delete(Player.PlayerFolder, true);
+		}
+
+		// starts the game on the servers' stand-in
+		void Launch()
+		{
+			Program.Setup(_server.DataRoot, "127.0.0.1:" + _server.Start());
+		}
+
+		// starts the game and walks to the sign-in buttons: the permission popup, the patch and the terms
+		void ToSignIn()
+		{
+			Launch();
+			string permission = "UI_Popup_AndroidPermission/Panel_Popup/Button_Next";
+			if (WaitFor(line => line.EndsWith(permission + " [button]") || line == "scene WM_Start", "the permission popup or WM_Start").Contains(permission))
+				Click(permission);
+			Click("UI_Popup_UpdatePatch/Panel_Popup/Button_Confirm");
+			Click("UI_Popup_UserPolicy/Button_Enter");
+		}
+
+		string Run(string command)
+		{
+			_out.GetStringBuilder().Clear();
+			_commands.Run(command);
+			return _out.ToString();
+		}
+
+		// the screen once it holds a line that matches, waiting up to a minute of game time for it
+		string WaitFor(Func<string, bool> match, string what)
+		{
+			for (int second = 0; second < 60; second++)
+			{
+				string screen = Run("screen");
+				if (screen.Split(Lines, StringSplitOptions.RemoveEmptyEntries).Any(match))
+					return screen;
+				Run("wait 1");
+			}
+			throw new Exception("the screen never showed " + what + ":\n" + Run("screen"));
+		}
+
+		// the path of the object on the screen whose path ends with tail
+		string WaitFor(string tail)
+		{
+			Func<string, string> path = line => line.Split(' ')[0];
+			return WaitFor(line => path(line).EndsWith(tail), tail).Split(Lines, StringSplitOptions.RemoveEmptyEntries).Select(path).First(p => p.EndsWith(tail));
+		}
+
+		void Click(string tail)
+		{
+			Assert.Equal("", Run("click " + WaitFor(tail)));
+		}
+
+		void Type(string tail, string text)
+		{
+			Assert.Equal("", Run("type " + WaitFor(tail) + " " + text));
+		}
+
+		// the one-button popup's text, then its confirm
+		string Confirm()
+		{
+			string body = WaitFor(line => line.Contains("UI_Popup_OneButton/Panel_Popup/Text_Body "), "a one-button popup").Split(Lines).First(line => line.Contains("UI_Popup_OneButton/Panel_Popup/Text_Body "));
+			Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+			return body.Substring(body.IndexOf(' ') + 1);
+		}
+
+		[Fact]
+		public void GoogleSignInMakesANewAccountWithItsNickNameAndClass()
+		{
+			ToSignIn();
+			Click(Start + "Button_Google");
+			// an empty name and a refused word get the popup's messages, and nothing is sent
+			Click(NickName + "Button_Enter");
+			Assert.Equal("\"닉네임을 입력 해주세요.\"", Confirm());
+			Type(NickName + "InputField_AcountName", "bad");
+			Click(NickName + "Button_Enter");
+			Assert.Equal("\"" + TableManager.inst.GetTxtMessage(20814) + "\"", Confirm());
+			Assert.Equal("", _server.Game.FindAccount(DataManager.inst.AccountSN).Data.AccountInfoData.NickName);
+			Type(NickName + "InputField_AcountName", "Googler");
+			Click(NickName + "Button_Enter");
+			Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+			Confirm();
+			Assert.Equal("", Run("toggle " + WaitFor("ToggleGroup_CharacterPortrait/Toggle_Siren")));
+			WaitFor(line => line.EndsWith("Panel_CharacterName/Text_CharacterName \"Siren\""), "the picked class");
+			Click("Panel_CharacterInformation/Button_ConfirmSelect");
+			WaitFor(line => line.StartsWith("UI_Canvas_Lobby/") && line.EndsWith(" \"Googler\""), "the nickname in the lobby");
+			var account = _server.Game.FindAccount(DataManager.inst.AccountSN);
+			Assert.Equal(Packet.DataType.ePlatformType.GooglePlus, account.PlatformType);
+			Assert.Equal(Device.TestAccountId, account.AccountId);
+			Assert.Equal(DataManager.inst.GetCharacterIndex(eCharacterType.Siren), account.Data.CharacterDataList.Single().CharacterIndex);
+		}
+
+		[Fact]
+		public void FacebookSignInSignsInItsTestAccount()
+		{
+			ToSignIn();
+			Click(Start + "Button_Facebook");
+			WaitFor(NickName + "InputField_AcountName");
+			var account = _server.Game.FindAccount(DataManager.inst.AccountSN);
+			Assert.Equal(Packet.DataType.ePlatformType.Facebook, account.PlatformType);
+			Assert.Equal(FB.UserId, account.AccountId);
+		}
+
+		[Fact]
+		public void MaintenanceShowsTheServersMessageAndQuits()
+		{
+			_server.Game.UpdateCode = 1;
+			_server.Game.UpdateMessage = "Back at six";
+			Launch();
+			Assert.Equal("\"Back at six\"", Confirm());
+			Assert.True(Player.QuitRequested);
+		}
+
+		[Fact]
+		public void ForcedUpdateShowsTheServersMessageAndQuits()
+		{
+			_server.Game.UpdateCode = 2;
+			_server.Game.UpdateMessage = "Update";
+			Launch();
+			Assert.Equal("\"Update\"", Confirm());
+			Assert.True(Player.QuitRequested);
+			Assert.Equal(eUDWState.Update, GameMain.inst.UDW_CONNET.UDWState);
+		}
+
+		[Fact]
+		public void TermsThenTheNoticesOpenAndCloseBeforeSignIn()
+		{
+			_server.Game.NoticePage = "{\"Event\":{\"Count\":\"1\",\"List\":[{\"URL\":\"http://notice.portal.example/e.png\",\"Link\":\"\"}]},\"Notice2\":\"\",\"Notice\":{\"Count\":\"1\",\"List\":[{\"URL\":\"http://notice.portal.example/n.html\",\"Link\":\"\"}]}}";
+			ToSignIn();
+			Click("UI_Popup_NoticeGame/Group_Board/Button_Enter");
+			Assert.Equal("", Run("toggle " + WaitFor("UI_Popup_NoticeEvent/Group_Board/Toggle_CheakBox")));
+			Click("UI_Popup_NoticeEvent/Group_Board/Button_Close");
+			Assert.DoesNotContain("UI_Popup_Notice", WaitFor(line => line.EndsWith(Start + "Button_Guest [button]"), "the sign-in buttons"));
+			// the event notice the player checked is not shown again
+			Assert.Equal("http://notice.portal.example/e.png", GameConfig.GameSystem_DontShowNotiUrls);
+		}
+
+		[Fact]
+		public void ADropOutWithdrawnAtSignInGoesBackToTheStart()
+		{
+			ToSignIn();
+			Click(Start + "Button_Google");
+			WaitFor(NickName + "InputField_AcountName");
+			// the account drops out (as the lobby's option popup sends it), and the game starts again
+			NetworkManager.inst.SendPacket(new Packet.PKTGameDropOut() { AccountSN = DataManager.inst.AccountSN, AuthKey = DataManager.inst.AuthKey }, null);
+			Run("wait 2");
+			SceneManager.inst.Restart();
+			WaitFor(line => line == "scene WM_Logo", "the logo");
+			Click(Start + "Button_Google");
+			Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+			Assert.Equal("\"" + TableManager.inst.GetTxtMessage(20907) + "\"", Confirm());
+			WaitFor(line => line == "scene WM_Logo", "the logo");
+			WaitFor(line => line.EndsWith(Start + "Button_Google [button]"), "the sign-in buttons");
+			// signed in again, the account is back
+			Click(Start + "Button_Google");
+			WaitFor(NickName + "InputField_AcountName");
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using DORTATIA;
+using Packet;
+using Packet.DataType;
+using Xunit;
+
+namespace Dortatia.Tests
+{
+	// Issues 18 and 19: friends and the guild, from the lobby's side menu.
+	[Collection("Player")]
+	public class SocialJobTests
+	{
+		// another player on the same servers' stand-in, signed up by its own packets
+		static GameServer.Account Player(LobbyWalk walk, string nickName)
+		{
+			var game = walk.Server.Game;
+			game.Handle(game.Write(new PKTCryptoKeyCreate() { PlatformType = ePlatformType.Guest, AccountId = nickName }, null));
+			var account = Enumerable.Range(1, 10).Select(i => game.FindAccount(walk.Account.AccountSN + i)).First(a => a != null && a.AccountId == nickName);
+			game.Handle(game.Write(new PKTNickNameCreate() { AccountSN = account.AccountSN, NickName = nickName }, account));
+			return account;
+		}
+
+		static void Side(LobbyWalk walk, string button)
+		{
+			ShopJobTests.ClosePopups(walk);
+			walk.Click("Panel_SideButtonSet/Button_SideMenu");
+			walk.Click("Panel_SideButtonSet/Group_Side/Group_Menu/" + button);
+		}
+
+		// a request from another player waits on the accept tab; accepting makes a friend, who gets friendship points
+		[Fact]
+		public void AFriendRequestIsAcceptedAndGifted()
+		{
+			using (var walk = new LobbyWalk())
+			{
+				var friend = Player(walk, "Friend");
+				walk.Server.Game.Handle(walk.Server.Game.Write(new PKTFriendRequest() { AccountSN = friend.AccountSN, FriendAccountSN = walk.Account.AccountSN }, friend));
+				Side(walk, "Button_Friends");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_FriendTab/Toggle_FriendTab_03")));
+				string row = walk.WaitFor(line => line.Contains("Panel_Friend_Accept/") && line.EndsWith(" \"Friend\""), "the request").Split('\n').First(line => line.EndsWith(" \"Friend\"")).Split(' ')[0];
+				Assert.Equal("", walk.Run("click " + row.Substring(0, row.LastIndexOf('/')) + "/Button_Accept"));
+				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20544) + "\""), "the accept message");
+				Assert.Contains(friend.AccountSN, DataManager.inst.ListGameFriend.Select(data => data.FRIEND_SUMMARY_DATA.AccountSN));
+				int points = friend.Data.AccountInfoData.FriendshipPoint;
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_FriendTab/Toggle_FriendTab_01")));
+				walk.Click("Panel_Friend_Game/Button_Send");
+				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20539) + "\""), "the gift message");
+				walk.Run("wait 2");
+				Assert.True(friend.Data.AccountInfoData.FriendshipPoint > points);
+			}
+		}
+
+		// a guild is made with a checked name, an introduction and an emblem; its screen opens, and the master checks in
+		[Fact]
+		public void AGuildIsCreatedAndAttended()
+		{
+			using (var walk = new LobbyWalk())
+			{
+				Side(walk, "Button_Guild");
+				walk.Click("Panel_Request/Button_Found");
+				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildName") + " Knights"));
+				walk.Click("Panel_GuildCreate/Button_Overlap");
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildNotice") + " Hello"));
+				walk.Click("Mask_MarkList/Grid/UI_Entry_GuildEmblem(Clone)");
+				walk.Click("UI_Popup_GuildCreate/Panel_GuildCreate/Button_Found");
+				Assert.EndsWith("\"Knights\"", walk.Line("Panel_Guild_Info/Text_Guild_Name"));
+				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20557) + "\""), "the attendance message");
+				Assert.NotEqual(0, walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+				Assert.Equal(DateTime.Today, walk.Account.Data.AccountInfoData.AccountGuildInfoData.GuildAttendanceDateTime.Date);
+			}
+		}
+
+		// a guild without a name gets the code's message, and none is made
+		[Fact]
+		public void AGuildWithAnEmptyNameGetsItsMessage()
+		{
+			using (var walk = new LobbyWalk())
+			{
+				Side(walk, "Button_Guild");
+				walk.Click("Panel_Request/Button_Found");
+				walk.Click("UI_Popup_GuildCreate/Panel_GuildCreate/Button_Found");
+				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20565) + "\""), "the empty name's message");
+				Assert.Equal(0, walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+			}
+		}
+	}
+}
