@@ -60,6 +60,10 @@ namespace GameServer
 			_areaAnswers[ePacketId.PKTGuildNotice] = (request, result, account) => UpdateGuild(account, guild => guild.GuildInfoData.Notice = ((PKTGuildNotice)request).Notice);
 			_areaAnswers[ePacketId.PKTGuildVisit] = AnswerGuildVisit;
 			_areaAnswers[ePacketId.PKTGuildVisitGuildSkillDataLoad] = AnswerGuildVisitSkillDataLoad;
+			_areaAnswers[ePacketId.PKTGuildLevel] = AnswerGuildLevel;
+			_areaAnswers[ePacketId.PKTGuildBuffLevel] = AnswerGuildBuffLevel;
+			_areaAnswers[ePacketId.PKTGuildSkill] = AnswerGuildSkill;
+			_areaAnswers[ePacketId.PKTGuildBuff] = AnswerGuildBuff;
 		}
 
 		/// <summary>
@@ -473,13 +477,13 @@ namespace GameServer
 			return listData;
 		}
 
-		/// <summary>The guilds that are not full and that the account is not in.</summary>
+		/// <summary>The guilds that the account is not in.</summary>
 		private void AnswerGuildRecommendationSearch(IPacket request, IPacket result, Account account)
 		{
 			var reply = (PKTGuildRecommendationSearchResult)result;
 			foreach (var guild in _guilds.Values)
 			{
-				if (guild.GuildMemberDataMap.DataMap.Count < Tables.GuildInfo.Max_Count && (account == null || guild.GuildMemberDataMap.DataMap.ContainsKey(account.AccountSN.ToString()) == false))
+				if (account == null || guild.GuildMemberDataMap.DataMap.ContainsKey(account.AccountSN.ToString()) == false)
 				{
 					reply.SendGuildListDataList.Add(GuildListData(guild));
 				}
@@ -659,6 +663,110 @@ namespace GameServer
 			{
 				((PKTGuildVisitGuildSkillDataLoadResult)result).GuildSkillDataMap = guild.GuildSkillDataMap;
 			}
+		}
+	
+		/// <summary>The row of a client table whose first cell is the key, as its cells; null when there is none.</summary>
+		private string[] GuildRow(string table, int key)
+		{
+			return ReadRows(table).Find(cells => Number(cells[0]) == key);
+		}
+
+		/// <summary>A level up spends the guild points that GuildInfo_Level asks for the next level.</summary>
+		private void AnswerGuildLevel(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTGuildLevelResult)result;
+			var guild = FindGuild(account);
+			var row = guild == null ? null : GuildRow("GuildInfo_Level", guild.GuildInfoData.Level + 1);
+			if (row == null)
+			{
+				reply.ResultCode = PKTGuildLevelResult.eResultCode.INVALID_GUILD_LEVEL_INFO;
+				return;
+			}
+			if (guild.GuildInfoData.GuildPoint < Cell(row, 1))
+			{
+				reply.ResultCode = PKTGuildLevelResult.eResultCode.NOT_ENOUGH_GUILD_POINT;
+				return;
+			}
+			guild.GuildInfoData.GuildPoint -= Cell(row, 1);
+			guild.GuildInfoData.Level++;
+			reply.GuildPoint = guild.GuildInfoData.GuildPoint;
+		}
+
+		/// <summary>A buff level of GuildInfo_Buff needs its guild level and spends its guild points.</summary>
+		private void AnswerGuildBuffLevel(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTGuildBuffLevelResult)result;
+			var level = ((PKTGuildBuffLevel)request).BuffLevel;
+			var guild = FindGuild(account);
+			var row = guild == null ? null : GuildRow("GuildInfo_Buff", level);
+			if (row == null || level != guild.GuildInfoData.GuildBuffLevel + 1)
+			{
+				reply.ResultCode = PKTGuildBuffLevelResult.eResultCode.INVALID_GUILD_BUFF_LEVEL;
+			}
+			else if (guild.GuildInfoData.Level < Cell(row, 1))
+			{
+				reply.ResultCode = PKTGuildBuffLevelResult.eResultCode.NOT_ENOUGH_GUILD_LEVEL;
+			}
+			else if (guild.GuildInfoData.GuildPoint < Cell(row, 2))
+			{
+				reply.ResultCode = PKTGuildBuffLevelResult.eResultCode.NOT_ENOUGH_GUILD_POINT;
+			}
+			else
+			{
+				guild.GuildInfoData.GuildPoint -= Cell(row, 2);
+				guild.GuildInfoData.GuildBuffLevel = level;
+				reply.GuildPoint = guild.GuildInfoData.GuildPoint;
+			}
+		}
+
+		/// <summary>A skill of GuildInfo_Skill needs its guild level and spends its guild points; it replaces the skill of its type.</summary>
+		private void AnswerGuildSkill(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTGuildSkillResult)result;
+			var skillIndex = ((PKTGuildSkill)request).SkillIndex;
+			var guild = FindGuild(account);
+			var row = guild == null ? null : GuildRow("GuildInfo_Skill", skillIndex);
+			var type = row == null ? eGuildSkill.Max : VELDANIA.EnumUtility.ParseEnum(row[1].Trim(), eGuildSkill.Max);
+			if (type == eGuildSkill.Max)
+			{
+				reply.ResultCode = PKTGuildSkillResult.eResultCode.INVALID_GUILD_SKILL_LEVEL;
+			}
+			else if (guild.GuildInfoData.Level < Cell(row, 4))
+			{
+				reply.ResultCode = PKTGuildSkillResult.eResultCode.NOT_ENOUGH_GUILD_LEVEL;
+			}
+			else if (guild.GuildInfoData.GuildPoint < Cell(row, 5))
+			{
+				reply.ResultCode = PKTGuildSkillResult.eResultCode.NOT_ENOUGH_GUILD_POINT;
+			}
+			else
+			{
+				guild.GuildInfoData.GuildPoint -= Cell(row, 5);
+				guild.GuildSkillDataMap.DataMap[((int)type).ToString()] = GameLib.Utility.ContentsFactoryManager.NewGuildSkillData(Cell(row, 3), type, skillIndex, true);
+				reply.GuildPoint = guild.GuildInfoData.GuildPoint;
+			}
+		}
+
+		/// <summary>A buff of the guild's buff level costs the member its Use_Price in gold and gives a value between its bounds.</summary>
+		private void AnswerGuildBuff(IPacket request, IPacket result, Account account)
+		{
+			var packet = (PKTGuildBuff)request;
+			var reply = (PKTGuildBuffResult)result;
+			var guild = FindGuild(account);
+			var row = guild == null || packet.BuffType >= eGuildBuff.Max ? null : GuildRow("GuildInfo_Buff", guild.GuildInfoData.GuildBuffLevel);
+			var money = account == null ? null : account.Data.AccountInfoData.MoneyData;
+			if (row == null || money.Gold < Cell(row, 4))
+			{
+				reply.ResultCode = PKTGuildBuffResult.eResultCode.NOT_ENOUGH_GOLD;
+				return;
+			}
+			money.Gold -= Cell(row, 4);
+			var buff = new GuildBuffData() { BuffValue = _shopRandom.Next(Cell(row, 6 + 2 * (int)packet.BuffType), Cell(row, 7 + 2 * (int)packet.BuffType) + 1), StartDateTime = DateTime.Now };
+			guild.GuildBuffDataMap.DataMap[((int)packet.BuffType).ToString()] = buff;
+			reply.Guild_SN = guild.Guild_SN;
+			reply.Gold = money.Gold;
+			reply.BuffValue = buff.BuffValue;
+			reply.StartDateTime = buff.StartDateTime;
 		}
 	}
 }

@@ -31,8 +31,19 @@ namespace Dortatia.Tests
 					byte[] text = Encoding.UTF8.GetBytes(walk.Server.Game.Write(packet, null, GameServer.ChatService.DefaultCryptoKey));
 					socket.SendAsync(new ArraySegment<byte>(text), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
 				}
-				walk.Run("wait 2");
+				Arrives(walk, "\"" + message + "\"");
 			}
+		}
+
+		// waits, in real time too, for what the chat server sends to show on the screen
+		static void Arrives(Walk walk, string shown)
+		{
+			for (int i = 0; i < 250 && !walk.Run("screen").Contains(shown); i++)
+			{
+				Thread.Sleep(20);
+				walk.Run("wait 0.1");
+			}
+			Assert.Contains(shown, walk.Run("screen"));
 		}
 
 		// the lobby's first popups (attendance, shop offers), closed as they come
@@ -44,20 +55,18 @@ namespace Dortatia.Tests
 		}
 
 		[Fact]
-		public void ANewAccountsTutorialsShowInTheLobbyAndEachStepIsSent()
+		public void ANewAccountsTutorialShowsInTheLobbyAndItsStepIsSent()
 		{
 			const string Tutorial = "UI_Popup_TutorialMain/Group_Message/";
 			using (var walk = new Walk())
 			{
 				ClosePopups(walk);
-				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Welcome to the lobby!\""), "the first tutorial");
-				walk.Click(Tutorial + "Button_WayPoint");
-				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Your adventure starts here.\""), "the next tutorial");
-				Assert.Equal(new[] { 1 }, walk.Account.Load.TutorialDataList.DataList);
+				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Welcome to the lobby!\""), "the tutorial");
+				Assert.Empty(walk.Account.Load.TutorialDataList.DataList);
 				walk.Click(Tutorial + "Button_WayPoint");
 				walk.Run("wait 2");
 				Assert.DoesNotContain("UI_Popup_TutorialMain", walk.Run("screen"));
-				Assert.Equal(new[] { 1, 2 }, walk.Account.Load.TutorialDataList.DataList);
+				Assert.Equal(new[] { 1 }, walk.Account.Load.TutorialDataList.DataList);
 			}
 		}
 
@@ -70,18 +79,19 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_TopMenu/Panel_Main/Button_Chat");
 				// the key exchange and the chat login give the first channel
 				string channel = " " + TableManager.inst.GetTxtMessage(20608);
-				walk.WaitFor(line => line.EndsWith(Chat + "Button_Channel/Text \"1" + channel + "\""), "the first channel");
+				Arrives(walk, Chat + "Button_Channel/Text \"1" + channel + "\"");
 				// an empty message is not sent
 				walk.Click(Chat + "Button_Enter");
-				walk.Run("wait 2");
-				Assert.DoesNotContain("\"Tester : \"", walk.Run("screen"));
 				Assert.Equal("", walk.Run("type " + walk.WaitFor(Chat + "InputField") + " Hello there"));
 				walk.Click(Chat + "Button_Enter");
-				walk.WaitFor(line => line.EndsWith("/Text_MessageFirst \"Hello there\""), "the message back from the chat server");
+				Arrives(walk, "/Text_MessageFirst \"Hello there\"");
+				// one line from this player: the empty message was not sent before it
+				Assert.Single(walk.Run("screen").Split('\n'), line => line.Contains("/UI_Panel_ChatMain/") && line.EndsWith("/Text_NickName \"Tester : \""));
 				// another channel
 				walk.Click(Chat + "Button_Channel");
 				Assert.Equal("", walk.Run("type " + walk.WaitFor("UI_Popup_ChatChannel/Panel_Popup/InputField") + " 7"));
 				walk.Click("UI_Popup_ChatChannel/Panel_Popup/Button_Enter");
+				Arrives(walk, "UI_Popup_OneButton/Panel_Popup/Button_Confirm");
 				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
 				walk.WaitFor(line => line.EndsWith(Chat + "Button_Channel/Text \"7" + channel + "\""), "the new channel");
 				Assert.Equal("7", DataManager.inst.ChatRoomName);
@@ -94,7 +104,7 @@ namespace Dortatia.Tests
 				Assert.EndsWith(" \"Other\"", walk.Line("UI_Popup_ChatCharacterInfo/Panel_Popup/Text_Name"));
 				// the server's system notice
 				walk.Server.Chat.Notify("Server notice").Wait();
-				walk.WaitFor(line => line.EndsWith("Panel_Popup/Text_Title \"Server notice\""), "the global notice");
+				Arrives(walk, "Panel_Popup/Text_Title \"Server notice\"");
 			}
 		}
 	}

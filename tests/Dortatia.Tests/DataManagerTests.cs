@@ -13,66 +13,32 @@ namespace Dortatia.Tests
 {
 	// The account data of the login (UIPanel_Start.Main / UIPanel_CharacterCreate): the game
 	// server's PKTAccountDataLoadResult goes through DataManager.MakeDataAll, which the lobby then
-	// reads. The tables it needs are loaded as the start loads them, from the servers' stand-in.
+	// reads. The tables it needs are loaded as the start loads them, from the servers' stand-in (TableTests).
 	[Collection("Player")]
 	public class DataManagerTests : IDisposable
 	{
-		readonly string _root = Path.Combine(Path.GetTempPath(), "dortatia-data-" + Guid.NewGuid().ToString("N"));
-		readonly GameServer.Server _server;
+		readonly GameServer.Server _server = new GameServer.Server(Walk.DataRoot());
 
 		public DataManagerTests()
 		{
-			string data = AppContext.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(data, "data", "Bundles")))
-				data = Path.GetDirectoryName(data);
-			foreach (string file in Directory.GetFiles(Path.Combine(data, "data"), "*", SearchOption.AllDirectories))
-			{
-				string target = Path.Combine(_root, Path.GetRelativePath(data, file));
-				Directory.CreateDirectory(Path.GetDirectoryName(target));
-				File.Copy(file, target);
-			}
-			_server = new GameServer.Server(Path.Combine(_root, "data"));
 			_server.Start(0);
-			Player.DataRoot = Path.Combine(_root, "data");
-			Player.PlayerFolder = Path.Combine(_root, "player");
+			Player.DataRoot = _server.DataRoot;
+			Player.PlayerFolder = Path.Combine(Path.GetTempPath(), "dortatia-data-" + Guid.NewGuid().ToString("N"));
 			Player.HostMap["*.example"] = "127.0.0.1:" + _server.Port;
 		}
 
 		public void Dispose()
 		{
 			_server.Stop();
-			Directory.Delete(_root, true);
-		}
-
-		static IEnumerator LoadTables(GameMain gameMain, AssetManager assets, TableManager tables, System.Action done)
-		{
-			yield return gameMain.StartCoroutine(gameMain.FirstConnection_UDW());
-			while (!gameMain.UDW_CONNET.CheckUDW())
-				yield return null;
-			yield return assets.StartCoroutine(assets.DownloadBundleUrlTable());
-			yield return assets.StartCoroutine(assets.UpdateBundleFile(string.Empty, (msg, total, cur, count, index, url) => { }));
-			yield return tables.StartCoroutine(tables.LoadTableAsync_BaseLoadInfo());
-			done();
+			if (Directory.Exists(Player.PlayerFolder))
+				Directory.Delete(Player.PlayerFolder, true);
 		}
 
 		[Fact]
 		public void AccountDataLoadResultFillsTheAccount()
 		{
-			MonoSingleton<GameMain, DontDestroyable>.DestroyThis();
-			MonoSingleton<TableManager, DontDestroyable>.DestroyThis();
-			MonoSingleton<AssetManager, DontDestroyable>.DestroyThis();
-			MonoSingleton<DataManager, DontDestroyable>.DestroyThis();
-			Player.Step();
-			var gameMain = MonoSingleton<GameMain, DontDestroyable>.inst;
-			var tables = MonoSingleton<TableManager, DontDestroyable>.inst;
-			var assets = MonoSingleton<AssetManager, DontDestroyable>.inst;
+			TableTests.LoadTables();
 			var data = MonoSingleton<DataManager, DontDestroyable>.inst;
-			tables.Initialize();
-			data.Initialize();
-			assets.Initialize();
-			bool done = false;
-			gameMain.StartCoroutine(LoadTables(gameMain, assets, tables, () => done = true));
-			Assert.True(Player.RunUntil(() => done, 120f));
 
 			// The account as the server holds it after nickname and character creation.
 			var account = new GameServer.Account(7, ePlatformType.Guest, "guest-7");

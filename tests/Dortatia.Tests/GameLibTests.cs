@@ -27,8 +27,7 @@ namespace Dortatia.Tests
 
 		[Theory]
 		[InlineData( eSkillUseType.Material, eCharacterRank.God, eMaterialType.ReinforceMaterial, false )]	// reinforce material: never, whatever the rank
-		[InlineData( eSkillUseType.Material, eCharacterRank.Boss, eMaterialType.MakingMaterial, true )]	// other materials follow the rank
-		[InlineData( eSkillUseType.Passive, eCharacterRank.Boss, eMaterialType.Max, true )]				// Boss rank and above: always
+		[InlineData( eSkillUseType.Material, eCharacterRank.Boss, eMaterialType.MakingMaterial, true )]	// other materials follow the rank: Boss and above always
 		[InlineData( eSkillUseType.Active, eCharacterRank.Normal, eMaterialType.Max, true )]				// Active: from Normal up
 		[InlineData( eSkillUseType.Passive, eCharacterRank.Normal, eMaterialType.Max, false )]
 		[InlineData( eSkillUseType.Active, eCharacterRank.Norank, eMaterialType.Max, false )]

@@ -1,103 +1,104 @@
 using System;
-using System.IO;
 using System.Linq;
-using Dortatia.Start;
-using DORTATIA;
-using UnityEngine;
 using Xunit;
 
 namespace Dortatia.Tests
 {
-	// The walk of StartWalkTests to the lobby, as a new user on a new device makes it with the start's own commands,
-	// on a new servers' stand-in; the lobby's jobs go on from there.
+	// The shared walk, with the lobby's first popups closed (as HeroesJobTests walks).
 	sealed class LobbyWalk : IDisposable
 	{
-		readonly StringWriter _out = new StringWriter();
-		readonly Commands _commands;
-		static readonly char[] Lines = { '\r', '\n' };
-		public readonly GameServer.Server Server;
+		readonly Walk _walk = new Walk();
 
 		public LobbyWalk()
 		{
-			_commands = new Commands(_out);
-			string data = AppContext.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(data, "data", "Bundles")))
-				data = Path.GetDirectoryName(data);
-			Server = new GameServer.Server(Path.Combine(data, "data"));
-			foreach (GameObject root in Player.Roots)
-				UnityEngine.Object.DestroyImmediate(root);
-			Player.PlayerFolder = Path.Combine(Path.GetTempPath(), "dortatia-lobby-" + Guid.NewGuid().ToString("N"));
-			Program.Setup(Server.DataRoot, "127.0.0.1:" + Server.Start());
-			string permission = "UI_Popup_AndroidPermission/Panel_Popup/Button_Next";
-			if (WaitFor(line => line.EndsWith(permission + " [button]") || line == "scene WM_Start", "the permission popup or WM_Start").Contains(permission))
-				Click(permission);
-			Click("UI_Popup_UpdatePatch/Panel_Popup/Button_Confirm");
-			Click("UI_Popup_UserPolicy/Button_Enter");
-			Click("UI_Panel_StartMain/Group_Start/Button_Guest");
-			Assert.Equal("", Run("type " + WaitFor("UI_Popup_NickNameCreate/Group_NickName/InputField_AcountName") + " Tester"));
-			Click("UI_Popup_NickNameCreate/Group_NickName/Button_Enter");
-			Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
-			Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
-			Click("UI_Panel_CharacterCreate/Panel_CharacterInformation/Button_ConfirmSelect");
-			WaitFor(line => line.EndsWith(" \"Tester\"") && line.StartsWith("UI_Canvas_Lobby/"), "the nickname in the lobby");
+			LobbyJobTests.CloseFirstPopups(_walk);
 		}
 
-		/// <summary>The account on the servers' stand-in.</summary>
-		public GameServer.Account Account
-		{
-			get { return Server.Game.FindAccount(DataManager.inst.AccountSN); }
-		}
-
-		public string Run(string command)
-		{
-			_out.GetStringBuilder().Clear();
-			_commands.Run(command);
-			return _out.ToString();
-		}
-
-		// the screen once it holds a line that matches, waiting up to a minute of game time for it
-		public string WaitFor(Func<string, bool> match, string what)
-		{
-			for (int second = 0; second < 60; second++)
-			{
-				string screen = Run("screen");
-				if (screen.Split(Lines, StringSplitOptions.RemoveEmptyEntries).Any(match))
-					return screen;
-				Run("wait 1");
-			}
-			throw new Exception("the screen never showed " + what + ":\n" + Run("screen"));
-		}
-
-		// the path of the object on the screen whose path ends with tail
-		public string WaitFor(string tail)
-		{
-			Func<string, string> path = line => line.Split(' ')[0];
-			return WaitFor(line => path(line).EndsWith(tail), tail).Split(Lines, StringSplitOptions.RemoveEmptyEntries).Select(path).First(p => p.EndsWith(tail));
-		}
-
-		// the line on the screen of the object whose path ends with tail
-		public string Line(string tail)
-		{
-			WaitFor(tail);
-			return Run("screen").Split(Lines, StringSplitOptions.RemoveEmptyEntries).First(line => line.Split(' ')[0].EndsWith(tail));
-		}
-
-		public void Click(string tail)
-		{
-			Assert.Equal("", Run("click " + WaitFor(tail)));
-		}
-
-		public void Dispose()
-		{
-			Server.Stop();
-			if (Directory.Exists(Player.PlayerFolder))
-				Directory.Delete(Player.PlayerFolder, true);
-		}
+		public GameServer.Account Account { get { return _walk.Account; } }
+		public string Run(string command) { return _walk.Run(command); }
+		public string WaitFor(Func<string, bool> match, string what) { return _walk.WaitFor(match, what); }
+		public string WaitFor(string tail) { return _walk.WaitFor(tail); }
+		public string Line(string tail) { return _walk.Line(tail); }
+		public void Click(string tail) { _walk.Click(tail); }
+		public void Dispose() { _walk.Dispose(); }
 	}
 
 	// Issue 12: the lobby and its popups.
 	[Collection("Player")]
 	public class LobbyJobTests
 	{
+		const string Top = "UI_Panel_TopMenu/Panel_Main/";
+		const string Side = "UI_Panel_LobbyMain/Panel_SideButtonSet/";
+
+		/// <summary>
+		/// Closes the lobby's first popups in their order (the shop's popup packages, the event attendance, then the
+		/// daily attendance that a new account's first day always shows) and gives the attendance popups' screens.
+		/// </summary>
+		internal static string CloseFirstPopups(Walk walk)
+		{
+			string[] closes = { "UI_Popup_PopupPackageGroup/Panel_ShopList/Button_Close", "UI_Popup_PopupPackage/Group_Board/Button_Close",
+				"UI_Popup_Attendance_Consecutive/Group_Attendance/Button_Close", "UI_Popup_Attendance_Accrue/Group_Attendance/Button_Close",
+				"UI_Popup_Attendance/Group_Attendance/Button_Close" };
+			string attendance = "";
+			for (string shown = ""; !shown.Contains(closes[4] + " "); )
+			{
+				shown = walk.WaitFor(line => closes.Any(close => line.Contains(close + " ")), "the lobby's first popups");
+				string close = closes.First(c => shown.Contains(c + " "));
+				if (close.Contains("Attendance"))
+					attendance += shown;
+				walk.Click(close);
+			}
+			return attendance;
+		}
+
+		// the hub shows the account's goods and stage power, and its buttons open their menus and popups
+		[Fact]
+		public void TheLobbyShowsTheAccountsGoodsAndOpensItsMenus()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				var money = walk.Account.Data.AccountInfoData.MoneyData;
+				Assert.EndsWith("\"" + money.Gold.ToString("###,##0") + "\"", walk.Line(Top + "Panel_GoodsGold/Text_Value"));
+				Assert.EndsWith("\"" + money.Cash.ToString("###,##0") + "\"", walk.Line(Top + "Panel_GoodsCash/Text_Value"));
+				Assert.EndsWith("\"" + walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[0].StagePowerCount + "\"", walk.Line(Top + "Panel_GoodsAdventurePower/Text_Value"));
+				walk.Click(Top + "Button_Setting");
+				Assert.EndsWith("\"" + walk.Account.AccountSN + "\"", walk.Line("UI_Popup_LobbyOption/Panel_Popup/Group_Info/Text_UserIDVolue"));
+				walk.Click("UI_Popup_LobbyOption/Panel_Popup/Button_Close");
+				walk.Click("Panel_BottomButtonSet/Button_HotTime");
+				walk.Click("UI_Popup_HotTimeEvent/Group_HotTime/Button_Close");
+				walk.Click(Side + "Button_SideMenu");
+				walk.Click(Side + "Group_Side/Group_Menu/Button_Help");
+				walk.WaitFor("UI_Panel_HelpMain/Panel_Help/Group_List/Mask/Grid/Tab_Master_Hero");
+				Assert.EndsWith("\"Help\"", walk.Line("UI_Panel_TopMenu/Panel_Sub/Text_PanelName"));
+			}
+		}
+
+		// a coupon code goes to the server, whose message shows and whose reward comes by mail; an empty code sends
+		// nothing, and a code used before gets its result's message
+		[Fact]
+		public void ACouponIsUsedOnce()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				int mails = walk.Account.MailDataList.DataList.Count;
+				string coupon = "UI_Popup_Coupon/Panel_Popup/", body = "UI_Popup_OneButton/Panel_Popup/Text_Body";
+				walk.Click(Top + "Button_Setting");
+				walk.Click("UI_Popup_LobbyOption/Panel_Popup/Group_Info/Button_Coupon");
+				walk.Click(coupon + "Button_Enter");
+				Assert.DoesNotContain(body, walk.Run("screen"));
+				foreach (string message in new[] { "Coupon SPRING2024: the reward is in the mail box.", "INVALID_COUPON_STRING" })
+				{
+					Assert.Equal("", walk.Run("type " + walk.WaitFor(coupon + "InputField") + " SPRING2024"));
+					walk.Click(coupon + "Button_Enter");
+					Assert.EndsWith("\"" + message + "\"", walk.Line(body));
+					walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+					if (!walk.Run("screen").Contains(coupon))
+						walk.Click("UI_Popup_LobbyOption/Panel_Popup/Group_Info/Button_Coupon");
+				}
+				Assert.Equal(mails + 1, walk.Account.MailDataList.DataList.Count);
+			}
+		}
 	}
 }

@@ -1,30 +1,30 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using DORTATIA;
 using Packet;
 using Packet.Base;
 using Packet.DataType;
+using Packet.Utility;
+using Network.Base;
+using Network.Packet;
+using Network.Utility;
+using ClientNetworkLib.Network;
 using UnityEngine;
 using Xunit;
 
 namespace Dortatia.Tests
 {
 	// NetworkManager as the game sets it up after the version check, against the servers' stand-in:
-	// web requests with their callbacks (the key exchange, then a packet under the session key), and
-	// the chat peer's log-in and messages that reach DataManager.
+	// the login chain's requests with their callbacks, the chat peer's log-in and messages that reach
+	// DataManager, and the replies that end the session.
 	[Collection("Player")]
 	public class NetworkManagerTests : IDisposable
 	{
-		readonly GameServer.Server _server = new GameServer.Server(DataRoot());
-
-		static string DataRoot([CallerFilePath] string file = "")
-		{
-			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "data"));
-		}
+		readonly GameServer.Server _server = new GameServer.Server(Walk.DataRoot());
 
 		public NetworkManagerTests()
 		{
@@ -69,8 +69,10 @@ namespace Dortatia.Tests
 			return reply;
 		}
 
+		// The login chain as UIPanel_Start sends it, each request with the fields and keys the one before gave, then
+		// the chat peer's log-in (ChatPostConnect) and a message that reaches DataManager.
 		[Fact]
-		public void RequestsGetTheirResultsAndChatReachesDataManager()
+		public void LoginChainGetsItsResultsAndChatReachesDataManager()
 		{
 			MonoSingleton<NetworkManager, DontDestroyable>.DestroyThis();
 			MonoSingleton<GameMain, DontDestroyable>.DestroyThis();
@@ -85,19 +87,64 @@ namespace Dortatia.Tests
 			var network = MonoSingleton<NetworkManager, DontDestroyable>.inst;
 			network.Initialize();
 
+			var platform = Assert.IsType<PKTPlatformAuthenticateResult>(Send(network, new PKTPlatformAuthenticate { PlatformType = ePlatformType.Guest, AccountId = "guest-network", AccessToken = "token" }));
+			Assert.Equal(PKTPlatformAuthenticateResult.eResultCode.SUCCEED, platform.ResultCode);
 			var key = Assert.IsType<PKTCryptoKeyCreateResult>(Send(network, new PKTCryptoKeyCreate { PlatformType = ePlatformType.Guest, AccountId = "guest-network" }));
 			Assert.Equal(PKTCryptoKeyCreateResult.eResultCode.SUCCEED, key.ResultCode);
-			network.SetWebPeerId(key.AccountSN);
 			network.SetWebPeerCryptokey(key.CryptoKey);
+			network.SetWebPeerId(key.AccountSN);
+			Assert.Equal(key.AccountSN, data.AccountSN);
 			var login = Assert.IsType<PKTGameLoginResult>(Send(network, new PKTGameLogin { AccountSN = key.AccountSN, PlatformType = ePlatformType.Guest, AccountId = "guest-network" }));
 			Assert.Equal(PKTGameLoginResult.eResultCode.SUCCEED, login.ResultCode);
 			data.AuthKey = login.AuthKey;
+			// A new account has no nickname and no character yet: the game opens the nickname popup.
+			var check = Assert.IsType<PKTAccountCheckResult>(Send(network, new PKTAccountCheck { AccountSN = data.AccountSN, AuthKey = data.AuthKey }));
+			Assert.Equal(PKTAccountCheckResult.eResultCode.SUCCEED, check.ResultCode);
+			Assert.Equal(string.Empty, check.NickName);
+			Assert.False(check.CharacterEnabled);
+			var load = Assert.IsType<PKTAccountDataLoadResult>(Send(network, new PKTAccountDataLoad { AccountSN = data.AccountSN, AuthKey = data.AuthKey, MarketType = eMarketType.GoogleStore }));
+			Assert.Equal(PKTAccountDataLoadResult.eResultCode.SUCCEED, load.ResultCode);
+			Assert.Empty(load.AccountData.CharacterDataList);
 
-			// The chat peer's key exchange and log-in run from its connection (ChatPostConnect).
 			network.ActivateChatPeer();
 			Assert.True(RunUntil(() => data.IsChatLogin));
 			data.SendPkt_Say("hello", eChatMessageType.Normal);
 			Assert.True(RunUntil(() => data.DIC_CHAT_MSG[eChatGroup.Normal].Exists(m => m.Message == "hello")));
+		}
+
+		// A reply whose result code says the session is gone reaches no callback: NetworkManager shows its own popup,
+		// whose button quits the game (an invalid auth key) or restarts it from the logo (a packet out of sequence).
+		[Fact]
+		public void SessionFailureCodesShowTheirPopupInsteadOfTheCallback()
+		{
+			using (var walk = new Walk())
+			{
+				var network = MonoSingleton<NetworkManager, DontDestroyable>.inst;
+				var peer = network.WebServerRequest.Peer;
+				IMarshaller marshaller = new JSONMarshaller();
+				marshaller.SetCryptoConverter(new TripleDESConverter());
+				IPacketManager packetManager = new PacketManager();
+				PacketManagerUtility.Initialize(ref packetManager);
+				// a game server's reply, handed to the web peer as WebServerRequest hands it a finished request
+				Func<PKTAccountCheckResult.eResultCode, bool> reply = code => peer.OnCompletedRequest(PacketUtility.Marshal(marshaller, packetManager,
+					new PKTAccountCheckResult { ResultCode = code }, peer.PeerId, peer.CryptoKey));
+				var reached = new List<PKTAccountCheckResult.eResultCode>();
+				var check = new PKTAccountCheck { AccountSN = DataManager.inst.AccountSN, AuthKey = DataManager.inst.AuthKey };
+
+				network.SendPacket(check, p => reached.Add(((PKTAccountCheckResult)p).ResultCode));
+				Assert.True(reply(PKTAccountCheckResult.eResultCode.INVALID_AUTH_KEY));
+				Assert.Contains("\"" + TableManager.inst.GetTxtMessage(102) + "\"", walk.Run("screen"));
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.True(Player.QuitRequested);
+				Player.QuitRequested = false;
+
+				Assert.True(reply(PKTAccountCheckResult.eResultCode.INVALID_PACKET_SEQUENCE_NO));
+				Assert.Contains("\"" + TableManager.inst.GetTxtMessage(103) + "\"", walk.Run("screen"));
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				walk.WaitFor(line => line == "scene WM_Logo", "the logo after the restart");
+				// only the server's own answer to the request may reach its callback
+				Assert.All(reached, code => Assert.Equal(PKTAccountCheckResult.eResultCode.SUCCEED, code));
+			}
 		}
 	}
 }

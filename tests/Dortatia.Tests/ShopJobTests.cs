@@ -11,12 +11,12 @@ namespace Dortatia.Tests
 	[Collection("Player")]
 	public class ShopJobTests
 	{
-		// the lobby's buttons answer once the attendance popups that greet a new user are closed
-		internal static void ClosePopups(LobbyWalk walk)
+		// the lobby's buttons answer once the popups that greet a new user (attendance, packages) are closed
+		internal static void ClosePopups(Walk walk)
 		{
 			walk.Run("wait 2");
 			string close;
-			while ((close = walk.Run("screen").Split('\n').Select(line => line.Split(' ')[0]).FirstOrDefault(path => path.Contains("/Layer_Popup/UI_Popup_Attendance") && path.EndsWith("/Button_Close"))) != null)
+			while ((close = walk.Run("screen").Split('\n').Select(line => line.Split(' ')[0]).FirstOrDefault(path => path.Contains("/Layer_Popup/UI_Popup_") && path.EndsWith("/Button_Close"))) != null)
 			{
 				Assert.Equal("", walk.Run("click " + close));
 				walk.Run("wait 1");
@@ -24,7 +24,7 @@ namespace Dortatia.Tests
 		}
 
 		// the shop on the category's tab, then the buy popup of the good with that title, confirmed
-		static void Buy(LobbyWalk walk, string tab, string title)
+		static void Buy(Walk walk, string tab, string title)
 		{
 			ClosePopups(walk);
 			walk.Click("Panel_BottomButtonSet/Button_Shop");
@@ -39,7 +39,7 @@ namespace Dortatia.Tests
 		[Fact]
 		public void ASkillCardBoughtWithCashShowsItsGamble()
 		{
-			using (var walk = new LobbyWalk())
+			using (var walk = new Walk())
 			{
 				int cash = walk.Account.Data.AccountInfoData.MoneyData.Cash;
 				int skills = walk.Account.Data.SkillStorageData.Slot.Count;
@@ -50,10 +50,26 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the package popup that greets a new user sells the package group's goods
+		[Fact]
+		public void APackageFromTheLoginPopupIsBought()
+		{
+			using (var walk = new Walk())
+			{
+				var money = walk.Account.Data.AccountInfoData.MoneyData;
+				int cash = money.Cash, gold = money.Gold;
+				walk.Click("UI_Popup_PopupPackageGroup/Panel_ShopList/Mask_List/Scroll_List/UI_Entry_Slot_1/Button_ReceiveReward");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				walk.WaitFor(line => line.Contains("UI_Popup_OneButton/Panel_Popup/Text_Body \"Starter Package"), "the package's message");
+				Assert.Equal(cash - 50, money.Cash);
+				Assert.Equal(gold + 1000, money.Gold);
+			}
+		}
+
 		[Fact]
 		public void AGoldShortageGetsItsMessageAndBuysNothing()
 		{
-			using (var walk = new LobbyWalk())
+			using (var walk = new Walk())
 			{
 				int gold = walk.Account.Data.AccountInfoData.MoneyData.Gold;
 				Buy(walk, "Toggle_Equip", "11 Equipment Boxes");
@@ -68,7 +84,7 @@ namespace Dortatia.Tests
 		[Fact]
 		public void AnInAppPurchaseStaysUnpaid()
 		{
-			using (var walk = new LobbyWalk())
+			using (var walk = new Walk())
 			{
 				Assert.DoesNotContain(Device.Calls, call => call.EndsWith(".Restore_InApp_Item"));
 				int cash = walk.Account.Data.AccountInfoData.MoneyData.Cash;

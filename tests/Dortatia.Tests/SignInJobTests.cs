@@ -35,6 +35,7 @@ namespace Dortatia.Tests
 		public void Dispose()
 		{
 			_server.Stop();
+			Player.QuitRequested = false;
 			if (Directory.Exists(Player.PlayerFolder))
 				Directory.Delete(Player.PlayerFolder, true);
 		}

@@ -12,7 +12,7 @@ namespace Dortatia.Tests
 	public class SocialJobTests
 	{
 		// another player on the same servers' stand-in, signed up by its own packets
-		static GameServer.Account Player(LobbyWalk walk, string nickName)
+		static GameServer.Account Player(Walk walk, string nickName)
 		{
 			var game = walk.Server.Game;
 			game.Handle(game.Write(new PKTCryptoKeyCreate() { PlatformType = ePlatformType.Guest, AccountId = nickName }, null));
@@ -21,7 +21,7 @@ namespace Dortatia.Tests
 			return account;
 		}
 
-		static void Side(LobbyWalk walk, string button)
+		static void Side(Walk walk, string button)
 		{
 			ShopJobTests.ClosePopups(walk);
 			walk.Click("Panel_SideButtonSet/Button_SideMenu");
@@ -32,7 +32,7 @@ namespace Dortatia.Tests
 		[Fact]
 		public void AFriendRequestIsAcceptedAndGifted()
 		{
-			using (var walk = new LobbyWalk())
+			using (var walk = new Walk())
 			{
 				var friend = Player(walk, "Friend");
 				walk.Server.Game.Handle(walk.Server.Game.Write(new PKTFriendRequest() { AccountSN = friend.AccountSN, FriendAccountSN = walk.Account.AccountSN }, friend));
@@ -52,24 +52,51 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// a guild is made with a checked name, an introduction and an emblem; its screen opens, and the master checks in
-		[Fact]
-		public void AGuildIsCreatedAndAttended()
+		// a guild made from the lobby's guild button with a checked name, an introduction and an emblem
+		static void CreateGuild(Walk walk)
 		{
-			using (var walk = new LobbyWalk())
+			Side(walk, "Button_Guild");
+			walk.Click("Panel_Request/Button_Found");
+			Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildName") + " Knights"));
+			walk.Click("Panel_GuildCreate/Button_Overlap");
+			walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+			Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildNotice") + " Hello"));
+			walk.Click("Mask_MarkList/Grid/UI_Entry_GuildEmblem(Clone)");
+			walk.Click("UI_Popup_GuildCreate/Panel_GuildCreate/Button_Found");
+			Assert.EndsWith("\"Knights\"", walk.Line("Panel_Guild_Info/Text_Guild_Name"));
+		}
+
+		// the new guild's screen opens and the master checks in; the master's admin tab destroys it
+		[Fact]
+		public void AGuildIsCreatedAttendedAndDestroyed()
+		{
+			using (var walk = new Walk())
 			{
-				Side(walk, "Button_Guild");
-				walk.Click("Panel_Request/Button_Found");
-				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildName") + " Knights"));
-				walk.Click("Panel_GuildCreate/Button_Overlap");
-				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
-				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildNotice") + " Hello"));
-				walk.Click("Mask_MarkList/Grid/UI_Entry_GuildEmblem(Clone)");
-				walk.Click("UI_Popup_GuildCreate/Panel_GuildCreate/Button_Found");
-				Assert.EndsWith("\"Knights\"", walk.Line("Panel_Guild_Info/Text_Guild_Name"));
+				CreateGuild(walk);
 				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20557) + "\""), "the attendance message");
-				Assert.NotEqual(0, walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
 				Assert.Equal(DateTime.Today, walk.Account.Data.AccountInfoData.AccountGuildInfoData.GuildAttendanceDateTime.Date);
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_05")));
+				walk.Click("Panel_Guild_ManageList/Button_Disperse");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.Equal(0, walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+			}
+		}
+
+		// a level up that the guild's points do not pay for is refused, and the guild stays at its level
+		[Fact]
+		public void AGuildLevelUpWithoutPointsIsRefused()
+		{
+			using (var walk = new Walk())
+			{
+				CreateGuild(walk);
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_05")));
+				walk.Click("Panel_Guild_ManageInfo/Button_LevelUp");
+				walk.Click("UI_Popup_GuildLevelUp/Panel_Popup/Button_LevelUp");
+				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
+				Assert.EndsWith("\"Lv. 1\"", walk.Line("Panel_Guild_ManageInfo/Text_Guild_Level"));
 			}
 		}
 
@@ -77,7 +104,7 @@ namespace Dortatia.Tests
 		[Fact]
 		public void AGuildWithAnEmptyNameGetsItsMessage()
 		{
-			using (var walk = new LobbyWalk())
+			using (var walk = new Walk())
 			{
 				Side(walk, "Button_Guild");
 				walk.Click("Panel_Request/Button_Found");

@@ -1,89 +1,107 @@
 using System;
-using System.IO;
 using System.Linq;
-using Dortatia.Start;
-using UnityEngine;
+using DORTATIA;
 using Xunit;
 
 namespace Dortatia.Tests
 {
-	// The stage jobs, from the start's walk to the lobby, driven by the start's own commands: the adventure
-	// screen, a stage's start and its battle to the result, and the stage start's shortage message.
+	// The stage jobs from the lobby, with the start's own commands: the adventure screen, a stage's start to its
+	// battle scene, the start's shortage message, and giving up a battle back to the lobby.
 	[Collection("Player")]
-	public class StageJobTests : IDisposable
+	public class StageJobTests
 	{
-		readonly StringWriter _out = new StringWriter();
-		readonly Commands _commands;
-		readonly GameServer.Server _server;
-		static readonly char[] Lines = { '\r', '\n' };
-
-		public StageJobTests()
+		// the lobby's popups of a new day closed and the adventure screen opened
+		static void OpenAdventure(Walk walk)
 		{
-			_commands = new Commands(_out);
-			string data = AppContext.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(data, "data", "Bundles")))
-				data = Path.GetDirectoryName(data);
-			_server = new GameServer.Server(Path.Combine(data, "data"));
-			foreach (GameObject root in Player.Roots)
-				UnityEngine.Object.DestroyImmediate(root);
-			Player.PlayerFolder = Path.Combine(Path.GetTempPath(), "dortatia-stage-" + Guid.NewGuid().ToString("N"));
-			Program.Setup(_server.DataRoot, "127.0.0.1:" + _server.Start());
+			for (string close; (close = walk.Run("screen").Split('\n').Select(line => line.Split(' ')[0]).FirstOrDefault(path => path.Contains("/Layer_Popup/") && path.EndsWith("/Button_Close"))) != null; walk.Run("wait 1"))
+				walk.Run("click " + close);
+			walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+			Assert.EndsWith("\"Border Forest\"", walk.Line("UI_Panel_AdventureMain/Panel_StageList/Text_Name"));
+			Assert.EndsWith("\"Stage 1\"", walk.Line("UI_Entry_AdventureStage(Clone)_001/Text_StageTitle"));
 		}
 
-		public void Dispose()
+		// the first stage's start panel
+		static string OpenFirstStage(Walk walk)
 		{
-			_server.Stop();
-			if (Directory.Exists(Player.PlayerFolder))
-				Directory.Delete(Player.PlayerFolder, true);
+			OpenAdventure(walk);
+			walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+			return walk.Line("UI_Panel_StageStart/Panel_Start/Text_StageName");
 		}
 
-		string Run(string command)
+		[Fact]
+		public void AStageOfTheAdventureScreenStartsItsBattle()
 		{
-			_out.GetStringBuilder().Clear();
-			_commands.Run(command);
-			return _out.ToString();
-		}
-
-		// the screen once it holds a line that matches, waiting up to seconds of game time for it
-		string WaitFor(Func<string, bool> match, string what, int seconds = 60)
-		{
-			for (int second = 0; second < seconds; second++)
+			using (var walk = new Walk())
 			{
-				string screen = Run("screen");
-				if (screen.Split(Lines, StringSplitOptions.RemoveEmptyEntries).Any(match))
-					return screen;
-				Run("wait 1");
+				Assert.EndsWith("\"Stage 1\"", OpenFirstStage(walk));
+				int power = walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[0].StagePowerCount;
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				string battle = walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
+				Assert.StartsWith("scene WM_01_01", battle);
+				Assert.Contains("UI_Panel_StageHUD/Panel_Player/Slider_CharacterHP/Text_CharacterHPValue \"500 / 500\"", battle);
+				Assert.Equal(power - 1, walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[0].StagePowerCount);
 			}
-			throw new Exception("the screen never showed " + what + ":\n" + Run("screen"));
 		}
 
-		// the path of the object on the screen whose path ends with tail
-		string WaitFor(string tail)
+		[Fact]
+		public void AStoryChapterShowsItsCutSceneAndReturnsToTheAdventure()
 		{
-			Func<string, string> path = line => line.Split(' ')[0];
-			return WaitFor(line => path(line).EndsWith(tail), tail).Split(Lines, StringSplitOptions.RemoveEmptyEntries).Select(path).First(p => p.EndsWith(tail));
+			using (var walk = new Walk())
+			{
+				OpenAdventure(walk);
+				walk.Click("UI_Entry_AdventureStory(Clone)_001/Group_Story/Button");
+				Assert.EndsWith("\"The Border\"", walk.Line("Group_StoryTextTitle/Text_Title"));
+				walk.Click("UI_Panel_AdventureMain/Panel_StoryInfo/Group_Story/Button_Story");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				Assert.EndsWith("\"The journey begins at the border forest.\"", walk.Line("UI_Panel_CutScene/Panel_Text/Text_Body"));
+				walk.Click("UI_Panel_CutScene/Button_Exit");
+				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_AdventureMain/Panel_StageList/Text_Name \"Border Forest\""), "the adventure screen"));
+			}
 		}
 
-		void Click(string tail)
+		[Fact]
+		public void AStartWithoutPowerGetsItsMessage()
 		{
-			Assert.Equal("", Run("click " + WaitFor(tail)));
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[0].StagePowerCount = 0;
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				Assert.Contains("Not enough adventure power.", walk.Line("UI_Popup_OneButton/Panel_Popup/Text_Body"));
+				Assert.StartsWith("scene WM_Lobby", walk.Run("screen"));
+			}
 		}
 
-		// the start's walk of a new user to the lobby (as StartWalkTests makes it)
-		void WalkToTheLobby()
+		[Fact]
+		public void GivingUpABattleGoesBackToTheLobby()
 		{
-			string permission = "UI_Popup_AndroidPermission/Panel_Popup/Button_Next";
-			if (WaitFor(line => line.EndsWith(permission + " [button]") || line == "scene WM_Start", "the permission popup or WM_Start").Contains(permission))
-				Click(permission);
-			Click("UI_Popup_UpdatePatch/Panel_Popup/Button_Confirm");
-			Click("UI_Popup_UserPolicy/Button_Enter");
-			Click("UI_Panel_StartMain/Group_Start/Button_Guest");
-			Assert.Equal("", Run("type " + WaitFor("UI_Popup_NickNameCreate/Group_NickName/InputField_AcountName") + " Tester"));
-			Click("UI_Popup_NickNameCreate/Group_NickName/Button_Enter");
-			Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
-			Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
-			Click("UI_Panel_CharacterCreate/Panel_CharacterInformation/Button_ConfirmSelect");
-			WaitFor(line => line.EndsWith(" \"Tester\"") && line.StartsWith("UI_Canvas_Lobby/"), "the nickname in the lobby");
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.Click("UI_Panel_StageHUD/Panel_RT/Button_Setting");
+				walk.Click("UI_Popup_StagePause/Panel_Popup/Button_Lobby");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
+			}
+		}
+
+		// the stop of a cleared stage (sent by the stage controller once every monster is down), its clear result
+		// with the exp and gold gained, and the way back to the lobby
+		[Fact]
+		public void AClearShowsItsResultAndGoesBackToTheLobby()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Button_Setting");
+				DataManager.inst.CurStageStopType = Packet.Define.eStageStopType.Succeed;
+				UIManager.inst.CanvasBattle.StageController.SendPkt_AdventureStop(true, 10);
+				Assert.EndsWith("\"60\"", walk.Line("UI_Panel_StageResultClear/Panel_Left/Group_Exp/Text_ExpValue"));
+				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
+				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
+			}
 		}
 	}
 }

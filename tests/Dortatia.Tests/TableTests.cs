@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Runtime.CompilerServices;
 using DORTATIA;
 using UnityEngine;
 using Xunit;
@@ -19,7 +18,7 @@ namespace Dortatia.Tests
 
 		public TableTests()
 		{
-			CopyFolder(FindData(), Path.Combine(_root, "data"));
+			CopyFolder(Walk.DataRoot(), Path.Combine(_root, "data"));
 			_server = new GameServer.Server(Path.Combine(_root, "data"));
 			_server.Start(0);
 			Player.DataRoot = Path.Combine(_root, "data");
@@ -33,11 +32,6 @@ namespace Dortatia.Tests
 			Directory.Delete(_root, true);
 		}
 
-		static string FindData([CallerFilePath] string file = "")
-		{
-			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "data"));
-		}
-
 		static void CopyFolder(string from, string to)
 		{
 			foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
@@ -48,11 +42,13 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// Runs the start's steps up to the table load on fresh managers.
-		TableManager LoadTables()
+		// Runs the start's steps up to the table load on fresh managers, initialized as GameMain.InitializeManagerAll
+		// does before it (Character_Talent's rows are kept in DataManager).
+		internal static TableManager LoadTables()
 		{
 			MonoSingleton<GameMain, DontDestroyable>.DestroyThis();
 			MonoSingleton<TableManager, DontDestroyable>.DestroyThis();
+			MonoSingleton<DataManager, DontDestroyable>.DestroyThis();
 			MonoSingleton<AssetManager, DontDestroyable>.DestroyThis();
 			Player.Step();
 
@@ -60,6 +56,7 @@ namespace Dortatia.Tests
 			var tables = MonoSingleton<TableManager, DontDestroyable>.inst;
 			var assets = MonoSingleton<AssetManager, DontDestroyable>.inst;
 			tables.Initialize();
+			MonoSingleton<DataManager, DontDestroyable>.inst.Initialize();
 			assets.Initialize();
 
 			bool done = false;

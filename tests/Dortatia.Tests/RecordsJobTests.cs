@@ -1,0 +1,161 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using DORTATIA;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Dortatia.Tests
+{
+	// The shapes of the record screens' prefabs that their code counts on (the toggles of each tab group, the
+	// reward panel's background parts), as the editor made them; they belong with the start's other prefab shapes,
+	// and stand here until they move there.
+	static class RecordsPrefabs
+	{
+		static void Toggles(GameObject prefab, string group, params int[] counts)
+		{
+			string[] groups = group.Split(',');
+			for (int g = 0; g < groups.Length; g++)
+				for (int i = 1; i <= counts[g]; i++)
+					prefab.transform.Find(groups[g] + "/Toggle_" + i.ToString("00")).gameObject.AddComponent<Toggle>();
+		}
+
+		// a list's reuse scroll and its cell size
+		static void Scroll(GameObject prefab, string path)
+		{
+			ReuseScroll reuse = prefab.transform.Find(path).gameObject.AddComponent<ReuseScroll>();
+			typeof(ReuseScroll).GetField("_cellSize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reuse, new Vector2(100f, 100f));
+		}
+
+		public static void Register()
+		{
+			Player.RegisterPrefab("UI_Panel_RecordSkill", prefab =>
+			{
+				Toggles(prefab, "ToggleGroup_SkillClass,ToggleGroup_Special1,ToggleGroup_Special2,ToggleGroup_Normal1,ToggleGroup_Normal2,ToggleGroup_Normal3", (int)eRecordSkillCategory.Max, 7, 7, 6, 7, 3);
+				Scroll(prefab, "Panel_SkillList/Mask_SkillList");
+			});
+			Player.RegisterPrefab("UI_Panel_RecordItem", prefab =>
+			{
+				Toggles(prefab, "ToggleGroup_EquipClass,ToggleGroup_Special1,ToggleGroup_Special2,ToggleGroup_Weapon,ToggleGroup_Armor,ToggleGroup_Accessory,ToggleGroup_Material", (int)eRecordItemCategory.Max, 4, 4, 6, 3, 4, 2);
+				Scroll(prefab, "Panel_EquipList/Mask_EquipList");
+			});
+			// a reward slot's board has its art (the code renames its sprite)
+			Player.RegisterPrefab("UI_Entry_RecordRewardSlot", prefab => prefab.transform.Find("Image_Board").gameObject.AddComponent<Image>().sprite = Sprite.Create(null, new Rect(0f, 0f, 2f, 2f), Vector2.zero));
+			Player.RegisterPrefab("UI_Popup_RecordGroupReward", prefab => Scroll(prefab, "Panel_Popup/Group_Reward_List/Mask"));
+			Player.RegisterPrefab("UI_Panel_RecordReward", prefab =>
+			{
+				Toggles(prefab, "Panel_Popup/ToggleGroup_01", (int)eRecordRewardCategory.Max);
+				Scroll(prefab, "Panel_Popup/Panel_List/Mask");
+				for (int i = 0; i < 4; i++)
+					prefab.transform.Find("Panel_Popup/Group_Background/Image_" + i).gameObject.AddComponent<Image>();
+			});
+		}
+	}
+
+	// Issue 16: records, missions, attendance and mail, from the lobby that a new user reaches.
+	[Collection("Player")]
+	public class RecordsJobTests
+	{
+		const string Side = "UI_Panel_LobbyMain/Panel_SideButtonSet/";
+		const string Missions = "UI_Panel_MissionMain/Panel_MissionList/Mask_MissionyList_0/Content/";
+		const string Rewards = "UI_Panel_RecordReward/Panel_Popup/Panel_List/Mask/Content/";
+		const string Mails = "UI_Panel_MailMain/Panel_PostList/Mask_PostList/Content/";
+
+		// the path of the list entry whose line ends with shown
+		static string Entry(Walk walk, string list, string shown)
+		{
+			string line = walk.WaitFor(l => l.Contains(list) && l.EndsWith(shown), shown).Split('\n').First(l => l.Contains(list) && l.EndsWith(shown));
+			return line.Substring(0, line.IndexOf('/', line.IndexOf(list) + list.Length));
+		}
+
+		// the collection from the record load (the new hero's skills and weapon), and a complete record's reward
+		// received once, by mail; another record, not complete, can't be received yet
+		[Fact]
+		public void ACompleteRecordsRewardIsReceived()
+		{
+			RecordsPrefabs.Register();
+			using (var walk = new Walk())
+			{
+				LobbyJobTests.CloseFirstPopups(walk);
+				int mails = walk.Account.MailDataList.DataList.Count;
+				walk.Click(Side + "Button_SideMenu");
+				walk.Click(Side + "Group_Side/Group_Menu/Button_Dictionary");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_RecordSkill/Panel_Achievement/Text_MaxAchievementValue \"2 / 3\""), "two of the three skill records");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_RecordSkill/ToggleGroup_SkillClass/Toggle_03")));
+				walk.WaitFor(line => line.EndsWith("/Text_SkillName \"Whirl\""), "a collected skill");
+				walk.Click("UI_Panel_RecordSkill/Button_Reward");
+				string siren = Entry(walk, Rewards, "/Text_Title \"Siren the mage\""), ed = Entry(walk, Rewards, "/Text_Title \"Ed the swordsman\"");
+				Assert.EndsWith("[button] disabled", walk.Line(siren + "/Button_Enter"));
+				Assert.EndsWith("\"3 / 3\"", walk.Line(ed + "/Text_Count"));
+				walk.Click(ed + "/Button_Enter");
+				ed = Entry(walk, Rewards, "/Image_Complet [image]");
+				Assert.EndsWith("\"Ed the swordsman\"", walk.Line(ed + "/Text_Title"));
+				Assert.Equal(mails + 1, walk.Account.MailDataList.DataList.Count);
+			}
+		}
+
+		// the first day's attendance: the daily popup and both events count day one, each with its day's mail
+		[Fact]
+		public void TheFirstDaysAttendanceIsCountedWithItsMail()
+		{
+			using (var walk = new Walk())
+			{
+				string attendance = LobbyJobTests.CloseFirstPopups(walk);
+				Assert.Contains("UI_Popup_Attendance/Group_Attendance/Text_Day \"1\"", attendance);
+				Assert.Contains("UI_Popup_Attendance/Group_Attendance/Mask_List/Grid/Entry_Daily_Chack01/Image_Stemp [image]", attendance);
+				Assert.DoesNotContain("UI_Popup_Attendance/Group_Attendance/Mask_List/Grid/Entry_Daily_Chack02/Image_Stemp", attendance);
+				Assert.Contains("UI_Popup_Attendance_Consecutive/Group_Attendance/Text_Day \"1\"", attendance);
+				Assert.Contains("UI_Popup_Attendance_Accrue/Group_Attendance/Text_Day \"1\"", attendance);
+				Assert.Equal(1, walk.Account.Data.AccountInfoData.AttendanceDayCount);
+				// the welcome mail, then one for the day of each attendance
+				Assert.Equal(4, walk.Account.MailDataList.DataList.Count);
+			}
+		}
+
+		// the missions of the account's load, a finished one's reward received once by mail, the others not yet
+		[Fact]
+		public void AFinishedMissionsRewardIsReceived()
+		{
+			using (var walk = new Walk())
+			{
+				LobbyJobTests.CloseFirstPopups(walk);
+				int mails = walk.Account.MailDataList.DataList.Count;
+				walk.Click(Side + "Button_SideMenu");
+				walk.Click(Side + "Group_Side/Group_Menu/Button_Mission");
+				string stage = Entry(walk, Missions, "/Text_MissionTitle \"Daily adventure\"");
+				Assert.EndsWith("[button] disabled", walk.Line(stage + "/Button_ReceiveReward"));
+				string login = Entry(walk, Missions, "/Text_MissionTitle \"Daily login\"");
+				Assert.EndsWith("\" ( 1 / 1 ) \"", walk.Line(login + "/Slider_MissionProgress/Text_MissionProgress"));
+				walk.Click(login + "/Button_ReceiveReward");
+				login = Entry(walk, Missions, "/Image_Shadow [image]");
+				Assert.EndsWith("\"Daily login\"", walk.Line(login + "/Text_MissionTitle"));
+				Assert.EndsWith("[button] disabled", walk.Line(login + "/Button_ReceiveReward"));
+				Assert.Equal(mails + 1, walk.Account.MailDataList.DataList.Count);
+				Assert.True(walk.Account.Load.MissionDataList.Single(mission => mission.MissionIndex == 3).ReceivedReward);
+			}
+		}
+
+		// the mail list from the mail box; one mail received, then all the rest, the gold shown growing each time
+		[Fact]
+		public void MailIsReceivedOneAndAll()
+		{
+			using (var walk = new Walk())
+			{
+				LobbyJobTests.CloseFirstPopups(walk);
+				int gold = walk.Account.Data.AccountInfoData.MoneyData.Gold, mails = walk.Account.MailDataList.DataList.Count;
+				walk.Click("UI_Panel_TopMenu/Panel_Main/Button_Mail");
+				Assert.EndsWith("\"" + mails + "\"", walk.Line("UI_Panel_MailMain/Panel_Storage/Text_StorageValue"));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_MailMain/ToggleGroup_Post/Toggle_Goods")));
+				walk.Click(Entry(walk, Mails, "/Text_PostName \"Welcome\"") + "/Button_Receive");
+				walk.WaitFor(line => line.EndsWith("Panel_Sub/Panel_GoodsGold/Text_Value \"" + (gold + 100).ToString("###,##0") + "\""), "the welcome mail's gold");
+				Assert.Equal(mails - 1, walk.Account.MailDataList.DataList.Count);
+				walk.Click("UI_Popup_RewardConfirm/Panel_Popup/Button_Confirm");
+				walk.Click("UI_Panel_MailMain/Button_Receive");
+				walk.WaitFor(line => line.EndsWith("Panel_Sub/Panel_GoodsGold/Text_Value \"" + (gold + 100 * mails).ToString("###,##0") + "\""), "all the mails' gold");
+				Assert.Empty(walk.Account.MailDataList.DataList);
+				Assert.EndsWith("[button] disabled", walk.Line("UI_Panel_MailMain/Button_Receive"));
+			}
+		}
+	}
+}
