@@ -123,7 +123,64 @@ namespace Dortatia.Start
 				if (cells.Length > column && cells[column].Contains("WM_"))
 					Player.RegisterScene(cells[column], Stage);
 			}
+			// the adventure screen's prefab holds a toggle for each difficulty, in the enum's order
+			Player.RegisterPrefab("UI_Panel_AdventureMain", prefab =>
+			{
+				for (eAdventureZoneDifficulty difficulty = eAdventureZoneDifficulty.Easy; difficulty < eAdventureZoneDifficulty.Max; difficulty++)
+					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>();
+			});
+			// each skill button of the stage HUD holds its cool time, with the time text and the blocking image it shows
+			Player.RegisterPrefab("UI_Panel_StageHUD", prefab =>
+			{
+				for (int i = 0; i < 6; i++)
+				{
+					Transform button = prefab.transform.Find("Panel_SkillBtn/Button_" + i);
+					CoolTime coolTime = button.gameObject.AddComponent<CoolTime>();
+					coolTime._TextCoolTime = button.Find("Text_CoolTime").gameObject;
+					coolTime._Block_UI = button.Find("Image_Block").gameObject;
+				}
+			});
+			// a battle object's info panel holds its eight spell icons
+			Player.RegisterPrefab("Panel_BattleInfoRoot", prefab =>
+			{
+				for (int i = 0; i < 8; i++)
+					prefab.transform.Find("Panel_SpellIconList/Image_Icon_" + i).gameObject.AddComponent<Image>();
+			});
+			// a hero's model (CostumeInfo's Modeling) is a "Player" body, which sets off the battle fields it enters, with
+			// the trigger sphere of its attack range; a monster's model (its MonsterInfo table's Resource) is a "Monster" body
+			foreach (string model in Cells(Path.Combine(dataRoot, "Bundles/Data/BaseLoadInfo/CostumeInfo.csv"), "Modeling"))
+				Player.RegisterPrefab(model, prefab =>
+				{
+					prefab.tag = "Player";
+					prefab.AddComponent<CapsuleCollider>();
+					prefab.AddComponent<Rigidbody>();
+					GameObject range = prefab.transform.Find("AttackRange").gameObject;
+					SphereCollider sphere = range.AddComponent<SphereCollider>();
+					sphere.isTrigger = true;
+					sphere.radius = 20f;
+					range.AddComponent<ObjectAttackable>();
+				});
+			foreach (string file in Directory.GetFiles(Path.Combine(dataRoot, "Bundles/Data/BattleLoadInfo"), "*.csv"))
+				foreach (string model in Cells(file, "Resource"))
+					Player.RegisterPrefab(model, prefab =>
+					{
+						prefab.tag = "Monster";
+						prefab.AddComponent<CapsuleCollider>();
+					});
 			Player.LoadFirstScene("WM_Logo");
+		}
+
+		// the cells of a table's column, below its header
+		static IEnumerable<string> Cells(string file, string column)
+		{
+			string[] lines = File.ReadAllLines(file);
+			int index = Array.IndexOf(lines[0].Split(','), column);
+			for (int i = 1; i < lines.Length && index >= 0; i++)
+			{
+				string[] cells = lines[i].Split(',');
+				if (cells.Length > index && cells[index].Length > 0)
+					yield return cells[index];
+			}
 		}
 
 		// a stage: the loaders on "StageSceneLoader", the battle canvas, the main camera under its CameraMove root,

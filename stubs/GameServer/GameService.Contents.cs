@@ -157,7 +157,7 @@ namespace GameServer
 			var character = MainCharacter(account);
 			record.Nickname = account.Data.AccountInfoData.NickName;
 			record.CharacterLevel = character.CharacterLevel;
-			record.CharacterTarget = (eCharacterTarget)character.CharacterIndex;
+			record.CharacterTarget = (eCharacterTarget)(character.CharacterIndex - 1);
 			record.CharacterGrade = character.CharacterGrade;
 			record.CostumeIndex = character.CostumeIndex;
 			record.GuildName = account.Load.GuildName;

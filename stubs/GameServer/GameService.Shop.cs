@@ -187,10 +187,12 @@ namespace GameServer
 					account.Load.GuildContributePoint -= price;
 					break;
 			}
+			// a gamble draws among the skills or items that the game names (Txt_SkillInfo, Txt_ItemInfo)
 			var count = goods.GamblePlayType.EndsWith("Eleven") ? 11 : 1;
 			if (goods.GamblePlayType.StartsWith("Skill"))
 			{
-				var skills = Tables.SkillInfos.Values.ToList();
+				var named = ReadRows("Txt_SkillInfo").Select(cells => Number(cells[0])).ToList();
+				var skills = Tables.SkillInfos.Values.Where(info => named.Contains(info.Skill_Index)).ToList();
 				for (int i = 0; i < count && skills.Count > 0; i++)
 				{
 					reply.SkillStorageSlotDataList.Add(account.AddSkill(skills[_shopRandom.Next(skills.Count)]));
@@ -198,7 +200,8 @@ namespace GameServer
 			}
 			else if (goods.GamblePlayType.StartsWith("Item"))
 			{
-				var items = Tables.ItemInfos.Values.ToList();
+				var named = ReadRows("Txt_ItemInfo").Select(cells => Number(cells[0])).ToList();
+				var items = Tables.ItemInfos.Values.Where(info => named.Contains(info.Item_Index)).ToList();
 				for (int i = 0; i < count && items.Count > 0; i++)
 				{
 					reply.ItemStorageSlotDataList.Add(account.AddItem(items[_shopRandom.Next(items.Count)]));

@@ -48,6 +48,11 @@ namespace Dortatia.Tests
 			List(prefab, list, "Mask_MySkillList", (int)eSkillCategory.Max, (int)eSkillSubCategory_All.Max, (int)eSkillSubCategory_Active.Max, (int)eSkillSubCategory_Passive.Max, (int)eSkillSubCategory_Material.Max);
 		}
 
+		static void ItemList(GameObject prefab, string list, string scroll)
+		{
+			List(prefab, list, scroll, (int)eItemCategory.Max, (int)eItemSubCategory_Weapon.Max, (int)eItemSubCategory_Armor.Max, (int)eItemSubCategory_Accessory.Max, (int)eItemSubCategory_Material.Max, (int)eItemSubCategory_Costume.Max);
+		}
+
 		public static void Register()
 		{
 			Player.RegisterPrefab("UI_Panel_SkillMain", prefab =>
@@ -68,24 +73,19 @@ namespace Dortatia.Tests
 			Player.RegisterPrefab("UI_Panel_ItemMain", prefab =>
 			{
 				Children<Toggle>(prefab, "Panel_MyItemSet/ToggleGroup_MyItemSet", 3, "Toggle_Deck");
-				List(prefab, "Panel_MyItemList", "Mask_MyItemList", (int)eItemCategory.Max, (int)eItemSubCategory_Weapon.Max, (int)eItemSubCategory_Armor.Max, (int)eItemSubCategory_Accessory.Max, (int)eItemSubCategory_Material.Max, (int)eItemSubCategory_Costume.Max);
+				ItemList(prefab, "Panel_MyItemList", "Mask_MyItemList");
+			});
+			Player.RegisterPrefab("UI_Panel_ItemUpgrade", prefab =>
+			{
+				ItemList(prefab, "Panel_ItemList", "Mask_ItemList");
+				for (int i = 1; i <= 6; i++)
+					Sound(prefab, "Panel_ItemReinforceSet/Item_Source_" + i.ToString("00") + "/Button");
 			});
 			Player.RegisterPrefab("UI_Panel_CharacterCostume", prefab =>
 			{
 				Children<Toggle>(prefab, "Panel_CharacterPortrait/ToggleGroup_CharacterPortrait", (int)Packet.DataType.eCharacterTarget.Max, "Toggle_Character_");
 				Children<Toggle>(prefab, "Panel_List/ToggleGroup_Costume", (int)eCharacterCostumeTab.Having + 1, "Toggle_Costume_");
 			});
-			// a reinforce popup's sounds: its confirm and result groups and their six material slots
-			foreach (string popup in new[] { "UI_Popup_SkillReinforce", "UI_Popup_ItemReinforce" })
-				Player.RegisterPrefab(popup, prefab =>
-				{
-					foreach (string group in new[] { "Group_Confirm", "Group_Result" })
-					{
-						Sound(prefab, group);
-						for (int i = 1; i <= 6; i++)
-							Sound(prefab, group + "/Item_SourceSkill_" + i.ToString("00"));
-					}
-				});
 			foreach (string entry in new[] { "UI_Entry_SkillEntity", "UI_Entry_ItemEntity", "UI_Entry_ItemSlot" })
 				Player.RegisterPrefab(entry, prefab => Sound(prefab, "Button"));
 		}
