@@ -71,6 +71,12 @@ namespace DORTATIA
 			heroCharObject = heroObject.GetComponent<CharacterObject>();
 
 			Packet.Data.ArenaOpponentData opponentData = MonoSingleton<DataManager, DontDestroyable>.inst.ArenaOpponentDataRaw;
+			StageInfoData stageInfo = MonoSingleton<DataManager, DontDestroyable>.inst.CurStageInfoData;
+			bool isTower = stageInfo.Stage_Type == STAGE_TYPE.ExamTower || stageInfo.Stage_Type == STAGE_TYPE.OrdealTower || stageInfo.Stage_Type == STAGE_TYPE.HonorTower;
+			if (isTower)
+			{
+				opponentData = TowerOpponent(stageInfo.Stage_Index);
+			}
 			if (opponentData == null || opponentData.ArenaOpponentSummaryData == null)
 			{
 				yield break;
@@ -130,7 +136,11 @@ namespace DORTATIA
 			opponentCharObject.HealthPoint = visitData.TotalHealth;
 			opponentCharObject.AttackPoint = visitData.TotalAttack;
 			opponentCharObject.DefencePoint = visitData.TotalDefence;
-			opponentCharObject.MAXHP = opponentCharObject.HP = visitData.TotalHealth;
+			if (isTower)
+			{
+				SetTowerStats(opponentCharObject, stageInfo.Stage_Index, opponentData);
+			}
+			opponentCharObject.MAXHP = opponentCharObject.HP = opponentCharObject.HealthPoint;
 
 			CharObjectInfo opponentInfo = new CharObjectInfo();
 			opponentInfo.KeyNum = opponentCharObject.OBJECTKEY.KEY;
@@ -169,6 +179,72 @@ namespace DORTATIA
 
 			bArenaStatus = true;
 			arenaPhase = ARENA_PHASE.GOTO_ARENA;
+		}
+
+		/// <summary>
+		/// A tower's opponent is its stage's row of the dungeon enemy table: its skills stand in
+		/// storage slots in the row's order, equipped in that order.
+		/// </summary>
+		Packet.Data.ArenaOpponentData TowerOpponent(int stageIndex_)
+		{
+			Dungeon_EnemyInfoData enemy = MonoSingleton<TableManager, DontDestroyable>.inst.Get_Dungeon_EnemyData(stageIndex_);
+			Txt_Dungeon_EnemyInfoData txtEnemy = MonoSingleton<TableManager, DontDestroyable>.inst.GetTxt_Dungeon_EnemyData(stageIndex_);
+			if (enemy == null || txtEnemy == null)
+			{
+				return null;
+			}
+			Packet.Data.ArenaOpponentData data = new Packet.Data.ArenaOpponentData();
+			data.ArenaOpponentSummaryData.CharacterTarget = (Packet.DataType.eCharacterTarget)(enemy.Character - 1);
+			data.ArenaOpponentSummaryData.CharacterLevel = txtEnemy.Character_Level;
+			data.ArenaOpponentSummaryData.Nickname = txtEnemy.Character_Name;
+			data.ArenaOpponentSummaryData.CostumeIndex = enemy.Default_Costume;
+			AddTowerSkills(data, enemy.arrActiveSkill, data.SkillDeckData.ActiveSkillSlotData, 0);
+			AddTowerSkills(data, enemy.arrPassiveSkill, data.SkillDeckData.PassiveSkillSlotData, enemy.arrActiveSkill.Length);
+			return data;
+		}
+
+		void AddTowerSkills(Packet.Data.ArenaOpponentData data_, int[] skills_, Packet.Data.SkillDeckSlotData deck_, int firstSlotId_)
+		{
+			for (int i = 0; i < skills_.Length && i < deck_.Slot.Count; i++)
+			{
+				if (skills_[i] <= Const.SKILL_EMPTY_INDEX)
+				{
+					continue;
+				}
+				Packet.Data.SkillData skill = new Packet.Data.SkillData();
+				skill.SkillIndex = skills_[i];
+				skill.Level = 1;
+				data_.SkillStorageData.Slot[(firstSlotId_ + i).ToString()] = skill;
+				deck_.Slot[i.ToString()].StorageSlotId = firstSlotId_ + i;
+				deck_.Slot[i.ToString()].IsEnabled = true;
+			}
+		}
+
+		/// <summary>
+		/// A tower's opponent has the row's health, attack and defence with what its skills and
+		/// costume add, as the tower screen shows them.
+		/// </summary>
+		void SetTowerStats(CharacterObject opponent_, int stageIndex_, Packet.Data.ArenaOpponentData opponentData_)
+		{
+			Dungeon_EnemyInfoData enemy = MonoSingleton<TableManager, DontDestroyable>.inst.Get_Dungeon_EnemyData(stageIndex_);
+			CostumeInfoData costume = MonoSingleton<TableManager, DontDestroyable>.inst.GetCostumeInfoData(enemy.Default_Costume);
+			float[] skillStat = new float[3];
+			foreach (Packet.Data.SkillData skill in opponentData_.SkillStorageData.Slot.Values)
+			{
+				cSkillData skillData = new cSkillData();
+				skillData.Init();
+				skillData.Setup(MonoSingleton<TableManager, DontDestroyable>.inst.GetSkillInfoData(skill.SkillIndex, 0));
+				if (skillData.SkillInfoData != null)
+				{
+					skillStat[0] += skillData.CalcHealth;
+					skillStat[1] += skillData.CalcAttack;
+					skillStat[2] += skillData.CalcDefence;
+				}
+			}
+			DataManager data = MonoSingleton<DataManager, DontDestroyable>.inst;
+			opponent_.HealthPoint = data.CalcTotalStat(enemy.HealthPoint, skillStat[0], 0f, 0f, costume != null ? (float)costume.HealthPoint : 0f, 0f);
+			opponent_.AttackPoint = data.CalcTotalStat(enemy.AttackPoint, skillStat[1], 0f, 0f, costume != null ? (float)costume.AttackPoint : 0f, 0f);
+			opponent_.DefencePoint = data.CalcTotalStat(enemy.DefencePoint, skillStat[2], 0f, 0f, costume != null ? (float)costume.DefencePoint : 0f, 0f);
 		}
 
 		/// <summary>
