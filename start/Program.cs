@@ -85,6 +85,7 @@ namespace Dortatia.Start
 				Root("World_Canvas_CharacterCreate", typeof(WorldCanvas_CharacterCreate));
 				Wake();
 			});
+			HeroesPrefabs.Register();
 			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order
 			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
 			{
