@@ -18,6 +18,8 @@ namespace GameServer
 	{
 		private const int FriendListMax = 50;
 		private const int FriendshipGiftPoint = 10;
+		/// <summary>The join requests that an account may have waiting at once (the guild screen keeps two).</summary>
+		private const int GuildJoinRequestMax = 2;
 
 		private readonly Random _shopRandom = new Random();
 		private readonly DateTime _shopSyncDateTime = DateTime.Now;
@@ -48,7 +50,7 @@ namespace GameServer
 			_areaAnswers[ePacketId.PKTGuildRecommendationSearch] = AnswerGuildRecommendationSearch;
 			_areaAnswers[ePacketId.PKTGuildFindNameInfo] = AnswerGuildFindNameInfo;
 			_areaAnswers[ePacketId.PKTGuildNameCheckRepetition] = AnswerGuildNameCheckRepetition;
-			_areaAnswers[ePacketId.PKTGuildRequestDataLoad] = (request, result, account) => ((PKTGuildRequestDataLoadResult)result).GuildRequestDataMap = account == null ? new GuildRequestDataMap() : account.Data.GuildRequestDataMap;
+			_areaAnswers[ePacketId.PKTGuildRequestDataLoad] = AnswerGuildRequestDataLoad;
 			_areaAnswers[ePacketId.PKTGuildJoinCancel] = (request, result, account) => CancelGuildJoin(account);
 			_areaAnswers[ePacketId.PKTGuildJoinReject] = AnswerGuildJoinReject;
 			_areaAnswers[ePacketId.PKTGuildAttendance] = AnswerGuildAttendance;
@@ -491,6 +493,13 @@ namespace GameServer
 					reply.SendGuildListDataList.Add(GuildListData(guild));
 				}
 			}
+		}
+
+		private void AnswerGuildRequestDataLoad(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTGuildRequestDataLoadResult)result;
+			reply.GuildRequestDataMap = account == null ? new GuildRequestDataMap() : account.Data.GuildRequestDataMap;
+			reply.LimitGuildJoinCount = GuildJoinRequestMax;
 		}
 
 		private void AnswerGuildFindNameInfo(IPacket request, IPacket result, Account account)

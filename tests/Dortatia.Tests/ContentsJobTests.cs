@@ -5,7 +5,7 @@ using Xunit;
 namespace Dortatia.Tests
 {
 	// The dungeon and arena jobs from the lobby, with the start's own commands: the dungeon screen with its locks,
-	// a story dungeon's start to its battle scene, the ordeal tower's floor, the arena's ranking and battle, and the
+	// a story dungeon's start to its battle scene, the ordeal tower's floor and its enemy in battle, the arena's ranking and battle, and the
 	// guild match-up's need of a guild.
 	[Collection("Player")]
 	public class ContentsJobTests
@@ -47,7 +47,7 @@ namespace Dortatia.Tests
 		}
 
 		[Fact]
-		public void TheOrdealTowerShowsItsOpenFloor()
+		public void TheOrdealTowerFightsItsOpenFloorsEnemy()
 		{
 			using (var walk = new Walk())
 			{
@@ -55,8 +55,13 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_DungeonMain/Mask_List/Grid/UI_Entry_PvpDungeon_05/Button_Enter");
 				// the floor that the character's clear-open data names, with its enemy from the dungeon enemy table
 				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ExamTower/Panel_Info/Group_CharacterInfo/Group_EnemyText/Text_CharacterName"));
+				string health = walk.Line("UI_Panel_ExamTower/Panel_Info/Group_CharacterInfo/Text_LifeValue").Split('"')[1];
 				walk.Click("UI_Panel_ExamTower/Panel_Info/Button_Start");
 				Assert.EndsWith("\"Ordeal Tower 1\"", walk.Line("UI_Panel_StageStart/Panel_Start/Text_StageName"));
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				// the arena's battle, against that enemy with the health that the tower screen showed
+				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Text_AccountName"));
+				Assert.EndsWith("\"" + health + " / " + health + "\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue"));
 			}
 		}
 

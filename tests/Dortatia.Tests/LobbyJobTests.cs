@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Dortatia.Tests
@@ -51,7 +52,7 @@ namespace Dortatia.Tests
 			return attendance;
 		}
 
-		// the hub shows the account's goods and stage power, and its buttons open their menus and popups
+		// the hub shows the account's goods and stage power, and its buttons (and the back key) open their menus and popups
 		[Fact]
 		public void TheLobbyShowsTheAccountsGoodsAndOpensItsMenus()
 		{
@@ -67,6 +68,13 @@ namespace Dortatia.Tests
 				walk.Click("UI_Popup_LobbyOption/Panel_Popup/Button_Close");
 				walk.Click("Panel_BottomButtonSet/Button_HotTime");
 				walk.Click("UI_Popup_HotTimeEvent/Group_HotTime/Button_Close");
+				walk.Click("Panel_BottomButtonSet/Button_Notice");
+				walk.Click("UI_Popup_NoticeBoard/Group_Animation/Panel_TopBar/Button_Close");
+				// the device's back key in the lobby asks to quit
+				var log = new System.IO.StringWriter(); Player.Log = log;
+				Player.PressKey(KeyCode.Escape);
+				walk.Run("wait 2"); var ui = DORTATIA.UIManager.inst; var st = typeof(DORTATIA.UICanvas_Lobby).GetField("_stackBackButton", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.FlattenHierarchy)?.GetValue(ui.CanvasLobby); System.IO.File.WriteAllText("/tmp/lobby/quit.txt", "enable=" + ui.IsEnableBackButton + " waiting=" + ui.IsWaitingPopup + " sending=" + DORTATIA.NetworkManager.inst.IsSendingPacket + " loadEnd=" + DORTATIA.SceneManager.inst.IsLoadingEnd() + " stack=" + (st as System.Collections.ICollection)?.Count + "\n" + walk.Run("screen") + log);
+				walk.Click("UI_Popup_QuitGame/Panel_Popup/Button_Close");
 				walk.Click(Side + "Button_SideMenu");
 				walk.Click(Side + "Group_Side/Group_Menu/Button_Help");
 				walk.WaitFor("UI_Panel_HelpMain/Panel_Help/Group_List/Mask/Grid/Tab_Master_Hero");
