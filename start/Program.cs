@@ -148,11 +148,14 @@ namespace Dortatia.Start
 					prefab.transform.Find("Panel_SpellIconList/Image_Icon_" + i).gameObject.AddComponent<Image>();
 			});
 			// a hero's model (CostumeInfo's Modeling) is a "Player" body, which sets off the battle fields it enters, with
-			// the trigger sphere of its attack range; a monster's model (its MonsterInfo table's Resource) is a "Monster" body
+			// the trigger sphere of its attack range; a monster's model (its MonsterInfo table's Resource) is a "Monster" body;
+			// each one's animator plays the clips whose lengths the battle reads
+			string[] clips = { "Attack_001", "Attack_002", "Attack_003", "KBLoop_001", "KBBounce_001", "KBStand_001", "Death_001" };
 			foreach (string model in Cells(Path.Combine(dataRoot, "Bundles/Data/BaseLoadInfo/CostumeInfo.csv"), "Modeling"))
 				Player.RegisterPrefab(model, prefab =>
 				{
 					prefab.tag = "Player";
+					prefab.AddComponent<Animator>().runtimeAnimatorController = Player.AnimatorController(clips);
 					prefab.AddComponent<CapsuleCollider>();
 					prefab.AddComponent<Rigidbody>();
 					GameObject range = prefab.transform.Find("AttackRange").gameObject;
@@ -166,6 +169,7 @@ namespace Dortatia.Start
 					Player.RegisterPrefab(model, prefab =>
 					{
 						prefab.tag = "Monster";
+						prefab.AddComponent<Animator>().runtimeAnimatorController = Player.AnimatorController(clips);
 						prefab.AddComponent<CapsuleCollider>();
 					});
 			Player.LoadFirstScene("WM_Logo");

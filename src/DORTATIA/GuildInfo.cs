@@ -121,8 +121,8 @@ namespace DORTATIA
 
 			info.Def_GuildBuff_Level = int.Parse(columns_[idx++] );
 
-			// The max member count is the key, so two rows with the same count throw on Add.
-			_dictionary.Add (info.MaxCount, info );
+			// The one row is the guild setting that GetGuildInfo_InfoData looks up.
+			_dictionary.Add ((int)eGuild_Info.Guild_Setting, info );
 		}
 	}
 }

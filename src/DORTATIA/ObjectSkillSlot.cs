@@ -570,6 +570,10 @@ namespace DORTATIA
 
 		public IEnumerator SetSkillSlot(DataManager _info, SkillInfo skillInfo, SkillDirectionInfo skilldirection, SKILL_SLOT slot, int Skillindex, int Reinforce = 0)
 		{
+			// An empty deck slot (index 0) leaves the slot unchanged, as the normal-attack slots do.
+			if (Skillindex == Const.SKILL_EMPTY_INDEX)
+				yield break;
+
 			var skillInfoData = skillInfo.GetData(Skillindex);
 
 			// Only OTHER_PVP objects take difficulty-scaled values. Because the values are written

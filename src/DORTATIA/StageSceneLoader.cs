@@ -219,6 +219,7 @@ namespace DORTATIA
                 CharObj.ENABLE_DEATH = true;
                 CharObj.WEAPON.InitWeapon(CharObj.OBJECTKIND, WEAPON_TYPE.None);
                 CharObj.InitCharNavMeshAgent();
+                CharObj.PROCESS.Init();
 
                 // The hero is registered in the team info before its skill slots are initialised,
                 // and the AI skill slot info is set only after the slots are ready.

@@ -2,7 +2,8 @@
 // the stage's power of its kind (the StageInfo row's Need_<power> column), the ordeal tower's reset
 // group is the first one of its zone table, and each account keeps an arena record (score, plays,
 // wins) that its arena stops change and that the arena's info and ranking answers show; the arena's
-// opponent is the best ranked other account with a character, else the player's own hero.
+// opponent is the best ranked other account with a character, else the player's own hero. The guild
+// race has a castle a weekday, with the stage of its day, and ranks the guild's members.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -39,6 +40,45 @@ namespace GameServer
 				{
 					reply.opponentData = ArenaOpponent(account);
 				}
+			};
+
+			// the guild race: a castle a weekday, each with the stage of its day in the zone table and no
+			// holder yet; the guild's members are its ranking, and each answer holds the race power
+			_areaAnswers[ePacketId.PKTGuildRaceCastellanDataLoad] = (request, result, account) =>
+			{
+				var reply = (PKTGuildRaceCastellanDataLoadResult)result;
+				foreach (var zone in ReadTable("ZoneInfo_GuildRace"))
+				{
+					DayOfWeek day;
+					if (Enum.TryParse(zone["Day_Type"], out day))
+					{
+						reply.GuildRaceCastellanDataList.Add(new GuildRaceCastellanData() { DayOfWeek = day, StageIndex = Cell(zone, "Stage_Index") });
+					}
+				}
+				SetRacePower(result, account);
+			};
+			_areaAnswers[ePacketId.PKTGuildRaceGuildMemberRankLoad] = (request, result, account) =>
+			{
+				var reply = (PKTGuildRaceGuildMemberRankLoadResult)result;
+				var guild = FindGuild(account);
+				if (guild != null)
+				{
+					foreach (var member in guild.GuildMemberDataMap.DataMap.Values)
+					{
+						reply.GuildMemberSummaryDataList.Add(new GuildMemberSummaryData() { Account_SN = member.Account_SN, NickName = member.NickName, Level = member.Level, CostumeIndex = member.CostumeIndex, CharacterGrade = member.CharacterGrade, GuildGrade = member.Grade, Rank = reply.GuildMemberSummaryDataList.Count + 1 });
+					}
+					reply.TotalIndex = reply.LastIndex = reply.GuildMemberSummaryDataList.Count;
+				}
+				SetRacePower(result, account);
+			};
+			_areaAnswers[ePacketId.PKTGuildRaceMyGuildDataLoad] = (request, result, account) =>
+			{
+				var guild = FindGuild(account);
+				if (guild != null)
+				{
+					((PKTGuildRaceMyGuildDataLoadResult)result).Emblem = guild.GuildInfoData.Emblem;
+				}
+				SetRacePower(result, account);
 			};
 
 			_areaAnswers[ePacketId.PKTResetGroupTowerMyInfoLoad] = (request, result, account) =>
@@ -144,6 +184,15 @@ namespace GameServer
 			SetMember(result, "StagePowerData", power);
 			SetMember(result, "Cash", accountInfo.MoneyData.Cash);
 			return true;
+		}
+
+		private void SetRacePower(IPacket result, Account account)
+		{
+			if (account != null)
+			{
+				SetMember(result, "StagePowerData", account.Data.AccountInfoData.StagePowerDataList.DataList[(int)eStagePowerType.GuildRacePower]);
+				SetMember(result, "Guild_SN", account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+			}
 		}
 
 		private ArenaOpponentSummaryData ArenaRecord(Account account)

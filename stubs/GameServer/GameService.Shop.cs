@@ -482,13 +482,13 @@ namespace GameServer
 			return listData;
 		}
 
-		/// <summary>The guilds that the account is not in.</summary>
+		/// <summary>The guilds that are not full and that the account is not in.</summary>
 		private void AnswerGuildRecommendationSearch(IPacket request, IPacket result, Account account)
 		{
 			var reply = (PKTGuildRecommendationSearchResult)result;
 			foreach (var guild in _guilds.Values)
 			{
-				if (account == null || guild.GuildMemberDataMap.DataMap.ContainsKey(account.AccountSN.ToString()) == false)
+				if (guild.GuildMemberDataMap.DataMap.Count < Tables.GuildInfo.Max_Count && (account == null || guild.GuildMemberDataMap.DataMap.ContainsKey(account.AccountSN.ToString()) == false))
 				{
 					reply.SendGuildListDataList.Add(GuildListData(guild));
 				}
@@ -604,7 +604,7 @@ namespace GameServer
 			if (guild != null)
 			{
 				LeaveGuild(account, guild);
-				reply.Guild_SN = guild.Guild_SN;
+				reply.Guild_SN = account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN;
 				reply.GuildDropOutDateTime = account.Data.AccountInfoData.AccountGuildInfoData.GuildDropOutDateTime;
 			}
 		}

@@ -109,7 +109,12 @@ namespace UnityEngine
 		internal WrapMode wrapMode;
 	}
 
-	public class RuntimeAnimatorController : Object { }
+	public class RuntimeAnimatorController : Object
+	{
+		internal AnimationClip[] m_clips = new AnimationClip[0];
+		// the controller's clips (a placeholder controller holds blank clips of the names it is made with: Player.AnimatorController)
+		public virtual AnimationClip[] animationClips { get { return m_clips; } }
+	}
 
 	public sealed class AnimationClipPair
 	{
@@ -125,9 +130,11 @@ namespace UnityEngine
 		{
 			get
 			{
+				// a pair for each clip of the wrapped controller, with its override (null when none)
 				List<AnimationClipPair> list = new List<AnimationClipPair>();
-				foreach (KeyValuePair<string, AnimationClip> p in m_overrides)
-					list.Add(new AnimationClipPair { originalClip = new AnimationClip { m_name = p.Key }, overrideClip = p.Value });
+				if (runtimeAnimatorController != null)
+					foreach (AnimationClip clip in runtimeAnimatorController.animationClips)
+						list.Add(new AnimationClipPair { originalClip = clip, overrideClip = this[clip.name] });
 				return list.ToArray();
 			}
 			set

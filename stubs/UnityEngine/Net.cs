@@ -119,14 +119,23 @@ namespace UnityEngine
 		public string url { get { return m_url; } }
 		public bool isDone { get { return m_task.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public string error { get { return isDone ? m_error : null; } }
+		// as in Unity, a bundle whose file is still loaded from an earlier download (not unloaded) does not load twice
+		public string error { get { return isDone ? m_error ?? (Duplicate ? "Cannot load cached AssetBundle. A file of the same name is already loaded from another AssetBundle." : null) : null; } }
+		bool Duplicate
+		{
+			get
+			{
+				AssetBundle loaded;
+				return m_isBundle && m_bundle == null && AssetBundle.s_loaded.TryGetValue(m_url, out loaded) && !loaded.m_destroyed;
+			}
+		}
 		byte[] bytes { get { return isDone ? m_bytes : new byte[0]; } }
 		public string text { get { return isDone ? Assets.Decode(m_bytes) : ""; } }
 		public AssetBundle assetBundle
 		{
 			get
 			{
-				if (m_bundle == null && isDone && m_error == null && m_bytes.Length > 0)
+				if (m_bundle == null && isDone && error == null && m_bytes.Length > 0)
 				{
 					try
 					{
@@ -137,7 +146,10 @@ namespace UnityEngine
 						return null;
 					}
 					if (m_isBundle)
+					{
 						Cache(m_url, m_bytes);
+						AssetBundle.s_loaded[m_url] = m_bundle;
+					}
 				}
 				return m_bundle;
 			}

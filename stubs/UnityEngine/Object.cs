@@ -157,12 +157,20 @@ namespace UnityEngine
 			if (c == null && m_placeholder && !m_destroyed && typeof(Component).IsAssignableFrom(type))
 			{
 				Type made = Player.PlaceholderType(type, m_name);
-				if (Player.CanAdd(made))
+				if (Player.CanAdd(made) && !OtherKind(made))
 					c = AddComponent(made);
 			}
 			return c;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		// the object is already another kind of the same root script (a monster, asked for its character script: both
+		// derive straight from one script that derives from MonoBehaviour): the placeholder makes no second kind, so
+		// the call finds none, as on a real object
+		bool OtherKind(Type made)
+		{
+			Type b = made.BaseType;
+			return b != null && b.Assembly != typeof(Player).Assembly && b.BaseType == typeof(MonoBehaviour) && GetComponentNoAdd(b) != null;
+		}
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();

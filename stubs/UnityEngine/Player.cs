@@ -117,6 +117,11 @@ namespace UnityEngine
 		/// when a prefab of that name (its path without extension, or its file name) is first made as a placeholder,
 		/// shape gets it to add children and components. Components added there run no Awake (the prefab is an asset).
 		/// </summary>
+		/// <summary>A placeholder animator controller whose states play blank clips of these names (for a prefab shape's Animator).</summary>
+		public static RuntimeAnimatorController AnimatorController(params string[] clips)
+		{
+			return new RuntimeAnimatorController { m_clips = Array.ConvertAll(clips, clip => new AnimationClip { m_name = clip }) };
+		}
 		public static void RegisterPrefab(string name, Action<GameObject> shape) { s_prefabShapes[Assets.Key(name)] = shape; }
 		static readonly Dictionary<string, Action<GameObject>> s_prefabShapes = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
 		internal static void ShapePrefab(string key, GameObject prefab)

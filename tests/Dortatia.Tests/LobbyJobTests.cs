@@ -70,10 +70,11 @@ namespace Dortatia.Tests
 				walk.Click("UI_Popup_HotTimeEvent/Group_HotTime/Button_Close");
 				walk.Click("Panel_BottomButtonSet/Button_Notice");
 				walk.Click("UI_Popup_NoticeBoard/Group_Animation/Panel_TopBar/Button_Close");
-				// the device's back key in the lobby asks to quit
-				var log = new System.IO.StringWriter(); Player.Log = log;
+				// the device's back key asks to quit, once the new account's tutorial is skipped
+				if (walk.Run("screen").Contains("UI_Popup_TutorialMain/Group_Message/Button_Skip "))
+					walk.Click("UI_Popup_TutorialMain/Group_Message/Button_Skip");
+				walk.Run("wait 1");
 				Player.PressKey(KeyCode.Escape);
-				walk.Run("wait 2"); var ui = DORTATIA.UIManager.inst; var st = typeof(DORTATIA.UICanvas_Lobby).GetField("_stackBackButton", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.FlattenHierarchy)?.GetValue(ui.CanvasLobby); System.IO.File.WriteAllText("/tmp/lobby/quit.txt", "enable=" + ui.IsEnableBackButton + " waiting=" + ui.IsWaitingPopup + " sending=" + DORTATIA.NetworkManager.inst.IsSendingPacket + " loadEnd=" + DORTATIA.SceneManager.inst.IsLoadingEnd() + " stack=" + (st as System.Collections.ICollection)?.Count + "\n" + walk.Run("screen") + log);
 				walk.Click("UI_Popup_QuitGame/Panel_Popup/Button_Close");
 				walk.Click(Side + "Button_SideMenu");
 				walk.Click(Side + "Group_Side/Group_Menu/Button_Help");

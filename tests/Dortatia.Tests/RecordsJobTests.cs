@@ -84,7 +84,9 @@ namespace Dortatia.Tests
 				walk.WaitFor(line => line.EndsWith("UI_Panel_RecordSkill/Panel_Achievement/Text_MaxAchievementValue \"2 / 3\""), "two of the three skill records");
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_RecordSkill/ToggleGroup_SkillClass/Toggle_03")));
 				walk.WaitFor(line => line.EndsWith("/Text_SkillName \"Whirl\""), "a collected skill");
-				walk.Click("UI_Panel_RecordSkill/Button_Reward");
+				walk.Click("UI_Panel_RecordSkill/Button_EquipBook");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_RecordItem/Panel_Achievement/Text_MaxAchievementValue \"1 / 2\""), "one of the two item records");
+				walk.Click("UI_Panel_RecordItem/Button_Reward");
 				string siren = Entry(walk, Rewards, "/Text_Title \"Siren the mage\""), ed = Entry(walk, Rewards, "/Text_Title \"Ed the swordsman\"");
 				Assert.EndsWith("[button] disabled", walk.Line(siren + "/Button_Enter"));
 				Assert.EndsWith("\"3 / 3\"", walk.Line(ed + "/Text_Count"));

@@ -84,6 +84,48 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// another player's join request waits in the master's admin tab, and the master's permit makes it a member
+		[Fact]
+		public void AJoinRequestIsPermittedByTheMaster()
+		{
+			using (var walk = new Walk())
+			{
+				CreateGuild(walk);
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				var member = Player(walk, "Member");
+				var guildSN = walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN;
+				walk.Server.Game.Handle(walk.Server.Game.Write(new PKTGuildJoin() { AccountSN = member.AccountSN, GuildListData = new Packet.Data.GuildListData() { Guild_SN = guildSN } }, member));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_05")));
+				walk.Click("Panel_Guild_ManageList/Button_Join");
+				Assert.EndsWith("\"Member\"", walk.Line("Group_GuildMemberList/Content/item_0/Group_Name/Text_Name"));
+				walk.Click("Group_GuildMemberList/Content/item_0/Button_Btn1");
+				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
+				Assert.Equal(guildSN, member.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+			}
+		}
+
+		// another player's open guild is recommended to a player without one, who joins it freely and leaves it
+		[Fact]
+		public void AnOpenGuildIsJoinedFreelyAndLeft()
+		{
+			using (var walk = new Walk())
+			{
+				var master = Player(walk, "Master");
+				walk.Server.Game.Handle(walk.Server.Game.Write(new PKTGuildCreate() { AccountSN = master.AccountSN, GuildName = "Lions", Introduction = "Roar", Emblem = 2, FreeJoin = true }, master));
+				Side(walk, "Button_Guild");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("Panel_Request/ToggleGroup_Menu/Toggle_GuildTab_01")));
+				Assert.EndsWith("\"Lions\"", walk.Line("Group_Recommend/Content/item_0/Text_GuildName"));
+				walk.Click("Group_Recommend/Content/item_0/Button_FreeJoin");
+				Assert.EndsWith("\"Lions\"", walk.Line("Panel_Guild_Info/Text_Guild_Name"));
+				Assert.Equal(master.Data.AccountInfoData.AccountGuildInfoData.Guild_SN, walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				walk.Click("Panel_GuildMain/Button_DropOut");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20556) + "\""), "the drop out message");
+				Assert.Equal(0, walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+			}
+		}
+
 		// a level up that the guild's points do not pay for is refused, and the guild stays at its level
 		[Fact]
 		public void AGuildLevelUpWithoutPointsIsRefused()
