@@ -212,7 +212,7 @@ namespace GameServer
 						{
 							AddStartingEquipment(account, character, characterSetInfo);
 						}
-						account.Data.CostumeDataList.Add(ContentsFactoryManager.NewCostumeData(packet.CostumeIndex, (eCharacterTarget)packet.CharacterIndex, DateTime.MaxValue));
+						account.Data.CostumeDataList.Add(ContentsFactoryManager.NewCostumeData(packet.CostumeIndex, (eCharacterTarget)(packet.CharacterIndex - 1), DateTime.MaxValue));
 						account.Data.AccountInfoData.AppearanceCharacterSN = character.CharacterSN;
 						var reply = (PKTCharacterCreateResult)result;
 						reply.CharacterData = character;
@@ -224,7 +224,7 @@ namespace GameServer
 					if (account != null)
 					{
 						var packet = (PKTCostumeBuy)request;
-						var costume = ContentsFactoryManager.NewCostumeData(packet.CostumeIndex, (eCharacterTarget)packet.CharacterIndex, DateTime.MaxValue);
+						var costume = ContentsFactoryManager.NewCostumeData(packet.CostumeIndex, (eCharacterTarget)(packet.CharacterIndex - 1), DateTime.MaxValue);
 						account.Data.CostumeDataList.Add(costume);
 						((PKTCostumeBuyResult)result).CostumeData = costume;
 					}
