@@ -778,7 +778,7 @@ namespace DORTATIA
 		
 			if (curStageInfoData_.Clear_Open_ExamTowerStage_Index > 0)
 			{
-				key = Convert.ToString((int)Packet.Define.eStageType.ExamTower);
+				key = Convert.ToString((int)Packet.Define.eClearOpenStageType.ExamTower);
 				if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 				{
 					Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];
@@ -793,7 +793,7 @@ namespace DORTATIA
 
 			if (curStageInfoData_.Clear_Open_OrdealTowerStage_Index > 0)
 			{
-				key = Convert.ToString((int)Packet.Define.eStageType.OrdealTower);
+				key = Convert.ToString((int)Packet.Define.eClearOpenStageType.OrdealTower);
 				if (stageClearOpenDataMap_.DataMap.ContainsKey(key) == true)
 				{
 					Packet.Data.StageClearOpenData clearOpenData = stageClearOpenDataMap_.DataMap[key];

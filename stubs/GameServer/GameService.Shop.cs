@@ -449,6 +449,29 @@ namespace GameServer
 			reply.FriendshipPoint = account.Data.AccountInfoData.FriendshipPoint;
 		}
 
+		/// <summary>
+		/// The helping friend of a stage start (the request's SelectFriendAccountSN): its first decks,
+		/// storages and talents go into the result's Friend* members, once a day per friend. For the
+		/// answers of PKTAdventureStart and PKTStoryDungeonStart.
+		/// </summary>
+		public void AnswerFriendHelp(IPacket request, IPacket result, Account account)
+		{
+			var friendAccountSN = request.GetType().GetProperty("SelectFriendAccountSN").GetValue(request);
+			FriendData friend;
+			var peer = FindAccount((long)friendAccountSN);
+			if (account == null || peer == null || Friends(account.AccountSN).TryGetValue(peer.AccountSN, out friend) == false || friend.UseDateTime.Date == DateTime.Today)
+			{
+				return;
+			}
+			friend.UseDateTime = DateTime.Now;
+			var character = MainCharacter(peer);
+			SetMember(result, "FriendSkillDeckData", character.SkillDeckDataList.FirstOrDefault());
+			SetMember(result, "FriendItemDeckData", character.ItemDeckDataList.FirstOrDefault());
+			SetMember(result, "FriendCharacterTalentDataMap", character.CharacterTalentDataMap);
+			SetMember(result, "FriendSkillStorageData", peer.Data.SkillStorageData);
+			SetMember(result, "FriendItemStorageData", peer.Data.ItemStorageData);
+		}
+
 		/// <summary>A friend's main character with its first decks and storages.</summary>
 		private void AnswerFriendVisit(IPacket request, IPacket result, Account account)
 		{

@@ -1,0 +1,35 @@
+// The start: prefab content of the dungeon and arena screens that the code finds in them (prefabs are not written;
+// the engine stand-in makes them blank placeholders, shaped here).
+using DORTATIA;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Dortatia.Start
+{
+	// The shapes of the dungeon and arena screens' prefabs that their code counts on, as the editor made them.
+	public static class ContentsPrefabs
+	{
+		public static void Register()
+		{
+			// the collecting dungeon's tabs: a toggle a weekday, Monday's first, and one a difficulty up to the very hard
+			Player.RegisterPrefab("UI_Panel_CollectingDungeon", prefab =>
+			{
+				for (eWeekType day = eWeekType.Monday; day < eWeekType.Max; day++)
+					prefab.transform.Find("ToggleGroup_DailyTab/Toggle_" + day).gameObject.AddComponent<Toggle>();
+				for (STAGE_DIFFICULTY difficulty = STAGE_DIFFICULTY.Easy; difficulty <= STAGE_DIFFICULTY.VeryHard; difficulty++)
+					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>();
+			});
+			// each skill button of the arena HUD holds its cool time, as the stage HUD's does
+			Player.RegisterPrefab("UI_Panel_ArenaHUD", prefab =>
+			{
+				for (int i = 0; i < 6; i++)
+				{
+					Transform button = prefab.transform.Find("Panel_SkillBtn/Button_" + i);
+					CoolTime coolTime = button.gameObject.AddComponent<CoolTime>();
+					coolTime._TextCoolTime = button.Find("Text_CoolTime").gameObject;
+					coolTime._Block_UI = button.Find("Image_Block").gameObject;
+				}
+			});
+		}
+	}
+}
