@@ -86,6 +86,8 @@ namespace Dortatia.Start
 				Wake();
 			});
 			HeroesPrefabs.Register();
+			RecordsPrefabs.Register();
+			ContentsPrefabs.Register();
 			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order
 			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
 			{

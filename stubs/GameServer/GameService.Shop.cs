@@ -451,15 +451,15 @@ namespace GameServer
 
 		/// <summary>
 		/// The helping friend of a stage start (the request's SelectFriendAccountSN): its first decks,
-		/// storages and talents go into the result's Friend* members, once a day per friend. For the
-		/// answers of PKTAdventureStart and PKTStoryDungeonStart.
+		/// storages and talents go into the result's Friend* members, and the friend's help is marked
+		/// used. For the answers of PKTAdventureStart and PKTStoryDungeonStart.
 		/// </summary>
 		public void AnswerFriendHelp(IPacket request, IPacket result, Account account)
 		{
 			var friendAccountSN = request.GetType().GetProperty("SelectFriendAccountSN").GetValue(request);
 			FriendData friend;
 			var peer = FindAccount((long)friendAccountSN);
-			if (account == null || peer == null || Friends(account.AccountSN).TryGetValue(peer.AccountSN, out friend) == false || friend.UseDateTime.Date == DateTime.Today)
+			if (account == null || peer == null || Friends(account.AccountSN).TryGetValue(peer.AccountSN, out friend) == false)
 			{
 				return;
 			}
