@@ -15,36 +15,37 @@ namespace Dortatia.Tests
 	{
 		const string Bottom = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Panel_Bottom/", Gold = "UI_Panel_TopMenu/Panel_Sub/Panel_GoodsGold/Text_Value";
 
-		static LobbyWalk Walk()
+		static Walk Heroes()
 		{
-			var walk = new LobbyWalk();
+			var walk = new Walk();
+			LobbyJobTests.CloseFirstPopups(walk);
 			walk.Click("Panel_BottomButtonSet/Button_Hero");
 			return walk;
 		}
 
 		// clicks the list entry (skill or item) that shows that name, once the last answer is in (a list ignores
 		// clicks while a packet is out)
-		static void Open(LobbyWalk walk, string kind, string name)
+		static void Open(Walk walk, string kind, string name)
 		{
 			walk.Run("wait 1");
 			walk.Click(Entry(walk, kind, name) + "/Button");
 		}
 
-		static string Entry(LobbyWalk walk, string kind, string name)
+		static string Entry(Walk walk, string kind, string name)
 		{
 			Func<string, bool> match = l => l.Contains("/UI_Entry_" + kind + "Entity(Reuse)_") && l.EndsWith("/Text_" + (kind == "Skill" ? "SkillName" : "Name") + " \"" + name + "\"");
 			string path = walk.WaitFor(match, name).Split('\n').First(match).Split(' ')[0];
 			return path.Substring(0, path.LastIndexOf('/'));
 		}
 
-		static void Skill(LobbyWalk walk, string name, string button)
+		static void Skill(Walk walk, string name, string button)
 		{
 			Open(walk, "Skill", name);
 			Press(walk, Bottom + button);
 		}
 
 		// clicks the button once it shows and takes clicks, and the last answer is in
-		static void Press(LobbyWalk walk, string tail)
+		static void Press(Walk walk, string tail)
 		{
 			walk.Run("wait 1");
 			string line = walk.WaitFor(l => l.Split(' ')[0].EndsWith(tail) && l.EndsWith(" [button]"), tail + " enabled").Split('\n').First(l => l.Split(' ')[0].EndsWith(tail) && l.EndsWith(" [button]"));
@@ -52,7 +53,7 @@ namespace Dortatia.Tests
 		}
 
 		// waits until the screen shows the line (the server's answer comes some frames after a click)
-		static void Shows(LobbyWalk walk, string tail, string shown)
+		static void Shows(Walk walk, string tail, string shown)
 		{
 			walk.WaitFor(l => l.Split(' ')[0].EndsWith(tail) && l.EndsWith(" " + shown), tail + " " + shown);
 		}
@@ -62,7 +63,7 @@ namespace Dortatia.Tests
 		[Fact]
 		public void SkillsAreEquippedSoldReinforcedAndStored()
 		{
-			using (var walk = Walk())
+			using (var walk = Heroes())
 			{
 				var data = walk.Account.Data;
 				Func<int, int> deck = slot => data.CharacterDataList[0].SkillDeckDataList[0].ActiveSkillSlotData.Slot[slot.ToString()].StorageSlotId;
@@ -111,7 +112,7 @@ namespace Dortatia.Tests
 		[Fact]
 		public void ItemsAreEquippedStoredAndSold()
 		{
-			using (var walk = Walk())
+			using (var walk = Heroes())
 			{
 				var data = walk.Account.Data;
 				Func<int> sword = () => data.CharacterDataList[0].ItemDeckDataList[0].SlotData.Slot[((int)eItemSlotType.ArcaneSword).ToString()].StorageSlotId;
@@ -146,7 +147,7 @@ namespace Dortatia.Tests
 		[Fact]
 		public void TalentCostumeAndStatusFollowTheAccount()
 		{
-			using (var walk = Walk())
+			using (var walk = Heroes())
 			{
 				string hp = "UI_Popup_CharacterStatus/Group_Status/Group_Character/CharacterInfo/Group_Status/Text_HP_Value", info = "UI_Panel_CharacterTalent/Panel_Info/";
 				Press(walk, "UI_Panel_SkillMain/Button_PopupInfo");

@@ -5,25 +5,6 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// The shared walk, with the lobby's first popups closed (as HeroesJobTests walks).
-	sealed class LobbyWalk : IDisposable
-	{
-		readonly Walk _walk = new Walk();
-
-		public LobbyWalk()
-		{
-			LobbyJobTests.CloseFirstPopups(_walk);
-		}
-
-		public GameServer.Account Account { get { return _walk.Account; } }
-		public string Run(string command) { return _walk.Run(command); }
-		public string WaitFor(Func<string, bool> match, string what) { return _walk.WaitFor(match, what); }
-		public string WaitFor(string tail) { return _walk.WaitFor(tail); }
-		public string Line(string tail) { return _walk.Line(tail); }
-		public void Click(string tail) { _walk.Click(tail); }
-		public void Dispose() { _walk.Dispose(); }
-	}
-
 	// Issue 12: the lobby and its popups.
 	[Collection("Player")]
 	public class LobbyJobTests
