@@ -54,6 +54,7 @@ namespace GameServer
 				_startedStages[account.AccountSN] = new KeyValuePair<int, long>(packet.StageIndex, packet.CharacterSN);
 				reply.StagePowerData = power;
 				reply.Gold = accountInfo.MoneyData.Gold;
+				AnswerFriendHelp(request, result, account);
 			};
 
 			_areaAnswers[ePacketId.PKTAdventureStop] = (request, result, account) =>
