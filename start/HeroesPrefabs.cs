@@ -38,7 +38,7 @@ namespace Dortatia.Start
 				Children<Toggle>(prefab, list + "/ToggleGroup_SubCategory_" + groups[i], tabs[i + 1], "Toggle_SubCategory_");
 			Children<Button>(prefab, list + "/Group_SortButton", (int)eSortOrderType.Max, "Button_Sort_");
 			ReuseScroll reuse = prefab.transform.Find(list + "/" + scroll).gameObject.AddComponent<ReuseScroll>();
-			typeof(ReuseScroll).GetField("_cellSize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reuse, new Vector2(100f, 100f));
+			typeof(ReuseScroll).GetField("_cellSize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reuse, new Vector2(100f, 50f));
 		}
 
 		static void SkillList(GameObject prefab, string list)
@@ -84,6 +84,18 @@ namespace Dortatia.Start
 				Children<Toggle>(prefab, "Panel_CharacterPortrait/ToggleGroup_CharacterPortrait", (int)Packet.DataType.eCharacterTarget.Max, "Toggle_Character_");
 				Children<Toggle>(prefab, "Panel_List/ToggleGroup_Costume", (int)eCharacterCostumeTab.Having + 1, "Toggle_Costume_");
 			});
+			// the reinforce and promotion shows' sounds: the materials' slots, the confirm and the result
+			Player.RegisterPrefab("UI_Popup_ItemReinforce", prefab =>
+			{
+				foreach (string path in new[] { "Group_Confirm", "Group_Result", "Group_Confirm/Item_SourceSkill_01", "Group_Confirm/Item_SourceSkill_02", "Group_Confirm/Item_SourceSkill_03", "Group_Confirm/Item_SourceSkill_04", "Group_Confirm/Item_SourceSkill_05", "Group_Confirm/Item_SourceSkill_06" })
+					Sound(prefab, path);
+			});
+			foreach (string popup in new[] { "UI_Popup_ItemPromotion", "UI_Popup_SkillCombine" })
+				Player.RegisterPrefab(popup, prefab =>
+				{
+					Sound(prefab, "Group_Confirm");
+					Sound(prefab, "Group_Result");
+				});
 			foreach (string entry in new[] { "UI_Entry_SkillEntity", "UI_Entry_ItemEntity", "UI_Entry_ItemSlot" })
 				Player.RegisterPrefab(entry, prefab => Sound(prefab, "Button"));
 		}

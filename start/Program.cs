@@ -190,12 +190,14 @@ namespace Dortatia.Start
 			}
 		}
 
-		// a stage: the loaders on "StageSceneLoader", the battle canvas, the main camera under its CameraMove root,
-		// the touch target and the navigation helper; active in this order, as each one's Awake finds the ones before
+		// a stage: the loaders on "StageSceneLoader" (in the usual mode, the current stage's data), the battle canvas,
+		// the main camera under its CameraMove root, the touch target and the navigation helper; active in this order,
+		// as each one's Awake finds the ones before
 		static void Stage()
 		{
 			Root("StageSceneLoader", typeof(StageSceneLoader), typeof(StageController), typeof(MapLoader), typeof(BattleFieldLoader),
-				typeof(WayPointLoader), typeof(SpawnLoader), typeof(SpawnGroupLoader), typeof(MonsterLoader));
+				typeof(WayPointLoader), typeof(SpawnLoader), typeof(SpawnGroupLoader), typeof(MonsterLoader))
+				.GetComponent<StageSceneLoader>().sceneLoaderMode = STAGE_SCENE_LOADER_MODE.STAGE_DATA;
 			GameObject camera = Root("MainCameraRoot", typeof(CameraMove));
 			Child(camera, "CameraAnim/MainCamera", typeof(Camera)).tag = "MainCamera";
 			Root("UI_Canvas_Battle", typeof(UICanvas_Battle));

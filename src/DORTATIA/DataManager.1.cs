@@ -1167,13 +1167,12 @@ namespace DORTATIA
 		}
 
 		/// <summary>
-		/// A tutorial the server accepted moves to the complete list and opens its function.
+		/// A completed step joins the complete list and opens its function (TutorialStepCompleteAll drops a Once
+		/// tutorial from the pending ones).
 		/// </summary>
 		public void AddTutorialCompleteData(cTutorialData tutorialData_)
 		{
 			int index = tutorialData_.TutorialInfoData.index;
-			if (_dicTutorialData.ContainsKey(index))
-				_dicTutorialData.Remove(index);
 			if (!_dicTutorialCompleteData.ContainsKey(index))
 				_dicTutorialCompleteData.Add(index, new List<cTutorialData>());
 			_dicTutorialCompleteData[index].Add(tutorialData_);

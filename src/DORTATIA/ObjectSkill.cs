@@ -1150,10 +1150,13 @@ namespace DORTATIA
 				skillInstance.delayTime = (float)skillSLot.time;
 
 				// _weapon and _CameraMove keep the values of an earlier skill when this slot has
-				// none, because they are only overwritten when the slot supplies one.
-				skillInstance.AddGameAction(_weapon);
+				// none, because they are only overwritten when the slot supplies one. Until a slot
+				// supplies one they are null, and a null action would keep the block from ending.
+				if (_weapon != null)
+					skillInstance.AddGameAction(_weapon);
 
-				skillInstance.AddGameAction(_CameraMove);
+				if (_CameraMove != null)
+					skillInstance.AddGameAction(_CameraMove);
 
 				// A roll is made only if some sound is a Speech voice; otherwise voiceProb stays 0
 				// and the else branch drops Speech voices and keeps Shout. With a roll of 1..100,
@@ -1287,8 +1290,10 @@ namespace DORTATIA
 				skillInstance.SLOT = CURRENT_SKILL_SLOT;
 
 
-				skillInstance.AddGameAction(_weapon);
-				skillInstance.AddGameAction(_CameraMove);
+				if (_weapon != null)
+					skillInstance.AddGameAction(_weapon);
+				if (_CameraMove != null)
+					skillInstance.AddGameAction(_CameraMove);
 				
 				// 이펙트 리스트 만들기
 				foreach( GameActionEffect eff in effectList )

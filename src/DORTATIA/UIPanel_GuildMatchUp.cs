@@ -56,7 +56,7 @@ namespace DORTATIA
 			{
 				case PKTGuildMatchUpOpponentGuildMemberListResult.eResultCode.SUCCEED:
 					MonoSingleton<DataManager, DontDestroyable>.inst.GUILD_MATCHUP_DATA.GUILDMATCHUP_VSINFO = result.GuildMatchUpOpponentDataList;
-					MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.GuildMatchUpSelect);
+					MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPanelEx(eUIPanelType.GuildMatchUpSelect, result);
 					break;
 				case PKTGuildMatchUpOpponentGuildMemberListResult.eResultCode.NOT_GUILD_MEMBER:
 				case PKTGuildMatchUpOpponentGuildMemberListResult.eResultCode.CANNOT_FIND_GUILD_DB_DISTRIBUTION_DATA:

@@ -47,8 +47,7 @@ namespace DORTATIA
             _txtMyHealthValue = panelTransform.Find<Text>("Group_CharacterInfo/Text_LifeValue");
             _txtMyAttackValue = panelTransform.Find<Text>("Group_CharacterInfo/Text_AttValue");
             _txtMyDefenceValue = panelTransform.Find<Text>("Group_CharacterInfo/Text_DefValue");
-            // Six active slots, "UI_Entry_SkillSlot_01".."06". Refresh indexes this array by the
-            // player's and opponent's slot data, so the sizes must cover both.
+            // Six active slots, "UI_Entry_SkillSlot_01".."06".
             _arrMyActiveSkillSlotEntry = new UIEntry_SkillSlot[6];
             for (int i = 0; i < _arrMyActiveSkillSlotEntry.Length; i++)
                 _arrMyActiveSkillSlotEntry[i] = panelTransform.Find<UIEntry_SkillSlot>("Panel_AttackSkill/Mask_AttackSkill/Scroll_AttackSkill/UI_Entry_SkillSlot_" + (i + 1).ToString("00"));
@@ -140,9 +139,8 @@ namespace DORTATIA
             _txtMyHealthValue.text = MonoSingleton<DataManager, DontDestroyable>.inst.TotalHealth.ToString("###,##0");
             _txtMyAttackValue.text = MonoSingleton<DataManager, DontDestroyable>.inst.TotalAttack.ToString("###,##0");
             _txtMyDefenceValue.text = MonoSingleton<DataManager, DontDestroyable>.inst.TotalDefence.ToString("###,##0");
-            // Walks the player's slot data length, not the UI array length. Null slots keep their
-            // previous look until UpdateSkillSlot runs.
-            for (int i = 0; i < MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Active.Length; i++)
+            // Null slots keep their previous look until UpdateSkillSlot runs.
+            for (int i = 0; i < _arrMyActiveSkillSlotEntry.Length; i++)
             {
                 if(MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Active[i] != null)
                     _arrMyActiveSkillSlotEntry[i].Setup(MonoSingleton<DataManager, DontDestroyable>.inst.CurSkillSlotData_Active[i]);

@@ -3,9 +3,11 @@
 // group is the first one of its zone table, and each account keeps an arena record (score, plays,
 // wins) that its arena stops change and that the arena's info and ranking answers show; the arena's
 // opponent is the best ranked other account with a character, else the player's own hero. The guild
-// race has a castle a weekday, with the stage of its day, and ranks the guild's members.
+// race has a castle a weekday, with the stage of its day, and ranks the guild's members; the guild match-up
+// matches the player's guild with the first other guild that the stand-in holds.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 using Packet;
@@ -80,6 +82,67 @@ namespace GameServer
 				}
 				SetRacePower(result, account);
 			};
+
+			// the guild match-up: the player's guild meets the first other guild that the stand-in holds, whose
+			// members are the opponents; a fight's sides are the two accounts' first normal decks
+			_areaAnswers[ePacketId.PKTGuildMatchUpMyInfoLoad] = (request, result, account) =>
+			{
+				var reply = (PKTGuildMatchUpMyInfoLoadResult)result;
+				var guild = FindGuild(account);
+				if (guild == null)
+				{
+					reply.ResultCode = PKTGuildMatchUpMyInfoLoadResult.eResultCode.NOT_GUILD_MEMBER;
+					return;
+				}
+				reply.TotalGuildCount = _guilds.Count;
+				reply.GuildSN = guild.Guild_SN;
+				reply.GuildName = guild.GuildInfoData.GuildName;
+				reply.GuildEmblem = guild.GuildInfoData.Emblem;
+				reply.GuildMasterNickname = guild.GuildMemberDataMap.DataMap.Values.First(member => member.Grade == eGuildGrade.Master).NickName;
+				var opponent = MatchUpOpponent(guild);
+				reply.IsMatching = opponent != null;
+				if (opponent != null)
+				{
+					reply.OpponentGuildSN = opponent.Guild_SN;
+					reply.OpponentGuildName = opponent.GuildInfoData.GuildName;
+					reply.OpponentEmblem = opponent.GuildInfoData.Emblem;
+				}
+				reply.SeasonStartDateTime = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+				reply.SeasonEndDateTime = reply.SeasonStartDateTime.AddDays(7);
+			};
+			_areaAnswers[ePacketId.PKTGuildMatchUpOpponentGuildMemberList] = (request, result, account) =>
+			{
+				var reply = (PKTGuildMatchUpOpponentGuildMemberListResult)result;
+				var guild = FindGuild(account);
+				var opponent = guild == null ? null : MatchUpOpponent(guild);
+				if (opponent == null)
+				{
+					reply.ResultCode = PKTGuildMatchUpOpponentGuildMemberListResult.eResultCode.NOT_GUILD_MEMBER;
+					return;
+				}
+				reply.GuildSN = opponent.Guild_SN;
+				foreach (var member in opponent.GuildMemberDataMap.DataMap.Values)
+				{
+					var data = new GuildMatchUpOpponentData() { DefenceCount = 1 };
+					data.GuildMatchUpOpponentSummeryData = new GuildMatchUpOpponentSummaryData() { AccountSN = member.Account_SN, Nickname = member.NickName, CharacterLevel = member.Level, CostumeIndex = member.CostumeIndex, CharacterGrade = member.CharacterGrade, MasterFlag = member.Grade == eGuildGrade.Master, Ranking = reply.GuildMatchUpOpponentDataList.Count };
+					reply.GuildMatchUpOpponentDataList.Add(data);
+				}
+				reply.MyGuildPlayMemberCount = reply.MaxMyGuildJoinCount = guild.GuildMemberDataMap.DataMap.Count;
+				reply.OpponentGuildPlayMemberCount = reply.MaxOpponentGuildJoinCount = opponent.GuildMemberDataMap.DataMap.Count;
+			};
+			_areaAnswers[ePacketId.PKTGuildMatchUpBattleOpponentSelect] = (request, result, account) =>
+			{
+				var reply = (PKTGuildMatchUpBattleOpponentSelectResult)result;
+				var opponent = FindAccount(((PKTGuildMatchUpBattleOpponentSelect)request).SelectOpponentAccountSN);
+				if (account == null || opponent == null || opponent.Data.CharacterDataList.Count == 0)
+				{
+					SetMember(result, "ResultCode", "UNKNOWN");
+					return;
+				}
+				reply.MyBattleData = MatchUpBattleData(account);
+				reply.OpponentBattleData = MatchUpBattleData(opponent);
+			};
+			_areaAnswers[ePacketId.PKTGuildMatchUpStart] = (request, result, account) => StartContents(request, result, account, eStageType.GuildMatchUpWeekdays, eStagePowerType.GuildMatchUpPower);
 
 			_areaAnswers[ePacketId.PKTResetGroupTowerMyInfoLoad] = (request, result, account) =>
 			{
@@ -232,6 +295,25 @@ namespace GameServer
 				ranking[i].Rank = i + 1;
 			}
 			return ranking;
+		}
+
+		/// <summary>The first guild other than the player's, with a member; null when there is none.</summary>
+		private GuildData MatchUpOpponent(GuildData guild)
+		{
+			return _guilds.Values.FirstOrDefault(other => other.Guild_SN != guild.Guild_SN && other.GuildMemberDataMap.DataMap.Count > 0);
+		}
+
+		private GuildMatchUpOpponentBattleData MatchUpBattleData(Account account)
+		{
+			var character = MainCharacter(account);
+			var data = new GuildMatchUpOpponentBattleData();
+			data.SummaryData = new GuildMatchUpOpponentSummaryData() { AccountSN = account.AccountSN, Nickname = account.Data.AccountInfoData.NickName, CharacterLevel = character.CharacterLevel, CharacterGrade = character.CharacterGrade, CostumeIndex = character.CostumeIndex };
+			data.SkillDeckData = character.SkillDeckDataList.Find(deck => deck.DeckType == eDeckType.NormalDeck) ?? data.SkillDeckData;
+			data.ItemDeckData = character.ItemDeckDataList.Find(deck => deck.DeckType == eDeckType.NormalDeck) ?? data.ItemDeckData;
+			data.SkillStorageData = account.Data.SkillStorageData;
+			data.ItemStorageData = account.Data.ItemStorageData;
+			data.CharacterTalentDataMap = character.CharacterTalentDataMap;
+			return data;
 		}
 
 		/// <summary>

@@ -487,7 +487,8 @@ namespace GameServer
 					reply.ResultCode = PKTItemPromotionResult.eResultCode.ITEM_MAX_GRADE;
 					return;
 				}
-				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), HeroInt(HeroRow("ItemContentsInfo", "Item_Grade", HeroInt(info, "Item_Grade")), "Promotion_Price")) == false)
+				// Promotion_Price follows the grade's three upgrade arrays of five cells each (cell 20)
+				if (Pay(account.Data.AccountInfoData.MoneyData, ePriceType.Gold.ToString(), HeroArray("ItemContentsInfo", HeroInt(info, "Item_Grade"), 19)) == false)
 				{
 					reply.ResultCode = PKTItemPromotionResult.eResultCode.NOT_ENOUGH_GOLD;
 					return;
@@ -608,6 +609,49 @@ namespace GameServer
 				reply.CharacterTalentPoint = character.TalentPoint;
 				reply.CharacterTalentPointMatchUp = character.TalentPointGuildMatchUp;
 			};
+		}
+
+		/// <summary>
+		/// A new account's first character brings the starter gifts: the reward of each RewardInfo
+		/// row whose Des is "Starter" (money, a skill or items) goes into the account as its mail
+		/// would give it, so that a first reinforce, promotion or costume is in reach.
+		/// </summary>
+		private void AddStarterGifts(Account account)
+		{
+			if (account.Data.CharacterDataList.Count != 1 || Tables.MailInfos.Count == 0)
+			{
+				return;
+			}
+			foreach (var row in ReadTable("RewardInfo"))
+			{
+				if (HeroText(row, "Des") == "Starter")
+				{
+					var mail = account.AddMail(Tables.MailInfos[0], NewRewardData(HeroInt(row, "RewardIndex")));
+					ReceiveMail(account, mail.MailSN, new SkillStorageSlotDataList(), new ItemStorageSlotDataList());
+				}
+			}
+		}
+
+		/// <summary>
+		/// Pays the costume's price of ShopInfo_Costume and adds it to the account; the answer
+		/// carries the money left.
+		/// </summary>
+		private void BuyCostume(Account account, CostumeData costume, PKTCostumeBuyResult reply)
+		{
+			var row = HeroRow("ShopInfo_Costume", "CostumeIndex", costume.CostumeIndex);
+			var money = account.Data.AccountInfoData.MoneyData;
+			if (row == null)
+			{
+				reply.ResultCode = PKTCostumeBuyResult.eResultCode.CANNOT_FIND_SHOPINFO_COSTUME;
+				return;
+			}
+			if (Pay(money, HeroText(row, "MoneyType"), HeroInt(row, "Price")) == false)
+			{
+				reply.ResultCode = PKTCostumeBuyResult.eResultCode.MONEY_IS_NOT_ENOUGH;
+				return;
+			}
+			account.Data.CostumeDataList.Add(costume);
+			reply.MoneyData = money;
 		}
 
 		private static bool FindSkills(Account account, int sourceSlotId, int materialSlotId, out SkillData source, out SkillData material)

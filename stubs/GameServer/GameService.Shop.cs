@@ -54,6 +54,7 @@ namespace GameServer
 			_areaAnswers[ePacketId.PKTGuildJoinCancel] = (request, result, account) => CancelGuildJoin(account);
 			_areaAnswers[ePacketId.PKTGuildJoinReject] = AnswerGuildJoinReject;
 			_areaAnswers[ePacketId.PKTGuildAttendance] = AnswerGuildAttendance;
+			_areaAnswers[ePacketId.PKTGuildAttendanceReward] = AnswerGuildAttendanceReward;
 			_areaAnswers[ePacketId.PKTGuildMemberGrade] = AnswerGuildMemberGrade;
 			_areaAnswers[ePacketId.PKTGuildForceDropOut] = AnswerGuildForceDropOut;
 			_areaAnswers[ePacketId.PKTGuildDropOut] = AnswerGuildDropOut;
@@ -582,6 +583,16 @@ namespace GameServer
 				SetMember(result, "ResultCode", "NOT_GUILD_MEMBER");
 				return;
 			}
+			if (DateTime.Now >= guild.GuildInfoData.AttendanceResetDateTime)
+			{
+				guild.GuildInfoData.YesterdayAttendanceCount = guild.GuildInfoData.TodayAttendanceCount;
+				guild.GuildInfoData.TodayAttendanceCount = 0;
+				guild.GuildInfoData.AttendanceResetDateTime = DateTime.Today.AddDays(1);
+				foreach (var data in guild.GuildMemberDataMap.DataMap.Values)
+				{
+					data.Attendance = false;
+				}
+			}
 			var guildInfo = account.Data.AccountInfoData.AccountGuildInfoData;
 			if (guildInfo.GuildAttendanceDateTime.Date == DateTime.Today)
 			{
@@ -593,6 +604,36 @@ namespace GameServer
 			guildInfo.GuildAttendanceDateTime = DateTime.Now;
 			reply.Guild_SN = guild.Guild_SN;
 			reply.GuildAttendanceDateTime = guildInfo.GuildAttendanceDateTime;
+		}
+
+		/// <summary>Once a day, the highest tier of Txt_GuildInfo_AttendanceReward that yesterday's attendance reached mails the member
+		/// the RewardInfo row of the tier's place (the first tier RewardIndex 1, the next 2...).</summary>
+		private void AnswerGuildAttendanceReward(IPacket request, IPacket result, Account account)
+		{
+			var guild = FindGuild(account);
+			var reply = (PKTGuildAttendanceRewardResult)result;
+			if (guild == null)
+			{
+				reply.ResultCode = PKTGuildAttendanceRewardResult.eResultCode.NOT_GUILD_MEMBER;
+				return;
+			}
+			var guildInfo = account.Data.AccountInfoData.AccountGuildInfoData;
+			var tier = ReadRows("Txt_GuildInfo_AttendanceReward").FindLastIndex(cells => Cell(cells, 0) <= guild.GuildInfoData.YesterdayAttendanceCount);
+			if (guildInfo.GuildAttendanceRewardDateTime.Date == DateTime.Today)
+			{
+				reply.ResultCode = PKTGuildAttendanceRewardResult.eResultCode.NOT_PASS_ATTENDANCE_REWARD_DATETIME;
+				return;
+			}
+			if (tier < 0 || Tables.MailInfos.Count == 0)
+			{
+				reply.ResultCode = PKTGuildAttendanceRewardResult.eResultCode.INVALID_ATTENDANCE_REWARD_INFO;
+				return;
+			}
+			account.AddMail(Tables.MailInfos[0], NewRewardData(tier + 1));
+			guildInfo.GuildAttendanceRewardDateTime = DateTime.Now;
+			reply.Guild_SN = guild.Guild_SN;
+			reply.MailDataList = account.MailDataList;
+			reply.GuildAttendanceRewardDateTime = guildInfo.GuildAttendanceRewardDateTime;
 		}
 
 		private void AnswerGuildMemberGrade(IPacket request, IPacket result, Account account)
@@ -704,6 +745,17 @@ namespace GameServer
 		private string[] GuildRow(string table, int key)
 		{
 			return ReadRows(table).Find(cells => Number(cells[0]) == key);
+		}
+
+		/// <summary>A member's clear of a content earns the guild that content's AddGuildPoint_ of GuildInfo.</summary>
+		private void AddGuildPoint(Account account, eGuildPoint type)
+		{
+			var guild = FindGuild(account);
+			var rows = ReadTable("GuildInfo");
+			if (guild != null && rows.Count > 0)
+			{
+				guild.GuildInfoData.GuildPoint += Cell(rows[0], "AddGuildPoint_" + type);
+			}
 		}
 
 		/// <summary>A level up spends the guild points that GuildInfo_Level asks for the next level.</summary>

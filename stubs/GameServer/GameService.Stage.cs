@@ -73,6 +73,7 @@ namespace GameServer
 				if (packet.StageStopType == eStageStopType.Succeed)
 				{
 					ClearStage(account, character, stage, packet, reply);
+					AddGuildPoint(account, eGuildPoint.Adventure);
 				}
 				reply.CharacterLevelData = new CharacterLevelData() { CharacterSN = character.CharacterSN, Exp = character.CharacterExp, Level = character.CharacterLevel };
 				reply.CharacterGrade = character.CharacterGrade;

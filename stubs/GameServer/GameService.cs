@@ -211,6 +211,7 @@ namespace GameServer
 						if (characterSetInfo != null)
 						{
 							AddStartingEquipment(account, character, characterSetInfo);
+							AddStarterGifts(account);
 						}
 						account.Data.CostumeDataList.Add(ContentsFactoryManager.NewCostumeData(packet.CostumeIndex, (eCharacterTarget)(packet.CharacterIndex - 1), DateTime.MaxValue));
 						account.Data.AccountInfoData.AppearanceCharacterSN = character.CharacterSN;
@@ -225,7 +226,7 @@ namespace GameServer
 					{
 						var packet = (PKTCostumeBuy)request;
 						var costume = ContentsFactoryManager.NewCostumeData(packet.CostumeIndex, (eCharacterTarget)(packet.CharacterIndex - 1), DateTime.MaxValue);
-						account.Data.CostumeDataList.Add(costume);
+						BuyCostume(account, costume, (PKTCostumeBuyResult)result);
 						((PKTCostumeBuyResult)result).CostumeData = costume;
 					}
 					break;
@@ -346,6 +347,7 @@ namespace GameServer
 						if (guild != null && history != null)
 						{
 							guild.GuildHistoryDataList.DataList.Add(ContentsFactoryManager.NewGuildHistoryData(history.Account_SN, history.CostumeIndex, history.Level, history.NickName, history.Content, history.GuildHistory, DateTime.Now));
+							CopyMembers(new { guild.Guild_SN, history.Content }, result);
 						}
 					}
 					break;
@@ -358,6 +360,7 @@ namespace GameServer
 						if (guild != null)
 						{
 							CopyMembers(guild, result);
+							SetMember(result, "LimitGuildJoinCount", GuildJoinRequestMax);
 						}
 					}
 					break;

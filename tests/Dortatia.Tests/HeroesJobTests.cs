@@ -23,18 +23,19 @@ namespace Dortatia.Tests
 			return walk;
 		}
 
-		// clicks the list entry (skill or item) that shows that name, once the last answer is in (a list ignores
-		// clicks while a packet is out)
-		static void Open(Walk walk, string kind, string name)
+		// clicks the (first or last) list entry (skill or item) that shows that name, once the last answer is in (a
+		// list ignores clicks while a packet is out)
+		static void Open(Walk walk, string kind, string name, bool last = false)
 		{
 			walk.Run("wait 1");
-			walk.Click(Entry(walk, kind, name) + "/Button");
+			walk.Click(Entry(walk, kind, name, last) + "/Button");
 		}
 
-		static string Entry(Walk walk, string kind, string name)
+		static string Entry(Walk walk, string kind, string name, bool last)
 		{
 			Func<string, bool> match = l => l.Contains("/UI_Entry_" + kind + "Entity(Reuse)_") && l.EndsWith("/Text_" + (kind == "Skill" ? "SkillName" : "Name") + " \"" + name + "\"");
-			string path = walk.WaitFor(match, name).Split('\n').First(match).Split(' ')[0];
+			var found = walk.WaitFor(match, name).Split('\n').Where(match);
+			string path = (last ? found.Last() : found.First()).Split(' ')[0];
 			return path.Substring(0, path.LastIndexOf('/'));
 		}
 
@@ -58,8 +59,9 @@ namespace Dortatia.Tests
 			walk.WaitFor(l => l.Split(' ')[0].EndsWith(tail) && l.EndsWith(" " + shown), tail + " " + shown);
 		}
 
-		// Issue 13: a skill is unequipped and equipped again into its slot, sold once all its decks let it go (not
-		// while equipped), used up to reinforce another once unlocked, and the storage grows; the server keeps it all
+		// Issue 13: the two starter Sparks, unlocked, combine into a card of the next grade; a skill is unequipped and
+		// equipped again into its slot, sold once all its decks let it go (not while equipped), used up to reinforce
+		// another once unlocked, and the storage grows; the server keeps it all
 		[Fact]
 		public void SkillsAreEquippedSoldReinforcedAndStored()
 		{
@@ -68,7 +70,22 @@ namespace Dortatia.Tests
 				var data = walk.Account.Data;
 				Func<int, int> deck = slot => data.CharacterDataList[0].SkillDeckDataList[0].ActiveSkillSlotData.Slot[slot.ToString()].StorageSlotId;
 				string slot = "Scroll_AttackSkill/UI_Entry_SkillSlot_01/";
-				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"4/50\"");
+				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"6/50\"");
+				string close = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close", combine = "UI_Popup_SkillCombine/Group_";
+				Skill(walk, "Spark", "Button_Lock");
+				Press(walk, close);
+				Open(walk, "Skill", "Spark", true);
+				Press(walk, Bottom + "Button_Lock");
+				Press(walk, close);
+				Skill(walk, "Spark", "Button_Synthesis");
+				Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_001/Button");
+				Press(walk, "Panel_SkillCombine/Button_Confirm");
+				Press(walk, combine + "Confirm/Button_Enter");
+				Shows(walk, combine + "Result/Panel_SkillCardIllust/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Flash\"");
+				Shows(walk, Gold, "\"9,900\"");
+				Press(walk, combine + "Result/Group_Button/Button_Close");
+				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"5/50\"");
+
 				Skill(walk, "Strike", "Button_SkillRelease");
 				Shows(walk, slot + "Image_SkillIllust", "[image] Frame_Panel_Empty");
 				Assert.Equal(-1, deck(0));
@@ -83,41 +100,41 @@ namespace Dortatia.Tests
 				Press(walk, Bottom + "Button_Dissolve");
 				Skill(walk, "Focus", "Button_Sell");
 				Press(walk, "UI_Popup_SkillSell/Panel_Popup/Button_Enter");
-				Shows(walk, "Text_SkillCount", "\"3/50\"");
-				Shows(walk, Gold, "\"10,100\"");
+				Shows(walk, "Text_SkillCount", "\"4/50\"");
+				Shows(walk, Gold, "\"10,000\"");
 
 				Skill(walk, "Burst", "Button_Dissolve");
 				Skill(walk, "Burst", "Button_Lock");
 				Shows(walk, Bottom + "Button_Lock/Image_Lock", "[image] Frame_Icon_Lock2_Open");
-				Press(walk, "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close");
+				Press(walk, close);
 				Skill(walk, "Strike", "Button_Reinforce");
 				Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_001/Button");
 				Press(walk, "Panel_SkillReinforce/Button_StartReinforce");
 				Press(walk, "UI_Popup_SkillReinforce/Group_Confirm/Button_Enter");
 				Shows(walk, "UI_Popup_SkillReinforce/Group_Result/Item_TargetSkill/Text_ReinforceLevel", "\"+1\"");
-				Shows(walk, Gold, "\"10,000\"");
+				Shows(walk, Gold, "\"9,900\"");
 				Assert.Equal(1, data.SkillStorageData.Slot["0"].ReinforcementLevel);
-				Assert.Equal(2, data.SkillStorageData.Slot.Count);
+				Assert.Equal(3, data.SkillStorageData.Slot.Count);
 				Press(walk, "UI_Popup_SkillReinforce/Group_Result/Button_Enter");
 
 				Press(walk, "Panel_MySkillList/Button_Plus");
 				Press(walk, "UI_Popup_SkillStorageExtend/Panel_ExtendSkillCount/Button_Yes");
-				Shows(walk, "Text_SkillCount", "\"2/60\"");
-				Assert.Equal(50, data.AccountInfoData.MoneyData.Cash);
+				Shows(walk, "Text_SkillCount", "\"3/60\"");
+				Assert.Equal(350, data.AccountInfoData.MoneyData.Cash);
 			}
 		}
 
-		// Issue 14: the sword is unequipped and equipped again, the storage grows, and the sword is sold once no deck
-		// holds it
+		// Issue 14: the sword is unequipped and equipped again, the storage grows, the starter stone reinforces the
+		// sword to its top level, which is promoted once no deck holds it (not while equipped), and the new sword is sold
 		[Fact]
-		public void ItemsAreEquippedStoredAndSold()
+		public void ItemsAreEquippedStoredReinforcedPromotedAndSold()
 		{
 			using (var walk = Heroes())
 			{
 				var data = walk.Account.Data;
 				Func<int> sword = () => data.CharacterDataList[0].ItemDeckDataList[0].SlotData.Slot[((int)eItemSlotType.ArcaneSword).ToString()].StorageSlotId;
 				Press(walk, "UI_Panel_SkillMain/Button_Item");
-				string item = "Training Arcane Sword", detail = "UI_Panel_ItemDetail/ItemInfo_Right/Group_Button/";
+				string item = "Training Arcane Sword", detail = "UI_Panel_ItemDetail/ItemInfo_Right/Group_Button/", promotion = "UI_Popup_ItemPromotion/Group_";
 				Open(walk, "Item", item);
 				Press(walk, detail + "Button_Unequip");
 				Shows(walk, "/Image_Tag", "[image] Frame_Tag_Equip_Sub");
@@ -129,21 +146,42 @@ namespace Dortatia.Tests
 
 				Press(walk, "Panel_MyItemList/Button_Plus");
 				Press(walk, "UI_Popup_ItemStorageExtend/Panel_Popup/Button_Enter");
-				Shows(walk, "Text_ItemCount", "\"1/60\"");
+				Shows(walk, "Text_ItemCount", "\"2/60\"");
 
 				Open(walk, "Item", item);
+				Press(walk, detail + "Button_Reinforce");
+				walk.Run("wait 2");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_ItemUpgrade/Panel_ItemList/ToggleGroup_Category/Toggle_Category_04")));
+				Open(walk, "Item", "Reinforce Stone");
+				Press(walk, "Panel_ItemReinforceSet/Button_Confirm");
+				Press(walk, "UI_Popup_ItemReinforce/Group_Confirm/Button_Enter");
+				Shows(walk, "UI_Popup_ItemReinforce/Group_Result/Item_Target/Text_ReinforceLevel", "\"+5\"");
+				Shows(walk, Gold, "\"9,900\"");
+				Press(walk, "UI_Popup_ItemReinforce/Group_Result/Button_Enter");
+				Shows(walk, "Group_Desc_Item/Text_ReinforceLevelValue", "\"5 / 5\"");
+				Press(walk, detail + "Button_Promotion");
+				Shows(walk, "UI_Popup_OneButton/Panel_Popup/Text_Body", "\"장착 중인 장비는 승급 할 수 없습니다.\"");
+				Press(walk, "UI_Popup_OneButton/Panel_Popup/Button_Confirm");
 				Press(walk, detail + "Button_Dissolve");
 				Open(walk, "Item", item);
+				Press(walk, detail + "Button_Promotion");
+				Press(walk, promotion + "Confirm/Button_Confirm");
+				Shows(walk, promotion + "Result/Text_Title", "\"Arcane Sword\"");
+				Shows(walk, Gold, "\"8,900\"");
+				Press(walk, promotion + "Result/Button_Enter");
+
+				Open(walk, "Item", "Arcane Sword");
 				Press(walk, detail + "Button_Sell");
 				Press(walk, "UI_Popup_ItemSell/Panel_Popup/Button_Sell");
 				Shows(walk, "Text_ItemCount", "\"0/60\"");
-				Shows(walk, Gold, "\"10,100\"");
+				Shows(walk, Gold, "\"9,100\"");
 				Assert.Empty(data.ItemStorageData.Slot);
 			}
 		}
 
 		// Issue 15: the status sums the skills' and the talent's health; a talent is learned with the character's
-		// point and reset for gold; a costume shows its bonus, and buying it short of gems asks to go to the shop
+		// point and reset for gold; a costume shows its bonus, is bought with the starter gems and worn, and a second
+		// one, short of gems, asks to go to the shop
 		[Fact]
 		public void TalentCostumeAndStatusFollowTheAccount()
 		{
@@ -170,12 +208,21 @@ namespace Dortatia.Tests
 
 				Press(walk, "UI_Panel_TopMenu/Panel_Sub/Button_Back");
 				Press(walk, "Panel_BottomButtonSet/Button_Costume");
-				string myth = walk.WaitFor(l => l.EndsWith("/Text_CostumeName \"Ed Myth\""), "Ed Myth").Split('\n').First(l => l.EndsWith("\"Ed Myth\"")).Split(' ')[0];
-				Press(walk, myth.Replace("/Text_CostumeName", "/Button"));
-				Shows(walk, "UI_Panel_CharacterCostume/Panel_List/Image_Life/Text", "\"+100\"");
-				Press(walk, "UI_Panel_CharacterCostume/Panel_List/Button_Buy");
+				string list = "UI_Panel_CharacterCostume/Panel_List/";
+				Action<string> costume = name => Press(walk, walk.WaitFor(l => l.EndsWith("/Text_CostumeName \"" + name + "\""), name).Split('\n').First(l => l.EndsWith("\"" + name + "\"")).Split(' ')[0].Replace("/Text_CostumeName", "/Button"));
+				costume("Ed Myth");
+				Shows(walk, list + "Image_Life/Text", "\"+100\"");
+				Press(walk, list + "Button_Buy");
+				Press(walk, "UI_Popup_CharacterCostumeBuy/Button_Buy");
+				Shows(walk, "Panel_GoodsCash/Text_Value", "\"100\"");
+				Shows(walk, list + "Button_Possession/Text_Possession", "\"Equip\"");
+				Press(walk, list + "Button_Possession");
+				Shows(walk, list + "Button_Possession/Text_Possession", "\"Tag\"");
+				Assert.Equal(1001, walk.Account.Data.CharacterDataList[0].CostumeIndex);
+				costume("Ed MiddleAges");
+				Press(walk, list + "Button_Buy");
 				Shows(walk, "UI_Popup_TwoButton/Panel_Popup/Text_Body", "\"Not enough gems.\\nGo to the shop?\"");
-				Assert.Single(walk.Account.Data.CostumeDataList);
+				Assert.Equal(2, walk.Account.Data.CostumeDataList.Count);
 			}
 		}
 	}

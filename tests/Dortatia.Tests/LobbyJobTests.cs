@@ -1,11 +1,14 @@
 using System;
 using System.Linq;
+using DORTATIA;
+using Packet;
+using Packet.DataType;
 using UnityEngine;
 using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issue 12: the lobby and its popups.
+	// Issues 12 and 20: the lobby, its popups, a visit, the global notice and the continuous adventure.
 	[Collection("Player")]
 	public class LobbyJobTests
 	{
@@ -88,6 +91,102 @@ namespace Dortatia.Tests
 						walk.Click("UI_Popup_LobbyOption/Panel_Popup/Group_Info/Button_Coupon");
 				}
 				Assert.Equal(mails + 1, walk.Account.MailDataList.DataList.Count);
+			}
+		}
+
+		// a friend's visit button shows the friend's character, by the friend's nickname, on the visit screen
+		[Fact]
+		public void AFriendIsVisited()
+		{
+			using (var walk = new Walk())
+			{
+				var game = walk.Server.Game;
+				game.Handle(game.Write(new PKTCryptoKeyCreate() { PlatformType = ePlatformType.Guest, AccountId = "Friend" }, null));
+				var friend = Enumerable.Range(1, 10).Select(i => game.FindAccount(walk.Account.AccountSN + i)).First(a => a != null && a.AccountId == "Friend");
+				game.Handle(game.Write(new PKTNickNameCreate() { AccountSN = friend.AccountSN, NickName = "Friend" }, friend));
+				var mine = walk.Account.Data.CharacterDataList[0];
+				game.Handle(game.Write(new PKTCharacterCreate() { AccountSN = friend.AccountSN, CharacterIndex = mine.CharacterIndex, CostumeIndex = mine.CostumeIndex }, friend));
+				game.Handle(game.Write(new PKTFriendRequest() { AccountSN = friend.AccountSN, FriendAccountSN = walk.Account.AccountSN }, friend));
+				game.Handle(game.Write(new PKTFriendAccept() { AccountSN = walk.Account.AccountSN, FriendAccountSN = friend.AccountSN }, walk.Account));
+				CloseFirstPopups(walk);
+				walk.Click(Side + "Button_SideMenu");
+				walk.Click(Side + "Group_Side/Group_Menu/Button_Friends");
+				walk.Click("Panel_Friend_Game/Mask_List/Content/item_0/Button_Visit");
+				Assert.EndsWith("\"Friend\"", walk.Line("UI_Panel_VisitMain/UI_Entry_CharacterInfo/Text_CharacterName"));
+				Assert.EndsWith("\"" + friend.Data.CharacterDataList[0].CharacterLevel + "\"", walk.Line("UI_Panel_VisitMain/UI_Entry_CharacterInfo/Text_CharacterLevel"));
+				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				walk.WaitFor("UI_Panel_FriendMain/Panel_Friend_Game/Mask_List/Content/item_0/Button_Visit");
+			}
+		}
+
+		// the chat server's system notice shows over the lobby as the global notice, and goes after its time
+		[Fact]
+		public void TheServersNoticeShowsInTheLobby()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				string notice = "UI_Popup_GlobalNotice/Panel_Popup/Text_Title \"Server notice\"";
+				walk.Server.Chat.Notify("Server notice").Wait();
+				for (int i = 0; i < 250 && !walk.Run("screen").Contains(notice); i++)
+				{
+					System.Threading.Thread.Sleep(20);
+					walk.Run("wait 0.1");
+				}
+				Assert.Contains("UI_Panel_LobbyMain/", walk.Run("screen"));
+				Assert.Contains(notice, walk.Run("screen"));
+				walk.Run("wait 6");
+				Assert.DoesNotContain(notice, walk.Run("screen"));
+			}
+		}
+
+		// the store review asks first after the clear of adventure stage 116, with a later button, and only then after
+		// stage 161; no stage of a new user's tables has those indexes
+		[Fact]
+		public void TheReviewAsksFirstAfterItsFirstStage()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				string review = "UI_Popup_Review/Panel_Popup/";
+				PlatformManager.inst.Open_ReviewPopup(new StageInfoData() { Stage_Type = STAGE_TYPE.Adventure, Stage_Index = 161 });
+				walk.Run("wait 1");
+				Assert.DoesNotContain(review, walk.Run("screen"));
+				PlatformManager.inst.Open_ReviewPopup(new StageInfoData() { Stage_Type = STAGE_TYPE.Adventure, Stage_Index = 116 });
+				walk.WaitFor(review + "Button_Later");
+				Assert.DoesNotContain(review + "Button_Close ", walk.Run("screen"));
+				walk.Click(review + "Button_Later");
+				Assert.Equal(eReviewPopupState.Secondary, PlatformManager.inst.ReviewPopupState);
+			}
+		}
+
+		// a cleared stage's continuous adventure, from its start panel's auto start popup, plays the stage again and
+		// again: each clear counts down on its result and starts the next run
+		[Fact]
+		public void AContinuousAdventureRepeatsAClearedStage()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				walk.Click("UI_Popup_TutorialMain/Group_Message/Button_Skip");
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Button_Setting");
+				DataManager.inst.CurStageStopType = Packet.Define.eStageStopType.Succeed;
+				UIManager.inst.CanvasBattle.StageController.SendPkt_AdventureStop(true, 10);
+				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageStart/Panel_Start/Text_StageName \"Stage 1\""), "the stage's start");
+				var power = walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[0];
+				int before = power.StagePowerCount;
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_AutoStart");
+				walk.Click("UI_Popup_AutoStart/Panel_ExtendSkillCount/Button_Start");
+				string count = "Panel_AutoStart/Group_Messege/Text_AutoCount \"";
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageResultClear/" + count + "5" + TableManager.inst.GetTxtMessage(20948) + "\""), "the first run's countdown");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageHUD/" + count + "2" + TableManager.inst.GetTxtMessage(20948) + "\""), "the second run");
+				Assert.Equal(before - 2, power.StagePowerCount);
 			}
 		}
 	}

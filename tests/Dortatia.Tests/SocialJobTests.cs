@@ -142,6 +142,50 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a member's adventure clears earn the guild the points that pay its level up, its buff level up and a skill, whose success
+		// popup opens; a post shows in the history and the attendance rewards in their popup
+		[Fact]
+		public void AGuildSpendsThePointsOfItsClears()
+		{
+			using (var walk = new Walk())
+			{
+				CreateGuild(walk);
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				walk.Click("Panel_Sub/Button_Back");
+				var game = walk.Server.Game;
+				for (int i = 0; i < 4; i++)
+				{
+					game.Handle(game.Write(new PKTAdventureStart() { AccountSN = walk.Account.AccountSN, StageIndex = 1011 }, walk.Account));
+					game.Handle(game.Write(new PKTAdventureStop() { AccountSN = walk.Account.AccountSN, StageStopType = Packet.Define.eStageStopType.Succeed }, walk.Account));
+				}
+				Side(walk, "Button_Guild");
+				walk.Click("Group_Attend/Button_RewardInfo");
+				Assert.EndsWith("\"Gold 100\"", walk.Line("UI_Popup_GuildAttendance/Panel_Popup/Mask/Grid/item_0/Text_RewardText"));
+				walk.Click("UI_Popup_GuildAttendance/Panel_Popup/Button_Confirm");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_05")));
+				Assert.EndsWith("\"400\"", walk.Line("Panel_Guild_ManageInfo/Text_Guild_PointValue"));
+				walk.Click("Panel_Guild_ManageInfo/Button_LevelUp");
+				walk.Click("UI_Popup_GuildLevelUp/Panel_Popup/Button_LevelUp");
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.EndsWith("\"Lv. 2\"", walk.Line("Panel_Guild_ManageInfo/Text_Guild_Level"));
+				walk.Click("Panel_Guild_ManageInfo/Button_BuffLevelUp");
+				walk.Click("UI_Popup_GuildBuffLevelUp/Panel_Popup/Button_Get");
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.EndsWith("\"Lv. 2\"", walk.Line("Panel_Guild_ManageInfo/Text_GuildBuffValue"));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_02")));
+				walk.Click("Entry_GuildSkill_1/Item_Skill_01/Button_Plus");
+				walk.Click("UI_Popup_GuildSkillLevelUp/Panel_Popup/Button_Get");
+				Assert.EndsWith("\"Experience +5%\"", walk.Line("UI_Popup_GuildSkillSuccess/Panel_Popup/Text_SkillNotice"));
+				walk.Click("UI_Popup_GuildSkillSuccess/Panel_Popup/Button_Get");
+				Assert.EndsWith("\"50\"", walk.Line("Panel_Guild_GuildSkill/Panel_Guild_Info/Text_Guild_PointValue"));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_04")));
+				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_Guild_History/InputField_Name") + " Hi"));
+				walk.Click("Panel_Guild_History/Button_Enter");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Talk/Toggle_GuildTab_01")));
+				Assert.EndsWith("\"\"Hi\"\"", walk.Line("Group_History/Content/item_0/Text_History"));
+			}
+		}
+
 		// a guild without a name gets the code's message, and none is made
 		[Fact]
 		public void AGuildWithAnEmptyNameGetsItsMessage()

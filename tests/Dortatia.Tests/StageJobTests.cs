@@ -38,7 +38,8 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				string battle = walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
 				Assert.StartsWith("scene WM_01_01", battle);
-				Assert.Contains("UI_Panel_StageHUD/Panel_Player/Slider_CharacterHP/Text_CharacterHPValue \"500 / 500\"", battle);
+				Assert.Contains("UI_Panel_StageHUD/Panel_Player/Slider_CharacterHP/Text_CharacterHPValue \"", battle);
+				Assert.Contains(" / 500\"", battle);
 				Assert.Equal(power - 1, walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[0].StagePowerCount);
 			}
 		}
@@ -86,8 +87,9 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// the stop of a cleared stage (sent by the stage controller once every monster is down), its clear result
-		// with the exp and gold gained, and the way back to the lobby
+		// a real fight: the hero's auto battle hits the wave's Slimes (200 HP each) down with its attacks' damage
+		// spell, the stage controller stops the cleared stage, and the clear result shows the exp and gold gained
+		// and the clear reward; then the way back to the lobby
 		[Fact]
 		public void AClearShowsItsResultAndGoesBackToTheLobby()
 		{
@@ -95,12 +97,47 @@ namespace Dortatia.Tests
 			{
 				OpenFirstStage(walk);
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
-				walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Button_Setting");
-				DataManager.inst.CurStageStopType = Packet.Define.eStageStopType.Succeed;
-				UIManager.inst.CanvasBattle.StageController.SendPkt_AdventureStop(true, 10);
 				Assert.EndsWith("\"60\"", walk.Line("UI_Panel_StageResultClear/Panel_Left/Group_Exp/Text_ExpValue"));
+				Assert.EndsWith("\"100\\nStage result clear\"", walk.Line("Group_RewardEtc/Text_Reward"));
+				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["1011"].StageStopType);
 				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
+			}
+		}
+
+		// the hero, left with 1 HP, falls to a Slime's attack: the fail popup offers a revival for the stage's price
+		static void Die(Walk walk)
+		{
+			OpenFirstStage(walk);
+			walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+			walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Button_Setting");
+			GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>().HP = 1;
+			Assert.EndsWith("\"10\"", walk.Line("UI_Popup_StageResultFail/Text_RevivalCostValue"));
+		}
+
+		// a revival takes its cash on the server and the hero fights on with full HP
+		[Fact]
+		public void ADeadHeroIsRevivedForCash()
+		{
+			using (var walk = new Walk())
+			{
+				Die(walk);
+				int cash = walk.Account.Data.AccountInfoData.MoneyData.Cash;
+				walk.Click("UI_Popup_StageResultFail/Button_Enter");
+				walk.WaitFor(line => line.Contains("Text_CharacterHPValue \"4"), "the revived hero");
+				Assert.Equal(cash - 10, walk.Account.Data.AccountInfoData.MoneyData.Cash);
+			}
+		}
+
+		// refusing the revival is the defeat: the stage stops and the adventure screen shows again
+		[Fact]
+		public void ADefeatGoesBackToTheAdventure()
+		{
+			using (var walk = new Walk())
+			{
+				Die(walk);
+				walk.Click("UI_Popup_StageResultFail/Button_Cancle");
+				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_AdventureMain/Panel_StageList/Text_Name \"Border Forest\""), "the adventure screen"));
 			}
 		}
 	}
