@@ -11,12 +11,16 @@ namespace Dortatia.Start
 	// buttons and scroll, a button's tap sound), as the editor made them.
 	public static class HeroesPrefabs
 	{
+		// the children of a group; toggles in the group's ToggleGroup
 		static void Children<T>(GameObject prefab, string group, int count, string prefix) where T : Component
 		{
+			ToggleGroup tabs = typeof(T) == typeof(Toggle) ? prefab.transform.Find(group).gameObject.AddComponent<ToggleGroup>() : null;
 			for (int i = 1; i <= count; i++)
 			{
 				string path = group + "/" + prefix + i.ToString("00");
-				prefab.transform.Find(path).gameObject.AddComponent<T>();
+				T child = prefab.transform.Find(path).gameObject.AddComponent<T>();
+				if (tabs != null)
+					((Toggle)(object)child).group = tabs;
 				if (typeof(T) == typeof(Button))
 					Sound(prefab, path);
 			}
@@ -38,7 +42,7 @@ namespace Dortatia.Start
 				Children<Toggle>(prefab, list + "/ToggleGroup_SubCategory_" + groups[i], tabs[i + 1], "Toggle_SubCategory_");
 			Children<Button>(prefab, list + "/Group_SortButton", (int)eSortOrderType.Max, "Button_Sort_");
 			ReuseScroll reuse = prefab.transform.Find(list + "/" + scroll).gameObject.AddComponent<ReuseScroll>();
-			typeof(ReuseScroll).GetField("_cellSize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reuse, new Vector2(100f, 50f));
+			typeof(ReuseScroll).GetField("_cellSize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reuse, new Vector2(100f, 25f));
 		}
 
 		static void SkillList(GameObject prefab, string list)

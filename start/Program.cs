@@ -88,6 +88,7 @@ namespace Dortatia.Start
 			HeroesPrefabs.Register();
 			RecordsPrefabs.Register();
 			ContentsPrefabs.Register();
+			GuildPrefabs.Register();
 			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order
 			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
 			{

@@ -572,6 +572,21 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>At the guild's reset time today's attendance becomes yesterday's, and a new day's begins.</summary>
+		private static void RollGuildAttendance(GuildData guild)
+		{
+			if (DateTime.Now >= guild.GuildInfoData.AttendanceResetDateTime)
+			{
+				guild.GuildInfoData.YesterdayAttendanceCount = guild.GuildInfoData.TodayAttendanceCount;
+				guild.GuildInfoData.TodayAttendanceCount = 0;
+				guild.GuildInfoData.AttendanceResetDateTime = DateTime.Today.AddDays(1);
+				foreach (var member in guild.GuildMemberDataMap.DataMap.Values)
+				{
+					member.Attendance = false;
+				}
+			}
+		}
+
 		/// <summary>Once a day: the member's attendance counts for the guild.</summary>
 		private void AnswerGuildAttendance(IPacket request, IPacket result, Account account)
 		{
@@ -583,16 +598,7 @@ namespace GameServer
 				SetMember(result, "ResultCode", "NOT_GUILD_MEMBER");
 				return;
 			}
-			if (DateTime.Now >= guild.GuildInfoData.AttendanceResetDateTime)
-			{
-				guild.GuildInfoData.YesterdayAttendanceCount = guild.GuildInfoData.TodayAttendanceCount;
-				guild.GuildInfoData.TodayAttendanceCount = 0;
-				guild.GuildInfoData.AttendanceResetDateTime = DateTime.Today.AddDays(1);
-				foreach (var data in guild.GuildMemberDataMap.DataMap.Values)
-				{
-					data.Attendance = false;
-				}
-			}
+			RollGuildAttendance(guild);
 			var guildInfo = account.Data.AccountInfoData.AccountGuildInfoData;
 			if (guildInfo.GuildAttendanceDateTime.Date == DateTime.Today)
 			{

@@ -359,6 +359,7 @@ namespace GameServer
 						var guild = FindGuild(account);
 						if (guild != null)
 						{
+							RollGuildAttendance(guild);
 							CopyMembers(guild, result);
 							SetMember(result, "LimitGuildJoinCount", GuildJoinRequestMax);
 						}

@@ -1,16 +1,19 @@
 using System;
+using System.IO;
 using System.Linq;
+using Dortatia.Start;
+using UnityEngine;
 using Xunit;
 
 namespace Dortatia.Tests
 {
 	// The dungeon and arena jobs from the lobby, with the start's own commands: the dungeon screen with its locks,
 	// a story dungeon's start to its battle scene, the ordeal tower's floor and its enemy in battle, the arena's ranking and battle,
-	// a new guild's race on today's castle, and the guild match-up's need of a guild.
+	// a new guild's race on today's castle, a guild match-up against another player's guild and its need of a guild.
 	[Collection("Player")]
 	public class ContentsJobTests
 	{
-		const int DungeonPower = 1, ArenaPower = 2, GuildRacePower = 3;
+		const int DungeonPower = 1, ArenaPower = 2, GuildRacePower = 3, GuildMatchUpPower = 4;
 
 		// the lobby's popups of a new day closed, then the lobby's bottom button
 		static void OpenFromLobby(Walk walk, string button)
@@ -24,6 +27,42 @@ namespace Dortatia.Tests
 		static int Power(Walk walk, int type)
 		{
 			return walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[type].StagePowerCount;
+		}
+
+		// the player founds a guild from the lobby's side menu, and comes back to the lobby
+		static void FoundGuild(Walk walk, string name)
+		{
+			ShopJobTests.ClosePopups(walk);
+			walk.Click("Panel_SideButtonSet/Button_SideMenu");
+			walk.Click("Panel_SideButtonSet/Group_Side/Group_Menu/Button_Guild");
+			walk.Click("Panel_Request/Button_Found");
+			Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildName") + " " + name));
+			walk.Click("Panel_GuildCreate/Button_Overlap");
+			walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+			Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildNotice") + " Hello"));
+			walk.Click("Mask_MarkList/Grid/UI_Entry_GuildEmblem(Clone)");
+			walk.Click("UI_Popup_GuildCreate/Panel_GuildCreate/Button_Found");
+			walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+			walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+		}
+
+		// another player on the same servers: the start again with a new player folder, signed in as a new guest up to the lobby
+		static void SecondPlayer(Walk walk, string nickName)
+		{
+			string folder = Player.PlayerFolder;
+			foreach (GameObject root in Player.Roots)
+				UnityEngine.Object.DestroyImmediate(root);
+			Directory.Delete(folder, true);
+			Player.PlayerFolder = folder;
+			Program.Setup(walk.Server.DataRoot, "127.0.0.1:" + walk.Server.Port);
+			// the process's bundles and terms are the first player's: the start screen asks only for a sign-in
+			walk.Click("UI_Panel_StartMain/Group_Start/Button_Guest");
+			Assert.Equal("", walk.Run("type " + walk.WaitFor("UI_Popup_NickNameCreate/Group_NickName/InputField_AcountName") + " " + nickName));
+			walk.Click("UI_Popup_NickNameCreate/Group_NickName/Button_Enter");
+			walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+			walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+			walk.Click("UI_Panel_CharacterCreate/Panel_CharacterInformation/Button_ConfirmSelect");
+			walk.WaitFor(line => line.StartsWith("UI_Canvas_Lobby/") && line.EndsWith(" \"" + nickName + "\""), "the second player's lobby");
 		}
 
 		[Fact]
@@ -46,6 +85,25 @@ namespace Dortatia.Tests
 		}
 
 		[Fact]
+		public void TheCollectingDungeonStartsTodaysStage()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFromLobby(walk, "Button_Dungeon");
+				walk.Click("UI_Panel_DungeonMain/Mask_List/Grid/UI_Entry_PvpDungeon_04/Button_Enter");
+				// today's tab is the one on, with the easy difficulty
+				Assert.EndsWith("on", walk.Line("ToggleGroup_DailyTab/Toggle_" + DateTime.Now.DayOfWeek));
+				Assert.EndsWith("on", walk.Line("ToggleGroup_Diffuculty/Toggle_Easy"));
+				walk.Click("UI_Entry_CollectingDungeonStage(Clone)/Button_Start");
+				Assert.EndsWith("\"Collecting Dungeon 1\"", walk.Line("UI_Panel_StageStart/Panel_Start/Text_StageName"));
+				int power = Power(walk, DungeonPower);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor(line => line == "scene WM_01_01", "the collecting dungeon's stage");
+				Assert.Equal(power - 1, Power(walk, DungeonPower));
+			}
+		}
+
+		[Fact]
 		public void TheOrdealTowerFightsItsOpenFloorsEnemy()
 		{
 			using (var walk = new Walk())
@@ -59,7 +117,7 @@ namespace Dortatia.Tests
 				Assert.EndsWith("\"Ordeal Tower 1\"", walk.Line("UI_Panel_StageStart/Panel_Start/Text_StageName"));
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				// the arena's battle, against that enemy with the health that the tower screen showed
-				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Text_AccountName"));
+				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.EndsWith("\"" + health + " / " + health + "\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue"));
 			}
 		}
@@ -77,7 +135,7 @@ namespace Dortatia.Tests
 				int power = Power(walk, ArenaPower);
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				// the only account with a hero is the player's own, so the opponent is its own hero
-				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Text_AccountName"));
+				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.StartsWith("scene WM_01_01", walk.Run("screen"));
 				Assert.Equal(power - 1, Power(walk, ArenaPower));
 			}
@@ -88,18 +146,7 @@ namespace Dortatia.Tests
 		{
 			using (var walk = new Walk())
 			{
-				ShopJobTests.ClosePopups(walk);
-				walk.Click("Panel_SideButtonSet/Button_SideMenu");
-				walk.Click("Panel_SideButtonSet/Group_Side/Group_Menu/Button_Guild");
-				walk.Click("Panel_Request/Button_Found");
-				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildName") + " Knights"));
-				walk.Click("Panel_GuildCreate/Button_Overlap");
-				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
-				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildNotice") + " Hello"));
-				walk.Click("Mask_MarkList/Grid/UI_Entry_GuildEmblem(Clone)");
-				walk.Click("UI_Popup_GuildCreate/Panel_GuildCreate/Button_Found");
-				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
-				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				FoundGuild(walk, "Knights");
 				OpenFromLobby(walk, "Button_Pvp");
 				walk.Click("UI_Panel_PvpMain/Mask_List/Grid/UI_Entry_PvpDungeon_02/Button_Enter");
 				// a castle a weekday, Sunday's first: only today's takes the guild in
@@ -111,6 +158,30 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				walk.WaitFor(line => line == "scene WM_01_01", "the guild race's stage");
 				Assert.Equal(power - 1, Power(walk, GuildRacePower));
+			}
+		}
+
+		[Fact]
+		public void AGuildMatchUpFightsAMemberOfTheOtherGuild()
+		{
+			using (var walk = new Walk("Rival"))
+			{
+				FoundGuild(walk, "Rivals");
+				SecondPlayer(walk, "Tester");
+				FoundGuild(walk, "Knights");
+				OpenFromLobby(walk, "Button_Pvp");
+				walk.Click("UI_Panel_PvpMain/Mask_List/Grid/UI_Entry_PvpDungeon_03/Button_Enter");
+				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_Ready");
+				// the player's guild against the other guild, whose member is the opponent to pick
+				Assert.EndsWith("\"Knights\"", walk.Line("UI_Panel_GuildMatchUpSelect/Panel_List/Group_1/Text_GuildName"));
+				Assert.EndsWith("\"Rivals\"", walk.Line("UI_Panel_GuildMatchUpSelect/Panel_List/Group_2/Text_GuildName"));
+				Assert.EndsWith("\"Rival\"", walk.Line("Group_List/Content/item_0/Group_Name/Text_Name"));
+				walk.Click("Group_List/Content/item_0/Button_Battle");
+				Assert.EndsWith("\"Rival\"", walk.Line("UI_Panel_GuildMatchUpStart/Panel_Start/Group_Enemy/Group_Name/Text_Name"));
+				int power = Power(walk, GuildMatchUpPower);
+				walk.Click("UI_Panel_GuildMatchUpStart/Panel_Start/Button_Start");
+				Assert.EndsWith("\"Rival\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
+				Assert.Equal(power - 1, Power(walk, GuildMatchUpPower));
 			}
 		}
 

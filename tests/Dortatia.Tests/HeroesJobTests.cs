@@ -59,9 +59,9 @@ namespace Dortatia.Tests
 			walk.WaitFor(l => l.Split(' ')[0].EndsWith(tail) && l.EndsWith(" " + shown), tail + " " + shown);
 		}
 
-		// Issue 13: the two starter Sparks, unlocked, combine into a card of the next grade; a skill is unequipped and
-		// equipped again into its slot, sold once all its decks let it go (not while equipped), used up to reinforce
-		// another once unlocked, and the storage grows; the server keeps it all
+		// Issue 13: the starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
+		// and two more evolve into it; a skill is unequipped and equipped again into its slot, sold once all its decks let it go (not while equipped),
+		// used up to reinforce another once unlocked, and the storage grows; the server keeps it all
 		[Fact]
 		public void SkillsAreEquippedSoldReinforcedAndStored()
 		{
@@ -70,21 +70,32 @@ namespace Dortatia.Tests
 				var data = walk.Account.Data;
 				Func<int, int> deck = slot => data.CharacterDataList[0].SkillDeckDataList[0].ActiveSkillSlotData.Slot[slot.ToString()].StorageSlotId;
 				string slot = "Scroll_AttackSkill/UI_Entry_SkillSlot_01/";
-				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"6/50\"");
-				string close = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close", combine = "UI_Popup_SkillCombine/Group_";
-				Skill(walk, "Spark", "Button_Lock");
-				Press(walk, close);
-				Open(walk, "Skill", "Spark", true);
-				Press(walk, Bottom + "Button_Lock");
-				Press(walk, close);
-				Skill(walk, "Spark", "Button_Synthesis");
-				Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_001/Button");
-				Press(walk, "Panel_SkillCombine/Button_Confirm");
-				Press(walk, combine + "Confirm/Button_Enter");
-				Shows(walk, combine + "Result/Panel_SkillCardIllust/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Flash\"");
+				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"9/50\"");
+				string close = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close", combine = "UI_Popup_SkillCombine/Group_", tabs = "Panel_MySkillList/ToggleGroup_Category/Toggle_Category_0";
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "4")));
+				Skill(walk, "Rune", "Button_SkillCraft");
+				Press(walk, "UI_Popup_SkillCraft/Group_Confirm/Button_Confirm");
+				Shows(walk, "UI_Popup_SkillCraft/Group_Result/Panel_SkillCardIllust/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Flash\"");
 				Shows(walk, Gold, "\"9,900\"");
-				Press(walk, combine + "Result/Group_Button/Button_Close");
-				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"5/50\"");
+				Press(walk, "UI_Popup_SkillCraft/Group_Result/Button_Close");
+				Assert.DoesNotContain(data.SkillStorageData.Slot.Values, skill => skill.SkillIndex == 10106);
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "1")));
+				foreach (string step in new[] { "Synthesis 8/50 9,800", "Evolution 7/50 9,700" })
+				{
+					Skill(walk, "Spark", "Button_Lock");
+					Press(walk, close);
+					Open(walk, "Skill", "Spark", true);
+					Press(walk, Bottom + "Button_Lock");
+					Press(walk, close);
+					Skill(walk, "Spark", "Button_" + step.Split(' ')[0]);
+					Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_001/Button");
+					Press(walk, "Panel_SkillCombine/Button_Confirm");
+					Press(walk, combine + "Confirm/Button_Enter");
+					Shows(walk, combine + "Result/Panel_SkillCardIllust/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Flash\"");
+					Shows(walk, Gold, "\"" + step.Split(' ')[2] + "\"");
+					Press(walk, combine + "Result/Group_Button/Button_Close");
+					Shows(walk, "Group_SkillCount/Text_SkillCount", "\"" + step.Split(' ')[1] + "\"");
+				}
 
 				Skill(walk, "Strike", "Button_SkillRelease");
 				Shows(walk, slot + "Image_SkillIllust", "[image] Frame_Panel_Empty");
@@ -100,8 +111,8 @@ namespace Dortatia.Tests
 				Press(walk, Bottom + "Button_Dissolve");
 				Skill(walk, "Focus", "Button_Sell");
 				Press(walk, "UI_Popup_SkillSell/Panel_Popup/Button_Enter");
-				Shows(walk, "Text_SkillCount", "\"4/50\"");
-				Shows(walk, Gold, "\"10,000\"");
+				Shows(walk, "Text_SkillCount", "\"6/50\"");
+				Shows(walk, Gold, "\"9,800\"");
 
 				Skill(walk, "Burst", "Button_Dissolve");
 				Skill(walk, "Burst", "Button_Lock");
@@ -112,14 +123,14 @@ namespace Dortatia.Tests
 				Press(walk, "Panel_SkillReinforce/Button_StartReinforce");
 				Press(walk, "UI_Popup_SkillReinforce/Group_Confirm/Button_Enter");
 				Shows(walk, "UI_Popup_SkillReinforce/Group_Result/Item_TargetSkill/Text_ReinforceLevel", "\"+1\"");
-				Shows(walk, Gold, "\"9,900\"");
+				Shows(walk, Gold, "\"9,700\"");
 				Assert.Equal(1, data.SkillStorageData.Slot["0"].ReinforcementLevel);
-				Assert.Equal(3, data.SkillStorageData.Slot.Count);
+				Assert.Equal(5, data.SkillStorageData.Slot.Count);
 				Press(walk, "UI_Popup_SkillReinforce/Group_Result/Button_Enter");
 
 				Press(walk, "Panel_MySkillList/Button_Plus");
 				Press(walk, "UI_Popup_SkillStorageExtend/Panel_ExtendSkillCount/Button_Yes");
-				Shows(walk, "Text_SkillCount", "\"3/60\"");
+				Shows(walk, "Text_SkillCount", "\"5/60\"");
 				Assert.Equal(350, data.AccountInfoData.MoneyData.Cash);
 			}
 		}

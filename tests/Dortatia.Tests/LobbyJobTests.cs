@@ -189,5 +189,23 @@ namespace Dortatia.Tests
 				Assert.Equal(before - 2, power.StagePowerCount);
 			}
 		}
+
+		// a stage the account has not cleared yet gets the service error popup from the auto start, and no run starts
+		[Fact]
+		public void AContinuousAdventureOfAnUnclearedStageIsRefused()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageStart/Panel_Start/Text_StageName \"Stage 1\""), "the stage's start");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_AutoStart");
+				walk.Click("UI_Popup_AutoStart/Panel_ExtendSkillCount/Button_Start");
+				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
+				Assert.False(DataManager.inst.AutoAdventureData.IsPlay);
+				Assert.StartsWith("scene WM_Lobby", walk.Run("screen"));
+			}
+		}
 	}
 }

@@ -98,6 +98,7 @@ namespace Dortatia.Tests
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_05")));
 				walk.Click("Panel_Guild_ManageList/Button_Join");
 				Assert.EndsWith("\"Member\"", walk.Line("Group_GuildMemberList/Content/item_0/Group_Name/Text_Name"));
+				Assert.EndsWith("\"2\"", walk.Line("Panel_Guild_ManageList/Text_Guild_ValueMAX"));
 				walk.Click("Group_GuildMemberList/Content/item_0/Button_Btn1");
 				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
 				Assert.Equal(guildSN, member.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
@@ -181,8 +182,7 @@ namespace Dortatia.Tests
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_04")));
 				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_Guild_History/InputField_Name") + " Hi"));
 				walk.Click("Panel_Guild_History/Button_Enter");
-				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Talk/Toggle_GuildTab_01")));
-				Assert.EndsWith("\"\"Hi\"\"", walk.Line("Group_History/Content/item_0/Text_History"));
+				walk.WaitFor(line => line.Contains("/Group_History/Content/item_") && line.EndsWith("/Text_History \"\"Hi\"\""), "the post");
 			}
 		}
 

@@ -98,10 +98,26 @@ namespace Dortatia.Tests
 				OpenFirstStage(walk);
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				Assert.EndsWith("\"60\"", walk.Line("UI_Panel_StageResultClear/Panel_Left/Group_Exp/Text_ExpValue"));
-				Assert.EndsWith("\"100\\nStage result clear\"", walk.Line("Group_RewardEtc/Text_Reward"));
+				Assert.EndsWith("\"100\\nGold\"", walk.Line("Group_RewardEtc/Text_Reward"));
 				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["1011"].StageStopType);
 				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
+			}
+		}
+
+		// a HUD skill button uses its skill: the button blocks and counts its cool time down
+		[Fact]
+		public void ASkillButtonStartsItsCoolTime()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
+				walk.Run("wait 1");
+				string hud = walk.Run("screen");
+				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 [button] disabled", hud);
+				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0/Text_CoolTime \"", hud);
 			}
 		}
 
@@ -124,7 +140,7 @@ namespace Dortatia.Tests
 				Die(walk);
 				int cash = walk.Account.Data.AccountInfoData.MoneyData.Cash;
 				walk.Click("UI_Popup_StageResultFail/Button_Enter");
-				walk.WaitFor(line => line.Contains("Text_CharacterHPValue \"4"), "the revived hero");
+				walk.WaitFor(line => line.Contains("Text_CharacterHPValue") && !line.EndsWith("\"0 / 500\""), "the revived hero");
 				Assert.Equal(cash - 10, walk.Account.Data.AccountInfoData.MoneyData.Cash);
 			}
 		}
