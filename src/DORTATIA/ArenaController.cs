@@ -383,8 +383,8 @@ namespace DORTATIA
 		}
 
 		/// <summary>
-		/// Stops both sides and reports the result: a lost tower run goes to the stage fail screen
-		/// without a packet, the rest send their stop packet.
+		/// Stops both sides and reports the result with the content's stop packet; the honor tower,
+		/// which has none, quits the stage.
 		/// </summary>
 		void EndFight(bool isWin_)
 		{
@@ -410,24 +410,13 @@ namespace DORTATIA
 				SendPkt_GuildMatchUpStop();
 				break;
 			case STAGE_TYPE.ExamTower:
+				SendPkt_ExamTowerStop();
+				break;
 			case STAGE_TYPE.OrdealTower:
+				SendPkt_OrdealTowerStop();
+				break;
 			case STAGE_TYPE.HonorTower:
-				if (isWin_ == false)
-				{
-					canvasBattle.StageFail(heroCharObject != null ? heroCharObject.DEATH_COUNT : 1);
-				}
-				else if (data.CurStageInfoData.Stage_Type == STAGE_TYPE.ExamTower)
-				{
-					SendPkt_ExamTowerStop();
-				}
-				else if (data.CurStageInfoData.Stage_Type == STAGE_TYPE.OrdealTower)
-				{
-					SendPkt_OrdealTowerStop();
-				}
-				else
-				{
-					canvasBattle.ProcessStageQuit();
-				}
+				canvasBattle.ProcessStageQuit();
 				break;
 			}
 		}

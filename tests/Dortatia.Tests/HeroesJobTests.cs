@@ -79,6 +79,7 @@ namespace Dortatia.Tests
 				Shows(walk, Gold, "\"9,900\"");
 				Press(walk, "UI_Popup_SkillCraft/Group_Result/Button_Close");
 				Assert.DoesNotContain(data.SkillStorageData.Slot.Values, skill => skill.SkillIndex == 10106);
+				walk.Run("wait 2");
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "1")));
 				foreach (string step in new[] { "Synthesis 8/50 9,800", "Evolution 7/50 9,700" })
 				{

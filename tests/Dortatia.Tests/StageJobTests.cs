@@ -6,7 +6,8 @@ using Xunit;
 namespace Dortatia.Tests
 {
 	// The stage jobs from the lobby, with the start's own commands: the adventure screen, a stage's start to its
-	// battle scene, the start's shortage message, and giving up a battle back to the lobby.
+	// battle scene, the start's shortage message, giving up a battle back to the lobby, a fight to its clear result,
+	// a skill button's cool time, and a death with its revival or defeat.
 	[Collection("Player")]
 	public class StageJobTests
 	{
