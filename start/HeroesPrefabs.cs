@@ -11,16 +11,12 @@ namespace Dortatia.Start
 	// buttons and scroll, a button's tap sound), as the editor made them.
 	public static class HeroesPrefabs
 	{
-		// the children of a group; toggles in the group's ToggleGroup
 		static void Children<T>(GameObject prefab, string group, int count, string prefix) where T : Component
 		{
-			ToggleGroup tabs = typeof(T) == typeof(Toggle) ? prefab.transform.Find(group).gameObject.AddComponent<ToggleGroup>() : null;
 			for (int i = 1; i <= count; i++)
 			{
 				string path = group + "/" + prefix + i.ToString("00");
-				T child = prefab.transform.Find(path).gameObject.AddComponent<T>();
-				if (tabs != null)
-					((Toggle)(object)child).group = tabs;
+				prefab.transform.Find(path).gameObject.AddComponent<T>();
 				if (typeof(T) == typeof(Button))
 					Sound(prefab, path);
 			}

@@ -400,6 +400,11 @@ namespace DORTATIA
 
 			DataManager data = MonoSingleton<DataManager, DontDestroyable>.inst;
 			data.CurStageStopType = isWin_ ? Packet.Define.eStageStopType.Succeed : Packet.Define.eStageStopType.Failure;
+			if (isWin_ == false)
+			{
+				// a lost tower run leaves the stage as the stage fail screen's cancel does
+				data.CurStageQuit = eStageQuit.Quit;
+			}
 
 			switch (data.CurStageInfoData.Stage_Type)
 			{

@@ -1038,6 +1038,9 @@ namespace DORTATIA
 		{
 			// This overload skips the difficulty scaling and DataManager. It is used for objects
 			// whose data comes from CharObjectInfo.
+			if (Skillindex == Const.SKILL_EMPTY_INDEX)
+				yield break;
+
 			var skillInfoData = skillInfo.GetData(Skillindex);
 			var sdiroffsetskill = skilldirection.GetSkillDirectionInfoData(skillInfoData.Skill_Index);
 

@@ -119,6 +119,8 @@ namespace Dortatia.Tests
 				// the arena's battle, against that enemy with the health that the tower screen showed
 				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.EndsWith("\"" + health + " / " + health + "\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue"));
+				// the floor's enemy outlasts a new hero: the lost run's stop brings the tower screen back
+				walk.WaitFor(line => line.StartsWith("UI_Canvas_Lobby/Layer_Panel/UI_Panel_ExamTower/"), "the tower screen after the lost fight", 300);
 			}
 		}
 
