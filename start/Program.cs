@@ -143,6 +143,14 @@ namespace Dortatia.Start
 					coolTime._TextCoolTime = button.Find("Text_CoolTime").gameObject;
 					coolTime._Block_UI = button.Find("Image_Block").gameObject;
 				}
+				// the auto battle and auto skill toggles (their FX child tells which), whose editor listeners hand each
+				// value to their tempAutoBattle; the auto skill toggle turns the auto battle toggle on with it
+				Transform autoBattle = prefab.transform.Find("Panel_RT/Toggle_AutoBattle"), autoSkill = prefab.transform.Find("Panel_RT/Toggle_AutoSkill");
+				autoBattle.Find("AutoBattle_On_FX").gameObject.SetActive(false);
+				autoSkill.Find("AutoSkill_On_FX").gameObject.SetActive(false);
+				Player.AddPersistentListener(autoBattle.gameObject.AddComponent<Toggle>().onValueChanged, autoBattle.gameObject.AddComponent<tempAutoBattle>(), "SetAutoBattle");
+				Player.AddPersistentListener(autoSkill.gameObject.AddComponent<Toggle>().onValueChanged, autoSkill.gameObject.AddComponent<tempAutoBattle>(), "SetAutoSkillBattle");
+				autoSkill.GetComponent<tempAutoBattle>().autoBattleToggleObj = autoBattle.gameObject;
 			});
 			// a battle object's info panel holds its eight spell icons
 			Player.RegisterPrefab("Panel_BattleInfoRoot", prefab =>

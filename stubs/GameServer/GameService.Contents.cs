@@ -277,7 +277,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The accounts with a character, by score, best first; each record's rank is its place.
+		/// The accounts with a character, by score, best first; each record's rank is its place, from 0 (as the client counts).
 		/// </summary>
 		private List<ArenaOpponentSummaryData> ArenaRanking()
 		{
@@ -292,7 +292,7 @@ namespace GameServer
 			ranking.Sort((a, b) => b.Score != a.Score ? b.Score.CompareTo(a.Score) : a.AccountSN.CompareTo(b.AccountSN));
 			for (int i = 0; i < ranking.Count; i++)
 			{
-				ranking[i].Rank = i + 1;
+				ranking[i].Rank = i;
 			}
 			return ranking;
 		}

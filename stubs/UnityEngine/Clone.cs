@@ -94,7 +94,16 @@ namespace UnityEngine
 						continue;
 					if (!engine && !f.IsPublic && f.GetCustomAttributes(typeof(SerializeField), true).Length == 0)
 						continue;
-					if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType))
+					if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+					{
+						// an event keeps its own runtime listeners; the copy gets the persistent calls
+						UnityEventBase from = (UnityEventBase)f.GetValue(src), to = (UnityEventBase)f.GetValue(dst);
+						if (from != null && to != null)
+							foreach (KeyValuePair<Object, string> call in from.m_persistent)
+								to.m_persistent.Add(new KeyValuePair<Object, string>((Object)CopyValue(call.Key, map), call.Value));
+						continue;
+					}
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType))
 						continue;
 					f.SetValue(dst, CopyValue(f.GetValue(src), map));
 				}

@@ -12,7 +12,25 @@ namespace UnityEngine.Events
 
 	public abstract class UnityEventBase
 	{
+		// the persistent calls (made in the editor, part of a prefab): a target object and its public method's name;
+		// Instantiate copies them, pointed at the copied targets, while runtime listeners (AddListener) stay behind;
+		// they run before the runtime listeners and RemoveAllListeners leaves them
+		internal readonly List<KeyValuePair<Object, string>> m_persistent = new List<KeyValuePair<Object, string>>();
 		public abstract void RemoveAllListeners();
+		internal void InvokePersistent(Type argType, object arg)
+		{
+			foreach (KeyValuePair<Object, string> call in m_persistent.ToArray())
+			{
+				if (call.Key == null)
+					continue;
+				// a method taking the event's argument (a dynamic call), else one taking none
+				System.Reflection.MethodInfo m = argType == null ? null : call.Key.GetType().GetMethod(call.Value, new[] { argType });
+				if (m != null)
+					m.Invoke(call.Key, new[] { arg });
+				else
+					call.Key.GetType().GetMethod(call.Value, Type.EmptyTypes).Invoke(call.Key, null);
+			}
+		}
 	}
 
 	public class UnityEvent : UnityEventBase
@@ -23,6 +41,7 @@ namespace UnityEngine.Events
 		public override void RemoveAllListeners() { m_calls.Clear(); }
 		public void Invoke()
 		{
+			InvokePersistent(null, null);
 			foreach (UnityAction call in m_calls.ToArray())
 				call();
 		}
@@ -36,6 +55,7 @@ namespace UnityEngine.Events
 		public override void RemoveAllListeners() { m_calls.Clear(); }
 		public void Invoke(T0 arg0)
 		{
+			InvokePersistent(typeof(T0), arg0);
 			foreach (UnityAction<T0> call in m_calls.ToArray())
 				call(arg0);
 		}

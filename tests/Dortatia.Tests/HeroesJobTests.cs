@@ -59,10 +59,10 @@ namespace Dortatia.Tests
 			walk.WaitFor(l => l.Split(' ')[0].EndsWith(tail) && l.EndsWith(" " + shown), tail + " " + shown);
 		}
 
-		// Issue 13: two starter Sparks, unlocked, combine into a card of the next grade, and two more evolve into it; a
-		// skill is unequipped and equipped again into its slot, sold once all its decks let it go (not while equipped),
-		// used up to reinforce another once unlocked, the storage grows, and the starter Rune crafts a card; the
-		// server keeps it all
+		// Issue 13: the starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
+		// and two more evolve into it; a skill is unequipped and equipped again into its slot, sold once all its decks
+		// let it go (not while equipped), used up to reinforce another once unlocked, and the storage grows; the server
+		// keeps it all
 		[Fact]
 		public void SkillsAreEquippedSoldReinforcedAndStored()
 		{
@@ -72,8 +72,19 @@ namespace Dortatia.Tests
 				Func<int, int> deck = slot => data.CharacterDataList[0].SkillDeckDataList[0].ActiveSkillSlotData.Slot[slot.ToString()].StorageSlotId;
 				string slot = "Scroll_AttackSkill/UI_Entry_SkillSlot_01/";
 				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"9/50\"");
-				string close = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close", combine = "UI_Popup_SkillCombine/Group_";
-				foreach (string step in new[] { "Synthesis 8/50 9,900", "Evolution 7/50 9,800" })
+				string close = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close", combine = "UI_Popup_SkillCombine/Group_", tabs = "Panel_MySkillList/ToggleGroup_Category/Toggle_Category_0";
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "4")));
+				Skill(walk, "Rune", "Button_SkillCraft");
+				Press(walk, "UI_Popup_SkillCraft/Group_Confirm/Button_Confirm");
+				Shows(walk, "UI_Popup_SkillCraft/Group_Result/Panel_SkillCardIllust/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Flash\"");
+				Shows(walk, Gold, "\"9,900\"");
+				Press(walk, "UI_Popup_SkillCraft/Group_Result/Button_Close");
+				Assert.DoesNotContain(data.SkillStorageData.Slot.Values, skill => skill.SkillIndex == 10106);
+				// back to all the skills (the tabs stand in no toggle group: the second flip turns All on if the first
+				// turned it off)
+				walk.Run("wait 2");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "1")) + walk.Run("toggle " + walk.WaitFor(tabs + "1")));
+				foreach (string step in new[] { "Synthesis 8/50 9,800", "Evolution 7/50 9,700" })
 				{
 					Skill(walk, "Spark", "Button_Lock");
 					Press(walk, close);
@@ -105,7 +116,7 @@ namespace Dortatia.Tests
 				Skill(walk, "Focus", "Button_Sell");
 				Press(walk, "UI_Popup_SkillSell/Panel_Popup/Button_Enter");
 				Shows(walk, "Text_SkillCount", "\"6/50\"");
-				Shows(walk, Gold, "\"9,900\"");
+				Shows(walk, Gold, "\"9,800\"");
 
 				Skill(walk, "Burst", "Button_Dissolve");
 				Skill(walk, "Burst", "Button_Lock");
@@ -116,7 +127,7 @@ namespace Dortatia.Tests
 				Press(walk, "Panel_SkillReinforce/Button_StartReinforce");
 				Press(walk, "UI_Popup_SkillReinforce/Group_Confirm/Button_Enter");
 				Shows(walk, "UI_Popup_SkillReinforce/Group_Result/Item_TargetSkill/Text_ReinforceLevel", "\"+1\"");
-				Shows(walk, Gold, "\"9,800\"");
+				Shows(walk, Gold, "\"9,700\"");
 				Assert.Equal(1, data.SkillStorageData.Slot["0"].ReinforcementLevel);
 				Assert.Equal(5, data.SkillStorageData.Slot.Count);
 				Press(walk, "UI_Popup_SkillReinforce/Group_Result/Button_Enter");
@@ -125,14 +136,6 @@ namespace Dortatia.Tests
 				Press(walk, "UI_Popup_SkillStorageExtend/Panel_ExtendSkillCount/Button_Yes");
 				Shows(walk, "Text_SkillCount", "\"5/60\"");
 				Assert.Equal(350, data.AccountInfoData.MoneyData.Cash);
-
-				Press(walk, close);
-				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("Panel_MySkillList/ToggleGroup_Category/Toggle_Category_04")));
-				Skill(walk, "Rune", "Button_SkillCraft");
-				Press(walk, "UI_Popup_SkillCraft/Group_Confirm/Button_Confirm");
-				Shows(walk, "UI_Popup_SkillCraft/Group_Result/Panel_SkillCardIllust/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Flash\"");
-				Shows(walk, Gold, "\"9,700\"");
-				Assert.DoesNotContain(data.SkillStorageData.Slot.Values, skill => skill.SkillIndex == 10106);
 			}
 		}
 
