@@ -9,8 +9,23 @@ namespace Dortatia.Start
 	// The shapes of the dungeon and arena screens' prefabs that their code counts on, as the editor made them.
 	public static class ContentsPrefabs
 	{
+		// the toggles of a group, one on at a time
+		static void Group(GameObject prefab, string group, params string[] toggles)
+		{
+			ToggleGroup toggleGroup = prefab.transform.Find(group).gameObject.AddComponent<ToggleGroup>();
+			foreach (string toggle in toggles)
+				prefab.transform.Find(group + "/" + toggle).gameObject.AddComponent<Toggle>().group = toggleGroup;
+		}
+
 		public static void Register()
 		{
+			// the arena's tabs (rank, friends, hall of fame) and the sub-tabs of its rank and hall of fame lists
+			Player.RegisterPrefab("UI_Panel_Arena", prefab =>
+			{
+				Group(prefab, "ToggleGroup_Arena", "Toggle_Rank", "Toggle_Friend", "Toggle_Honor");
+				Group(prefab, "Panel_RankList/Group_Battle", "Button_Rank", "Button_Successive");
+				Group(prefab, "Panel_RankList/Group_HOF", "Button_HOFPrevious", "Button_HOF");
+			});
 			// the collecting dungeon's tabs: a toggle a weekday, Monday's first, and one a difficulty up to the very hard
 			Player.RegisterPrefab("UI_Panel_CollectingDungeon", prefab =>
 			{

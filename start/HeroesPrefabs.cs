@@ -38,7 +38,7 @@ namespace Dortatia.Start
 				Children<Toggle>(prefab, list + "/ToggleGroup_SubCategory_" + groups[i], tabs[i + 1], "Toggle_SubCategory_");
 			Children<Button>(prefab, list + "/Group_SortButton", (int)eSortOrderType.Max, "Button_Sort_");
 			ReuseScroll reuse = prefab.transform.Find(list + "/" + scroll).gameObject.AddComponent<ReuseScroll>();
-			typeof(ReuseScroll).GetField("_cellSize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reuse, new Vector2(100f, 25f));
+			typeof(ReuseScroll).GetField("_cellSize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reuse, new Vector2(100f, 10f));
 		}
 
 		static void SkillList(GameObject prefab, string list)

@@ -283,7 +283,7 @@ namespace GameServer
 			return new FriendSummaryData()
 			{
 				AccountSN = account.AccountSN, NickName = account.Data.AccountInfoData.NickName, LoginDateTime = account.Data.AccountInfoData.LoginDateTime,
-				CostumeIndex = character.CostumeIndex, CharacterTarget = (eCharacterTarget)character.CharacterIndex, CharacterGrade = character.CharacterGrade, Level = character.CharacterLevel,
+				CostumeIndex = character.CostumeIndex, CharacterTarget = (eCharacterTarget)(character.CharacterIndex - 1), CharacterGrade = character.CharacterGrade, Level = character.CharacterLevel,
 			};
 		}
 
@@ -484,7 +484,7 @@ namespace GameServer
 				return;
 			}
 			var character = MainCharacter(peer);
-			reply.CharacterTarget = (eCharacterTarget)character.CharacterIndex;
+			reply.CharacterTarget = (eCharacterTarget)(character.CharacterIndex - 1);
 			reply.CharacterGrade = character.CharacterGrade;
 			reply.CharacterLevel = character.CharacterLevel;
 			reply.CostumeIndex = character.CostumeIndex;

@@ -60,7 +60,7 @@ namespace Dortatia.Tests
 		}
 
 		// Issue 13: the starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
-		// and two more evolve into it; a skill is unequipped and equipped again into its slot, sold once all its decks
+		// two more evolve into it, and a starter Nova transcends with its copy; a skill is unequipped and equipped again into its slot, sold once all its decks
 		// let it go (not while equipped), used up to reinforce another once unlocked, and the storage grows; the server
 		// keeps it all
 		[Fact]
@@ -71,7 +71,7 @@ namespace Dortatia.Tests
 				var data = walk.Account.Data;
 				Func<int, int> deck = slot => data.CharacterDataList[0].SkillDeckDataList[0].ActiveSkillSlotData.Slot[slot.ToString()].StorageSlotId;
 				string slot = "Scroll_AttackSkill/UI_Entry_SkillSlot_01/";
-				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"9/50\"");
+				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"11/50\"");
 				string close = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close", combine = "UI_Popup_SkillCombine/Group_", tabs = "Panel_MySkillList/ToggleGroup_Category/Toggle_Category_0";
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "4")));
 				Skill(walk, "Rune", "Button_SkillCraft");
@@ -84,22 +84,24 @@ namespace Dortatia.Tests
 				// turned it off)
 				walk.Run("wait 2");
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "1")) + walk.Run("toggle " + walk.WaitFor(tabs + "1")));
-				foreach (string step in new[] { "Synthesis 8/50 9,800", "Evolution 7/50 9,700" })
+				foreach (string[] step in new[] { "Spark Synthesis Flash 10/50 9,800", "Spark Evolution Flash 9/50 9,700", "Nova Transcend Nova 8/50 9,600" }.Select(step => step.Split(' ')))
 				{
-					Skill(walk, "Spark", "Button_Lock");
+					Skill(walk, step[0], "Button_Lock");
 					Press(walk, close);
-					Open(walk, "Skill", "Spark", true);
+					Open(walk, "Skill", step[0], true);
 					Press(walk, Bottom + "Button_Lock");
 					Press(walk, close);
-					Skill(walk, "Spark", "Button_" + step.Split(' ')[0]);
+					Skill(walk, step[0], "Button_" + step[1]);
 					Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_001/Button");
 					Press(walk, "Panel_SkillCombine/Button_Confirm");
 					Press(walk, combine + "Confirm/Button_Enter");
-					Shows(walk, combine + "Result/Panel_SkillCardIllust/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Flash\"");
-					Shows(walk, Gold, "\"" + step.Split(' ')[2] + "\"");
+					Shows(walk, combine + "Result/Panel_SkillCardIllust/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"" + step[2] + "\"");
+					Shows(walk, Gold, "\"" + step[4] + "\"");
 					Press(walk, combine + "Result/Group_Button/Button_Close");
-					Shows(walk, "Group_SkillCount/Text_SkillCount", "\"" + step.Split(' ')[1] + "\"");
+					Shows(walk, "Group_SkillCount/Text_SkillCount", "\"" + step[3] + "\"");
 				}
+				Assert.Equal(1, data.SkillStorageData.Slot.Values.Single(skill => skill.SkillIndex == 10107).TranscendenceStep);
+				Press(walk, close);
 
 				Skill(walk, "Strike", "Button_SkillRelease");
 				Shows(walk, slot + "Image_SkillIllust", "[image] Frame_Panel_Empty");
@@ -115,8 +117,8 @@ namespace Dortatia.Tests
 				Press(walk, Bottom + "Button_Dissolve");
 				Skill(walk, "Focus", "Button_Sell");
 				Press(walk, "UI_Popup_SkillSell/Panel_Popup/Button_Enter");
-				Shows(walk, "Text_SkillCount", "\"6/50\"");
-				Shows(walk, Gold, "\"9,800\"");
+				Shows(walk, "Text_SkillCount", "\"7/50\"");
+				Shows(walk, Gold, "\"9,700\"");
 
 				Skill(walk, "Burst", "Button_Dissolve");
 				Skill(walk, "Burst", "Button_Lock");
@@ -127,14 +129,14 @@ namespace Dortatia.Tests
 				Press(walk, "Panel_SkillReinforce/Button_StartReinforce");
 				Press(walk, "UI_Popup_SkillReinforce/Group_Confirm/Button_Enter");
 				Shows(walk, "UI_Popup_SkillReinforce/Group_Result/Item_TargetSkill/Text_ReinforceLevel", "\"+1\"");
-				Shows(walk, Gold, "\"9,700\"");
+				Shows(walk, Gold, "\"9,600\"");
 				Assert.Equal(1, data.SkillStorageData.Slot["0"].ReinforcementLevel);
-				Assert.Equal(5, data.SkillStorageData.Slot.Count);
+				Assert.Equal(6, data.SkillStorageData.Slot.Count);
 				Press(walk, "UI_Popup_SkillReinforce/Group_Result/Button_Enter");
 
 				Press(walk, "Panel_MySkillList/Button_Plus");
 				Press(walk, "UI_Popup_SkillStorageExtend/Panel_ExtendSkillCount/Button_Yes");
-				Shows(walk, "Text_SkillCount", "\"5/60\"");
+				Shows(walk, "Text_SkillCount", "\"6/60\"");
 				Assert.Equal(350, data.AccountInfoData.MoneyData.Cash);
 			}
 		}

@@ -122,6 +122,28 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the HUD's auto toggles, whose editor listeners reach the hero's AI: with auto skill on (the saved default) auto
+		// battle can't be switched off; once auto skill is off it can, and the stage type's setting keeps it
+		[Fact]
+		public void TheAutoTogglesSwitchTheHerosAutoBattle()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				Assert.EndsWith("[toggle] on", walk.Line("UI_Panel_StageHUD/Panel_RT/Toggle_AutoSkill"));
+				BaseObject hero = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>();
+				Assert.EndsWith("[toggle] on", walk.Line("UI_Panel_StageHUD/Panel_RT/Toggle_AutoBattle"));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Toggle_AutoBattle")));
+				Assert.EndsWith("[toggle] on", walk.Line("UI_Panel_StageHUD/Panel_RT/Toggle_AutoBattle"));
+				Assert.True(hero.COMBAT_AUTO && hero.COMBAT_AUTO_WITH_SKILL);
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Toggle_AutoSkill")));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Toggle_AutoBattle")));
+				Assert.False(hero.COMBAT_AUTO || hero.COMBAT_AUTO_WITH_SKILL);
+				Assert.False(DataManager.inst.GetCombatAuto(STAGE_TYPE.Adventure));
+			}
+		}
+
 		// the hero, left with 1 HP, falls to a Slime's attack: the fail popup offers a revival for the stage's price
 		static void Die(Walk walk)
 		{
