@@ -56,6 +56,7 @@ namespace DORTATIA
 
 		public void SetArenaPhase(ARENA_PHASE phase_)
 		{
+			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "SetArenaPhase " + phase_ + " at " + Time.time + " from " + arenaPhase + "\n");
 			arenaPhase = phase_;
 		}
 
@@ -174,11 +175,13 @@ namespace DORTATIA
 			if (cameraMove != null)
 			{
 				cameraMove.SetEnemy(opponentObject.transform);
-				cameraMove.StartArenaEvent();
+				// the intro plays out first: the fight starts only once the hero goes to the arena after it
+				yield return cameraMove.StartArenaEvent();
 			}
 
 			bArenaStatus = true;
 			arenaPhase = ARENA_PHASE.GOTO_ARENA;
+			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "GOTO at " + Time.time + "\n");
 		}
 
 		/// <summary>
@@ -388,6 +391,7 @@ namespace DORTATIA
 		/// </summary>
 		void EndFight(bool isWin_)
 		{
+			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "EndFight " + isWin_ + " at " + Time.time + " heroHP " + (heroCharObject == null ? -1 : heroCharObject.aspBase.HP) + " oppHP " + opponentCharObject.aspBase.HP + " heroAtk " + (heroCharObject == null ? -1 : heroCharObject.AttackPoint) + " oppAtk " + opponentCharObject.AttackPoint + " oppMax " + opponentCharObject.MAXHP + " heroMax " + (heroCharObject == null ? -1 : heroCharObject.MAXHP) + "\n");
 			if (heroCharObject != null)
 			{
 				heroCharObject.AI.SetAIStop(true);

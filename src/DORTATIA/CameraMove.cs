@@ -184,8 +184,8 @@ namespace DORTATIA
 		
 		//=========================================================
 		// Arena Event
-		public void StartArenaEvent() {
-			StartCoroutine(ArenaEvent());
+		public Coroutine StartArenaEvent() {
+			return StartCoroutine(ArenaEvent());
 		}
 
 		IEnumerator ArenaEvent() {
@@ -243,6 +243,7 @@ namespace DORTATIA
 				bArenaStatus = StageContrl.IsArenaStatus();
 			}
 
+			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "intro Backward at " + Time.time + "\n");
 			if(bArenaStatus == true)
 			{
 				UIManager.inst.CanvasBattle.BackwardPanel();

@@ -140,6 +140,9 @@ namespace Dortatia.Tests
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.StartsWith("scene WM_01_01", walk.Run("screen"));
 				Assert.Equal(power - 1, Power(walk, ArenaPower));
+				var sb = new System.Text.StringBuilder();
+				for (int i = 0; i < 40; i++) { sb.Append("=== t" + i * 0.5 + "\n" + string.Join("\n", walk.Run("screen").Split('\n').Where(l => l.Contains("Arena") || l.Contains("Pvp") || l.Contains("Text_CharacterHPValue")).Select(l => l.Length > 200 ? l.Substring(0, 200) : l)) + "\n"); walk.Run("wait 0.5"); }
+				File.WriteAllText("/tmp/arena2-log.txt", sb.ToString());
 			}
 		}
 

@@ -60,9 +60,9 @@ namespace Dortatia.Tests
 		}
 
 		// Issue 13: the starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
-		// two more evolve into it, and a starter Nova transcends with its copy; a skill is unequipped and equipped again into its slot, sold once all its decks
-		// let it go (not while equipped), used up to reinforce another once unlocked, and the storage grows; the server
-		// keeps it all
+		// two more evolve into it, and a starter Nova transcends with its copy; a skill is unequipped and equipped
+		// again into its slot, sold once all its decks let it go (not while equipped), used up to reinforce another
+		// once unlocked, and the storage grows; the server keeps it all
 		[Fact]
 		public void SkillsAreEquippedSoldReinforcedAndStored()
 		{
