@@ -373,6 +373,7 @@ namespace DORTATIA
 
 			case ARENA_PHASE.FIGHT:
 				{
+					if ((int)(Time.time * 10) % 5 == 0) System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "t " + Time.time + " heroAI " + heroCharObject.AI.GetCurrentStatus() + " auto " + heroCharObject.IsCombatAuto() + " tgt " + (heroCharObject.TARGET == null ? "null" : heroCharObject.TARGET.name) + " block " + heroCharObject.PROCESS.GetCurrentSequenceBlockType() + " heroPos " + heroCharObject.transform.position + " oppPos " + opponentCharObject.transform.position + " oppAI " + opponentCharObject.AI.GetCurrentStatus() + " hp " + heroCharObject.aspBase.HP + "/" + opponentCharObject.aspBase.HP + "\n");
 					bool heroDead = heroCharObject == null || heroCharObject.aspBase.HP <= 0;
 					bool opponentDead = opponentCharObject.aspBase.HP <= 0;
 					if (heroDead || opponentDead)

@@ -21,7 +21,6 @@ namespace UnityEngine.Events
 		{
 			foreach (KeyValuePair<Object, string> call in m_persistent.ToArray())
 			{
-				System.Console.WriteLine("DBGINV " + call.Value + " " + arg + " frame " + UnityEngine.Player.Frame + " started " + ((MonoBehaviour)call.Key).m_started + " " + UnityEngine.Player.PathOf(((Component)call.Key).gameObject));
 				if (call.Key == null)
 					continue;
 				// a method taking the event's argument (a dynamic call), else one taking none

@@ -140,9 +140,10 @@ namespace Dortatia.Tests
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.StartsWith("scene WM_01_01", walk.Run("screen"));
 				Assert.Equal(power - 1, Power(walk, ArenaPower));
-				var sb = new System.Text.StringBuilder();
-				for (int i = 0; i < 40; i++) { sb.Append("=== t" + i * 0.5 + "\n" + string.Join("\n", walk.Run("screen").Split('\n').Where(l => l.Contains("Arena") || l.Contains("Pvp") || l.Contains("Text_CharacterHPValue")).Select(l => l.Length > 200 ? l.Substring(0, 200) : l)) + "\n"); walk.Run("wait 0.5"); }
-				File.WriteAllText("/tmp/arena2-log.txt", sb.ToString());
+				walk.Click("UI_Panel_ArenaResultLose/Panel_Left/Button_Arena");
+				File.WriteAllText("/tmp/arena2-log.txt", walk.Run("screen"));
+				walk.Click("UI_Panel_Arena/Panel_MyInfo/Button_RewardNotice");
+				File.AppendAllText("/tmp/arena2-log.txt", "=====\n" + walk.Run("screen"));
 			}
 		}
 
