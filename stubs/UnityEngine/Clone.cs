@@ -108,6 +108,10 @@ namespace UnityEngine
 					f.SetValue(dst, CopyValue(f.GetValue(src), map));
 				}
 			}
+			// a toggle joins its (copied) group, as it does when it is enabled
+			UI.Toggle toggle = dst as UI.Toggle;
+			if (toggle != null && toggle.group != null)
+				toggle.group = toggle.group;
 		}
 
 		static object CopyValue(object value, Dictionary<Object, Object> map)
