@@ -151,6 +151,14 @@ namespace Dortatia.Start
 				Player.AddPersistentListener(autoBattle.gameObject.AddComponent<Toggle>().onValueChanged, autoBattle.gameObject.AddComponent<tempAutoBattle>(), "SetAutoBattle");
 				Player.AddPersistentListener(autoSkill.gameObject.AddComponent<Toggle>().onValueChanged, autoSkill.gameObject.AddComponent<tempAutoBattle>(), "SetAutoSkillBattle");
 				autoSkill.GetComponent<tempAutoBattle>().autoBattleToggleObj = autoBattle.gameObject;
+				// the friend button of a stage started with a friend's help: its cool time, with the time text and the fill
+				// image it shows, and its editor listener that calls the friend in
+				Transform friend = prefab.transform.Find("Panel_SkillBtn/Button_Friend");
+				FriendBtnCoolTime friendCoolTime = friend.gameObject.AddComponent<FriendBtnCoolTime>();
+				friendCoolTime.friendBtnObj = friend.gameObject.AddComponent<Button>();
+				friendCoolTime.mainImg = friend.Find("Image_Block").gameObject.AddComponent<Image>();
+				friendCoolTime.timeText = friend.Find("Text_CoolTime").gameObject.AddComponent<Text>();
+				Player.AddPersistentListener(friendCoolTime.friendBtnObj.onClick, friendCoolTime, "Call_Friend_Character");
 			});
 			// a battle object's info panel holds its eight spell icons
 			Player.RegisterPrefab("Panel_BattleInfoRoot", prefab =>

@@ -56,7 +56,6 @@ namespace DORTATIA
 
 		public void SetArenaPhase(ARENA_PHASE phase_)
 		{
-			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "SetArenaPhase " + phase_ + " at " + Time.time + " from " + arenaPhase + "\n");
 			arenaPhase = phase_;
 		}
 
@@ -137,6 +136,9 @@ namespace DORTATIA
 			opponentCharObject.HealthPoint = visitData.TotalHealth;
 			opponentCharObject.AttackPoint = visitData.TotalAttack;
 			opponentCharObject.DefencePoint = visitData.TotalDefence;
+			// the resilience scales the hits and heals the opponent takes, as for the friend helper
+			opponentCharObject.Dmg_Resilience = MonoSingleton<DataManager, DontDestroyable>.inst.Dmg_Resilience;
+			opponentCharObject.Heal_Dmg_Resilience = MonoSingleton<DataManager, DontDestroyable>.inst.Heal_Dmg_Resilience;
 			if (isTower)
 			{
 				SetTowerStats(opponentCharObject, stageInfo.Stage_Index, opponentData);
@@ -181,7 +183,6 @@ namespace DORTATIA
 
 			bArenaStatus = true;
 			arenaPhase = ARENA_PHASE.GOTO_ARENA;
-			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "GOTO at " + Time.time + "\n");
 		}
 
 		/// <summary>
@@ -225,7 +226,7 @@ namespace DORTATIA
 
 		/// <summary>
 		/// A tower's opponent has the row's health, attack and defence with what its skills and
-		/// costume add, as the tower screen shows them.
+		/// costume add, as the tower screen shows them, and the row's resilience.
 		/// </summary>
 		void SetTowerStats(CharacterObject opponent_, int stageIndex_, Packet.Data.ArenaOpponentData opponentData_)
 		{
@@ -248,6 +249,8 @@ namespace DORTATIA
 			opponent_.HealthPoint = data.CalcTotalStat(enemy.HealthPoint, skillStat[0], 0f, 0f, costume != null ? (float)costume.HealthPoint : 0f, 0f);
 			opponent_.AttackPoint = data.CalcTotalStat(enemy.AttackPoint, skillStat[1], 0f, 0f, costume != null ? (float)costume.AttackPoint : 0f, 0f);
 			opponent_.DefencePoint = data.CalcTotalStat(enemy.DefencePoint, skillStat[2], 0f, 0f, costume != null ? (float)costume.DefencePoint : 0f, 0f);
+			opponent_.Dmg_Resilience = enemy.Dmg_Resilience;
+			opponent_.Heal_Dmg_Resilience = enemy.Heal_Resilience;
 		}
 
 		/// <summary>
@@ -373,7 +376,6 @@ namespace DORTATIA
 
 			case ARENA_PHASE.FIGHT:
 				{
-					if ((int)(Time.time * 10) % 5 == 0) System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "t " + Time.time + " heroAI " + heroCharObject.AI.GetCurrentStatus() + " auto " + heroCharObject.IsCombatAuto() + " tgt " + (heroCharObject.TARGET == null ? "null" : heroCharObject.TARGET.name) + " block " + heroCharObject.PROCESS.GetCurrentSequenceBlockType() + " heroPos " + heroCharObject.transform.position + " oppPos " + opponentCharObject.transform.position + " oppAI " + opponentCharObject.AI.GetCurrentStatus() + " hp " + heroCharObject.aspBase.HP + "/" + opponentCharObject.aspBase.HP + "\n");
 					bool heroDead = heroCharObject == null || heroCharObject.aspBase.HP <= 0;
 					bool opponentDead = opponentCharObject.aspBase.HP <= 0;
 					if (heroDead || opponentDead)
@@ -392,7 +394,6 @@ namespace DORTATIA
 		/// </summary>
 		void EndFight(bool isWin_)
 		{
-			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "EndFight " + isWin_ + " at " + Time.time + " heroHP " + (heroCharObject == null ? -1 : heroCharObject.aspBase.HP) + " oppHP " + opponentCharObject.aspBase.HP + " heroAtk " + (heroCharObject == null ? -1 : heroCharObject.AttackPoint) + " oppAtk " + opponentCharObject.AttackPoint + " oppMax " + opponentCharObject.MAXHP + " heroMax " + (heroCharObject == null ? -1 : heroCharObject.MAXHP) + "\n");
 			if (heroCharObject != null)
 			{
 				heroCharObject.AI.SetAIStop(true);

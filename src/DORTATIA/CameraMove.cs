@@ -243,7 +243,6 @@ namespace DORTATIA
 				bArenaStatus = StageContrl.IsArenaStatus();
 			}
 
-			System.IO.File.AppendAllText("/tmp/arena2-trace.txt", "intro Backward at " + Time.time + "\n");
 			if(bArenaStatus == true)
 			{
 				UIManager.inst.CanvasBattle.BackwardPanel();

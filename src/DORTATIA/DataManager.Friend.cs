@@ -214,7 +214,7 @@ namespace DORTATIA
 			_isFriendInfoPacket = true;
 			_friendInfoPacketTime = 0.0f;
 			_friendInfoPacketNextTime = 0.0f;
-			_friendHelpIndex = 0;
+			_friendHelpIndex = -1;
 		}
 
 		void SetGameFriend(FriendDataSortedDictionary GameFriend_)

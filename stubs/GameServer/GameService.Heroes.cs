@@ -630,6 +630,36 @@ namespace GameServer
 					ReceiveMail(account, mail.MailSN, new SkillStorageSlotDataList(), new ItemStorageSlotDataList());
 				}
 			}
+			// and a skill of choice: the MailInfo row of the select box's reward stays in the mail box
+			foreach (var mailInfo in Tables.MailInfos)
+			{
+				var reward = HeroRow("RewardInfo", "RewardIndex", mailInfo.Reward_Index);
+				if (HeroInt(reward, "Skill_SelectBox_Index") > 0)
+				{
+					account.AddMail(mailInfo, new RewardData() { RewardType = eRewardType.SkillSelectBox, Value = HeroInt(reward, "Skill_SelectBox_Index"), Count = 1 });
+				}
+			}
+		}
+
+		/// <summary>
+		/// A skill select box mail gives the skill chosen (SelectSkillIndex) of its box's
+		/// Skill_SelectBoxInfo rows; false when the box holds no such skill. Other mails pass.
+		/// </summary>
+		private bool ReceiveSkillSelect(Account account, PKTMailReceive packet, SkillStorageSlotDataList skillSlots)
+		{
+			var mail = account.MailDataList.DataList.Find(data => data.MailSN == packet.MailSN);
+			if (mail == null || mail.RewardData.RewardType != eRewardType.SkillSelectBox)
+			{
+				return true;
+			}
+			GameLib.Data.SkillInfo chosen;
+			if (ReadTable("Skill_SelectBoxInfo").Exists(row => HeroInt(row, "index") == mail.RewardData.Value && HeroInt(row, "SkillIndex") == packet.SelectSkillIndex) == false
+				|| Tables.SkillInfos.TryGetValue(packet.SelectSkillIndex, out chosen) == false)
+			{
+				return false;
+			}
+			skillSlots.Add(account.AddSkill(chosen, mail.RewardData.Count));
+			return true;
 		}
 
 		/// <summary>

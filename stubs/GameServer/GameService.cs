@@ -253,7 +253,7 @@ namespace GameServer
 					if (account != null)
 					{
 						var reply = (PKTMailReceiveResult)result;
-						if (ReceiveMail(account, ((PKTMailReceive)request).MailSN, reply.SkillStorageSlotDataList, reply.ItemStorageSlotDataList) == false)
+						if (ReceiveSkillSelect(account, (PKTMailReceive)request, reply.SkillStorageSlotDataList) == false || ReceiveMail(account, ((PKTMailReceive)request).MailSN, reply.SkillStorageSlotDataList, reply.ItemStorageSlotDataList) == false)
 						{
 							reply.ResultCode = PKTMailReceiveResult.eResultCode.INVALID_MAIL;
 						}

@@ -119,13 +119,15 @@ namespace Dortatia.Tests
 				// the arena's battle, against that enemy with the health that the tower screen showed
 				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.EndsWith("\"" + health + " / " + health + "\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue"));
-				// the floor's enemy outlasts a new hero: the lost run's stop brings the tower screen back
-				walk.WaitFor(line => line.StartsWith("UI_Canvas_Lobby/Layer_Panel/UI_Panel_ExamTower/"), "the tower screen after the lost fight", 300);
+				// the hero's hits take the enemy's health down
+				walk.WaitFor(line => line.Contains("Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue \"") && !line.EndsWith("\"" + health + " / " + health + "\""), "the enemy's health under full");
+				// a won floor shows its clear with the way back to the tower, a lost run's stop brings the tower screen back
+				walk.WaitFor(line => line.StartsWith("UI_Canvas_Lobby/Layer_Panel/UI_Panel_ExamTower/") || line.Contains("/UI_Panel_StageResultClear/Panel_Middle/Button_Stage"), "the end of the run", 300);
 			}
 		}
 
 		[Fact]
-		public void AnArenaBattleStartsAgainstTheRankedOpponent()
+		public void AnArenaBattleEndsInItsResultAndTheArenaShowsItsRewards()
 		{
 			using (var walk = new Walk())
 			{
@@ -140,10 +142,14 @@ namespace Dortatia.Tests
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.StartsWith("scene WM_01_01", walk.Run("screen"));
 				Assert.Equal(power - 1, Power(walk, ArenaPower));
-				walk.Click("UI_Panel_ArenaResultLose/Panel_Left/Button_Arena");
-				File.WriteAllText("/tmp/arena2-log.txt", walk.Run("screen"));
+				// the fight comes after the intro, and its result stays up with the arena's score
+				string score = walk.WaitFor(line => line.Contains("/UI_Panel_ArenaResult") && line.Contains("/Group_Score/Text_TotalScoreValue \"1,000"), "the arena's result with the player's score", 120)
+					.Split('\n').First(line => line.Contains("/Group_Score/Text_TotalScoreValue"));
+				walk.Run("wait 5");
+				Assert.Contains(score, walk.Run("screen"));
+				walk.Click("/Panel_Left/Button_Arena");
 				walk.Click("UI_Panel_Arena/Panel_MyInfo/Button_RewardNotice");
-				File.AppendAllText("/tmp/arena2-log.txt", "=====\n" + walk.Run("screen"));
+				Assert.EndsWith("\"1st\"", walk.Line("UI_Popup_ArenaReward/Panel_Popup/Mask_List/Grid/item_0/Text_Rank"));
 			}
 		}
 

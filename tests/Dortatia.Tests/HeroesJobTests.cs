@@ -62,7 +62,7 @@ namespace Dortatia.Tests
 		// Issue 13: the starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
 		// two more evolve into it, and a starter Nova transcends with its copy; a skill is unequipped and equipped
 		// again into its slot, sold once all its decks let it go (not while equipped), used up to reinforce another
-		// once unlocked, and the storage grows; the server keeps it all
+		// once unlocked, and the storage grows; the starter mail's skill select gives the skill picked; the server keeps it all
 		[Fact]
 		public void SkillsAreEquippedSoldReinforcedAndStored()
 		{
@@ -71,7 +71,7 @@ namespace Dortatia.Tests
 				var data = walk.Account.Data;
 				Func<int, int> deck = slot => data.CharacterDataList[0].SkillDeckDataList[0].ActiveSkillSlotData.Slot[slot.ToString()].StorageSlotId;
 				string slot = "Scroll_AttackSkill/UI_Entry_SkillSlot_01/";
-				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"11/50\"");
+				Shows(walk, "Group_SkillCount/Text_SkillCount", "\"12/50\"");
 				string close = "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close", combine = "UI_Popup_SkillCombine/Group_", tabs = "Panel_MySkillList/ToggleGroup_Category/Toggle_Category_0";
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "4")));
 				Skill(walk, "Rune", "Button_SkillCraft");
@@ -84,7 +84,7 @@ namespace Dortatia.Tests
 				// turned it off)
 				walk.Run("wait 2");
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(tabs + "1")) + walk.Run("toggle " + walk.WaitFor(tabs + "1")));
-				foreach (string[] step in new[] { "Spark Synthesis Flash 10/50 9,800", "Spark Evolution Flash 9/50 9,700", "Nova Transcend Nova 8/50 9,600" }.Select(step => step.Split(' ')))
+				foreach (string[] step in new[] { "Spark Synthesis Flash 11/50 9,800", "Spark Evolution Flash 10/50 9,700", "Nova Transcend Nova 9/50 9,600" }.Select(step => step.Split(' ')))
 				{
 					Skill(walk, step[0], "Button_Lock");
 					Press(walk, close);
@@ -117,7 +117,7 @@ namespace Dortatia.Tests
 				Press(walk, Bottom + "Button_Dissolve");
 				Skill(walk, "Focus", "Button_Sell");
 				Press(walk, "UI_Popup_SkillSell/Panel_Popup/Button_Enter");
-				Shows(walk, "Text_SkillCount", "\"7/50\"");
+				Shows(walk, "Text_SkillCount", "\"8/50\"");
 				Shows(walk, Gold, "\"9,700\"");
 
 				Skill(walk, "Burst", "Button_Dissolve");
@@ -131,13 +131,35 @@ namespace Dortatia.Tests
 				Shows(walk, "UI_Popup_SkillReinforce/Group_Result/Item_TargetSkill/Text_ReinforceLevel", "\"+1\"");
 				Shows(walk, Gold, "\"9,600\"");
 				Assert.Equal(1, data.SkillStorageData.Slot["0"].ReinforcementLevel);
-				Assert.Equal(6, data.SkillStorageData.Slot.Count);
+				Assert.Equal(7, data.SkillStorageData.Slot.Count);
 				Press(walk, "UI_Popup_SkillReinforce/Group_Result/Button_Enter");
 
 				Press(walk, "Panel_MySkillList/Button_Plus");
 				Press(walk, "UI_Popup_SkillStorageExtend/Panel_ExtendSkillCount/Button_Yes");
-				Shows(walk, "Text_SkillCount", "\"6/60\"");
+				Shows(walk, "Text_SkillCount", "\"7/60\"");
 				Assert.Equal(350, data.AccountInfoData.MoneyData.Cash);
+
+				// the starter mail of a skill of choice gives the skill picked from its box
+				Press(walk, close);
+				Press(walk, "UI_Panel_TopMenu/Panel_Sub/Button_Mail");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_MailMain/ToggleGroup_Post/Toggle_Gacha")));
+				Press(walk, walk.WaitFor(l => l.EndsWith("/Text_PostName \"Skill Choice\""), "the skill choice").Split('\n').First(l => l.EndsWith("\"Skill Choice\"")).Split(' ')[0].Replace("/Text_PostName", "/Button_Receive"));
+				Press(walk, "UI_Popup_SkillSelect/Group_Confirm/Mask/Content/item_0/Button");
+				Press(walk, "UI_Popup_SkillSelect/Group_Result/Button_Enter");
+				Shows(walk, "UI_Panel_MailMain/Panel_Storage/Text_StorageValue", "\"4\"");
+				Shows(walk, "UI_Popup_GambleSkillOne/Group_GambleEvent/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Zenith\"");
+				Press(walk, "UI_Popup_GambleSkillOne/Group_GambleEvent/Button_Confirm");
+				Press(walk, "UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				for (int i = 0; i < 4 && walk.Run("wait 1").Length + walk.Run("screen").IndexOf(close + " [button]") > 0; i++)
+					Press(walk, close);
+				Open(walk, "Skill", "Zenith", true);
+				Press(walk, Bottom + "Button_Lock");
+				Press(walk, close);
+				Skill(walk, "Zenith", "Button_UltimateReinforce");
+				Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_001/Button");
+				Press(walk, "Panel_SkillCombine/Button_Confirm");
+				Press(walk, combine + "Confirm/Button_Enter");
+				System.IO.File.WriteAllText("/tmp/heroes3/screen.txt", walk.Run("wait 2") + walk.Run("screen"));
 			}
 		}
 

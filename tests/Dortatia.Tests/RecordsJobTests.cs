@@ -64,8 +64,8 @@ namespace Dortatia.Tests
 				Assert.Contains("UI_Popup_Attendance_Consecutive/Group_Attendance/Text_Day \"1\"", attendance);
 				Assert.Contains("UI_Popup_Attendance_Accrue/Group_Attendance/Text_Day \"1\"", attendance);
 				Assert.Equal(1, walk.Account.Data.AccountInfoData.AttendanceDayCount);
-				// the welcome mail, then one for the day of each attendance
-				Assert.Equal(4, walk.Account.MailDataList.DataList.Count);
+				// the welcome mail, the starter skill choice, then one for the day of each attendance
+				Assert.Equal(5, walk.Account.MailDataList.DataList.Count);
 			}
 		}
 
@@ -92,7 +92,8 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// the mail list from the mail box; one mail received, then all the rest, the gold shown growing each time
+		// the mail list from the mail box; one gold mail received, then all the rest of the goods tab, the gold shown
+		// growing each time
 		[Fact]
 		public void MailIsReceivedOneAndAll()
 		{
@@ -100,6 +101,7 @@ namespace Dortatia.Tests
 			{
 				LobbyJobTests.CloseFirstPopups(walk);
 				int gold = walk.Account.Data.AccountInfoData.MoneyData.Gold, mails = walk.Account.MailDataList.DataList.Count;
+				int goods = walk.Account.MailDataList.DataList.Count(mail => mail.RewardData.RewardType == Packet.DataType.eRewardType.Gold);
 				walk.Click("UI_Panel_TopMenu/Panel_Main/Button_Mail");
 				Assert.EndsWith("\"" + mails + "\"", walk.Line("UI_Panel_MailMain/Panel_Storage/Text_StorageValue"));
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_MailMain/ToggleGroup_Post/Toggle_Goods")));
@@ -108,8 +110,8 @@ namespace Dortatia.Tests
 				Assert.Equal(mails - 1, walk.Account.MailDataList.DataList.Count);
 				walk.Click("UI_Popup_RewardConfirm/Panel_Popup/Button_Confirm");
 				walk.Click("UI_Panel_MailMain/Button_Receive");
-				walk.WaitFor(line => line.EndsWith("Panel_Sub/Panel_GoodsGold/Text_Value \"" + (gold + 100 * mails).ToString("###,##0") + "\""), "all the mails' gold");
-				Assert.Empty(walk.Account.MailDataList.DataList);
+				walk.WaitFor(line => line.EndsWith("Panel_Sub/Panel_GoodsGold/Text_Value \"" + (gold + 100 * goods).ToString("###,##0") + "\""), "all the mails' gold");
+				Assert.Equal(mails - goods, walk.Account.MailDataList.DataList.Count);
 				Assert.EndsWith("[button] disabled", walk.Line("UI_Panel_MailMain/Button_Receive"));
 			}
 		}

@@ -106,6 +106,67 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the second stage, opened by the first's clear, holds a boss wave: the boss AI fights, the HUD's boss panel
+		// shows the hero's boss target, and its kill clears the stage
+		[Fact]
+		public void ABossStageShowsItsBossAndClears()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby");
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				walk.WaitFor(line => line.EndsWith("Panel_StageList/Text_Name \"Border Forest\""), "the adventure screen");
+				walk.Click("UI_Entry_AdventureStage(Clone)_002/Button_PopupInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageStart/Panel_Start/Text_StageName \"Stage 2\""), "the second stage");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				string boss = walk.WaitFor(line => line.EndsWith("Panel_BossMonsterInfo/Text_MonsterName \"Lv. 2 Slime King\""), "the boss panel");
+				Assert.Contains("Panel_BossMonsterInfo/Slider_Level/Text_MonsterHP \"", boss);
+				Assert.Contains(" / 400\"", boss);
+				Assert.Equal(OBJECT_KIND.MON_BOSS, GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>().TARGET.GetComponent<BaseObject>().OBJECTKIND);
+				walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
+				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["1012"].StageStopType);
+			}
+		}
+
+		// a stage started with a friend's help: another player's request accepted from the friend list, the friend
+		// picked on the stage's start panel, and the server's answer of the friend's decks brings the friend along
+		// (a waiting coop object); the HUD's friend button calls the friend in as the fighting hero and starts its cool time
+		[Fact]
+		public void AFriendsHelpBringsTheFriendIntoTheStage()
+		{
+			using (var walk = new Walk())
+			{
+				var game = walk.Server.Game;
+				game.Handle(game.Write(new Packet.PKTCryptoKeyCreate() { PlatformType = Packet.DataType.ePlatformType.Guest, AccountId = "Friend" }, null));
+				var friend = Enumerable.Range(1, 10).Select(i => game.FindAccount(walk.Account.AccountSN + i)).First(a => a != null && a.AccountId == "Friend");
+				game.Handle(game.Write(new Packet.PKTNickNameCreate() { AccountSN = friend.AccountSN, NickName = "Friend" }, friend));
+				game.Handle(game.Write(new Packet.PKTCharacterCreate() { AccountSN = friend.AccountSN, CharacterIndex = 1, CostumeIndex = 1000 }, friend));
+				game.Handle(game.Write(new Packet.PKTFriendRequest() { AccountSN = friend.AccountSN, FriendAccountSN = walk.Account.AccountSN }, friend));
+				ShopJobTests.ClosePopups(walk);
+				walk.Click("Panel_SideButtonSet/Button_SideMenu");
+				walk.Click("Panel_SideButtonSet/Group_Side/Group_Menu/Button_Friends");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_FriendTab/Toggle_FriendTab_03")));
+				string row = walk.WaitFor(line => line.Contains("Panel_Friend_Accept/") && line.EndsWith(" \"Friend\""), "the request").Split('\n').First(line => line.EndsWith(" \"Friend\"")).Split(' ')[0];
+				Assert.Equal("", walk.Run("click " + row.Substring(0, row.LastIndexOf('/')) + "/Button_Accept"));
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Friend");
+				walk.Click("UI_Popup_StageStartFriendList/Group_FriendList/Mask_FriendList/Content/item_0/Button_FriendHelp");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
+				CharacterObject helper = GameObjectManager.inst.Get_Friend_TeamInfo().CharObj;
+				Assert.Equal(OBJECT_KIND.OTHER_COOP, helper.OBJECTKIND);
+				walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_Friend");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageHUD/Panel_Player/Text_AccountName \"Friend\""), "the friend on the HUD");
+				Assert.EndsWith("[button] disabled", walk.Line("UI_Panel_StageHUD/Panel_SkillBtn/Button_Friend"));
+				Assert.True(helper.OBJECTKIND == OBJECT_KIND.HERO && helper.gameObject.activeSelf);
+			}
+		}
+
 		// a HUD skill button uses its skill: the button blocks and counts its cool time down
 		[Fact]
 		public void ASkillButtonStartsItsCoolTime()
