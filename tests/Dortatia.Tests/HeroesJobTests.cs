@@ -62,7 +62,8 @@ namespace Dortatia.Tests
 		// Issue 13: the starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
 		// two more evolve into it, and a starter Nova transcends with its copy; a skill is unequipped and equipped
 		// again into its slot, sold once all its decks let it go (not while equipped), used up to reinforce another
-		// once unlocked, and the storage grows; the starter mail's skill select gives the skill picked; the server keeps it all
+		// once unlocked, and the storage grows; the starter mail's skill select gives the skill picked, which ultimate
+		// reinforces its starter copy; the server keeps it all
 		[Fact]
 		public void SkillsAreEquippedSoldReinforcedAndStored()
 		{
@@ -139,7 +140,8 @@ namespace Dortatia.Tests
 				Shows(walk, "Text_SkillCount", "\"7/60\"");
 				Assert.Equal(350, data.AccountInfoData.MoneyData.Cash);
 
-				// the starter mail of a skill of choice gives the skill picked from its box
+				// the starter mail of a skill of choice gives the skill picked from its box, a second Zenith, which
+				// reinforces the starter one past its top (ultimate reinforce)
 				Press(walk, close);
 				Press(walk, "UI_Panel_TopMenu/Panel_Sub/Button_Mail");
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_MailMain/ToggleGroup_Post/Toggle_Gacha")));
@@ -150,7 +152,8 @@ namespace Dortatia.Tests
 				Shows(walk, "UI_Popup_GambleSkillOne/Group_GambleEvent/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_SkillName", "\"Zenith\"");
 				Press(walk, "UI_Popup_GambleSkillOne/Group_GambleEvent/Button_Confirm");
 				Press(walk, "UI_Panel_TopMenu/Panel_Sub/Button_Back");
-				for (int i = 0; i < 4 && walk.Run("wait 1").Length + walk.Run("screen").IndexOf(close + " [button]") > 0; i++)
+				// (the way back passes the details opened on the way)
+				while (walk.Run("wait 1") + walk.Run("screen") is string shown && shown.Contains(close + " [button]"))
 					Press(walk, close);
 				Open(walk, "Skill", "Zenith", true);
 				Press(walk, Bottom + "Button_Lock");
@@ -159,7 +162,9 @@ namespace Dortatia.Tests
 				Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_001/Button");
 				Press(walk, "Panel_SkillCombine/Button_Confirm");
 				Press(walk, combine + "Confirm/Button_Enter");
-				System.IO.File.WriteAllText("/tmp/heroes3/screen.txt", walk.Run("wait 2") + walk.Run("screen"));
+				Shows(walk, combine + "Result/Panel_SkillCardIllust/Root_SkillCard/UI_Entry_SkillCard(Clone)/Text_ReinforceLevel", "\"1\"");
+				Shows(walk, Gold, "\"9,000\"");
+				Assert.Equal(1, data.SkillStorageData.Slot.Values.Single(skill => skill.SkillIndex == 10108).ReinforcementLevel);
 			}
 		}
 

@@ -167,6 +167,35 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a new guild's attack buff, rolled on the guild screen, shows its value in the stage HUD's guild buff group
+		[Fact]
+		public void TheGuildsBuffShowsOnTheHUD()
+		{
+			using (var walk = new Walk())
+			{
+				ShopJobTests.ClosePopups(walk);
+				walk.Click("Panel_SideButtonSet/Button_SideMenu");
+				walk.Click("Panel_SideButtonSet/Group_Side/Group_Menu/Button_Guild");
+				walk.Click("Panel_Request/Button_Found");
+				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildName") + " Knights"));
+				walk.Click("Panel_GuildCreate/Button_Overlap");
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.Equal("", walk.Run("type " + walk.WaitFor("Panel_GuildCreate/InputField_GuildNotice") + " Hello"));
+				walk.Click("Mask_MarkList/Grid/UI_Entry_GuildEmblem(Clone)");
+				walk.Click("UI_Popup_GuildCreate/Panel_GuildCreate/Button_Found");
+				Assert.EndsWith("\"Knights\"", walk.Line("Panel_Guild_Info/Text_Guild_Name"));
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				walk.Click("Panel_Guild_Info/Group_Buff/Group_Attack/Button_Ani");
+				walk.Click("UI_Popup_RewardConfirm/Panel_Popup/Button_Confirm");
+				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				int buff = DataManager.inst.DIC_GUILD_BUFF_DATA[((int)Packet.DataType.eGuildBuff.ATK).ToString()].BuffValue;
+				Assert.EndsWith("\"" + buff + "%\"", walk.Line("UI_Panel_StageHUD/Panel_Player/Group_GuildBuff/Slot_02/Text_Buff"));
+				walk.WaitFor("UI_Panel_StageHUD/Panel_Player/Group_GuildBuff/Button_Buff");
+			}
+		}
+
 		// a HUD skill button uses its skill: the button blocks and counts its cool time down
 		[Fact]
 		public void ASkillButtonStartsItsCoolTime()
