@@ -84,13 +84,13 @@ namespace Dortatia.Start
 				Children<Toggle>(prefab, "Panel_CharacterPortrait/ToggleGroup_CharacterPortrait", (int)Packet.DataType.eCharacterTarget.Max, "Toggle_Character_");
 				Children<Toggle>(prefab, "Panel_List/ToggleGroup_Costume", (int)eCharacterCostumeTab.Having + 1, "Toggle_Costume_");
 			});
-			// the reinforce and promotion shows' sounds: the materials' slots, the confirm and the result
+			// the reinforce, promotion and evolution shows' sounds: the materials' slots, the confirm and the result
 			Player.RegisterPrefab("UI_Popup_ItemReinforce", prefab =>
 			{
 				foreach (string path in new[] { "Group_Confirm", "Group_Result", "Group_Confirm/Item_SourceSkill_01", "Group_Confirm/Item_SourceSkill_02", "Group_Confirm/Item_SourceSkill_03", "Group_Confirm/Item_SourceSkill_04", "Group_Confirm/Item_SourceSkill_05", "Group_Confirm/Item_SourceSkill_06" })
 					Sound(prefab, path);
 			});
-			foreach (string popup in new[] { "UI_Popup_ItemPromotion", "UI_Popup_SkillCombine" })
+			foreach (string popup in new[] { "UI_Popup_ItemPromotion", "UI_Popup_SkillCombine", "UI_Popup_ItemEvolution" })
 				Player.RegisterPrefab(popup, prefab =>
 				{
 					Sound(prefab, "Group_Confirm");

@@ -169,7 +169,8 @@ namespace Dortatia.Tests
 		}
 
 		// Issue 14: the sword is unequipped and equipped again, the storage grows, the starter stone reinforces the
-		// sword to its top level, which is promoted once no deck holds it (not while equipped), and the new sword is sold
+		// sword to its top level, which is promoted once no deck holds it (not while equipped), and the new sword is sold;
+		// the starter set armour evolves with the starter evolution stone
 		[Fact]
 		public void ItemsAreEquippedStoredReinforcedPromotedAndSold()
 		{
@@ -190,7 +191,7 @@ namespace Dortatia.Tests
 
 				Press(walk, "Panel_MyItemList/Button_Plus");
 				Press(walk, "UI_Popup_ItemStorageExtend/Panel_Popup/Button_Enter");
-				Shows(walk, "Text_ItemCount", "\"2/60\"");
+				Shows(walk, "Text_ItemCount", "\"4/60\"");
 
 				Open(walk, "Item", item);
 				Press(walk, detail + "Button_Reinforce");
@@ -217,9 +218,18 @@ namespace Dortatia.Tests
 				Open(walk, "Item", "Arcane Sword");
 				Press(walk, detail + "Button_Sell");
 				Press(walk, "UI_Popup_ItemSell/Panel_Popup/Button_Sell");
-				Shows(walk, "Text_ItemCount", "\"0/60\"");
+				Shows(walk, "Text_ItemCount", "\"2/60\"");
 				Shows(walk, Gold, "\"9,100\"");
-				Assert.Empty(data.ItemStorageData.Slot);
+
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("Panel_MyItemList/ToggleGroup_Category/Toggle_Category_02")));
+				Open(walk, "Item", "Knight Armor");
+				Press(walk, detail + "Button_Evolution");
+				Press(walk, "UI_Popup_ItemEvolution/Group_Confirm/Button_Enter");
+				Shows(walk, "UI_Popup_ItemEvolution/Group_Result/Text_Title", "\"Knight Plate\"");
+				Shows(walk, Gold, "\"8,600\"");
+				Press(walk, "UI_Popup_ItemEvolution/Group_Result/Button_Enter");
+				Entry(walk, "Item", "Knight Plate", false);
+				Assert.Equal(2102, data.ItemStorageData.Slot.Values.Single().ItemIndex);
 			}
 		}
 
