@@ -51,6 +51,37 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a collected skill's spec panel and a weapon's spec popup open from the records, each with its name and
+		// stats, and close (a frame after the list is drawn, when its entries' tap sounds are set up)
+		[Fact]
+		public void TheSkillAndItemSpecsOpenFromTheRecords()
+		{
+			using (var walk = new Walk())
+			{
+				LobbyJobTests.CloseFirstPopups(walk);
+				walk.Click(Side + "Button_SideMenu");
+				walk.Click(Side + "Group_Side/Group_Menu/Button_Dictionary");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_RecordSkill/ToggleGroup_SkillClass/Toggle_03")));
+				string whirl = Entry(walk, "Mask_SkillList/Content/", "/Text_SkillName \"Whirl\"");
+				walk.Run("wait 1");
+				walk.Click(whirl + "/Button");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_SkillSpec/Panel_SkillCardIllust/UI_Entry_SkillCard(Clone)/Text_SkillName \"Whirl\""), "the skill's name");
+				Assert.EndsWith("\"10\"", walk.Line("UI_Panel_SkillSpec/Panel_SkillCardIllust/UI_Entry_SkillCard(Clone)/Group_Stat/Text_AttackValue"));
+				walk.Click("UI_Panel_SkillSpec/Panel_SkillCardInfo/Button_Close");
+				walk.Click("UI_Panel_RecordSkill/Button_EquipBook");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_RecordItem/ToggleGroup_EquipClass/Toggle_03")));
+				walk.Run("wait 1");
+				walk.Click("Mask_EquipList/Content/UI_Entry_ItemSlot(Reuse)_001/Button");
+				walk.WaitFor(line => line.EndsWith("UI_Popup_ItemSpec/Group_Info/Text_EquipName \"Training Arcane Sword\""), "the item's name");
+				Assert.EndsWith("\"10 ~ 20\"", walk.Line("UI_Popup_ItemSpec/Group_Info/Text_EquipDamageValue"));
+				walk.Click("UI_Popup_ItemSpec/Group_Info/Button_Close");
+				string screen = walk.Run("screen");
+				Assert.DoesNotContain("UI_Panel_SkillSpec/", screen);
+				Assert.DoesNotContain("UI_Popup_ItemSpec/", screen);
+				Assert.Contains("UI_Panel_RecordItem/Button_SkillBook", screen);
+			}
+		}
+
 		// the first day's attendance: the daily popup and both events count day one, each with its day's mail
 		[Fact]
 		public void TheFirstDaysAttendanceIsCountedWithItsMail()
