@@ -585,17 +585,17 @@ namespace DORTATIA
 
 		public float CalcHealthForSkill(SkillInfoData skillInfoData_, int level_)
 		{
-			return CalcStatForSkill(skillInfoData_.Def_HP, skillInfoData_.Def_HP_30Lv_UpGrade, skillInfoData_.Def_HP_32Lv_To_40Lv_UpGrade, level_);
+			return skillInfoData_ == null ? 0f : CalcStatForSkill(skillInfoData_.Def_HP, skillInfoData_.Def_HP_30Lv_UpGrade, skillInfoData_.Def_HP_32Lv_To_40Lv_UpGrade, level_);
 		}
 
 		public float CalcAttackForSkill(SkillInfoData skillInfoData_, int level_)
 		{
-			return CalcStatForSkill(skillInfoData_.Def_ATK, skillInfoData_.Def_ATK_30Lv_UpGrade, skillInfoData_.Def_ATK_32Lv_To_40Lv_UpGrade, level_);
+			return skillInfoData_ == null ? 0f : CalcStatForSkill(skillInfoData_.Def_ATK, skillInfoData_.Def_ATK_30Lv_UpGrade, skillInfoData_.Def_ATK_32Lv_To_40Lv_UpGrade, level_);
 		}
 
 		public float CalcDefenceForSkill(SkillInfoData skillInfoData_, int level_)
 		{
-			return CalcStatForSkill(skillInfoData_.Def_DEF, skillInfoData_.Def_DEF_30Lv_UpGrade, skillInfoData_.Def_DEF_32Lv_To_40Lv_UpGrade, level_);
+			return skillInfoData_ == null ? 0f : CalcStatForSkill(skillInfoData_.Def_DEF, skillInfoData_.Def_DEF_30Lv_UpGrade, skillInfoData_.Def_DEF_32Lv_To_40Lv_UpGrade, level_);
 		}
 
 		public float CalcHealthForSkill(int skillIndex_, int reinforce_, int level_)
@@ -1623,10 +1623,15 @@ namespace DORTATIA
 
 		public void AddShowPopupData(ePopupPacakge type_, cGroupShopData groupShopData_) { _dicShowGroupPopupList[type_] = groupShopData_; }
 
+		/// <summary>Whether a package popup other than type_ shows that group already.</summary>
 		public bool IsEqualShowGroupPopupData(ePopupPacakge type_, cGroupShopData groupShopData_)
 		{
-			cGroupShopData data;
-			return _dicShowGroupPopupList.TryGetValue(type_, out data) && data.UniqueId == groupShopData_.UniqueId;
+			foreach (var pair in _dicShowGroupPopupList)
+			{
+				if (pair.Key != type_ && pair.Value != null && pair.Value.UniqueId == groupShopData_.UniqueId)
+					return true;
+			}
+			return false;
 		}
 
 		private void MakeBuyLimitData(BuyLimitInfo buyLimitInfo_)

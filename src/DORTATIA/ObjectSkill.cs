@@ -70,6 +70,12 @@ namespace DORTATIA
 
 		public void InitPassiveSkill_Skill_Item()
 		{
+			// The skill slot's init calls this when its slots are built, which is before Start when
+			// nothing had to be loaded: the components Start looks up are looked up here too.
+			_skillSlot 	=	gameObject.GetComponent<ObjectSkillSlot>();
+			_processe 	= 	gameObject.GetComponent<ObjectProcess>();
+			_baseObject =	gameObject.GetComponent<BaseObject>();
+
 			SetPassiveSkill( PASSIVE_SKILL_SLOT.SLOT_0 );
 			SetPassiveSkill( PASSIVE_SKILL_SLOT.SLOT_1 );
 			SetPassiveSkill( PASSIVE_SKILL_SLOT.SLOT_2 );

@@ -1,7 +1,8 @@
 // Stand-in for the game server's stage answers: a new character's first open stages, the adventure's
 // start (power and gold it costs), its stop (a clear gives exp, gold, the clear reward and the next open
-// stage), revival in battle (cash it costs) and a story chapter's reward. Each keeps what it changes in
-// the account, so that later answers show it. The stages are the rows of the client's StageInfo table.
+// stage), revival in battle (cash it costs), a story chapter's reward and the battle's security report.
+// Each keeps what it changes in the account, so that later answers show it. The stages are the rows of
+// the client's StageInfo table.
 using System;
 using System.Collections.Generic;
 
@@ -116,6 +117,21 @@ namespace GameServer
 				}
 				story.ReceivedReward = true;
 				((PKTStoryGridRewardReceiveResult)result).StoryGridComplete = story;
+			};
+
+			// the battle's report of the player's stats, skills and items: taken from a signed-in account
+			// with the auth key of its login
+			_areaAnswers[ePacketId.PKTGameSecurity] = (request, result, account) =>
+			{
+				var reply = (PKTGameSecurityResult)result;
+				if (account == null)
+				{
+					reply.ResultCode = PKTGameSecurityResult.eResultCode.CANNOT_LOAD_GAME_DATA;
+				}
+				else if (((PKTGameSecurity)request).AuthKey != account.AuthKey)
+				{
+					reply.ResultCode = PKTGameSecurityResult.eResultCode.INVALID_AUTH_KEY;
+				}
 			};
 		}
 

@@ -132,8 +132,9 @@ namespace Dortatia.Tests
 		}
 
 		// a stage started with a friend's help: another player's request accepted from the friend list, the friend
-		// picked on the stage's start panel, and the server's answer of the friend's decks brings the friend along
-		// (a waiting coop object); the HUD's friend button calls the friend in as the fighting hero and starts its cool time
+		// (a Siren) picked on the stage's start panel, and the server's answer of the friend's decks brings the friend
+		// along (a waiting coop object); the HUD's friend button calls the friend in as the fighting hero and starts its
+		// cool time, and with auto skill off the friend's normal attacks clear the wave before its time runs out
 		[Fact]
 		public void AFriendsHelpBringsTheFriendIntoTheStage()
 		{
@@ -143,7 +144,7 @@ namespace Dortatia.Tests
 				game.Handle(game.Write(new Packet.PKTCryptoKeyCreate() { PlatformType = Packet.DataType.ePlatformType.Guest, AccountId = "Friend" }, null));
 				var friend = Enumerable.Range(1, 10).Select(i => game.FindAccount(walk.Account.AccountSN + i)).First(a => a != null && a.AccountId == "Friend");
 				game.Handle(game.Write(new Packet.PKTNickNameCreate() { AccountSN = friend.AccountSN, NickName = "Friend" }, friend));
-				game.Handle(game.Write(new Packet.PKTCharacterCreate() { AccountSN = friend.AccountSN, CharacterIndex = 1, CostumeIndex = 1000 }, friend));
+				game.Handle(game.Write(new Packet.PKTCharacterCreate() { AccountSN = friend.AccountSN, CharacterIndex = DataManager.inst.GetCharacterIndex(eCharacterType.Siren), CostumeIndex = 2000 }, friend));
 				game.Handle(game.Write(new Packet.PKTFriendRequest() { AccountSN = friend.AccountSN, FriendAccountSN = walk.Account.AccountSN }, friend));
 				ShopJobTests.ClosePopups(walk);
 				walk.Click("Panel_SideButtonSet/Button_SideMenu");
@@ -160,9 +161,11 @@ namespace Dortatia.Tests
 				walk.WaitFor("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
 				CharacterObject helper = GameObjectManager.inst.Get_Friend_TeamInfo().CharObj;
 				Assert.Equal(OBJECT_KIND.OTHER_COOP, helper.OBJECTKIND);
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Toggle_AutoSkill")));
 				walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_Friend");
 				walk.WaitFor(line => line.EndsWith("UI_Panel_StageHUD/Panel_Player/Text_AccountName \"Friend\""), "the friend on the HUD");
 				Assert.EndsWith("[button] disabled", walk.Line("UI_Panel_StageHUD/Panel_SkillBtn/Button_Friend"));
+				walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				Assert.True(helper.OBJECTKIND == OBJECT_KIND.HERO && helper.gameObject.activeSelf);
 			}
 		}
@@ -196,19 +199,25 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// a HUD skill button uses its skill: the button blocks and counts its cool time down
+		// a HUD skill button uses its skill: the button blocks and counts its cool time down (Strike's 5 s), shortened
+		// by the hero's passive skill (Focus, given here its spell that takes 20% off the Justice skills' cool time)
 		[Fact]
 		public void ASkillButtonStartsItsCoolTime()
 		{
 			using (var walk = new Walk())
 			{
 				OpenFirstStage(walk);
+				string[] spell = "11301,Focus,,,Passive,Buff,Max,Passive,Percent,Justice,0,1,Impossible,None,Root,,,Root,,,Root,,".Split(',');
+				TableManager.inst.SPELL_INFO.SetData(ref spell);
+				SkillInfoData focus = TableManager.inst.GetSkillInfoData(10201);
+				focus.Passive01_Spell_Index = 11301;
+				focus.Passive01_Value = 20;
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
 				walk.Run("wait 1");
 				string hud = walk.Run("screen");
 				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 [button] disabled", hud);
-				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0/Text_CoolTime \"", hud);
+				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0/Text_CoolTime \"3\"", hud);
 			}
 		}
 
