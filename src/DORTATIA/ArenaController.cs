@@ -41,7 +41,11 @@ namespace DORTATIA
 					break;
 				}
 			}
-			MonoSingleton<GameObjectManager, DontDestroyable>.inst.SetArenaContrl(this);
+			// only an arena stage registers it: a hero's death elsewhere (a guild race's stop) takes the stage's own way
+			if (bActiveArena)
+			{
+				MonoSingleton<GameObjectManager, DontDestroyable>.inst.SetArenaContrl(this);
+			}
 		}
 
 		public bool GetArenaStatus()
@@ -360,6 +364,9 @@ namespace DORTATIA
 					{
 						heroCharObject.AI.SetAIStop(false);
 						heroCharObject.AI.SetActiveAIStatus((int)AI_STATUS.SEARCH_N_SKILL_ATTACK);
+						// the hero's auto battle and auto skill, as the stage type sets them: an arena skips the game
+						// start that sets them in other stages
+						heroCharObject.AI.SetCombatAutoFlag_ForPlay();
 					}
 					opponentCharObject.AI.SetAIStop(false);
 					opponentCharObject.AI.SetActiveAIStatus((int)eCharAI.SEARCH);

@@ -5,7 +5,8 @@ namespace DORTATIA
 {
 	/// <summary>
 	/// Guild match-up panel of the PvP screen (eUIPanelType.GuildMatchUp). Its ready button loads
-	/// the opponent guild's members and opens GuildMatchUpSelect, where the opponent is picked.
+	/// the opponent guild's members and opens GuildMatchUpSelect, where the opponent is picked; its reward
+	/// notice button opens the rewards popup.
 	/// </summary>
 	public class UIPanel_GuildMatchUp : UIPanel
 	{
@@ -26,6 +27,7 @@ namespace DORTATIA
 		{
 			base.Awake();
 			Find<Button>("Panel_GuildMatchUp/Button_Ready").AddEvent(OnClick_ReadyGuildMatch_Btn);
+			Find<Button>("Panel_GuildMatchUp/Button_RewardNotice").AddEvent(OnClick_RewardNotice_Btn);
 		}
 
 		public override void Show()
@@ -47,6 +49,15 @@ namespace DORTATIA
 			pkt.DailyCalculateSequence = MonoSingleton<DataManager, DontDestroyable>.inst.GUILD_MATCHUP_DATA.GUILDMATCHUP_MYINFOLOAD.DailyCalculateSequence;
 
 			MonoSingleton<NetworkManager, DontDestroyable>.inst.SendPacket(pkt, RecvPkt_GuildMatchUpOpponentGuildMemberList);
+		}
+
+		/// <summary>
+		/// The match-up's rewards (a day's results, the season's ranks and honor), as the arena's and the guild race's
+		/// reward notice buttons open theirs.
+		/// </summary>
+		public void OnClick_RewardNotice_Btn()
+		{
+			MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPopupEx(eUIPopupType.GuildMatchUpReward);
 		}
 
 		private void RecvPkt_GuildMatchUpOpponentGuildMemberList(Packet.Base.IPacket pkt_)

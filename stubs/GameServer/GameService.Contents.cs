@@ -1,10 +1,13 @@
 // Stand-in for the game server's answers of the dungeons, towers and arena: a content's start spends
-// the stage's power of its kind (the StageInfo row's Need_<power> column), the ordeal tower's reset
+// the stage's power of its kind (the StageInfo row's Need_<power> column), its stop's clear gives what an
+// adventure's clear gives and opens the next stage of its kind that the row names, the ordeal tower's reset
 // group is the first one of its zone table, and each account keeps an arena record (score, plays,
 // wins) that its arena stops change and that the arena's info and ranking answers show; the arena's
 // opponent is the best ranked other account with a character, else the player's own hero. The guild
-// race has a castle a weekday, with the stage of its day, and ranks the guild's members; the guild match-up
-// matches the player's guild with the first other guild that the stand-in holds.
+// race has a castle a weekday, with the stage of its day, and ranks the guild's members; a race's stop adds its
+// score to the player's, the guild's sum gives its grade, whose reward row's mail comes once a day. The guild
+// match-up matches the player's guild with the first other guild that the stand-in holds, and each fight's
+// stop goes into the history that the day's history answers page through.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +26,15 @@ namespace GameServer
 		/// <summary>Each account's arena record, by AccountSN.</summary>
 		private readonly Dictionary<long, ArenaOpponentSummaryData> _arenaRecords = new Dictionary<long, ArenaOpponentSummaryData>();
 
+		/// <summary>Each account's guild race score, by AccountSN; a guild's score is its members' sum.</summary>
+		private readonly Dictionary<long, long> _raceScores = new Dictionary<long, long>();
+
+		/// <summary>The match-up opponent each account picked last, by AccountSN.</summary>
+		private readonly Dictionary<long, long> _matchUpPicks = new Dictionary<long, long>();
+
+		/// <summary>The match-up fights, oldest first, each with its day.</summary>
+		private readonly List<KeyValuePair<DateTime, GuildMatchUpHistoryMessage>> _matchUpFights = new List<KeyValuePair<DateTime, GuildMatchUpHistoryMessage>>();
+
 		/// <summary>The score an arena win gives.</summary>
 		private const int ArenaWinScore = 10;
 
@@ -35,6 +47,12 @@ namespace GameServer
 			_areaAnswers[ePacketId.PKTOrdealTowerStart] = (request, result, account) => StartContents(request, result, account, eStageType.OrdealTower, eStagePowerType.DungeonPower);
 			_areaAnswers[ePacketId.PKTHonorTowerStart] = (request, result, account) => StartContents(request, result, account, eStageType.HonorTower, eStagePowerType.DungeonPower);
 			_areaAnswers[ePacketId.PKTGuildRaceStart] = (request, result, account) => StartContents(request, result, account, eStageType.GuildRace, eStagePowerType.GuildRacePower);
+			// a stop: a clear of the started stage gives what an adventure's clear gives and opens the next stage of its kind
+			_areaAnswers[ePacketId.PKTStoryDungeonStop] = (request, result, account) => StopContents(request, result, account, eClearOpenStageType.StoryDungeon);
+			_areaAnswers[ePacketId.PKTTabooTowerStop] = (request, result, account) => StopContents(request, result, account, eClearOpenStageType.TabooTower);
+			_areaAnswers[ePacketId.PKTCollectingDungeonStop] = (request, result, account) => StopContents(request, result, account, eClearOpenStageType.Max);
+			_areaAnswers[ePacketId.PKTExamTowerStop] = (request, result, account) => StopContents(request, result, account, eClearOpenStageType.ExamTower);
+			_areaAnswers[ePacketId.PKTOrdealTowerStop] = (request, result, account) => StopContents(request, result, account, eClearOpenStageType.OrdealTower);
 			_areaAnswers[ePacketId.PKTArenaStart] = (request, result, account) =>
 			{
 				var reply = (PKTArenaStartResult)result;
@@ -73,14 +91,57 @@ namespace GameServer
 				}
 				SetRacePower(result, account);
 			};
+			// the guild's score is its grade; the stand-in has no days, so the grade the guild holds is the one its reward is for
 			_areaAnswers[ePacketId.PKTGuildRaceMyGuildDataLoad] = (request, result, account) =>
 			{
+				var reply = (PKTGuildRaceMyGuildDataLoadResult)result;
 				var guild = FindGuild(account);
 				if (guild != null)
 				{
-					((PKTGuildRaceMyGuildDataLoadResult)result).Emblem = guild.GuildInfoData.Emblem;
+					reply.Emblem = guild.GuildInfoData.Emblem;
+					reply.GuildRaceScore = RaceScore(guild);
+					reply.UserGuildRaceScore = RaceScore(account.AccountSN);
+					reply.RewardRank = reply.YesterdayGuildRaceGrade = (eGuildRaceGrade)(Cell(RaceGrade(reply.GuildRaceScore), "GuildRaceIndex") - 1);
+					reply.Ranking = 1 + _guilds.Values.Count(other => RaceScore(other) > reply.GuildRaceScore);
 				}
 				SetRacePower(result, account);
+			};
+			// a race adds its score to the player's; the contribution stays as it was (-1)
+			_areaAnswers[ePacketId.PKTGuildRaceStop] = (request, result, account) =>
+			{
+				if (FindGuild(account) == null)
+				{
+					SetMember(result, "ResultCode", "NOT_GUILD_MEMBER");
+					return;
+				}
+				_raceScores[account.AccountSN] = RaceScore(account.AccountSN) + ((PKTGuildRaceStop)request).Score;
+				((PKTGuildRaceStopResult)result).ContributePoint = -1;
+				SetRacePower(result, account);
+			};
+			// once a day: the mail of the guild's grade's reward row, and the text index of that reward
+			_areaAnswers[ePacketId.PKTGuildRaceRewardReceive] = (request, result, account) =>
+			{
+				var reply = (PKTGuildRaceRewardReceiveResult)result;
+				var guild = FindGuild(account);
+				if (guild == null)
+				{
+					reply.ResultCode = PKTGuildRaceRewardReceiveResult.eResultCode.NOT_GUILD_MEMBER;
+					return;
+				}
+				var guildInfo = account.Data.AccountInfoData.AccountGuildInfoData;
+				var reward = ReadTable("GuildRaceReward").Find(row => row["GuildRaceReward_Index"] == RaceGrade(RaceScore(guild))["GuildRaceReward_Index"]);
+				if (guildInfo.GuildRaceRewardDateTime.Date == DateTime.Today || reward == null)
+				{
+					reply.ResultCode = PKTGuildRaceRewardReceiveResult.eResultCode.CANNOT_REWARD_RECEIVE_GUILD_RACE;
+					return;
+				}
+				guildInfo.GuildRaceRewardDateTime = reply.RecieveDateTime = DateTime.Now;
+				reply.TxtGuildRaceRewardIndex = Cell(reward, "Txt_GuildRaceReward_Index");
+				var mail = SendMail(account, Cell(reward, "Mail_Index"));
+				if (mail != null)
+				{
+					reply.MailDataList.DataList.Add(mail);
+				}
 			};
 
 			// the guild match-up: the player's guild meets the first other guild that the stand-in holds, whose
@@ -141,8 +202,54 @@ namespace GameServer
 				}
 				reply.MyBattleData = MatchUpBattleData(account);
 				reply.OpponentBattleData = MatchUpBattleData(opponent);
+				_matchUpPicks[account.AccountSN] = opponent.AccountSN;
 			};
 			_areaAnswers[ePacketId.PKTGuildMatchUpStart] = (request, result, account) => StartContents(request, result, account, eStageType.GuildMatchUpWeekdays, eStagePowerType.GuildMatchUpPower);
+			// a fight's end goes into the history: the player attacked the opponent picked
+			_areaAnswers[ePacketId.PKTGuildMatchUpStop] = (request, result, account) =>
+			{
+				long opponentSN;
+				if (account != null && _matchUpPicks.TryGetValue(account.AccountSN, out opponentSN))
+				{
+					_matchUpFights.Add(new KeyValuePair<DateTime, GuildMatchUpHistoryMessage>(DateTime.Today, new GuildMatchUpHistoryMessage() { AtteckerSN = account.AccountSN, DefenderSN = opponentSN, StageStopType = ((PKTGuildMatchUpStop)request).StageStopType }));
+				}
+			};
+			// the day's fights in which the player's guild attacked (or defended), newest first, a page from the request's
+			// start; a page past the end is the last; yesterday's opponent is the guild matched now (the stand-in has no days)
+			_areaAnswers[ePacketId.PKTGuildMatchUpHistory] = (request, result, account) =>
+			{
+				var packet = (PKTGuildMatchUpHistory)request;
+				var reply = (PKTGuildMatchUpHistoryResult)result;
+				var guild = FindGuild(account);
+				if (guild == null)
+				{
+					reply.ResultCode = PKTGuildMatchUpHistoryResult.eResultCode.NOT_GUILD_MEMBER;
+					return;
+				}
+				bool attack = packet.GuildMatchUpHistoryType == eGuildMatchUpHistoryType.Atteck;
+				var day = packet.GuildMatchUpHistoryTime == eGuildMatchUpHistoryTime.Today ? DateTime.Today : DateTime.Today.AddDays(-1);
+				var fights = _matchUpFights.Where(fight => fight.Key == day && guild.GuildMemberDataMap.DataMap.Values.Any(member => member.Account_SN == (attack ? fight.Value.AtteckerSN : fight.Value.DefenderSN))).Select(fight => fight.Value).Reverse().ToList();
+				reply.GuildMatchUpHistoryType = packet.GuildMatchUpHistoryType;
+				reply.GuildMatchUpHistoryTime = packet.GuildMatchUpHistoryTime;
+				reply.MaxCount = fights.Count;
+				if (packet.FindStartIndx > 0 && packet.FindStartIndx >= fights.Count)
+				{
+					reply.ResultCode = PKTGuildMatchUpHistoryResult.eResultCode.LAST_PAGE;
+					return;
+				}
+				foreach (var fight in fights.Skip(packet.FindStartIndx))
+				{
+					reply.GuildMatchUpHistoryMessageList.Add(fight);
+					AddHistorySummary(reply.AtteckerList, fight.AtteckerSN);
+					AddHistorySummary(reply.DefenderList, fight.DefenderSN);
+				}
+				var opponent = MatchUpOpponent(guild);
+				if (opponent != null)
+				{
+					reply.PrevOpponentGuildName = opponent.GuildInfoData.GuildName;
+					reply.PrevOpponentEmblem = opponent.GuildInfoData.Emblem;
+				}
+			};
 
 			_areaAnswers[ePacketId.PKTResetGroupTowerMyInfoLoad] = (request, result, account) =>
 			{
@@ -246,7 +353,53 @@ namespace GameServer
 			power.StagePowerCount -= need;
 			SetMember(result, "StagePowerData", power);
 			SetMember(result, "Cash", accountInfo.MoneyData.Cash);
+			_startedStages[account.AccountSN] = new KeyValuePair<int, long>((int)stageIndex, MainCharacter(account).CharacterSN);
 			return true;
+		}
+
+		/// <summary>
+		/// A content's stop, of the stage its start began: a clear gives the exp, gold and reward of an
+		/// adventure's clear, counts a play of the stage's play-count group and, when the stage was the
+		/// open one of its kind, opens the next one that its row names. The answer holds the character.
+		/// </summary>
+		private void StopContents(IPacket request, IPacket result, Account account, eClearOpenStageType openType)
+		{
+			KeyValuePair<int, long> started;
+			if (account == null || _startedStages.TryGetValue(account.AccountSN, out started) == false)
+			{
+				SetMember(result, "ResultCode", "UNKNOWN");
+				return;
+			}
+			_startedStages.Remove(account.AccountSN);
+			var stage = FindStage(started.Key);
+			var character = account.Data.CharacterDataList.Find(data => data.CharacterSN == started.Value) ?? MainCharacter(account);
+			var stop = new PKTAdventureStop();
+			var clear = new PKTAdventureStopResult();
+			CopyMembers(request, stop);
+			if (stop.StageStopType == eStageStopType.Succeed)
+			{
+				ClearStage(account, character, stage, stop, clear);
+				StageConstraintData plays;
+				if (account.Data.StageConstraintDataMap.DataMap.TryGetValue(stage["Play_CountGroup"], out plays) == false)
+				{
+					plays = new StageConstraintData() { StageType = (eStageType)Enum.Parse(typeof(eStageType), stage["Stage_Type"]), PlayCountGroupId = Cell(stage, "Play_CountGroup") };
+					account.Data.StageConstraintDataMap.DataMap[stage["Play_CountGroup"]] = plays;
+				}
+				plays.PlayCount++;
+				SetMember(result, "StagePlayCount", plays.PlayCount);
+				StageClearOpenData open;
+				if (character.StageClearOpenDataMap.DataMap.TryGetValue(((int)openType).ToString(), out open) && open.ClearOpenStageIndex == started.Key)
+				{
+					open.ClearOpenZoneIndex = Cell(stage, "Clear_Open_" + openType + "Zone_Index");
+					open.ClearOpenStageIndex = Cell(stage, "Clear_Open_" + openType + "Stage_Index");
+				}
+			}
+			clear.CharacterLevelData = new CharacterLevelData() { CharacterSN = character.CharacterSN, Exp = character.CharacterExp, Level = character.CharacterLevel };
+			clear.CharacterGrade = character.CharacterGrade;
+			clear.CharacterTalentPoint = character.TalentPoint;
+			clear.TalentPointGuildMatchUp = character.TalentPointGuildMatchUp;
+			clear.PropertyData = NewPropertyData(account);
+			CopyMembers(clear, result);
 		}
 
 		private void SetRacePower(IPacket result, Account account)
@@ -256,6 +409,33 @@ namespace GameServer
 				SetMember(result, "StagePowerData", account.Data.AccountInfoData.StagePowerDataList.DataList[(int)eStagePowerType.GuildRacePower]);
 				SetMember(result, "Guild_SN", account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
 			}
+		}
+
+		private void AddHistorySummary(GuildMatchUpHistorySummaryDataList list, long accountSN)
+		{
+			var account = FindAccount(accountSN);
+			if (account != null && list.Any(summary => summary.AccountSN == accountSN) == false)
+			{
+				var character = MainCharacter(account);
+				list.Add(new GuildMatchUpHistorySummaryData() { AccountSN = accountSN, Nickname = account.Data.AccountInfoData.NickName, CostumeIndex = character.CostumeIndex, CharacterLevel = character.CharacterLevel, CharacterGrade = character.CharacterGrade });
+			}
+		}
+
+		private long RaceScore(long accountSN)
+		{
+			long score;
+			return _raceScores.TryGetValue(accountSN, out score) ? score : 0;
+		}
+
+		private long RaceScore(GuildData guild)
+		{
+			return guild.GuildMemberDataMap.DataMap.Values.Sum(member => RaceScore(member.Account_SN));
+		}
+
+		/// <summary>The GuildRaceInfo row of the highest grade whose lowest score the score reaches.</summary>
+		private Dictionary<string, string> RaceGrade(long score)
+		{
+			return ReadTable("GuildRaceInfo").Where(row => Cell(row, "RaceScore_Min") <= score).OrderBy(row => Cell(row, "RaceScore_Min")).Last();
 		}
 
 		private ArenaOpponentSummaryData ArenaRecord(Account account)

@@ -104,6 +104,10 @@ namespace GameServer
 			if (packageGroup.GoodsSNList.Count > 0)
 			{
 				_shopGroups.Add(packageGroup);
+				// and the first package alone in a single popup, shown after the group
+				var single = new CustomGoodsGroup() { PopupType = ePopupType.Single, GroupSN = 2, GroupUniqueId = new Guid(2, 0, 0, new byte[8]), Name = "Starter Package", StartDateTime = packageGroup.StartDateTime, EndDateTime = packageGroup.EndDateTime };
+				single.GoodsSNList.Add(packageGroup.GoodsSNList[0]);
+				_shopGroups.Add(single);
 			}
 		}
 

@@ -8,8 +8,10 @@ using Xunit;
 namespace Dortatia.Tests
 {
 	// The dungeon and arena jobs from the lobby, with the start's own commands: the dungeon screen with its locks,
-	// a story dungeon's start to its battle scene, the ordeal tower's floor and its enemy in battle, the arena's ranking and battle,
-	// a new guild's race on today's castle, a guild match-up against another player's guild and its need of a guild.
+	// a story dungeon, the collecting dungeon and the taboo tower each from its start to its clear and back, the ordeal
+	// tower's floor and its enemy in battle, the arena's ranking and battle (lost to the player's own copy, won against a
+	// weaker player), a new guild's race on today's castle to its result and reward, a guild match-up against another
+	// player's guild to its result, rewards and history, and its need of a guild.
 	[Collection("Player")]
 	public class ContentsJobTests
 	{
@@ -22,6 +24,18 @@ namespace Dortatia.Tests
 			walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/" + button);
 			// the screen's entries take no click while a packet is on its way
 			walk.Run("wait 2");
+		}
+
+		// the battle's clear: its result shows the exp that the stop's answer gave the character, and its stage button
+		// brings back the content's screen
+		static void ClearedBackTo(Walk walk, string screen)
+		{
+			walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Stage");
+			int exp = walk.Account.Data.CharacterDataList[0].CharacterExp;
+			Assert.True(exp > 0);
+			walk.WaitFor(line => line.EndsWith("/Group_Exp/Text_ExpValue \"" + exp + "\""), "the exp of the clear");
+			walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Stage");
+			walk.WaitFor(screen);
 		}
 
 		static int Power(Walk walk, int type)
@@ -66,7 +80,7 @@ namespace Dortatia.Tests
 		}
 
 		[Fact]
-		public void TheDungeonScreenShowsItsLocksAndAStoryDungeonStartsItsBattle()
+		public void TheDungeonScreenShowsItsLocksAndAStoryDungeonIsCleared()
 		{
 			using (var walk = new Walk())
 			{
@@ -81,11 +95,12 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				walk.WaitFor(line => line == "scene WM_01_01", "the story dungeon's stage");
 				Assert.Equal(power - 1, Power(walk, DungeonPower));
+				ClearedBackTo(walk, "UI_Panel_StoryDungeon/Panel_StoryDungeonList/Mask_StoryDungeonList/Scroll_StoryDungeonList/UI_Entry_StoryDungeonStage(Clone)/Text_StageTitle");
 			}
 		}
 
 		[Fact]
-		public void TheCollectingDungeonStartsTodaysStage()
+		public void TheCollectingDungeonClearsTodaysStage()
 		{
 			using (var walk = new Walk())
 			{
@@ -100,11 +115,30 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				walk.WaitFor(line => line == "scene WM_01_01", "the collecting dungeon's stage");
 				Assert.Equal(power - 1, Power(walk, DungeonPower));
+				ClearedBackTo(walk, "UI_Panel_CollectingDungeon/Panel_List/Mask_DailyDungeonList/Grid/UI_Entry_CollectingDungeonStage(Clone)/Button_Start");
 			}
 		}
 
 		[Fact]
-		public void TheOrdealTowerFightsItsOpenFloorsEnemy()
+		public void TheTabooTowerClearsItsOnlyFloor()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFromLobby(walk, "Button_Dungeon");
+				walk.Click("UI_Panel_DungeonMain/Mask_List/Grid/UI_Entry_PvpDungeon_03/Button_Enter");
+				Assert.EndsWith("\"Taboo Tower 1\"", walk.Line("UI_Panel_TabooTower/Panel_TabooTowerInfo/Text_Stage"));
+				walk.Click("UI_Panel_TabooTower/Panel_TabooTowerInfo/Button_Enter");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				ClearedBackTo(walk, "UI_Panel_TabooTower/Panel_TabooTowerInfo/Text_Stage");
+				// the last floor cleared, the tower has none left to enter, on the screen and in the account
+				Assert.EndsWith("\"\"", walk.Line("UI_Panel_TabooTower/Panel_TabooTowerInfo/Text_Stage"));
+				Assert.Equal(0, walk.Account.Data.CharacterDataList[0].StageClearOpenDataMap.DataMap["2"].ClearOpenStageIndex);
+				Assert.DoesNotContain("Panel_TabooTowerInfo/Button_Enter", walk.Run("screen"));
+			}
+		}
+
+		[Fact]
+		public void TheOrdealTowerClearsItsOpenFloorAndOpensTheNext()
 		{
 			using (var walk = new Walk())
 			{
@@ -119,10 +153,10 @@ namespace Dortatia.Tests
 				// the arena's battle, against that enemy with the health that the tower screen showed
 				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.EndsWith("\"" + health + " / " + health + "\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue"));
-				// the hero's hits take the enemy's health down
-				walk.WaitFor(line => line.Contains("Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue \"") && !line.EndsWith("\"" + health + " / " + health + "\""), "the enemy's health under full");
-				// a won floor shows its clear with the way back to the tower, a lost run's stop brings the tower screen back
-				walk.WaitFor(line => line.StartsWith("UI_Canvas_Lobby/Layer_Panel/UI_Panel_ExamTower/") || line.Contains("/UI_Panel_StageResultClear/Panel_Middle/Button_Stage"), "the end of the run", 300);
+				// the first floor's enemy is won, and the stop's answer opens the floor that its stage row names
+				ClearedBackTo(walk, "UI_Panel_ExamTower/Panel_Info/Button_Start");
+				Assert.EndsWith("\"Ordeal Tower 2\"", walk.Line("UI_Panel_ExamTower/Panel_Info/Text_StageName"));
+				Assert.Equal(12012, walk.Account.Data.CharacterDataList[0].StageClearOpenDataMap.DataMap["4"].ClearOpenStageIndex);
 			}
 		}
 
@@ -154,6 +188,35 @@ namespace Dortatia.Tests
 		}
 
 		[Fact]
+		public void AnArenaBattleAgainstAWeakerPlayerIsWonAndRaisesTheScore()
+		{
+			using (var walk = new Walk("Rival"))
+			{
+				// the other player takes two skills out of the deck, so the hero's opponent is the weaker
+				LobbyJobTests.CloseFirstPopups(walk);
+				walk.Click("Panel_BottomButtonSet/Button_Hero");
+				foreach (string skill in new[] { "Strike", "Whirl" })
+				{
+					walk.Run("wait 1");
+					string name = walk.WaitFor(line => line.Contains("/UI_Entry_SkillEntity(Reuse)_") && line.EndsWith("/Text_SkillName \"" + skill + "\""), skill).Split('\n').First(line => line.EndsWith("/Text_SkillName \"" + skill + "\""));
+					walk.Click(name.Substring(0, name.LastIndexOf('/')) + "/Button");
+					walk.Run("wait 1");
+					walk.Click("UI_Panel_SkillDetail/Panel_SkillCardInfo/Panel_Bottom/Button_SkillRelease");
+				}
+				SecondPlayer(walk, "Tester");
+				OpenFromLobby(walk, "Button_Pvp");
+				walk.Click("UI_Panel_PvpMain/Mask_List/Grid/UI_Entry_PvpDungeon_01/Button_Enter");
+				walk.Click("UI_Panel_Arena/Button_Ready");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				Assert.EndsWith("\"Rival\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
+				walk.WaitFor(line => line.EndsWith("/UI_Panel_ArenaResultWin/Panel_Left/Group_Score/Text_TotalScoreValue \"1,010 (+10)\""), "the arena's win", 120);
+				walk.Click("UI_Panel_ArenaResultWin/Panel_Left/Button_Arena");
+				Assert.EndsWith("\"1,010\"", walk.Line("UI_Panel_Arena/Panel_MyInfo/Text_MyScoreValue"));
+				Assert.EndsWith("\"1\"", walk.Line("UI_Panel_Arena/Panel_MyInfo/Text_WinValue"));
+			}
+		}
+
+		[Fact]
 		public void AGuildRacesTodaysCastle()
 		{
 			using (var walk = new Walk())
@@ -170,6 +233,21 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				walk.WaitFor(line => line == "scene WM_01_01", "the guild race's stage");
 				Assert.Equal(power - 1, Power(walk, GuildRacePower));
+				// the race runs out its time on the hero's hits, and its score goes to the player's and the guild's
+				string score = walk.WaitFor(line => line.Contains("/UI_Panel_GuildRaceResult/Image_MyScore/Text_MyScoreValue"), "the guild race's result", 400)
+					.Split('\n').First(line => line.Contains("/Text_MyScoreValue")).Split('"')[1];
+				walk.Click("UI_Panel_GuildRaceResult/Button_GuildRace");
+				walk.Click("UI_Panel_GuildRace/Panel_Map/Button_Icon_0" + ((int)DateTime.Now.DayOfWeek + 1));
+				Func<string, string> digits = text => new string(text.Where(char.IsDigit).ToArray());
+				Assert.Equal(digits(score), digits(walk.Line("Panel_Info/Text_MyPointValue").Split('"')[1]));
+				// the reward of the guild's grade, once: its popup has the grade's reward, and the button goes off
+				string grade = walk.Line("Panel_Info/Button_Reward/Text_Guild").Split('"')[1];
+				walk.Click("Panel_Info/Button_Reward");
+				Assert.EndsWith("\"" + grade + "\"", walk.Line("UI_Popup_PvpRewardResult/Panel_Popup/Text_Title"));
+				walk.Click("UI_Popup_PvpRewardResult/Panel_Popup/Button_Confirm");
+				walk.WaitFor("Panel_Info/Button_Reward_Off/Text_Guild");
+				walk.Click("Panel_Info/Button_RewardNotice");
+				Assert.EndsWith("\"Grade D reward\"", walk.Line("UI_Popup_GuildRaceReward/Panel_Popup/Mask/Content/item_4/Text_ItemName"));
 			}
 		}
 
@@ -194,6 +272,16 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_GuildMatchUpStart/Panel_Start/Button_Start");
 				Assert.EndsWith("\"Rival\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.Equal(power - 1, Power(walk, GuildMatchUpPower));
+				// after the fight, back to the match-up: its rewards, then the day's history holds the fight, the player attacking
+				walk.WaitFor(line => line.Contains("/UI_Panel_ArenaResult") && line.Contains("/Panel_Left/Button_Arena "), "the match-up's result", 120);
+				walk.Click("/Panel_Left/Button_Arena");
+				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_RewardNotice");
+				Assert.EndsWith("\"Win reward\"", walk.Line("UI_Popup_GuildMatchUpReward/Panel_Popup/Group_Day/Group_Victory/Grid/Slot_01/Text_Info"));
+				walk.Click("UI_Popup_GuildMatchUpReward/Panel_Popup/Button_Close");
+				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_Ready");
+				walk.Click("UI_Panel_GuildMatchUpSelect/Panel_List/Button_History");
+				Assert.EndsWith("\"Tester\"", walk.Line("UI_Popup_GuildMatchHistory/Panel_Popup/Group_List/Mask/Content/item_0/Group_1/Group_Name/Text_Name"));
+				Assert.EndsWith("\"Rival\"", walk.Line("Group_List/Mask/Content/item_0/Group_2/Group_Name/Text_Name"));
 			}
 		}
 

@@ -67,6 +67,63 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// under its maximum the top menu's adventure power counts a 600 second period down and gains a point at its end;
+		// at the maximum the timer shows MAX
+		[Fact]
+		public void TheAdventurePowerRefillsOverTime()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				string count = Top + "Panel_GoodsAdventurePower/Text_Value", time = Top + "Panel_GoodsAdventurePower/Text_StagePowerTime";
+				int max = TableManager.inst.GetAccountSetInfoData().Def_AdventurePower;
+				Assert.EndsWith("\"MAX\"", walk.Line(time));
+				DataManager.inst.AccountData.AccountInfoData.StagePowerDataList.DataList[0].StagePowerCount = max - 1;
+				walk.Run("wait 2");
+				Assert.EndsWith("\"" + (max - 1) + "\"", walk.Line(count));
+				Assert.Matches("\"09 : 5[89]\"$", walk.Line(time));
+				walk.Run("wait 600");
+				Assert.EndsWith("\"" + max + "\"", walk.Line(count));
+				Assert.EndsWith("\"MAX\"", walk.Line(time));
+			}
+		}
+
+		// a finished mission (a new account's daily login) marks the missions' button and the side menu; once its reward
+		// is received the missions' mark goes, and the side menu's stays for the records' mark
+		[Fact]
+		public void TheLobbysMarksFollowTheMissions()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				Func<string, bool> marked = button => Player.Find("UI_Canvas_Lobby/Layer_Panel/" + Side + button + "/Image_New").activeInHierarchy;
+				Assert.True(marked("Button_SideMenu") && marked("Group_Side/Group_Menu/Button_Mission"));
+				walk.Click(Side + "Button_SideMenu");
+				walk.Click(Side + "Group_Side/Group_Menu/Button_Mission");
+				string login = walk.WaitFor(line => line.EndsWith("/Text_MissionTitle \"Daily login\""), "the login mission").Split('\n').First(line => line.EndsWith("/Text_MissionTitle \"Daily login\""));
+				walk.Click(login.Substring(0, login.LastIndexOf('/')) + "/Button_ReceiveReward");
+				walk.Run("wait 1");
+				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				walk.WaitFor(Side + "Button_SideMenu");
+				Assert.False(marked("Group_Side/Group_Menu/Button_Mission"));
+				Assert.True(marked("Button_SideMenu") && marked("Group_Side/Group_Menu/Button_Dictionary"));
+			}
+		}
+
+		// a lobby button's single package popup shows the group that the lobby gave that button (the servers' stand-in
+		// sells a package group and its first package alone in a single group)
+		[Fact]
+		public void ASinglePackagePopupShowsItsButtonsGroup()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				walk.Click("Panel_BottomButtonSet/Button_Package_2");
+				Assert.EndsWith("\"Starter Package\"", walk.Line("UI_Popup_PopupPackage/Group_Board/Text_Title"));
+				walk.Click("UI_Popup_PopupPackage/Group_Board/Button_Close");
+			}
+		}
+
 		// a coupon code goes to the server, whose message shows and whose reward comes by mail; an empty code sends
 		// nothing, and a code used before gets its result's message
 		[Fact]
@@ -140,23 +197,69 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// the store review asks first after the clear of adventure stage 116, with a later button, and only then after
-		// stage 161; no stage of a new user's tables has those indexes
+		// an account that has cleared the first zone (stages 101-103) opens the adventure on the next zone's stage 116;
+		// its clear asks for the store review, whose first showing has a later button that leaves the second ask
 		[Fact]
-		public void TheReviewAsksFirstAfterItsFirstStage()
+		public void TheReviewAsksAfterStage116sClear()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				foreach (int index in new[] { 101, 102, 103 })
+					walk.Account.Data.StageDataMap.DataMap[index.ToString()] = new Packet.Data.StageData() { StageIndex = index, StageStopType = Packet.Define.eStageStopType.Succeed, StageClearTimeGrade = Packet.Define.eStageClearTimeGrade.Good };
+				foreach (var open in new[] { walk.Account.Data.CharacterDataList[0].StageClearOpenDataMap.DataMap["0"], DataManager.inst.CHARACTER_DATA.StageClearOpenDataMap.DataMap["0"] })
+				{
+					open.ClearOpenZoneIndex = 2;
+					open.ClearOpenStageIndex = 116;
+				}
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				Assert.EndsWith("\"Deep Forest\"", walk.Line("UI_Panel_AdventureMain/Panel_StageList/Text_Name"));
+				walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageStart/Panel_Start/Text_StageName \"Stage 4\""), "stage 116's start");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				string review = "UI_Popup_Review/Panel_Popup/";
+				Assert.Contains("UI_Panel_StageResultClear/", walk.WaitFor(line => line.Contains(review + "Button_Later "), "the review popup"));
+				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["116"].StageStopType);
+				walk.Run("wait 1");
+				Assert.DoesNotContain(review + "Button_Close ", walk.Run("screen"));
+				walk.Click(review + "Button_Later");
+				Assert.DoesNotContain(review, walk.Run("screen"));
+				Assert.Equal(eReviewPopupState.Secondary, PlatformManager.inst.ReviewPopupState);
+			}
+		}
+
+		// stage 161's clear asks only once the first ask is over; that second ask is the last (a close button, no later)
+		// and its good rating opens the store on the device
+		[Fact]
+		public void TheReviewsSecondAskIsItsLast()
 		{
 			using (var walk = new Walk())
 			{
 				CloseFirstPopups(walk);
 				string review = "UI_Popup_Review/Panel_Popup/";
-				PlatformManager.inst.Open_ReviewPopup(new StageInfoData() { Stage_Type = STAGE_TYPE.Adventure, Stage_Index = 161 });
+				StageInfoData stage = TableManager.inst.GetStageInfoData(161);
+				PlatformManager.inst.Open_ReviewPopup(stage);
 				walk.Run("wait 1");
 				Assert.DoesNotContain(review, walk.Run("screen"));
-				PlatformManager.inst.Open_ReviewPopup(new StageInfoData() { Stage_Type = STAGE_TYPE.Adventure, Stage_Index = 116 });
-				walk.WaitFor(review + "Button_Later");
-				Assert.DoesNotContain(review + "Button_Close ", walk.Run("screen"));
-				walk.Click(review + "Button_Later");
-				Assert.Equal(eReviewPopupState.Secondary, PlatformManager.inst.ReviewPopupState);
+				PlatformManager.inst.ReviewPopupState = eReviewPopupState.Secondary;
+				PlatformManager.inst.Open_ReviewPopup(stage);
+				walk.WaitFor(review + "Button_Close");
+				walk.Run("wait 1");
+				Assert.DoesNotContain(review + "Button_Later ", walk.Run("screen"));
+				Assert.Equal(eReviewPopupState.Complete, PlatformManager.inst.ReviewPopupState);
+				var log = Player.Log;
+				var device = new System.IO.StringWriter();
+				Player.Log = device;
+				try
+				{
+					walk.Click(review + "Button_Good");
+				}
+				finally
+				{
+					Player.Log = log;
+				}
+				Assert.Contains("OpenURL market://", device.ToString());
+				Assert.DoesNotContain(review, walk.Run("screen"));
 			}
 		}
 

@@ -156,7 +156,7 @@ namespace Dortatia.Tests
 				var game = walk.Server.Game;
 				for (int i = 0; i < 4; i++)
 				{
-					game.Handle(game.Write(new PKTAdventureStart() { AccountSN = walk.Account.AccountSN, StageIndex = 1011 }, walk.Account));
+					game.Handle(game.Write(new PKTAdventureStart() { AccountSN = walk.Account.AccountSN, StageIndex = 101 }, walk.Account));
 					game.Handle(game.Write(new PKTAdventureStop() { AccountSN = walk.Account.AccountSN, StageStopType = Packet.Define.eStageStopType.Succeed }, walk.Account));
 				}
 				Side(walk, "Button_Guild");

@@ -7,7 +7,7 @@ namespace Dortatia.Tests
 {
 	// The stage jobs from the lobby, with the start's own commands: the adventure screen, a stage's start to its
 	// battle scene, the start's shortage message, giving up a battle back to the lobby, a fight to its clear result,
-	// a skill button's cool time, and a death with its revival or defeat.
+	// a skill's cool time and buff, and a death with its revival or defeat.
 	[Collection("Player")]
 	public class StageJobTests
 	{
@@ -100,7 +100,7 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				Assert.EndsWith("\"60\"", walk.Line("UI_Panel_StageResultClear/Panel_Left/Group_Exp/Text_ExpValue"));
 				Assert.EndsWith("\"100\\nGold\"", walk.Line("Group_RewardEtc/Text_Reward"));
-				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["1011"].StageStopType);
+				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["101"].StageStopType);
 				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
 			}
@@ -127,7 +127,7 @@ namespace Dortatia.Tests
 				Assert.Contains(" / 400\"", boss);
 				Assert.Equal(OBJECT_KIND.MON_BOSS, GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>().TARGET.GetComponent<BaseObject>().OBJECTKIND);
 				walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
-				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["1012"].StageStopType);
+				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["102"].StageStopType);
 			}
 		}
 
@@ -199,25 +199,21 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// a HUD skill button uses its skill: the button blocks and counts its cool time down (Strike's 5 s), shortened
-		// by the hero's passive skill (Focus, given here its spell that takes 20% off the Justice skills' cool time)
+		// the hero's auto skill uses Whirl: its HUD button blocks for its cool time, 5 s less the 20% that the equipped
+		// passive skill takes off (Focus, spell 11301), and its second act buffs the hero (spell 4401, attack +20% for
+		// 5 s), which the HUD's buff row shows
 		[Fact]
-		public void ASkillButtonStartsItsCoolTime()
+		public void ASkillsCoolTimeAndBuffShowOnTheHUD()
 		{
 			using (var walk = new Walk())
 			{
 				OpenFirstStage(walk);
-				string[] spell = "11301,Focus,,,Passive,Buff,Max,Passive,Percent,Justice,0,1,Impossible,None,Root,,,Root,,,Root,,".Split(',');
-				TableManager.inst.SPELL_INFO.SetData(ref spell);
-				SkillInfoData focus = TableManager.inst.GetSkillInfoData(10201);
-				focus.Passive01_Spell_Index = 11301;
-				focus.Passive01_Value = 20;
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
-				walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
-				walk.Run("wait 1");
-				string hud = walk.Run("screen");
-				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 [button] disabled", hud);
-				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0/Text_CoolTime \"3\"", hud);
+				string hud = walk.WaitFor(line => line.EndsWith("Panel_PlayerBuff/Icon_Buff0 [image] Icon_Spell_4401"), "Whirl's buff");
+				Assert.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_1 [button] disabled", hud);
+				Assert.Equal(4f, UnityEngine.Player.Find(walk.WaitFor("Panel_SkillBtn/Button_1")).GetComponent<CoolTime>().GetCoolTimeBtnInfo().fMaxTime);
+				ATK_SUM attack = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>().BATTLE.GetATK_SUM();
+				Assert.Equal(1.2f * attack.result_Sum_value, attack.GetValue(), 3);
 			}
 		}
 

@@ -84,7 +84,7 @@ namespace Dortatia.Tests
 			// What the lobby reads: the deck label, the character row, the stage scene.
 			Assert.Equal("Skill deck name", tables.GetTxtMessage(12060));
 			Assert.Equal(1000, tables.GetCharacterSetInfoData(1).Default_Costume01);
-			Assert.Equal("WM_01_01", tables.GetStageInfoData(1011).Stage_Resource);
+			Assert.Equal("WM_01_01", tables.GetStageInfoData(101).Stage_Resource);
 			// The client messages come from Resources.
 			Assert.Equal("OK", tables.GetTxtClientMessage(1));
 			// Once every table is read the bundle is let go.
