@@ -133,7 +133,8 @@ namespace Dortatia.Start
 				for (eAdventureZoneDifficulty difficulty = eAdventureZoneDifficulty.Easy; difficulty < eAdventureZoneDifficulty.Max; difficulty++)
 					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>();
 			});
-			// each skill button of the stage HUD holds its cool time, with the time text and the blocking image it shows
+			// each skill button of the stage HUD holds its cool time, with the time text and the blocking image it shows;
+			// its editor listener hands a tap to the cool time with its slot
 			Player.RegisterPrefab("UI_Panel_StageHUD", prefab =>
 			{
 				for (int i = 0; i < 6; i++)
@@ -142,6 +143,7 @@ namespace Dortatia.Start
 					CoolTime coolTime = button.gameObject.AddComponent<CoolTime>();
 					coolTime._TextCoolTime = button.Find("Text_CoolTime").gameObject;
 					coolTime._Block_UI = button.Find("Image_Block").gameObject;
+					Player.AddPersistentListener(button.GetComponent<Button>().onClick, coolTime, "ButtonClick", i);
 				}
 				// the auto battle and auto skill toggles (their FX child tells which), whose editor listeners hand each
 				// value to their tempAutoBattle; the auto skill toggle turns the auto battle toggle on with it

@@ -99,8 +99,12 @@ namespace UnityEngine
 						// an event keeps its own runtime listeners; the copy gets the persistent calls
 						UnityEventBase from = (UnityEventBase)f.GetValue(src), to = (UnityEventBase)f.GetValue(dst);
 						if (from != null && to != null)
+						{
+							foreach (KeyValuePair<int, object> arg in from.m_persistentArgs)
+								to.m_persistentArgs[to.m_persistent.Count + arg.Key] = arg.Value;
 							foreach (KeyValuePair<Object, string> call in from.m_persistent)
 								to.m_persistent.Add(new KeyValuePair<Object, string>((Object)CopyValue(call.Key, map), call.Value));
+						}
 						continue;
 					}
 					if (typeof(Delegate).IsAssignableFrom(f.FieldType))

@@ -126,6 +126,7 @@ namespace UnityEngine
 		/// <summary>A persistent (editor-made) listener of a prefab shape's event: target's public method of that name, which
 		/// takes the event's argument or none; Instantiate copies it to the clone, bound to the clone's target.</summary>
 		public static void AddPersistentListener(UnityEngine.Events.UnityEventBase unityEvent, Object target, string method) { unityEvent.m_persistent.Add(new KeyValuePair<Object, string>(target, method)); }
+		public static void AddPersistentListener(UnityEngine.Events.UnityEventBase unityEvent, Object target, string method, object argument) { unityEvent.m_persistentArgs[unityEvent.m_persistent.Count] = argument; AddPersistentListener(unityEvent, target, method); }
 		static readonly Dictionary<string, Action<GameObject>> s_prefabShapes = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase);
 		internal static void ShapePrefab(string key, GameObject prefab)
 		{

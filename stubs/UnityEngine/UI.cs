@@ -15,14 +15,24 @@ namespace UnityEngine.Events
 		// the persistent calls (made in the editor, part of a prefab): a target object and its public method's name;
 		// Instantiate copies them, pointed at the copied targets, while runtime listeners (AddListener) stay behind;
 		// they run before the runtime listeners and RemoveAllListeners leaves them
+		// a call may carry its own argument, as the editor's int, float, string or object calls do
 		internal readonly List<KeyValuePair<Object, string>> m_persistent = new List<KeyValuePair<Object, string>>();
+		internal readonly Dictionary<int, object> m_persistentArgs = new Dictionary<int, object>();
 		public abstract void RemoveAllListeners();
 		internal void InvokePersistent(Type argType, object arg)
 		{
-			foreach (KeyValuePair<Object, string> call in m_persistent.ToArray())
+			KeyValuePair<Object, string>[] calls = m_persistent.ToArray();
+			for (int i = 0; i < calls.Length; i++)
 			{
+				KeyValuePair<Object, string> call = calls[i];
 				if (call.Key == null)
 					continue;
+				object own;
+				if (m_persistentArgs.TryGetValue(i, out own))
+				{
+					call.Key.GetType().GetMethod(call.Value, new[] { own.GetType() }).Invoke(call.Key, new[] { own });
+					continue;
+				}
 				// a method taking the event's argument (a dynamic call), else one taking none
 				System.Reflection.MethodInfo m = argType == null ? null : call.Key.GetType().GetMethod(call.Value, new[] { argType });
 				if (m != null)

@@ -9,7 +9,7 @@ namespace Dortatia.Tests
 {
 	// The dungeon and arena jobs from the lobby, with the start's own commands: the dungeon screen with its locks,
 	// a story dungeon, the collecting dungeon and the taboo tower each from its start to its clear and back, the ordeal
-	// tower's floor and its enemy in battle, the arena's ranking and battle (lost to the player's own copy, won against a
+	// tower's floor cleared, the next open, the arena's ranking and battle (lost to the player's own copy, won against a
 	// weaker player), a new guild's race on today's castle to its result and reward, a guild match-up against another
 	// player's guild to its result, rewards and history, and its need of a guild.
 	[Collection("Player")]
@@ -26,13 +26,13 @@ namespace Dortatia.Tests
 			walk.Run("wait 2");
 		}
 
-		// the battle's clear: its result shows the exp that the stop's answer gave the character, and its stage button
-		// brings back the content's screen
-		static void ClearedBackTo(Walk walk, string screen)
+		// the battle's clear: its result shows the exp that the stop's answer gave the character (none in a tower, whose
+		// stop answers none), and its stage button brings back the content's screen
+		static void ClearedBackTo(Walk walk, string screen, bool givesExp = true)
 		{
 			walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Stage");
 			int exp = walk.Account.Data.CharacterDataList[0].CharacterExp;
-			Assert.True(exp > 0);
+			Assert.Equal(givesExp, exp > 0);
 			walk.WaitFor(line => line.EndsWith("/Group_Exp/Text_ExpValue \"" + exp + "\""), "the exp of the clear");
 			walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Stage");
 			walk.WaitFor(screen);
@@ -153,10 +153,12 @@ namespace Dortatia.Tests
 				// the arena's battle, against that enemy with the health that the tower screen showed
 				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.EndsWith("\"" + health + " / " + health + "\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue"));
-				// the first floor's enemy is won, and the stop's answer opens the floor that its stage row names
-				ClearedBackTo(walk, "UI_Panel_ExamTower/Panel_Info/Button_Start");
+				// the floor's enemy is won, and the stop's answer opens the floor that its stage row names, which the
+				// tower shows when it is entered again from the dungeon screen
+				ClearedBackTo(walk, "UI_Panel_ExamTower/Panel_Info/Button_Start", false);
+				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				walk.Click("UI_Panel_DungeonMain/Mask_List/Grid/UI_Entry_PvpDungeon_05/Button_Enter");
 				Assert.EndsWith("\"Ordeal Tower 2\"", walk.Line("UI_Panel_ExamTower/Panel_Info/Text_StageName"));
-				Assert.Equal(12012, walk.Account.Data.CharacterDataList[0].StageClearOpenDataMap.DataMap["4"].ClearOpenStageIndex);
 			}
 		}
 

@@ -218,7 +218,7 @@ namespace Dortatia.Tests
 		}
 
 		// the HUD's auto toggles, whose editor listeners reach the hero's AI: with auto skill on (the saved default) auto
-		// battle can't be switched off; once auto skill is off it can, and the stage type's setting keeps it
+		// battle can't be switched off; once auto skill is off it can, and the stage type's setting keeps it; a skill is then tapped
 		[Fact]
 		public void TheAutoTogglesSwitchTheHerosAutoBattle()
 		{
@@ -236,6 +236,11 @@ namespace Dortatia.Tests
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Toggle_AutoBattle")));
 				Assert.False(hero.COMBAT_AUTO || hero.COMBAT_AUTO_WITH_SKILL);
 				Assert.False(DataManager.inst.GetCombatAuto(STAGE_TYPE.Adventure));
+				// by hand, a tap on a skill button starts its skill, whose cool time then holds the button
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 [button]"), "Strike's button");
+				walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
+				walk.Run("wait 1");
+				Assert.EndsWith("[button] disabled", walk.Line("UI_Panel_StageHUD/Panel_SkillBtn/Button_0"));
 			}
 		}
 
