@@ -127,6 +127,15 @@ namespace Dortatia.Start
 				if (cells.Length > column && cells[column].Contains("WM_"))
 					Player.RegisterScene(cells[column], Stage);
 			}
+			// the lobby's new marks are images on its menu buttons
+			Player.RegisterPrefab("UI_Panel_LobbyMain", prefab =>
+			{
+				foreach (string button in new[] { "Notice", "Hero", "Shop", "Costume", "Dungeon", "Pvp", "HotTime" })
+					prefab.transform.Find("Panel_BottomButtonSet/Button_" + button + "/Image_New").gameObject.AddComponent<Image>();
+				prefab.transform.Find("Panel_SideButtonSet/Button_SideMenu/Image_New").gameObject.AddComponent<Image>();
+				foreach (string button in new[] { "Friends", "Guild", "Mission", "Dictionary", "Attendance", "Attendance_Event" })
+					prefab.transform.Find("Panel_SideButtonSet/Group_Side/Group_Menu/Button_" + button + "/Image_New").gameObject.AddComponent<Image>();
+			});
 			// the adventure screen's prefab holds a toggle for each difficulty, in the enum's order
 			Player.RegisterPrefab("UI_Panel_AdventureMain", prefab =>
 			{

@@ -96,7 +96,7 @@ namespace Dortatia.Tests
 			using (var walk = new Walk())
 			{
 				CloseFirstPopups(walk);
-				Func<string, bool> marked = button => Player.Find("UI_Canvas_Lobby/Layer_Panel/" + Side + button + "/Image_New").activeInHierarchy;
+				Func<string, bool> marked = button => walk.Run("screen").Contains(Side + button + "/Image_New [image]");
 				Assert.True(marked("Button_SideMenu") && marked("Group_Side/Group_Menu/Button_Mission"));
 				walk.Click(Side + "Button_SideMenu");
 				walk.Click(Side + "Group_Side/Group_Menu/Button_Mission");
