@@ -89,6 +89,7 @@ namespace Dortatia.Start
 			RecordsPrefabs.Register();
 			ContentsPrefabs.Register();
 			GuildPrefabs.Register();
+			BattlePrefabs.Register();
 			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order
 			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
 			{

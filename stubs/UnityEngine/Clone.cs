@@ -143,7 +143,23 @@ namespace UnityEngine
 					copy.Add(CopyValue(item, map));
 				return copy;
 			}
+			// an object of a [Serializable] class of the game's own is a value to the serializer: the copy gets its own,
+			// with its serialized fields copied the same way (as deep as Unity's serializer goes)
+			Type type = value != null ? value.GetType() : null;
+			if (type != null && type.IsClass && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.Assembly != typeof(object).Assembly
+				&& type.Assembly != typeof(Object).Assembly && !type.Assembly.GetName().Name.StartsWith("System") && type.GetConstructor(Type.EmptyTypes) != null && s_depth < 7)
+			{
+				object copy = Activator.CreateInstance(type);
+				s_depth++;
+				for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+						if (!f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+							f.SetValue(copy, CopyValue(f.GetValue(value), map));
+				s_depth--;
+				return copy;
+			}
 			return value;
 		}
+		static int s_depth;
 	}
 }

@@ -178,8 +178,8 @@ namespace Dortatia.Tests
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.StartsWith("scene WM_01_01", walk.Run("screen"));
 				Assert.Equal(power - 1, Power(walk, ArenaPower));
-				// the fight comes after the intro, and its result stays up with the arena's score
-				string score = walk.WaitFor(line => line.Contains("/UI_Panel_ArenaResult") && line.Contains("/Group_Score/Text_TotalScoreValue \"1,000"), "the arena's result with the player's score", 120)
+				// the fight comes after the intro, and its result (a mirror fight goes either way) stays up with the arena's score
+				string score = walk.WaitFor(line => line.Contains("/UI_Panel_ArenaResult") && line.Contains("/Group_Score/Text_TotalScoreValue \"1,0"), "the arena's result with the player's score", 120)
 					.Split('\n').First(line => line.Contains("/Group_Score/Text_TotalScoreValue"));
 				walk.Run("wait 5");
 				Assert.Contains(score, walk.Run("screen"));

@@ -106,6 +106,30 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the third stage's waves (PlacementInfo_03): the first field's first spawn group, two Slimes one after the other,
+		// then its second group's Slime a second (its Start_Delay) after the first group is down, then the hero walks
+		// on to the second battle field, whose Slime King's fall clears the stage
+		[Fact]
+		public void AStagesWavesComeOneAfterAnother()
+		{
+			using (var walk = new Walk())
+			{
+				foreach (var open in new[] { walk.Account.Data.CharacterDataList[0].StageClearOpenDataMap.DataMap["0"], DataManager.inst.CHARACTER_DATA.StageClearOpenDataMap.DataMap["0"] })
+					open.ClearOpenStageIndex = 103;
+				OpenAdventure(walk);
+				walk.Click("UI_Entry_AdventureStage(Clone)_003/Button_PopupInfo");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
+				GamePlayTraceClusterInfo trace = GamePlayTraceManager.inst.GetCurrentTraceClusterInfo();
+				var spawns = trace.Get_Target_GamePlay(GAMEPLAY_KIND.MON_SPAWN).OrderBy(t => t.fTime).ToList();
+				var deaths = trace.Get_Target_GamePlay(GAMEPLAY_KIND.MON_DEATH).OrderBy(t => t.fTime).ToList();
+				Assert.Equal(new[] { "1/1 1001", "1/1 1001", "1/2 1001", "2/1 1002" }, spawns.Select(t => t.U_Index_2nd + "/" + t.U_Index_3rd + " " + t.U_Index));
+				Assert.InRange(spawns[2].fTime - deaths[1].fTime, 1f, 2f);
+				Assert.True(spawns[3].fTime > deaths[2].fTime);
+				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["103"].StageStopType);
+			}
+		}
+
 		// the second stage, opened by the first's clear, holds a boss wave: the boss AI fights, the HUD's boss panel
 		// shows the hero's boss target, and its kill clears the stage
 		[Fact]
@@ -217,6 +241,28 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
+		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
+		[Fact]
+		public void ASkillsProjectileFliesAndHits()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				ProjectileTest bullet = null;
+				Assert.True(UnityEngine.Player.RunUntil(() => (bullet = UnityEngine.Player.Roots.SelectMany(root => root.GetComponentsInChildren<ProjectileTest>()).FirstOrDefault(b => b.BFire)) != null, 60f));
+				var hits = (System.Collections.IDictionary)typeof(ProjectileTest).GetField("effectTargetKeyList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(bullet);
+				Func<int> hp = () => UnityEngine.Player.Roots.SelectMany(root => root.GetComponentsInChildren<MonsterObject>()).Sum(monster => monster.HP);
+				// frame by frame up to its first hit, with the Slimes' HP just before it
+				int before = 0;
+				UnityEngine.Vector3 from = bullet.transform.position;
+				Assert.True(UnityEngine.Player.RunUntil(() => { if (hits.Count > 0) return true; before = hp(); return false; }, 2f));
+				Assert.True(hp() < before);
+				Assert.NotEqual(from, bullet.transform.position);
+			}
+		}
+
 		// the HUD's auto toggles, whose editor listeners reach the hero's AI: with auto skill on (the saved default) auto
 		// battle can't be switched off; once auto skill is off it can, and the stage type's setting keeps it; a skill is then tapped
 		[Fact]
@@ -236,10 +282,17 @@ namespace Dortatia.Tests
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Toggle_AutoBattle")));
 				Assert.False(hero.COMBAT_AUTO || hero.COMBAT_AUTO_WITH_SKILL);
 				Assert.False(DataManager.inst.GetCombatAuto(STAGE_TYPE.Adventure));
-				// by hand, a tap on a skill button starts its skill, whose cool time then holds the button
+				// by hand, a tap on a skill button starts its skill, whose cool time then holds the button (the Slimes are
+				// given the HP to last till then)
+				foreach (MonsterObject monster in UnityEngine.Player.Roots.SelectMany(root => root.GetComponentsInChildren<MonsterObject>()).Where(monster => monster.HP > 0))
+					monster.HP = 100000;
 				walk.WaitFor(line => line.EndsWith("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 [button]"), "Strike's button");
-				walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
-				walk.Run("wait 1");
+				// (a tap while the hero can't yet use it is let go)
+				for (int tap = 0; tap < 10 && walk.Line("UI_Panel_StageHUD/Panel_SkillBtn/Button_0").EndsWith("[button]"); tap++)
+				{
+					walk.Click("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
+					walk.Run("wait 1");
+				}
 				Assert.EndsWith("[button] disabled", walk.Line("UI_Panel_StageHUD/Panel_SkillBtn/Button_0"));
 			}
 		}
