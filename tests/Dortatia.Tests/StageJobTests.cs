@@ -332,5 +332,26 @@ namespace Dortatia.Tests
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_AdventureMain/Panel_StageList/Text_Name \"Border Forest\""), "the adventure screen"));
 			}
 		}
+
+		// the taboo tower's floor offers no revival (its Revival_Price is 0): the hero, left with 1 HP, falls and the defeat
+		// panel shows; its button stops the floor as failed (no exp) and brings back the tower's screen
+		[Fact]
+		public void ADefeatWithoutRevivalGoesBackToTheTower()
+		{
+			using (var walk = new Walk())
+			{
+				ShopJobTests.ClosePopups(walk);
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Dungeon");
+				walk.Run("wait 2");
+				walk.Click("UI_Entry_PvpDungeon_03/Button_Enter");
+				walk.Click("UI_Panel_TabooTower/Panel_TabooTowerInfo/Button_Enter");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Button_Setting");
+				GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>().HP = 1;
+				walk.Click("UI_Panel_StageResultDefeat/Panel_Defeat/Button_Main");
+				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_TabooTower/Panel_TabooTowerInfo/Text_Stage \"Taboo Tower 1\""), "the tower's screen"));
+				Assert.Equal(0, walk.Account.Data.CharacterDataList[0].CharacterExp);
+			}
+		}
 	}
 }
