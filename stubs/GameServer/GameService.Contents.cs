@@ -2,7 +2,8 @@
 // the stage's power of its kind (the StageInfo row's Need_<power> column), its stop's clear gives what an
 // adventure's clear gives and opens the next stage of its kind that the row names, the ordeal tower's reset
 // group is the first one of its zone table, and each account keeps an arena record (score, plays,
-// wins) that its arena stops change and that the arena's info and ranking answers show; the arena's
+// wins) that its arena stops change and that the arena's info and ranking answers show (by score, by plays, among
+// the player's friends, and the hall of fame of each weekly season's best scores); the arena's
 // opponent is the best ranked other account with a character, else the player's own hero. The guild
 // race has a castle a weekday, with the stage of its day, and ranks the guild's members; a race's stop adds its
 // score to the player's, the guild's sum gives its grade, whose reward row's mail comes once a day. The guild
@@ -34,6 +35,9 @@ namespace GameServer
 
 		/// <summary>The match-up fights, oldest first, each with its day.</summary>
 		private readonly List<KeyValuePair<DateTime, GuildMatchUpHistoryMessage>> _matchUpFights = new List<KeyValuePair<DateTime, GuildMatchUpHistoryMessage>>();
+
+		/// <summary>Each arena season's best scores (by its start), by AccountSN: the accounts that played in it.</summary>
+		private readonly Dictionary<DateTime, Dictionary<long, int>> _arenaSeasonBests = new Dictionary<DateTime, Dictionary<long, int>>();
 
 		/// <summary>The score an arena win gives.</summary>
 		private const int ArenaWinScore = 10;
@@ -280,10 +284,9 @@ namespace GameServer
 				reply.VictoryCount = record.VictoryCount;
 				reply.SuccessiveVictoryCount = record.SuccessiveVictoryCount;
 				reply.BattleRank = record.Rank;
-				reply.PlayRank = record.Rank;
+				reply.PlayRank = ArenaPlayRanking().FindIndex(other => other.AccountSN == account.AccountSN);
 				reply.PlayerCount = ranking.Count;
-				// a season is a week, from Monday
-				reply.SeasonStartDateTime = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+				reply.SeasonStartDateTime = ArenaSeasonStart();
 				reply.SeasonEndDateTime = reply.SeasonStartDateTime.AddDays(7);
 			};
 
@@ -297,6 +300,54 @@ namespace GameServer
 					reply.ArenaOpponentSummaryDataList.Add(ranking[i]);
 				}
 				reply.TopRankerListUpdateDateTime = DateTime.Now;
+			};
+
+			_areaAnswers[ePacketId.PKTArenaPlayRankList] = (request, result, account) =>
+			{
+				var packet = (PKTArenaPlayRankList)request;
+				var reply = (PKTArenaPlayRankListResult)result;
+				reply.ArenaOpponentSummaryDataList = Page(ArenaPlayRanking(), packet.FindStartRank, packet.FindCount);
+				reply.TopRankerListUpdateDateTime = DateTime.Now;
+			};
+
+			// the player's friends and the player, by score
+			_areaAnswers[ePacketId.PKTArenaFriendRankList] = (request, result, account) =>
+			{
+				var reply = (PKTArenaFriendRankListResult)result;
+				var friends = Friends(account.AccountSN).Keys.Select(FindAccount).Where(other => other != null && other.Data.CharacterDataList.Count > 0).ToList();
+				if (friends.Count == 0)
+				{
+					reply.ResultCode = PKTArenaFriendRankListResult.eResultCode.EMPTY_FRIEND_LIST;
+				}
+				friends.Add(account);
+				reply.ArenaOpponentSummaryDataList = Ranked(friends.Select(ArenaRecord), record => record.Score);
+			};
+
+			// this season's best scores, best first
+			_areaAnswers[ePacketId.PKTArenaHOF] = (request, result, account) =>
+			{
+				var packet = (PKTArenaHOF)request;
+				var reply = (PKTArenaHOFResult)result;
+				var hallOfFame = HallOfFame(ArenaSeasonStart());
+				if (hallOfFame.Count == 0)
+				{
+					reply.ResultCode = PKTArenaHOFResult.eResultCode.EMPTY_HOF;
+				}
+				reply.ArenaOpponentSummaryDataList = Page(hallOfFame, packet.FindStartRank, packet.FindCount);
+			};
+
+			// the last season's best scores, counted when that season ended
+			_areaAnswers[ePacketId.PKTArenaHOFPreviousSeasonList] = (request, result, account) =>
+			{
+				var packet = (PKTArenaHOFPreviousSeasonList)request;
+				var reply = (PKTArenaHOFPreviousSeasonListResult)result;
+				var hallOfFame = HallOfFame(ArenaSeasonStart().AddDays(-7));
+				if (hallOfFame.Count == 0)
+				{
+					reply.ResultCode = PKTArenaHOFPreviousSeasonListResult.eResultCode.CANNOT_FIND_PREV_SEASON_HIGH_RANKER_LIST;
+				}
+				reply.HighRankerList = Page(hallOfFame, packet.FindStartRank, packet.FindCount);
+				reply.CalculateDateTime = ArenaSeasonStart();
 			};
 
 			_areaAnswers[ePacketId.PKTArenaStop] = (request, result, account) =>
@@ -319,6 +370,17 @@ namespace GameServer
 				else
 				{
 					record.SuccessiveVictoryCount = 0;
+				}
+				// the season's hall of fame keeps each player's best score
+				Dictionary<long, int> bests;
+				if (_arenaSeasonBests.TryGetValue(ArenaSeasonStart(), out bests) == false)
+				{
+					_arenaSeasonBests[ArenaSeasonStart()] = bests = new Dictionary<long, int>();
+				}
+				int best;
+				if (bests.TryGetValue(account.AccountSN, out best) == false || best < record.Score)
+				{
+					bests[account.AccountSN] = record.Score;
 				}
 			};
 		}
@@ -475,6 +537,55 @@ namespace GameServer
 				ranking[i].Rank = i;
 			}
 			return ranking;
+		}
+
+		/// <summary>An arena season is a week, from Monday.</summary>
+		private static DateTime ArenaSeasonStart()
+		{
+			return DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+		}
+
+		/// <summary>Copies of the records, by the key, best first; each copy's rank is its place, from 0.</summary>
+		private static ArenaOpponentSummaryDataList Ranked(IEnumerable<ArenaOpponentSummaryData> records, Func<ArenaOpponentSummaryData, int> key)
+		{
+			var ranked = new ArenaOpponentSummaryDataList();
+			foreach (var record in records.OrderByDescending(key).ThenBy(record => record.AccountSN))
+			{
+				var copy = new ArenaOpponentSummaryData();
+				copy.Initialize(record);
+				copy.Rank = ranked.Count;
+				ranked.Add(copy);
+			}
+			return ranked;
+		}
+
+		private static ArenaOpponentSummaryDataList Page(ArenaOpponentSummaryDataList list, int start, int count)
+		{
+			var page = new ArenaOpponentSummaryDataList();
+			page.AddRange(list.Skip(Math.Max(0, start)).Take(count));
+			return page;
+		}
+
+		/// <summary>The accounts with a character, by plays.</summary>
+		private ArenaOpponentSummaryDataList ArenaPlayRanking()
+		{
+			return Ranked(ArenaRanking(), record => record.PlayCount);
+		}
+
+		/// <summary>The accounts that played in the season that starts then, by their best score in it.</summary>
+		private ArenaOpponentSummaryDataList HallOfFame(DateTime seasonStart)
+		{
+			Dictionary<long, int> bests;
+			if (_arenaSeasonBests.TryGetValue(seasonStart, out bests) == false)
+			{
+				return new ArenaOpponentSummaryDataList();
+			}
+			var hallOfFame = Ranked(bests.Keys.Select(FindAccount).Where(other => other != null).Select(ArenaRecord), record => bests[record.AccountSN]);
+			foreach (var record in hallOfFame)
+			{
+				record.Score = bests[record.AccountSN];
+			}
+			return hallOfFame;
 		}
 
 		/// <summary>The first guild other than the player's, with a member; null when there is none.</summary>

@@ -10,8 +10,9 @@ namespace Dortatia.Tests
 	// The dungeon and arena jobs from the lobby, with the start's own commands: the dungeon screen with its locks,
 	// a story dungeon, the collecting dungeon and the taboo tower each from its start to its clear and back, the ordeal
 	// tower's floor cleared, the next open, the arena's ranking and battle (lost to the player's own copy, won against a
-	// weaker player), a new guild's race on today's castle to its result and reward, a guild match-up against another
-	// player's guild to its result, rewards and history, and its need of a guild.
+	// weaker player) and its tabs (by plays, friends, hall of fame) and help, a new guild's race on today's castle to
+	// its result and reward, a guild match-up against another player's guild to its result, rewards and history, and
+	// its need of a guild.
 	[Collection("Player")]
 	public class ContentsJobTests
 	{
@@ -36,6 +37,20 @@ namespace Dortatia.Tests
 			walk.WaitFor(line => line.EndsWith("/Group_Exp/Text_ExpValue \"" + exp + "\""), "the exp of the clear");
 			walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Stage");
 			walk.WaitFor(screen);
+		}
+
+		// one of the arena's tabs switched, and the answer that it asks for shown
+		static void Tab(Walk walk, string toggle)
+		{
+			Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_Arena/" + toggle)));
+			walk.Run("wait 1");
+		}
+
+		// the popup of an answer's code, closed
+		static void Popup<T>(Walk walk, Packet.Base.IPacket result, T code)
+		{
+			Assert.EndsWith("\"" + DORTATIA.TableManager.inst.GetTxtSystemMessage(result, code) + "\"", walk.Line("UI_Popup_OneButton/Panel_Popup/Text_Body"));
+			walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
 		}
 
 		static int Power(Walk walk, int type)
@@ -170,6 +185,10 @@ namespace Dortatia.Tests
 				OpenFromLobby(walk, "Button_Pvp");
 				walk.Click("UI_Panel_PvpMain/Mask_List/Grid/UI_Entry_PvpDungeon_01/Button_Enter");
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_Arena/Panel_RankList/Mask_RankList/Content/item_0/Text_Name"));
+				// a player without friends gets its message, over a list of the player alone
+				Tab(walk, "ToggleGroup_Arena/Toggle_Friend");
+				Assert.DoesNotContain("Content/item_1/", walk.Run("screen"));
+				Popup(walk, new Packet.PKTArenaFriendRankListResult(), Packet.PKTArenaFriendRankListResult.eResultCode.EMPTY_FRIEND_LIST);
 				walk.Click("UI_Panel_Arena/Button_Ready");
 				Assert.EndsWith("\"Arena 1\"", walk.Line("UI_Panel_StageStart/Panel_Start/Text_StageName"));
 				int power = Power(walk, ArenaPower);
@@ -205,7 +224,11 @@ namespace Dortatia.Tests
 					walk.Run("wait 1");
 					walk.Click("UI_Panel_SkillDetail/Panel_SkillCardInfo/Panel_Bottom/Button_SkillRelease");
 				}
+				var rival = walk.Account;
 				SecondPlayer(walk, "Tester");
+				// the two players are friends
+				walk.Server.Game.Handle(walk.Server.Game.Write(new Packet.PKTFriendRequest() { AccountSN = rival.AccountSN, FriendAccountSN = walk.Account.AccountSN }, rival));
+				walk.Server.Game.Handle(walk.Server.Game.Write(new Packet.PKTFriendAccept() { AccountSN = walk.Account.AccountSN, FriendAccountSN = rival.AccountSN }, walk.Account));
 				OpenFromLobby(walk, "Button_Pvp");
 				walk.Click("UI_Panel_PvpMain/Mask_List/Grid/UI_Entry_PvpDungeon_01/Button_Enter");
 				walk.Click("UI_Panel_Arena/Button_Ready");
@@ -215,6 +238,23 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_ArenaResultWin/Panel_Left/Button_Arena");
 				Assert.EndsWith("\"1,010\"", walk.Line("UI_Panel_Arena/Panel_MyInfo/Text_MyScoreValue"));
 				Assert.EndsWith("\"1\"", walk.Line("UI_Panel_Arena/Panel_MyInfo/Text_WinValue"));
+				// the ranking by plays, the friends', each with the player first, then the hall of fame: no last season
+				// yet, and this season's of the player alone, who fought
+				Tab(walk, "Panel_RankList/Group_Battle/Button_Successive");
+				walk.WaitFor(line => line.EndsWith("Content/item_1/Text_Score \"0" + DORTATIA.TableManager.inst.GetTxtMessage(20253) + "\""), "the ranking by plays");
+				Tab(walk, "ToggleGroup_Arena/Toggle_Friend");
+				Assert.EndsWith("\"1,010" + DORTATIA.TableManager.inst.GetTxtMessage(20267) + "\"", walk.Line("Content/item_0/Text_Score"));
+				Assert.EndsWith("\"Rival\"", walk.Line("Content/item_1/Text_Name"));
+				Tab(walk, "ToggleGroup_Arena/Toggle_Honor");
+				Popup(walk, new Packet.PKTArenaHOFPreviousSeasonListResult(), Packet.PKTArenaHOFPreviousSeasonListResult.eResultCode.CANNOT_FIND_PREV_SEASON_HIGH_RANKER_LIST);
+				Tab(walk, "Panel_RankList/Group_HOF/Button_HOF");
+				Assert.EndsWith("\"1 " + DORTATIA.TableManager.inst.GetTxtMessage(20854) + "\"", walk.Line("Content/item_0/Text_RankValue"));
+				Assert.DoesNotContain("Content/item_1/", walk.Run("screen"));
+				// back on the ranking, by plays as it was left, and the arena's help
+				Tab(walk, "ToggleGroup_Arena/Toggle_Rank");
+				Assert.EndsWith("on", walk.Line("Group_Battle/Button_Successive"));
+				walk.Click("UI_Panel_Arena/Panel_MyInfo/Button_PopupInfo");
+				walk.WaitFor("UI_Panel_HelpMain/Panel_Help/Group_List/Mask/Grid/Tab_Master_Hero");
 			}
 		}
 
