@@ -1,5 +1,5 @@
 // The start's typed commands, so that a person can play headless (read from standard input by Program, and
-// run in-process by the tests): screen, click PATH, toggle PATH, type PATH TEXT, wait SECONDS, quit.
+// run in-process by the tests): screen, click PATH, toggle PATH, type PATH TEXT, slide PATH VALUE, key NAME, wait SECONDS, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -51,8 +51,19 @@ namespace Dortatia.Start
 						Player.Type(Target(words[1]), words.Length > 2 ? words[2] : "");
 						Player.Step();
 						break;
+					case "slide":
+						Slider slider = Get<Slider>(Target(words[1]));
+						if (slider == null)
+							throw new ArgumentException("no slider at " + words[1]);
+						slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
+						Player.Step();
+						break;
+					case "key":
+						Player.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+						Player.Step();
+						break;
 					default:
-						_out.WriteLine("commands: screen, click PATH, toggle PATH, type PATH TEXT, wait SECONDS, quit");
+						_out.WriteLine("commands: screen, click PATH, toggle PATH, type PATH TEXT, slide PATH VALUE, key NAME, wait SECONDS, quit");
 						break;
 				}
 			}

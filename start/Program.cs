@@ -41,7 +41,7 @@ namespace Dortatia.Start
 				address = "127.0.0.1:" + server.Start();
 			}
 			Setup(dataRoot, address);
-			Console.WriteLine("WM_Logo loaded; servers at " + address + ". Commands: screen, click PATH, toggle PATH, type PATH TEXT, wait SECONDS, quit.");
+			Console.WriteLine("WM_Logo loaded; servers at " + address + ". Commands: screen, click PATH, toggle PATH, type PATH TEXT, slide PATH VALUE, key NAME, wait SECONDS, quit.");
 			Commands commands = new Commands(Console.Out);
 			string line;
 			while ((line = Console.ReadLine()) != null && commands.Run(line))
@@ -90,6 +90,7 @@ namespace Dortatia.Start
 			ContentsPrefabs.Register();
 			GuildPrefabs.Register();
 			BattlePrefabs.Register();
+			OptionsPrefabs.Register();
 			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order
 			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
 			{

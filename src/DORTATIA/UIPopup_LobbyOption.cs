@@ -173,6 +173,7 @@ namespace DORTATIA
 
 			_Btn_Out.AddEvent(OnClick_BtnGameDropOut);
 			_Btn_Cafe.AddEvent(OnClick_BtnCafe);
+			_Btn_Guide.AddEvent(OnClick_BtnGuide);
 
 			_Btn_Facebook.AddEvent(OnClick_BtnFacebook);
 			_Btn_Google.AddEvent(OnClick_BtnGoogle);

@@ -1,6 +1,7 @@
 // Stand-in for the game server's lobby answers: records (the collection and its rewards), missions,
-// attendance (daily and event) and coupons, from the request, the account and the client's own tables
-// (data/Bundles/Data/BaseLoadInfo), kept per account so that what a request changes shows in later answers.
+// attendance (daily and event), coupons and the option popup's platform links, from the request, the account
+// and the client's own tables (data/Bundles/Data/BaseLoadInfo), kept per account so that what a request
+// changes shows in later answers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +24,7 @@ namespace GameServer
 			public readonly List<RecordRewardData> RecordRewards = new List<RecordRewardData>();
 			public readonly List<AttendanceData> EventAttendances = new List<AttendanceData>();
 			public readonly List<string> Coupons = new List<string>();
+			public readonly List<ePlatformType> LinkedPlatforms = new List<ePlatformType>();
 		}
 
 		private readonly Dictionary<long, LobbyState> _lobbyStates = new Dictionary<long, LobbyState>();
@@ -109,6 +111,31 @@ namespace GameServer
 				state.Coupons.Add(coupon);
 				SendMail(account, Tables.MailInfos.Count > 0 ? Tables.MailInfos[0].Mail_Index : 0);
 				reply.ErrorMessage = "Coupon " + coupon + ": the reward is in the mail box.";
+			};
+			// The option popup's account link adds a platform to the account once; the drop-out's check lists them.
+			_areaAnswers[ePacketId.PKTPlatformLinking] = (request, result, account) =>
+			{
+				if (account == null)
+				{
+					return;
+				}
+				var platform = ((PKTPlatformLinking)request).PlatformType;
+				var linked = LobbyStateOf(account).LinkedPlatforms;
+				if (platform == account.PlatformType || linked.Contains(platform))
+				{
+					((PKTPlatformLinkingResult)result).ResultCode = PKTPlatformLinkingResult.eResultCode.ALREADY_LINKED_PLATFORM;
+					return;
+				}
+				linked.Add(platform);
+			};
+			_areaAnswers[ePacketId.PKTPlatformLinkedCheck] = (request, result, account) =>
+			{
+				if (account != null)
+				{
+					var platforms = new List<ePlatformType>() { account.PlatformType };
+					platforms.AddRange(LobbyStateOf(account).LinkedPlatforms);
+					((PKTPlatformLinkedCheckResult)result).LinkedPlatformList = platforms;
+				}
 			};
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DORTATIA;
+using Dortatia.Start;
 using Packet;
 using Packet.DataType;
 using UnityEngine;
@@ -58,7 +59,7 @@ namespace Dortatia.Tests
 				if (walk.Run("screen").Contains("UI_Popup_TutorialMain/Group_Message/Button_Skip "))
 					walk.Click("UI_Popup_TutorialMain/Group_Message/Button_Skip");
 				walk.Run("wait 1");
-				Player.PressKey(KeyCode.Escape);
+				Assert.Equal("", walk.Run("key Escape"));
 				walk.Click("UI_Popup_QuitGame/Panel_Popup/Button_Close");
 				walk.Click(Side + "Button_SideMenu");
 				walk.Click(Side + "Group_Side/Group_Menu/Button_Help");
@@ -148,6 +149,41 @@ namespace Dortatia.Tests
 						walk.Click("UI_Popup_LobbyOption/Panel_Popup/Group_Info/Button_Coupon");
 				}
 				Assert.Equal(mails + 1, walk.Account.MailDataList.DataList.Count);
+			}
+		}
+
+		// the options: the music slider sets the lobby music's volume, push off goes to the server and turns night pushes
+		// off too, both saved for the popup's next showing; the Google button links the account; the quit popup quits
+		[Fact]
+		public void TheOptionsAreSavedAndTheAccountLinks()
+		{
+			using (var walk = new Walk())
+			{
+				CloseFirstPopups(walk);
+				string option = "UI_Popup_LobbyOption/Panel_Popup/", push = option + "Group_Messege/ToggleGroup_", ok = "UI_Popup_OneButton/Panel_Popup/";
+				walk.Click(Top + "Button_Setting");
+				Assert.Equal("", walk.Run("slide " + walk.WaitFor(option + "Group_Nomal/Slider_Music") + " 0.3"));
+				Assert.Equal(0.8f * 0.3f, SoundManager.inst.CurrentPlayBGM.GetComponent<AudioSource>().volume, 3);
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(push + "SMS/Toggle_OFF")));
+				Assert.Contains(" \"" + TableManager.inst.GetTxtMessage(20715) + "(", walk.Line(ok + "Text_Body"));
+				walk.Click(ok + "Button_Confirm");
+				walk.Click(option + "Button_Close");
+				walk.Click(Top + "Button_Setting");
+				Assert.EndsWith("\"30%\"", walk.Line(option + "Group_Nomal/Image_MusicVolume/Text_Volume"));
+				Assert.EndsWith("[toggle] on", walk.Line(push + "SMS/Toggle_OFF"));
+				Assert.EndsWith("[toggle] off", walk.Line(push + "SMS/Toggle_ON"));
+				Assert.EndsWith("[toggle] on", walk.Line(push + "Night/Toggle_OFF"));
+				walk.Click(option + "Group_Join/Button_Account_1");
+				Assert.EndsWith(TableManager.inst.GetTxtMessage(20957) + "\"", walk.Line(ok + "Text_Body"));
+				walk.Click(ok + "Button_Confirm");
+				Assert.EndsWith("[button] disabled", walk.Line(option + "Group_Join/Button_Account_1"));
+				walk.Click(option + "Button_Close");
+				if (walk.Run("screen").Contains("UI_Popup_TutorialMain/Group_Message/Button_Skip "))
+					walk.Click("UI_Popup_TutorialMain/Group_Message/Button_Skip");
+				walk.Run("wait 1");
+				Assert.Equal("", walk.Run("key Escape"));
+				walk.Click("UI_Popup_QuitGame/Panel_Popup/Button_Quit");
+				Assert.True(Player.QuitRequested);
 			}
 		}
 

@@ -1,0 +1,33 @@
+// The start: prefab content of the lobby's option popup that the code finds in it (prefabs are not written; the
+// engine stand-in makes them blank placeholders, shaped here).
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Dortatia.Start
+{
+	// The shape of the option popup's prefab that its code counts on: each setting's toggles in a group, one on at a time,
+	// as the editor made them.
+	public static class OptionsPrefabs
+	{
+		static void Group(GameObject prefab, string group, params string[] toggles)
+		{
+			ToggleGroup toggleGroup = prefab.transform.Find(group).gameObject.AddComponent<ToggleGroup>();
+			foreach (string toggle in toggles)
+				prefab.transform.Find(group + "/" + toggle).gameObject.AddComponent<Toggle>().group = toggleGroup;
+		}
+
+		public static void Register()
+		{
+			// frame, graphic quality and resolution; camera, don't sleep, vibration and camera shake; push and night push
+			Player.RegisterPrefab("UI_Popup_LobbyOption", prefab =>
+			{
+				foreach (string group in new[] { "Frame", "Graphic" })
+					Group(prefab, "Panel_Popup/Group_Nomal/ToggleGroup_" + group, "Toggle_High", "Toggle_Middle", "Toggle_Low");
+				Group(prefab, "Panel_Popup/Group_Nomal/ToggleGroup_Resolution", "Toggle_High", "Toggle_Low");
+				Group(prefab, "Panel_Popup/Group_Game/ToggleGroup_Camera", "Toggle_High", "Toggle_Low");
+				foreach (string group in new[] { "Group_Game/ToggleGroup_ShotDown", "Group_Game/ToggleGroup_Alarm", "Group_Game/ToggleGroup_CameraWork", "Group_Messege/ToggleGroup_SMS", "Group_Messege/ToggleGroup_Night" })
+					Group(prefab, "Panel_Popup/" + group, "Toggle_ON", "Toggle_OFF");
+			});
+		}
+	}
+}
