@@ -79,6 +79,11 @@ namespace Dortatia.Start
 			GameObject go = Player.Find(path);
 			if (go == null || !go.activeInHierarchy)
 				throw new ArgumentException("no active object " + path);
+			// nor one under a switched-off canvas, which the screen does not show
+			for (Transform t = go.transform; t != null; t = t.parent)
+				foreach (Canvas canvas in t.gameObject.GetComponents<Canvas>())
+					if (!canvas.enabled)
+						throw new ArgumentException("no active object " + path);
 			return go;
 		}
 

@@ -1,4 +1,4 @@
-// The start: prefab content of the dungeon and arena screens that the code finds in them (prefabs are not written;
+// The start: prefab content of the dungeon, arena and guild race screens that the code finds in them (prefabs are not written;
 // the engine stand-in makes them blank placeholders, shaped here).
 using DORTATIA;
 using UnityEngine;
@@ -6,11 +6,11 @@ using UnityEngine.UI;
 
 namespace Dortatia.Start
 {
-	// The shapes of the dungeon and arena screens' prefabs that their code counts on, as the editor made them.
+	// The shapes of the dungeon, arena and guild race screens' prefabs that their code counts on, as the editor made them.
 	public static class ContentsPrefabs
 	{
-		// the toggles of a group, one on at a time
-		static void Group(GameObject prefab, string group, params string[] toggles)
+		// the toggles of a group, one on at a time (the other prefab shapes use it too)
+		internal static void Group(GameObject prefab, string group, params string[] toggles)
 		{
 			ToggleGroup toggleGroup = prefab.transform.Find(group).gameObject.AddComponent<ToggleGroup>();
 			foreach (string toggle in toggles)
@@ -26,13 +26,21 @@ namespace Dortatia.Start
 				Group(prefab, "Panel_RankList/Group_Battle", "Button_Rank", "Button_Successive");
 				Group(prefab, "Panel_RankList/Group_HOF", "Button_HOFPrevious", "Button_HOF");
 			});
+			// a stage's skill ranking: its stage info, active and passive tabs
+			Player.RegisterPrefab("UI_Panel_StageSkillRank", prefab => Group(prefab, "Panel_Popup/ToggleGroup_Position", "Toggle_Notice", "Toggle_Active", "Toggle_Passive"));
+			// the guild race's tabs: the guilds' ranking, the members' and the last season's
+			Player.RegisterPrefab("UI_Panel_GuildRaceDetail", prefab => Group(prefab, "Panel_List/ToggleGroup_Menu", "Toggle_Rank", "Toggle_Member", "Toggle_Before"));
+			// the story dungeon's difficulty tabs
+			Player.RegisterPrefab("UI_Panel_StoryDungeon", prefab => Group(prefab, "ToggleGroup_StoryDungeonDifficulty", "Toggle_Easy", "Toggle_Normal", "Toggle_Hard", "Toggle_Hell"));
 			// the collecting dungeon's tabs: a toggle a weekday, Monday's first, and one a difficulty up to the very hard
 			Player.RegisterPrefab("UI_Panel_CollectingDungeon", prefab =>
 			{
+				ToggleGroup days = prefab.transform.Find("ToggleGroup_DailyTab").gameObject.AddComponent<ToggleGroup>();
 				for (eWeekType day = eWeekType.Monday; day < eWeekType.Max; day++)
-					prefab.transform.Find("ToggleGroup_DailyTab/Toggle_" + day).gameObject.AddComponent<Toggle>();
+					prefab.transform.Find("ToggleGroup_DailyTab/Toggle_" + day).gameObject.AddComponent<Toggle>().group = days;
+				ToggleGroup difficulties = prefab.transform.Find("ToggleGroup_Diffuculty").gameObject.AddComponent<ToggleGroup>();
 				for (STAGE_DIFFICULTY difficulty = STAGE_DIFFICULTY.Easy; difficulty <= STAGE_DIFFICULTY.VeryHard; difficulty++)
-					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>();
+					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>().group = difficulties;
 			});
 			// each skill button of the arena HUD holds its cool time, as the stage HUD's does
 			Player.RegisterPrefab("UI_Panel_ArenaHUD", prefab =>

@@ -98,6 +98,12 @@ namespace Dortatia.Start
 				});
 			foreach (string entry in new[] { "UI_Entry_SkillEntity", "UI_Entry_ItemEntity", "UI_Entry_ItemSlot" })
 				Player.RegisterPrefab(entry, prefab => Sound(prefab, "Button"));
+			// the item detail's windows each hold an item entity, with its button's tap sound
+			Player.RegisterPrefab("UI_Panel_ItemDetail", prefab =>
+			{
+				Sound(prefab, "ItemInfo_Left/UI_Entry_ItemEntity/Button");
+				Sound(prefab, "ItemInfo_Right/UI_Entry_ItemEntity/Button");
+			});
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// The start: prefab content of the lobby's option popup that the code finds in it (prefabs are not written; the
+// The start: prefab content of the lobby's and the battle's option popups that the code finds in them (prefabs are not written; the
 // engine stand-in makes them blank placeholders, shaped here).
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,24 +9,24 @@ namespace Dortatia.Start
 	// as the editor made them.
 	public static class OptionsPrefabs
 	{
-		static void Group(GameObject prefab, string group, params string[] toggles)
-		{
-			ToggleGroup toggleGroup = prefab.transform.Find(group).gameObject.AddComponent<ToggleGroup>();
-			foreach (string toggle in toggles)
-				prefab.transform.Find(group + "/" + toggle).gameObject.AddComponent<Toggle>().group = toggleGroup;
-		}
-
 		public static void Register()
 		{
 			// frame, graphic quality and resolution; camera, don't sleep, vibration and camera shake; push and night push
 			Player.RegisterPrefab("UI_Popup_LobbyOption", prefab =>
 			{
 				foreach (string group in new[] { "Frame", "Graphic" })
-					Group(prefab, "Panel_Popup/Group_Nomal/ToggleGroup_" + group, "Toggle_High", "Toggle_Middle", "Toggle_Low");
-				Group(prefab, "Panel_Popup/Group_Nomal/ToggleGroup_Resolution", "Toggle_High", "Toggle_Low");
-				Group(prefab, "Panel_Popup/Group_Game/ToggleGroup_Camera", "Toggle_High", "Toggle_Low");
+					ContentsPrefabs.Group(prefab, "Panel_Popup/Group_Nomal/ToggleGroup_" + group, "Toggle_High", "Toggle_Middle", "Toggle_Low");
+				ContentsPrefabs.Group(prefab, "Panel_Popup/Group_Nomal/ToggleGroup_Resolution", "Toggle_High", "Toggle_Low");
+				ContentsPrefabs.Group(prefab, "Panel_Popup/Group_Game/ToggleGroup_Camera", "Toggle_High", "Toggle_Low");
 				foreach (string group in new[] { "Group_Game/ToggleGroup_ShotDown", "Group_Game/ToggleGroup_Alarm", "Group_Game/ToggleGroup_CameraWork", "Group_Messege/ToggleGroup_SMS", "Group_Messege/ToggleGroup_Night" })
-					Group(prefab, "Panel_Popup/" + group, "Toggle_ON", "Toggle_OFF");
+					ContentsPrefabs.Group(prefab, "Panel_Popup/" + group, "Toggle_ON", "Toggle_OFF");
+			});
+			// the battle's option popup: camera, don't sleep, vibration and camera shake
+			Player.RegisterPrefab("UI_Popup_StageOption", prefab =>
+			{
+				ContentsPrefabs.Group(prefab, "Panel_Popup/Group_Game/ToggleGroup_Camera", "Toggle_High", "Toggle_Low");
+				foreach (string group in new[] { "ShotDown", "Alarm", "CameraWork" })
+					ContentsPrefabs.Group(prefab, "Panel_Popup/Group_Game/ToggleGroup_" + group, "Toggle_ON", "Toggle_OFF");
 			});
 		}
 	}

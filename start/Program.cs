@@ -138,11 +138,14 @@ namespace Dortatia.Start
 				foreach (string button in new[] { "Friends", "Guild", "Mission", "Dictionary", "Attendance", "Attendance_Event" })
 					prefab.transform.Find("Panel_SideButtonSet/Group_Side/Group_Menu/Button_" + button + "/Image_New").gameObject.AddComponent<Image>();
 			});
-			// the adventure screen's prefab holds a toggle for each difficulty, in the enum's order
+			// the shop's category tabs, one on at a time
+			Player.RegisterPrefab("UI_Panel_ShopMain", prefab => ContentsPrefabs.Group(prefab, "ToggleGroup_Mission", "Toggle_Special", "Toggle_Skill", "Toggle_Gem", "Toggle_Equip", "Toggle_Stamina", "Toggle_Gold", "Toggle_Contribution"));
+			// the adventure screen's prefab holds a toggle for each difficulty, in the enum's order, in one group
 			Player.RegisterPrefab("UI_Panel_AdventureMain", prefab =>
 			{
+				ToggleGroup group = prefab.transform.Find("ToggleGroup_Diffuculty").gameObject.AddComponent<ToggleGroup>();
 				for (eAdventureZoneDifficulty difficulty = eAdventureZoneDifficulty.Easy; difficulty < eAdventureZoneDifficulty.Max; difficulty++)
-					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>();
+					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>().group = group;
 			});
 			// each skill button of the stage HUD holds its cool time, with the time text and the blocking image it shows;
 			// its editor listener hands a tap to the cool time with its slot

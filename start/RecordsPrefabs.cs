@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace Dortatia.Start
 {
-	// The shapes of the record screens' prefabs that their code counts on (the toggles of each tab group, the
+	// The shapes of the record, mission and mail screens' prefabs that their code counts on (the toggles of each tab group, the
 	// reward panel's background parts), as the editor made them.
 	public static class RecordsPrefabs
 	{
@@ -15,8 +15,11 @@ namespace Dortatia.Start
 		{
 			string[] groups = group.Split(',');
 			for (int g = 0; g < groups.Length; g++)
+			{
+				ToggleGroup toggleGroup = prefab.transform.Find(groups[g]).gameObject.AddComponent<ToggleGroup>();
 				for (int i = 1; i <= counts[g]; i++)
-					prefab.transform.Find(groups[g] + "/Toggle_" + i.ToString("00")).gameObject.AddComponent<Toggle>();
+					prefab.transform.Find(groups[g] + "/Toggle_" + i.ToString("00")).gameObject.AddComponent<Toggle>().group = toggleGroup;
+			}
 		}
 
 		// a list's reuse scroll and its cell size
@@ -47,6 +50,19 @@ namespace Dortatia.Start
 				Scroll(prefab, "Panel_Popup/Panel_List/Mask");
 				for (int i = 0; i < 4; i++)
 					prefab.transform.Find("Panel_Popup/Group_Background/Image_" + i).gameObject.AddComponent<Image>();
+			});
+			// the missions' tabs and the mails' tabs, one on at a time
+			Player.RegisterPrefab("UI_Panel_MissionMain", prefab =>
+			{
+				ToggleGroup group = prefab.transform.Find("ToggleGroup_Mission").gameObject.AddComponent<ToggleGroup>();
+				for (int i = 0; i < 6; i++)
+					prefab.transform.Find("ToggleGroup_Mission/Toggle_Tab_" + i).gameObject.AddComponent<Toggle>().group = group;
+			});
+			Player.RegisterPrefab("UI_Panel_MailMain", prefab =>
+			{
+				ToggleGroup group = prefab.transform.Find("ToggleGroup_Post").gameObject.AddComponent<ToggleGroup>();
+				foreach (string tab in new[] { "Toggle_Nomal", "Toggle_Goods", "Toggle_Point", "Toggle_Gacha" })
+					prefab.transform.Find("ToggleGroup_Post/" + tab).gameObject.AddComponent<Toggle>().group = group;
 			});
 		}
 	}

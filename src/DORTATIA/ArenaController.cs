@@ -375,7 +375,7 @@ namespace DORTATIA
 					if (canvasBattle != null && canvasBattle.IsExistPanel_ArenaHUD)
 					{
 						canvasBattle.PanelArenaHUD.PanelActive(true);
-						canvasBattle.SetAdvancedTime(true);
+						canvasBattle.SetAdvancedTime(false);
 					}
 					arenaPhase = ARENA_PHASE.FIGHT;
 				}
@@ -408,7 +408,7 @@ namespace DORTATIA
 			opponentCharObject.AI.SetAIStop(true);
 
 			UICanvas_Battle canvasBattle = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle;
-			canvasBattle.SetAdvancedTime(false);
+			canvasBattle.SetAdvancedTime(true);
 			canvasBattle.IsEndBattle = true;
 
 			DataManager data = MonoSingleton<DataManager, DontDestroyable>.inst;

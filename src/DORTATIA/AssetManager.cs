@@ -568,9 +568,30 @@ namespace DORTATIA
 			return FindSprite(Const.PATH_IMG_SHOP_BUFF_MAIL_ICON, eUIAtlasType.Icon_Shop);
 		}
 
+		// the icon of the power pool that the top menu shows for that panel (UIPanel_TopMenu.SetupStagePower_Sub)
 		public Sprite LoadIcon_StagePower(eUIPanelType panelType_)
 		{
-			return FindSprite(panelType_ == eUIPanelType.AdventureMain ? Const.PATH_IMG_ADVENTURE_POWER : Const.PATH_IMG_DUNGEON_POWER, eUIAtlasType.Max);
+			switch (panelType_)
+			{
+				case eUIPanelType.PvpMain:
+				case eUIPanelType.Arena:
+					return FindSprite(Const.PATH_IMG_ARENA_POINT, eUIAtlasType.Max);
+				case eUIPanelType.GuildRace:
+				case eUIPanelType.GuildRaceDetail:
+					return FindSprite(Const.PATH_IMG_GUILDRACE_POINT, eUIAtlasType.Max);
+				case eUIPanelType.GuildMatchUp:
+				case eUIPanelType.GuildMatchUpSelect:
+				case eUIPanelType.GuildMatchUpStart:
+					return FindSprite(Const.PATH_IMG_GUILDMATCHUP_POINT, eUIAtlasType.Max);
+				case eUIPanelType.DungeonMain:
+				case eUIPanelType.StoryDungeon:
+				case eUIPanelType.TabooTower:
+				case eUIPanelType.CollectingDungeon:
+				case eUIPanelType.ExamTower:
+					return FindSprite(Const.PATH_IMG_DUNGEON_POWER, eUIAtlasType.Max);
+				default:
+					return FindSprite(Const.PATH_IMG_ADVENTURE_POWER, eUIAtlasType.Max);
+			}
 		}
 
 		public Sprite LoadIcon_StoryDungeonBoss(StageInfoData stageInfoData_)

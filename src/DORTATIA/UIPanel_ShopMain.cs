@@ -22,7 +22,7 @@ namespace DORTATIA
         private Transform _tmScrollListRoot;
 
         // Shop Tab 현재의 Tab
-        private Packet.Define.eShopCategory _curCategory;
+        private Packet.Define.eShopCategory _curCategory = Packet.Define.eShopCategory.Package;
 
         /// <summary>
         /// The setter does nothing, so outside code can only read the category. Internal code

@@ -35,6 +35,8 @@ namespace GameServer
 
 		/// <summary>The match-up fights, oldest first, each with its day.</summary>
 		private readonly List<KeyValuePair<DateTime, GuildMatchUpHistoryMessage>> _matchUpFights = new List<KeyValuePair<DateTime, GuildMatchUpHistoryMessage>>();
+		// the honour each match-up fight gave its attacker
+		private readonly Dictionary<GuildMatchUpHistoryMessage, int> _matchUpHonors = new Dictionary<GuildMatchUpHistoryMessage, int>();
 
 		/// <summary>Each arena season's best scores (by its start), by AccountSN: the accounts that played in it.</summary>
 		private readonly Dictionary<DateTime, Dictionary<long, int>> _arenaSeasonBests = new Dictionary<DateTime, Dictionary<long, int>>();
@@ -92,6 +94,24 @@ namespace GameServer
 						reply.GuildMemberSummaryDataList.Add(new GuildMemberSummaryData() { Account_SN = member.Account_SN, NickName = member.NickName, Level = member.Level, CostumeIndex = member.CostumeIndex, CharacterGrade = member.CharacterGrade, GuildGrade = member.Grade, Rank = reply.GuildMemberSummaryDataList.Count + 1 });
 					}
 					reply.TotalIndex = reply.LastIndex = reply.GuildMemberSummaryDataList.Count;
+				}
+				SetRacePower(result, account);
+			};
+			// the guilds by their race score, from the row after the client's last one; the stand-in keeps no past season
+			_areaAnswers[ePacketId.PKTGuildRaceGuildRankLoad] = (request, result, account) =>
+			{
+				var packet = (PKTGuildRaceGuildRankLoad)request;
+				var reply = (PKTGuildRaceGuildRankLoadResult)result;
+				if (packet.IsPrevGuildRanking == false)
+				{
+					var guilds = _guilds.Values.Where(guild => guild.GuildMemberDataMap.DataMap.Count > 0).OrderByDescending(guild => RaceScore(guild)).ToList();
+					foreach (var guild in guilds.Skip(packet.LastIndex))
+					{
+						var master = guild.GuildMemberDataMap.DataMap.Values.FirstOrDefault(member => member.Grade == eGuildGrade.Master);
+						reply.GuildSummaryDataList.Add(new GuildSummaryData() { Rank = packet.LastIndex + reply.GuildSummaryDataList.Count + 1, Score = RaceScore(guild), Emblem = guild.GuildInfoData.Emblem, GuildName = guild.GuildInfoData.GuildName, Guild_SN = guild.Guild_SN, Level = guild.GuildInfoData.Level, GuildMasterName = master == null ? "" : master.NickName });
+					}
+					reply.TotalIndex = guilds.Count;
+					reply.LastIndex = packet.LastIndex + reply.GuildSummaryDataList.Count;
 				}
 				SetRacePower(result, account);
 			};
@@ -189,11 +209,13 @@ namespace GameServer
 				foreach (var member in opponent.GuildMemberDataMap.DataMap.Values)
 				{
 					var data = new GuildMatchUpOpponentData() { DefenceCount = 1 };
-					data.GuildMatchUpOpponentSummeryData = new GuildMatchUpOpponentSummaryData() { AccountSN = member.Account_SN, Nickname = member.NickName, CharacterLevel = member.Level, CostumeIndex = member.CostumeIndex, CharacterGrade = member.CharacterGrade, MasterFlag = member.Grade == eGuildGrade.Master, Ranking = reply.GuildMatchUpOpponentDataList.Count };
+					data.GuildMatchUpOpponentSummeryData = MatchUpMember(member, reply.GuildMatchUpOpponentDataList.Count);
 					reply.GuildMatchUpOpponentDataList.Add(data);
 				}
 				reply.MyGuildPlayMemberCount = reply.MaxMyGuildJoinCount = guild.GuildMemberDataMap.DataMap.Count;
 				reply.OpponentGuildPlayMemberCount = reply.MaxOpponentGuildJoinCount = opponent.GuildMemberDataMap.DataMap.Count;
+				reply.MyGuildDailyHonor = guild.GuildMemberDataMap.DataMap.Values.Sum(member => MatchUpHonor(member.Account_SN, true));
+				reply.OpponentGuildDailyHonor = opponent.GuildMemberDataMap.DataMap.Values.Sum(member => MatchUpHonor(member.Account_SN, true));
 			};
 			_areaAnswers[ePacketId.PKTGuildMatchUpBattleOpponentSelect] = (request, result, account) =>
 			{
@@ -209,13 +231,40 @@ namespace GameServer
 				_matchUpPicks[account.AccountSN] = opponent.AccountSN;
 			};
 			_areaAnswers[ePacketId.PKTGuildMatchUpStart] = (request, result, account) => StartContents(request, result, account, eStageType.GuildMatchUpWeekdays, eStagePowerType.GuildMatchUpPower);
-			// a fight's end goes into the history: the player attacked the opponent picked
+			// a fight's end goes into the history: the player attacked the opponent picked, and gains the honour of
+			// the clear time's row (minutes), a win's or a loss's
 			_areaAnswers[ePacketId.PKTGuildMatchUpStop] = (request, result, account) =>
 			{
+				var packet = (PKTGuildMatchUpStop)request;
+				var reply = (PKTGuildMatchUpStopResult)result;
 				long opponentSN;
 				if (account != null && _matchUpPicks.TryGetValue(account.AccountSN, out opponentSN))
 				{
-					_matchUpFights.Add(new KeyValuePair<DateTime, GuildMatchUpHistoryMessage>(DateTime.Today, new GuildMatchUpHistoryMessage() { AtteckerSN = account.AccountSN, DefenderSN = opponentSN, StageStopType = ((PKTGuildMatchUpStop)request).StageStopType }));
+					var fight = new GuildMatchUpHistoryMessage() { AtteckerSN = account.AccountSN, DefenderSN = opponentSN, StageStopType = packet.StageStopType };
+					var honor = ReadTable("GuildMatchUp_D_Honor").Find(row => Cell(row, "Min_Time") <= packet.StageClearTime / 60 && packet.StageClearTime / 60 < Cell(row, "Max_Time"));
+					reply.BeforeHonorPoint = MatchUpHonor(account.AccountSN, false);
+					reply.AcquiredHonorPoint = packet.StageStopType == eStageStopType.Succeed ? Cell(honor, "Win_Honor") : packet.StageStopType == eStageStopType.Failure ? Cell(honor, "Loss_Honor") : 0;
+					reply.GuildSN = FindGuild(account) == null ? 0 : FindGuild(account).Guild_SN;
+					_matchUpFights.Add(new KeyValuePair<DateTime, GuildMatchUpHistoryMessage>(DateTime.Today, fight));
+					_matchUpHonors[fight] = reply.AcquiredHonorPoint;
+				}
+			};
+			// the player's guild's members by the season's honour, a page from the request's start rank
+			_areaAnswers[ePacketId.PKTGuildMatchUpMemberSeasonRankingList] = (request, result, account) =>
+			{
+				var packet = (PKTGuildMatchUpMemberSeasonRankingList)request;
+				var reply = (PKTGuildMatchUpMemberSeasonRankingListResult)result;
+				var guild = FindGuild(account);
+				if (guild == null)
+				{
+					reply.ResultCode = PKTGuildMatchUpMemberSeasonRankingListResult.eResultCode.NOT_GUILD_MEMBER;
+					return;
+				}
+				reply.GuildSN = guild.Guild_SN;
+				var members = guild.GuildMemberDataMap.DataMap.Values.OrderByDescending(member => MatchUpHonor(member.Account_SN, false)).ToList();
+				for (int rank = packet.FindStartRank; rank < members.Count && rank < packet.FindStartRank + packet.FindCount; rank++)
+				{
+					reply.GuildMamberRankingList.Add(MatchUpMember(members[rank], rank));
 				}
 			};
 			// the day's fights in which the player's guild attacked (or defended), newest first, a page from the request's
@@ -592,6 +641,18 @@ namespace GameServer
 		private GuildData MatchUpOpponent(GuildData guild)
 		{
 			return _guilds.Values.FirstOrDefault(other => other.Guild_SN != guild.Guild_SN && other.GuildMemberDataMap.DataMap.Count > 0);
+		}
+
+		/// <summary>The honour an account's match-up fights gave it today, or this season (from Monday).</summary>
+		private int MatchUpHonor(long accountSN, bool today)
+		{
+			var since = today ? DateTime.Today : DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+			return _matchUpFights.Where(fight => fight.Key >= since && fight.Value.AtteckerSN == accountSN).Sum(fight => _matchUpHonors[fight.Value]);
+		}
+
+		private GuildMatchUpOpponentSummaryData MatchUpMember(GuildMemberData member, int ranking)
+		{
+			return new GuildMatchUpOpponentSummaryData() { AccountSN = member.Account_SN, Nickname = member.NickName, CharacterLevel = member.Level, CostumeIndex = member.CostumeIndex, CharacterGrade = member.CharacterGrade, MasterFlag = member.Grade == eGuildGrade.Master, Ranking = ranking, SeasonHonorPoint = MatchUpHonor(member.Account_SN, false), DailyHonorPoint = MatchUpHonor(member.Account_SN, true) };
 		}
 
 		private GuildMatchUpOpponentBattleData MatchUpBattleData(Account account)

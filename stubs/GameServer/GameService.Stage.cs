@@ -161,12 +161,12 @@ namespace GameServer
 			var accountInfo = account.Data.AccountInfoData;
 			var exp = packet.AcquiredExp + Cell(stage, "ClearReward_EXP");
 			character.CharacterExp += exp;
-			foreach (var row in _expRows)
+			// the exp is the progress in the character's level, which the next level's Need_XP completes (as the client reads it)
+			Dictionary<string, string> next;
+			while ((next = _expRows.Find(row => Cell(row, "Level") == character.CharacterLevel + 1)) != null && Cell(next, "Need_XP") <= character.CharacterExp)
 			{
-				if (Cell(row, "Level") > character.CharacterLevel && Cell(row, "Cumulative_XP") <= character.CharacterExp)
-				{
-					character.CharacterLevel = Cell(row, "Level");
-				}
+				character.CharacterExp -= Cell(next, "Need_XP");
+				character.CharacterLevel++;
 			}
 			accountInfo.MoneyData.Gold += packet.AcquiredGold;
 			reply.AcquiredTotalExp = exp;

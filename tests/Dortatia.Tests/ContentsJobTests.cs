@@ -168,6 +168,8 @@ namespace Dortatia.Tests
 				// the arena's battle, against that enemy with the health that the tower screen showed
 				Assert.EndsWith("\"Siren\"", walk.Line("UI_Panel_ArenaBegin/Panel_ArenaStart/Panel_ArenaProfile/Panel_ProfileEnemy/Text_AccountName"));
 				Assert.EndsWith("\"" + health + " / " + health + "\"", walk.Line("UI_Panel_ArenaHUD/Panel_PlayerEnemy/Slider_CharacterHP/Text_CharacterHPValue"));
+				// the fight's time runs down from the stage's play time
+				walk.WaitFor(line => line.Contains("UI_Panel_ArenaHUD/Panel_Top/Panel_Time/Text_Time \"02:5"), "the fight's time running down");
 				// the floor's enemy is won, and the stop's answer opens the floor that its stage row names, which the
 				// tower shows when it is entered again from the dungeon screen
 				ClearedBackTo(walk, "UI_Panel_ExamTower/Panel_Info/Button_Start", false);
@@ -269,6 +271,9 @@ namespace Dortatia.Tests
 				// a castle a weekday, Sunday's first: only today's takes the guild in
 				walk.Click("UI_Panel_GuildRace/Panel_Map/Button_Icon_0" + ((int)DateTime.Now.DayOfWeek + 1));
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_GuildRaceDetail/Panel_List/Panel_RankList/Grid_RankList/Content/item_0/Group_CharacterName/Text_UserName"));
+				// the guilds' ranking tab
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Menu/Toggle_Rank")));
+				Assert.EndsWith("\"Knights\"", walk.Line("Grid_RankList/Content/item_0/Text_Name"));
 				walk.Click("UI_Panel_GuildRaceDetail/Panel_List/Button_Ready");
 				Assert.EndsWith("\"Guild Race 1\"", walk.Line("UI_Panel_StageStart/Panel_Start/Text_StageName"));
 				int power = Power(walk, GuildRacePower);
@@ -316,11 +321,22 @@ namespace Dortatia.Tests
 				Assert.Equal(power - 1, Power(walk, GuildMatchUpPower));
 				// after the fight, back to the match-up: its rewards, then the day's history holds the fight, the player attacking
 				walk.WaitFor(line => line.Contains("/UI_Panel_ArenaResult") && line.Contains("/Panel_Left/Button_Arena "), "the match-up's result", 120);
+				// the honour that the fight gave, which heads the guild's season ranking
+				walk.WaitFor(line => line.Contains("/Group_Point/Text_AddScoreValue \"+"), "the honour gained");
+				int honor = int.Parse(walk.Line("/Group_Point/Text_AddScoreValue").Split('"')[1]);
 				walk.Click("/Panel_Left/Button_Arena");
 				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_RewardNotice");
+				Assert.True(honor > 0);
+				Assert.Equal(honor, DORTATIA.DataManager.inst.GUILD_MATCHUP_DATA.MYGUILDMEMBER_SEASONRANK[0].SeasonHonorPoint);
 				Assert.EndsWith("\"Win reward\"", walk.Line("UI_Popup_GuildMatchUpReward/Panel_Popup/Group_Day/Group_Victory/Grid/Slot_01/Text_Info"));
+				// the season's rewards: the ranks', then the honour's
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Main/Toggle_Friend")));
+				Assert.EndsWith("\"1st\"", walk.Line("Group_Reward_List/Mask/Content/item_0/Text_Rank"));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_List/Toggle_Honor")));
+				Assert.EndsWith("\"Honor 100\"", walk.Line("Group_Reward_List/Mask/Content/item_0/Text_Point"));
 				walk.Click("UI_Popup_GuildMatchUpReward/Panel_Popup/Button_Close");
 				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_Ready");
+				Assert.EndsWith("\"" + honor + "\"", walk.Line("UI_Panel_GuildMatchUpSelect/Panel_List/Group_1/Text_GuildHonorValue"));
 				walk.Click("UI_Panel_GuildMatchUpSelect/Panel_List/Button_History");
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Popup_GuildMatchHistory/Panel_Popup/Group_List/Mask/Content/item_0/Group_1/Group_Name/Text_Name"));
 				Assert.EndsWith("\"Rival\"", walk.Line("Group_List/Mask/Content/item_0/Group_2/Group_Name/Text_Name"));

@@ -233,6 +233,17 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a skill's forum opens from its detail: every skill stands in the records the forum reads
+		[Fact]
+		public void ASkillsForumOpensFromItsDetail()
+		{
+			using (var walk = Heroes())
+			{
+				Skill(walk, "Burst", "Button_SkillForum");
+				Shows(walk, "UI_Popup_SkillForum/Group_SkillForum/Group_SkillName/Text_SkillName", "\"Active Burst\"");
+			}
+		}
+
 		// Issue 15: the status sums the skills' and the talent's health; a talent is learned with the character's
 		// point and reset for gold; a costume shows its bonus, is bought with the starter gems and worn, and a second
 		// one, short of gems, asks to go to the shop

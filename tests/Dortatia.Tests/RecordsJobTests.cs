@@ -35,7 +35,7 @@ namespace Dortatia.Tests
 				int mails = walk.Account.MailDataList.DataList.Count;
 				walk.Click(Side + "Button_SideMenu");
 				walk.Click(Side + "Group_Side/Group_Menu/Button_Dictionary");
-				walk.WaitFor(line => line.EndsWith("UI_Panel_RecordSkill/Panel_Achievement/Text_MaxAchievementValue \"2 / 3\""), "two of the three skill records");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_RecordSkill/Panel_Achievement/Text_MaxAchievementValue \"8 / 21\""), "eight of the 21 skill records");
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("UI_Panel_RecordSkill/ToggleGroup_SkillClass/Toggle_03")));
 				walk.WaitFor(line => line.EndsWith("/Text_SkillName \"Whirl\""), "a collected skill");
 				walk.Click("UI_Panel_RecordSkill/Button_EquipBook");

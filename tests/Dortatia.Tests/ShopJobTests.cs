@@ -66,6 +66,19 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the shop opens on its first tab, the packages
+		[Fact]
+		public void TheShopOpensOnItsPackages()
+		{
+			using (var walk = new Walk())
+			{
+				ClosePopups(walk);
+				walk.Click("Panel_BottomButtonSet/Button_Shop");
+				Assert.EndsWith("[toggle] on", walk.Line(walk.WaitFor("UI_Panel_ShopMain/ToggleGroup_Mission/Toggle_Special")));
+				walk.WaitFor(line => line.EndsWith("/Text_ShopTitle \"Starter Package\""), "the package");
+			}
+		}
+
 		[Fact]
 		public void AGoldShortageGetsItsMessageAndBuysNothing()
 		{

@@ -49,6 +49,9 @@ namespace Dortatia.Tests
 				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20539) + "\""), "the gift message");
 				walk.Run("wait 2");
 				Assert.True(friend.Data.AccountInfoData.FriendshipPoint > points);
+				// the tabs are one group: the accept tab, left for the friends' one, opens again
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_FriendTab/Toggle_FriendTab_03")));
+				Assert.EndsWith("[toggle] off", walk.Line("ToggleGroup_FriendTab/Toggle_FriendTab_01"));
 			}
 		}
 
