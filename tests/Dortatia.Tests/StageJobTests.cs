@@ -61,6 +61,28 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the Next button walks the zones of each difficulty (Easy 1-6, Normal 1-6, Hard 1-6, then Zone07's Normal and
+		// Hard), each with its name and its stage, locked to a new player; Easy from Zone07 goes back to Zone06
+		[Fact]
+		public void TheZoneButtonWalksEveryZoneToTheLast()
+		{
+			using (var walk = new Walk())
+			{
+				OpenAdventure(walk);
+				string[] names = { "Deep Forest", "Misty Valley", "Old Ruins", "Ashen Plains", "Fire Peak", "Border Forest" };
+				foreach (string zone in names.Concat(names).Concat(names.Take(5)).Concat(new[] { "Dark Keep", "Dark Keep" }))
+				{
+					walk.Click("UI_Panel_AdventureMain/Button_Next");
+					Assert.EndsWith("\"" + zone + "\"", walk.Line("UI_Panel_AdventureMain/Panel_StageList/Text_Name"));
+				}
+				Assert.EndsWith("on", walk.Line("Toggle_Hard"));
+				Assert.EndsWith("disabled", walk.Line("UI_Panel_AdventureMain/Button_Next"));
+				Assert.True(UnityEngine.Player.Find(walk.WaitFor("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo").Replace("Button_PopupInfo", "Panel_Lock")).activeSelf);
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("Toggle_Easy")));
+				Assert.EndsWith("\"Fire Peak\"", walk.Line("UI_Panel_AdventureMain/Panel_StageList/Text_Name"));
+			}
+		}
+
 		[Fact]
 		public void AStartWithoutPowerGetsItsMessage()
 		{
