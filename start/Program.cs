@@ -91,16 +91,18 @@ namespace Dortatia.Start
 			GuildPrefabs.Register();
 			BattlePrefabs.Register();
 			OptionsPrefabs.Register();
-			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order
+			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order, each kind in its group
 			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
 			{
 				Transform info = prefab.transform.Find("Panel_CharacterInformation");
+				ToggleGroup heroes = info.Find("Panel_CharacterPortrait/ToggleGroup_CharacterPortrait").gameObject.AddComponent<ToggleGroup>();
+				ToggleGroup costumes = info.Find("Panel_CharacterCostume/ToggleGroup_CharacterCostume").gameObject.AddComponent<ToggleGroup>();
 				for (eCharacterType hero = eCharacterType.Ed; hero < eCharacterType.Max; hero++)
-					info.Find("Panel_CharacterPortrait/ToggleGroup_CharacterPortrait/Toggle_" + hero).gameObject.AddComponent<Toggle>();
+					info.Find("Panel_CharacterPortrait/ToggleGroup_CharacterPortrait/Toggle_" + hero).gameObject.AddComponent<Toggle>().group = heroes;
 				for (eCharacterCreateCostume costume = eCharacterCreateCostume.Kingdom; costume < eCharacterCreateCostume.Max; costume++)
 				{
 					Transform toggle = info.Find("Panel_CharacterCostume/ToggleGroup_CharacterCostume/Toggle_" + costume);
-					toggle.gameObject.AddComponent<Toggle>();
+					toggle.gameObject.AddComponent<Toggle>().group = costumes;
 					toggle.Find("Background").gameObject.AddComponent<Image>();
 					toggle.Find("Background/Checkmark").gameObject.AddComponent<Image>();
 				}

@@ -627,6 +627,8 @@ namespace DORTATIA
 		void ShowTowerResult(eStageStopPacket stopPacket_, Packet.Base.IPacket pkt_)
 		{
 			arenaPhase = ARENA_PHASE.SHOW_RESULT;
+			// The opponent was set up as a visit for the fight: the screens after the result show the player's own data.
+			MonoSingleton<DataManager, DontDestroyable>.inst.VisitData.VisitType = eVisitType.None;
 			UICanvas_Battle canvasBattle = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle;
 			if (MonoSingleton<DataManager, DontDestroyable>.inst.CurStageStopType != Packet.Define.eStageStopType.Succeed)
 			{

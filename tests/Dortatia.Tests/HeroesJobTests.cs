@@ -290,5 +290,24 @@ namespace Dortatia.Tests
 				Assert.Equal(2, walk.Account.Data.CostumeDataList.Count);
 			}
 		}
+
+		// a tower's fight shows its opponent as a visit; once its result is left, the hero screens are the player's own again
+		[Fact]
+		public void AfterATowerFightTheHeroScreensShowThePlayersOwnHero()
+		{
+			using (var walk = new Walk())
+			{
+				LobbyJobTests.CloseFirstPopups(walk);
+				walk.Click("Panel_BottomButtonSet/Button_Dungeon");
+				Press(walk, "UI_Entry_PvpDungeon_01/Button_Enter");
+				walk.Click("UI_Panel_ExamTower/Panel_Info/Button_Start");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				Press(walk, "UI_Panel_StageResultClear/Panel_Middle/Button_Main");
+				Press(walk, "Panel_BottomButtonSet/Button_Hero");
+				Shows(walk, "UI_Panel_SkillMain/Panel_MySkillSet/Group_CharacterInfo/Text_CharacterName", "\"Tester\"");
+				Press(walk, "UI_Panel_SkillMain/Button_Item");
+				Shows(walk, "UI_Panel_ItemMain/Panel_MyItemSet/Group_CharacterInfo/Text_CharacterName", "\"Tester\"");
+			}
+		}
 	}
 }
