@@ -25,6 +25,7 @@ namespace GameServer
 			public readonly List<AttendanceData> EventAttendances = new List<AttendanceData>();
 			public readonly List<string> Coupons = new List<string>();
 			public readonly List<ePlatformType> LinkedPlatforms = new List<ePlatformType>();
+			public readonly Dictionary<ePlatformType, string> LinkedAccountIds = new Dictionary<ePlatformType, string>();
 		}
 
 		private readonly Dictionary<long, LobbyState> _lobbyStates = new Dictionary<long, LobbyState>();
@@ -127,6 +128,7 @@ namespace GameServer
 					return;
 				}
 				linked.Add(platform);
+				LobbyStateOf(account).LinkedAccountIds[platform] = ((PKTPlatformLinking)request).AccountId;
 			};
 			_areaAnswers[ePacketId.PKTPlatformLinkedCheck] = (request, result, account) =>
 			{
@@ -137,6 +139,13 @@ namespace GameServer
 					((PKTPlatformLinkedCheckResult)result).LinkedPlatformList = platforms;
 				}
 			};
+		}
+
+		/// <summary>Whether the option popup's account link joined the account to that platform's account id, so that a sign-in with it finds the account.</summary>
+		private bool IsLinked(Account account, ePlatformType platformType, string accountId)
+		{
+			string linkedId;
+			return LobbyStateOf(account).LinkedAccountIds.TryGetValue(platformType, out linkedId) && linkedId == accountId;
 		}
 
 		private LobbyState LobbyStateOf(Account account)

@@ -5,6 +5,7 @@
 // the client's StageInfo table.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using GameLib.Data;
 using GameLib.Utility;
@@ -76,6 +77,7 @@ namespace GameServer
 					ClearStage(account, character, stage, packet, reply);
 					AddGuildPoint(account, eGuildPoint.Adventure);
 				}
+				reply.MissionDataList = CountStageMissions(account, packet);
 				reply.CharacterLevelData = new CharacterLevelData() { CharacterSN = character.CharacterSN, Exp = character.CharacterExp, Level = character.CharacterLevel };
 				reply.CharacterGrade = character.CharacterGrade;
 				reply.CharacterTalentPoint = character.TalentPoint;
@@ -228,6 +230,69 @@ namespace GameServer
 		/// <summary>
 		/// The number in the row's cell of that column; zero when there is none.
 		/// </summary>
+		/// <summary>
+		/// The missions that a stage's end moves on, up to their quest's Progress_Count: All_StageClear by a clear, All_MonsterKill by
+		/// each kill of the stop's KillDataList.
+		/// </summary>
+		private MissionDataList CountStageMissions(Account account, PKTAdventureStop packet)
+		{
+			var counted = new MissionDataList();
+			var quests = ReadTable("QuestInfo");
+			var tables = new string[] { "MissionInfo_Daily", "MissionInfo_Weekly", "MissionInfo_Hero", "MissionInfo_Skill", "MissionInfo_Item", "MissionInfo_Social" };
+			foreach (var mission in UpdateMissions(account))
+			{
+				var row = ReadTable(tables[(int)mission.MissionType]).Find(cells => Number(cells["MissionIndex"]) == mission.MissionIndex);
+				var quest = row == null ? null : quests.Find(cells => cells["Quest_Index"] == row["QuestIndex"]);
+				if (quest == null || mission.ReceivedReward)
+				{
+					continue;
+				}
+				var progress = 0;
+				switch (VELDANIA.EnumUtility.ParseEnum(quest["ProgressType"], eQuestProgressType.Max))
+				{
+					case eQuestProgressType.All_StageClear:
+						progress = packet.StageStopType == eStageStopType.Succeed ? 1 : 0;
+						break;
+					case eQuestProgressType.All_MonsterKill:
+						progress = packet.KillDataList == null ? 0 : packet.KillDataList.Sum(kill => kill.Count);
+						break;
+				}
+				if (progress > 0 && mission.Value < Number(quest["Progress_Count"]))
+				{
+					mission.Value = Math.Min(mission.Value + progress, Number(quest["Progress_Count"]));
+					mission.UpdateDateTime = DateTime.Now;
+					counted.Add(mission);
+				}
+			}
+			return counted;
+		}
+
+		/// <summary>
+		/// The stage power that the time since each type's last change refills: one a period (600 s for adventure, 1800 for
+		/// dungeon and arena, as the client's UIManager counts) up to the type's default, and the seconds left of the running
+		/// period; a type at its default starts its period when it is next spent.
+		/// </summary>
+		private void RefillStagePower(Account account)
+		{
+			var periods = new int[] { 600, 1800, 1800 };
+			var powers = account == null ? new List<StagePowerData>() : account.Data.AccountInfoData.StagePowerDataList.DataList;
+			for (int i = 0; i < periods.Length && i < powers.Count; i++)
+			{
+				var max = Tables.AccountSetInfo.Def_StagePower[i];
+				if (powers[i].StagePowerCount >= max)
+				{
+					powers[i].StagePowerUpdateDateTime = DateTime.Now;
+					powers[i].StagePowerRemainedTime = 0;
+					continue;
+				}
+				var elapsed = (long)(DateTime.Now - powers[i].StagePowerUpdateDateTime).TotalSeconds;
+				var refilled = (int)Math.Min(elapsed / periods[i], max - powers[i].StagePowerCount);
+				powers[i].StagePowerCount += refilled;
+				powers[i].StagePowerUpdateDateTime = powers[i].StagePowerUpdateDateTime.AddSeconds(refilled * periods[i]);
+				powers[i].StagePowerRemainedTime = powers[i].StagePowerCount >= max ? 0 : periods[i] - (int)(elapsed % periods[i]);
+			}
+		}
+
 		private static int Cell(Dictionary<string, string> row, string column)
 		{
 			string text;

@@ -147,6 +147,7 @@ namespace GameServer
 
 		private IPacket Answer(IPacket request, ref Account account)
 		{
+			RefillStagePower(account);
 			var result = NewResult(request, account);
 			switch (request.GetPacketId())
 			{
@@ -469,7 +470,7 @@ namespace GameServer
 		{
 			foreach (var account in _accounts.Values)
 			{
-				if (account.PlatformType == platformType && string.IsNullOrEmpty(accountId) == false && account.AccountId == accountId)
+				if (string.IsNullOrEmpty(accountId) == false && (account.PlatformType == platformType && account.AccountId == accountId || IsLinked(account, platformType, accountId)))
 				{
 					return account;
 				}

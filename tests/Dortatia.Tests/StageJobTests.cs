@@ -123,8 +123,12 @@ namespace Dortatia.Tests
 				Assert.EndsWith("\"60\"", walk.Line("UI_Panel_StageResultClear/Panel_Left/Group_Exp/Text_ExpValue"));
 				Assert.EndsWith("\"100\\nGold\"", walk.Line("Group_RewardEtc/Text_Reward"));
 				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["101"].StageStopType);
+				// the clear counts for the daily mission of stage clears (MissionInfo_Daily 1)
+				Assert.Equal(1, walk.Account.Load.MissionDataList.Find(mission => mission.MissionIndex == 1).Value);
 				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
+				// the spent power's refill period runs on: no point comes back before it ends
+				Assert.EndsWith("\"29\"", walk.Line("Panel_Main/Panel_GoodsAdventurePower/Text_Value"));
 			}
 		}
 
