@@ -39,6 +39,9 @@ namespace Dortatia.Start
 			{
 				server = new GameServer.Server(dataRoot);
 				address = "127.0.0.1:" + server.Start();
+				// stage power refills in the game's time, as the client counts it
+				DateTime started = DateTime.Now;
+				GameServer.GameService.PowerClock = () => started.AddSeconds(Time.realtimeSinceStartup);
 			}
 			Setup(dataRoot, address);
 			Console.WriteLine("WM_Logo loaded; servers at " + address + ". Commands: screen, click PATH, toggle PATH, type PATH TEXT, slide PATH VALUE, key NAME, wait SECONDS, quit.");

@@ -272,6 +272,9 @@ namespace GameServer
 		/// dungeon and arena, as the client's UIManager counts) up to the type's default, and the seconds left of the running
 		/// period; a type at its default starts its period when it is next spent.
 		/// </summary>
+		/// <summary>The clock of the power refill; the start's in-process servers follow the game's time.</summary>
+		public static Func<DateTime> PowerClock = () => DateTime.Now;
+
 		private void RefillStagePower(Account account)
 		{
 			var periods = new int[] { 600, 1800, 1800 };
@@ -281,11 +284,11 @@ namespace GameServer
 				var max = Tables.AccountSetInfo.Def_StagePower[i];
 				if (powers[i].StagePowerCount >= max)
 				{
-					powers[i].StagePowerUpdateDateTime = DateTime.Now;
+					powers[i].StagePowerUpdateDateTime = PowerClock();
 					powers[i].StagePowerRemainedTime = 0;
 					continue;
 				}
-				var elapsed = (long)(DateTime.Now - powers[i].StagePowerUpdateDateTime).TotalSeconds;
+				var elapsed = (long)(PowerClock() - powers[i].StagePowerUpdateDateTime).TotalSeconds;
 				var refilled = (int)Math.Min(elapsed / periods[i], max - powers[i].StagePowerCount);
 				powers[i].StagePowerCount += refilled;
 				powers[i].StagePowerUpdateDateTime = powers[i].StagePowerUpdateDateTime.AddSeconds(refilled * periods[i]);

@@ -127,8 +127,16 @@ namespace Dortatia.Tests
 				Assert.Equal(1, walk.Account.Load.MissionDataList.Find(mission => mission.MissionIndex == 1).Value);
 				walk.Click("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
-				// the spent power's refill period runs on: no point comes back before it ends
+				// the spent power's refill period runs on: no point comes back before it ends, and after it (in the game's
+				// time, which the servers' refill follows) the next start spends the refilled point
 				Assert.EndsWith("\"29\"", walk.Line("Panel_Main/Panel_GoodsAdventurePower/Text_Value"));
+				walk.Run("wait 600");
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageStart/Panel_Start/Text_StageName \"Stage 1\""), "the stage's start panel");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageHUD/Panel_RT/Button_Setting");
+				Assert.Equal(29, walk.Account.Data.AccountInfoData.StagePowerDataList.DataList[0].StagePowerCount);
 			}
 		}
 

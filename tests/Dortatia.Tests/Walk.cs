@@ -30,6 +30,9 @@ namespace Dortatia.Tests
 		{
 			_commands = new Commands(_out);
 			Server = new GameServer.Server(DataRoot());
+			// as the start does: stage power refills in the game's time
+			DateTime started = DateTime.Now;
+			GameServer.GameService.PowerClock = () => started.AddSeconds(Time.realtimeSinceStartup);
 			// nothing kept from an earlier run in this process
 			foreach (GameObject root in Player.Roots)
 				UnityEngine.Object.DestroyImmediate(root);
