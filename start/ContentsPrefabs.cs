@@ -43,16 +43,7 @@ namespace Dortatia.Start
 					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>().group = difficulties;
 			});
 			// each skill button of the arena HUD holds its cool time, as the stage HUD's does
-			Player.RegisterPrefab("UI_Panel_ArenaHUD", prefab =>
-			{
-				for (int i = 0; i < 6; i++)
-				{
-					Transform button = prefab.transform.Find("Panel_SkillBtn/Button_" + i);
-					CoolTime coolTime = button.gameObject.AddComponent<CoolTime>();
-					coolTime._TextCoolTime = button.Find("Text_CoolTime").gameObject;
-					coolTime._Block_UI = button.Find("Image_Block").gameObject;
-				}
-			});
+			Player.RegisterPrefab("UI_Panel_ArenaHUD", Program.SkillButtons);
 		}
 	}
 }

@@ -58,6 +58,20 @@ namespace Dortatia.Start
 		}
 
 		/// <summary>Sets up the player as the device would be at launch and loads the first scene, WM_Logo.</summary>
+		// each skill button of a battle HUD holds its cool time, with the time text and the blocking image it shows;
+		// its editor listener hands a tap to the cool time with its slot
+		internal static void SkillButtons(GameObject prefab)
+		{
+			for (int i = 0; i < 6; i++)
+			{
+				Transform button = prefab.transform.Find("Panel_SkillBtn/Button_" + i);
+				CoolTime coolTime = button.gameObject.AddComponent<CoolTime>();
+				coolTime._TextCoolTime = button.Find("Text_CoolTime").gameObject;
+				coolTime._Block_UI = button.Find("Image_Block").gameObject;
+				Player.AddPersistentListener(button.GetComponent<Button>().onClick, coolTime, "ButtonClick", i);
+			}
+		}
+
 		public static void Setup(string dataRoot, string serverAddress)
 		{
 			Player.DataRoot = dataRoot;
@@ -152,18 +166,9 @@ namespace Dortatia.Start
 				for (eAdventureZoneDifficulty difficulty = eAdventureZoneDifficulty.Easy; difficulty < eAdventureZoneDifficulty.Max; difficulty++)
 					prefab.transform.Find("ToggleGroup_Diffuculty/Toggle_" + difficulty).gameObject.AddComponent<Toggle>().group = group;
 			});
-			// each skill button of the stage HUD holds its cool time, with the time text and the blocking image it shows;
-			// its editor listener hands a tap to the cool time with its slot
 			Player.RegisterPrefab("UI_Panel_StageHUD", prefab =>
 			{
-				for (int i = 0; i < 6; i++)
-				{
-					Transform button = prefab.transform.Find("Panel_SkillBtn/Button_" + i);
-					CoolTime coolTime = button.gameObject.AddComponent<CoolTime>();
-					coolTime._TextCoolTime = button.Find("Text_CoolTime").gameObject;
-					coolTime._Block_UI = button.Find("Image_Block").gameObject;
-					Player.AddPersistentListener(button.GetComponent<Button>().onClick, coolTime, "ButtonClick", i);
-				}
+				SkillButtons(prefab);
 				// the auto battle and auto skill toggles (their FX child tells which), whose editor listeners hand each
 				// value to their tempAutoBattle; the auto skill toggle turns the auto battle toggle on with it
 				Transform autoBattle = prefab.transform.Find("Panel_RT/Toggle_AutoBattle"), autoSkill = prefab.transform.Find("Panel_RT/Toggle_AutoSkill");

@@ -197,29 +197,7 @@ namespace GameServer
 			}
 
 			reply.RewardData = NewRewardData(Cell(stage, "ClearReward_Index"));
-			SkillInfo skillInfo;
-			ItemInfo itemInfo;
-			switch (reply.RewardData.RewardType)
-			{
-				case eRewardType.Gold:
-					accountInfo.MoneyData.Gold += reply.RewardData.Value;
-					break;
-				case eRewardType.Cash:
-					accountInfo.MoneyData.Cash += reply.RewardData.Value;
-					break;
-				case eRewardType.SkillFixed:
-					if (Tables.SkillInfos.TryGetValue(reply.RewardData.Value, out skillInfo))
-					{
-						reply.SkillStorageSlotDataList.Add(account.AddSkill(skillInfo, reply.RewardData.Count));
-					}
-					break;
-				case eRewardType.ItemFixed:
-					for (int i = 0; i < reply.RewardData.Count && Tables.ItemInfos.TryGetValue(reply.RewardData.Value, out itemInfo); i++)
-					{
-						reply.ItemStorageSlotDataList.Add(account.AddItem(itemInfo));
-					}
-					break;
-			}
+			GiveReward(account, reply.RewardData, reply.SkillStorageSlotDataList, reply.ItemStorageSlotDataList);
 		}
 
 		private Dictionary<string, string> FindStage(int stageIndex)

@@ -620,33 +620,7 @@ namespace GameServer
 			}
 			account.MailDataList.DataList.Remove(mail);
 			account.Load.TotalMailCount = account.MailDataList.DataList.Count;
-			var accountInfo = account.Data.AccountInfoData;
-			SkillInfo skillInfo;
-			ItemInfo itemInfo;
-			switch (mail.RewardData.RewardType)
-			{
-				case eRewardType.Gold:
-					accountInfo.MoneyData.Gold += mail.RewardData.Value;
-					break;
-				case eRewardType.Cash:
-					accountInfo.MoneyData.Cash += mail.RewardData.Value;
-					break;
-				case eRewardType.FriendshipPoint:
-					accountInfo.FriendshipPoint += mail.RewardData.Value;
-					break;
-				case eRewardType.SkillFixed:
-					if (Tables.SkillInfos.TryGetValue(mail.RewardData.Value, out skillInfo))
-					{
-						skillSlots.Add(account.AddSkill(skillInfo, mail.RewardData.Count));
-					}
-					break;
-				case eRewardType.ItemFixed:
-					for (int i = 0; i < mail.RewardData.Count && Tables.ItemInfos.TryGetValue(mail.RewardData.Value, out itemInfo); i++)
-					{
-						itemSlots.Add(account.AddItem(itemInfo));
-					}
-					break;
-			}
+			GiveReward(account, mail.RewardData, skillSlots, itemSlots);
 			return true;
 		}
 

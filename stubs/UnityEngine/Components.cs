@@ -204,7 +204,6 @@ namespace UnityEngine
 		float m_startTime;
 		// a blank effect (art not written) plays once for one second of game time
 		public float duration = 1f;
-		public bool playOnAwake = true;
 		internal bool loop;
 		public float startRotation;
 		public bool isPlaying { get { return m_playing && (loop || Time.time - m_startTime < duration); } }

@@ -325,9 +325,9 @@ namespace UnityEngine
 					continue;
 				foreach (Component c in t.m_gameObject.m_components.ToArray())
 				{
-					// a particle system set to play on awake starts when its object turns active
+					// a particle system plays on awake (Unity's default): it starts when its object turns active
 					ParticleSystem ps = c as ParticleSystem;
-					if (ps != null && now && ps.playOnAwake)
+					if (ps != null && now)
 						ps.Play(false);
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb == null || mb.m_destroyed)
