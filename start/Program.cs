@@ -157,6 +157,27 @@ namespace Dortatia.Start
 				foreach (string button in new[] { "Friends", "Guild", "Mission", "Dictionary", "Attendance", "Attendance_Event" })
 					prefab.transform.Find("Panel_SideButtonSet/Group_Side/Group_Menu/Button_" + button + "/Image_New").gameObject.AddComponent<Image>();
 			});
+			// the top menu's mail mark, an image on its mail button of both bars
+			Player.RegisterPrefab("UI_Panel_TopMenu", prefab =>
+			{
+				foreach (string panel in new[] { "Panel_Main", "Panel_Sub" })
+					prefab.transform.Find(panel + "/Button_Mail/Image_New").gameObject.AddComponent<Image>();
+			});
+			// help's category tabs, one on at a time, and each category's sub-tabs (Tab_Sub_Hero_001...), one on at a time
+			Player.RegisterPrefab("UI_Panel_HelpMain", prefab =>
+			{
+				Transform grid = prefab.transform.Find("Panel_Help/Group_List/Mask/Grid");
+				ToggleGroup categories = grid.gameObject.AddComponent<ToggleGroup>();
+				string[] tabs = { "Hero", "Skill", "Equipment", "Content", "Friend" };
+				int[] subs = { 7, 7, 3, 10, 6 };
+				for (int i = 0; i < tabs.Length; i++)
+				{
+					grid.Find("Tab_Master_" + tabs[i]).gameObject.AddComponent<Toggle>().group = categories;
+					ToggleGroup group = grid.gameObject.AddComponent<ToggleGroup>();
+					for (int sub = 1; sub <= subs[i]; sub++)
+						grid.Find("Tab_Sub_" + tabs[i] + "_" + sub.ToString("000")).gameObject.AddComponent<Toggle>().group = group;
+				}
+			});
 			// the shop's category tabs, one on at a time
 			Player.RegisterPrefab("UI_Panel_ShopMain", prefab => ContentsPrefabs.Group(prefab, "ToggleGroup_Mission", "Toggle_Special", "Toggle_Skill", "Toggle_Gem", "Toggle_Equip", "Toggle_Stamina", "Toggle_Gold", "Toggle_Contribution"));
 			// the adventure screen's prefab holds a toggle for each difficulty, in the enum's order, in one group

@@ -483,11 +483,18 @@ namespace DORTATIA
             string message2 = MonoSingleton<TableManager, DontDestroyable>.inst.GetTxtMessage(0x50A9);
             MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowTwoButtonPopup(message, null, null, null, message2, delegate
             {
-                // The native in-app purchase is started only for the Payment money type. Confirming
-                // for any other money type sends nothing from here.
-                if (this.CheckBuyPacket(this._shopData) && this._shopData.MoneyType == eShopMoneyType.Payment)
+                // The Payment money type goes through the native in-app purchase; every other money
+                // type is bought with a direct packet. Both report to the same result handler.
+                if (this.CheckBuyPacket(this._shopData))
                 {
-                    MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Buy_InApp_Item(this._shopData, new NativeManager.InAppBuyEventDelegate(this.RecvPkt_GoodsBuy), this._groupShopData);
+                    if (this._shopData.MoneyType == eShopMoneyType.Payment)
+                    {
+                        MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Buy_InApp_Item(this._shopData, new NativeManager.InAppBuyEventDelegate(this.RecvPkt_GoodsBuy), this._groupShopData);
+                    }
+                    else
+                    {
+                        this.SendPkt_GoodsBuy();
+                    }
                 }
             });
         }

@@ -3,6 +3,7 @@
 // reward or gamble; friends and guild members are the other accounts of this server.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 using GameLib.Data;
@@ -26,6 +27,9 @@ namespace GameServer
 		private readonly List<CustomGoods> _shopGoods = new List<CustomGoods>();
 		private readonly List<CustomGoodsGroup> _shopGroups = new List<CustomGoodsGroup>();
 		private readonly HashSet<string> _billingTransactions = new HashSet<string>();
+		/// <summary>The hot-time events, those of data/GameServer/RealTimeEvents.json, and their sync time (a whole day in UTC, which comes back from the client as it went).</summary>
+		private RealTimeEventSystemDataList _realTimeEvents = new RealTimeEventSystemDataList();
+		private readonly DateTime _realTimeEventSyncDateTime = DateTime.UtcNow.Date;
 		/// <summary>Each account's game friends, by the friend's AccountSN.</summary>
 		private readonly Dictionary<long, Dictionary<long, FriendData>> _friends = new Dictionary<long, Dictionary<long, FriendData>>();
 		/// <summary>Each account's friend requests waiting for its answer: the AccountSNs that asked.</summary>
@@ -38,6 +42,12 @@ namespace GameServer
 			_areaAnswers[ePacketId.PKTCustomShopOpen] = AnswerShopOpen;
 			_areaAnswers[ePacketId.PKTBillingTransactionRequest] = AnswerBillingTransaction;
 			_areaAnswers[ePacketId.PKTCustomGoodsBuy] = AnswerGoodsBuy;
+			var events = Path.Combine(DataRoot ?? string.Empty, "GameServer", "RealTimeEvents.json");
+			if (File.Exists(events))
+			{
+				_realTimeEvents = JsonFx.Json.JsonReader.Deserialize<RealTimeEventSystemDataList>(File.ReadAllText(events));
+			}
+			_areaAnswers[ePacketId.PKTRealTimeEventSyncCheck] = AnswerRealTimeEventSyncCheck;
 			_areaAnswers[ePacketId.PKTFriendInfo] = AnswerFriendInfo;
 			_areaAnswers[ePacketId.PKTFriendRecommendList] = AnswerFriendRecommendList;
 			_areaAnswers[ePacketId.PKTFriendFindByNickname] = AnswerFriendFindByNickname;
@@ -255,6 +265,18 @@ namespace GameServer
 						itemSlots.Add(account.AddItem(itemInfo));
 					}
 					break;
+			}
+		}
+
+		/// <summary>A client whose last sync is not the events' sync time gets the events.</summary>
+		private void AnswerRealTimeEventSyncCheck(IPacket request, IPacket result, Account account)
+		{
+			var reply = (PKTRealTimeEventSyncCheckResult)result;
+			if (((PKTRealTimeEventSyncCheck)request).LastSyncDateTime != _realTimeEventSyncDateTime)
+			{
+				reply.ResultCode = PKTRealTimeEventSyncCheckResult.eResultCode.SYNCHRONIZATION_IS_REQUIRED;
+				reply.RealTimeEventSystemDataList = _realTimeEvents;
+				reply.LastSyncDateTime = _realTimeEventSyncDateTime;
 			}
 		}
 
@@ -477,14 +499,14 @@ namespace GameServer
 			SetMember(result, "FriendItemStorageData", peer.Data.ItemStorageData);
 		}
 
-		/// <summary>A friend's main character with its first decks and storages.</summary>
+		/// <summary>A player's main character with its first decks and storages, friend or not (the arena, guild and match-up visit others too).</summary>
 		private void AnswerFriendVisit(IPacket request, IPacket result, Account account)
 		{
 			var reply = (PKTFriendVisitResult)result;
 			var peer = FindAccount(((PKTFriendVisit)request).FriendAccountSN);
-			if (account == null || peer == null || Friends(account.AccountSN).ContainsKey(peer.AccountSN) == false)
+			if (account == null || peer == null)
 			{
-				reply.ResultCode = PKTFriendVisitResult.eResultCode.TARGET_IS_NOT_FRIEND;
+				reply.ResultCode = PKTFriendVisitResult.eResultCode.CANNOT_FIND_FRIEND_ACCOUNT_DATA;
 				return;
 			}
 			var character = MainCharacter(peer);

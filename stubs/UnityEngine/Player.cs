@@ -148,7 +148,8 @@ namespace UnityEngine
 				path = t.m_gameObject.m_name + "/" + path;
 			return path;
 		}
-		/// <summary>Finds an object by its path from the root (active or not); makes nothing.</summary>
+		/// <summary>Finds an object by its path from the root (active or not); makes nothing. A name below the root that ends in
+		/// [N] is the Nth child of that name (from 1), else the first.</summary>
 		public static GameObject Find(string path)
 		{
 			string[] parts = path.Trim('/').Split('/');
@@ -158,7 +159,16 @@ namespace UnityEngine
 					continue;
 				Transform t = root.m_transform;
 				for (int i = 1; i < parts.Length && t != null; i++)
-					t = t.m_children.Find(c => c.m_gameObject.m_name == parts[i] && !c.m_destroyed);
+				{
+					string name = parts[i];
+					int open = name.LastIndexOf('['), n;
+					if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n))
+						name = name.Substring(0, open);
+					else
+						n = 1;
+					List<Transform> named = t.m_children.FindAll(c => c.m_gameObject.m_name == name && !c.m_destroyed);
+					t = n >= 1 && n <= named.Count ? named[n - 1] : null;
+				}
 				if (t != null)
 					return t.m_gameObject;
 			}

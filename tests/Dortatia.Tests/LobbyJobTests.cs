@@ -112,16 +112,21 @@ namespace Dortatia.Tests
 		}
 
 		// a lobby button's single package popup shows the group that the lobby gave that button (the servers' stand-in
-		// sells a package group and its first package alone in a single group)
+		// sells a package group and its first package alone in a single group), and buys its package with gems
 		[Fact]
-		public void ASinglePackagePopupShowsItsButtonsGroup()
+		public void ASinglePackagePopupShowsItsButtonsGroupAndBuysIt()
 		{
 			using (var walk = new Walk())
 			{
 				CloseFirstPopups(walk);
+				var money = walk.Account.Data.AccountInfoData.MoneyData;
+				int cash = money.Cash;
 				walk.Click("Panel_BottomButtonSet/Button_Package_2");
 				Assert.EndsWith("\"Starter Package\"", walk.Line("UI_Popup_PopupPackage/Group_Board/Text_Title"));
-				walk.Click("UI_Popup_PopupPackage/Group_Board/Button_Close");
+				walk.Click("UI_Popup_PopupPackage/Group_Board/Button_Buy");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				walk.WaitFor(line => line.Contains("UI_Popup_OneButton/Panel_Popup/Text_Body \"Starter Package"), "the package's message");
+				Assert.Equal(cash - 50, money.Cash);
 			}
 		}
 
