@@ -28,6 +28,12 @@ namespace Dortatia.Start
 				Group(prefab, "Panel_GuildMain/Panel_Guild_History/ToggleGroup_Talk", "Toggle_GuildTab_", 3);
 				prefab.transform.Find("Panel_GuildMain/Panel_Guild_History/ToggleGroup_Talk/Toggle_GuildTab_01").gameObject.GetComponent<Toggle>().isOn = true;
 			});
+			// a visited guild's tabs and its info's tabs
+			Player.RegisterPrefab("UI_Panel_GuildVisit", prefab =>
+			{
+				Group(prefab, "ToggleGroup_Guild", "Toggle_GuildTab_", 2);
+				Group(prefab, "Panel_Guild_Main/Panel_Guild_Info/ToggleGroup_Info", "Toggle_Tab_", 2);
+			});
 			// the friends' tabs (friends, outside friends, requests, invitations)
 			Player.RegisterPrefab("UI_Panel_FriendMain", prefab => Group(prefab, "ToggleGroup_FriendTab", "Toggle_FriendTab_", 4));
 			// the match-up history's prefab is named apart from its script

@@ -454,12 +454,12 @@ namespace DORTATIA
 			switch (pKTGuildJoinPermitResult.ResultCode)
 			{
 			case PKTGuildJoinPermitResult.eResultCode.SUCCEED:
+				// The history entry uses this row's join data, so it is sent before GuildAdminDelete
+				// refills this row with the next request.
+				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelGuildMain.SendPktGuildHistory(Packet.DataType.eGuildHistory.System, eGuildSystemMessage.GuildJoin, this._GuildJoinData.ACCOUNT_SN, this._GuildJoinData.NICKNAME, this._GuildJoinData.LEVEL, this._GuildJoinData.COSTUME_INDEX, this._GuildJoinData.CHAR_GRADE);
 				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelGuildMain.SetGuildMemberAdd(pKTGuildJoinPermitResult.GuildMemberDataMap);
 				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelGuildMain.GuildAdminDelete(this._eGuildAdmin, this._GuildJoinData);
 				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(MonoSingleton<TableManager, DontDestroyable>.inst.GetTxtMessage(20552), null, null, null);
-				// The history entry uses this row's join data, so this row's fields must still be
-				// set when the response arrives.
-				MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.PanelGuildMain.SendPktGuildHistory(Packet.DataType.eGuildHistory.System, eGuildSystemMessage.GuildJoin, this._GuildJoinData.ACCOUNT_SN, this._GuildJoinData.NICKNAME, this._GuildJoinData.LEVEL, this._GuildJoinData.COSTUME_INDEX, this._GuildJoinData.CHAR_GRADE);
 				break;
 			// The applicant already joined another guild, so the stale request row is removed.
 			case PKTGuildJoinPermitResult.eResultCode.OHTER_JOINED_GUILD:

@@ -714,7 +714,7 @@ namespace DORTATIA
             if (!(bool)args_[0])
             {
                 _GuildVisitRequestType = (eGuildRequest)(int)args_[2];
-                if (_GuildVisitRequestType == eGuildRequest.Request)
+                if (_GuildVisitRequestType == eGuildRequest.Recommend)
                 {
                     // The incoming data is copied into a fresh object rather than kept as a
                     // reference.
@@ -785,7 +785,7 @@ namespace DORTATIA
                     _GuildVisitData.arrBtnRequest[j].gameObject.SetActive(isCancelButton);
                 }
             }
-            else if (_GuildVisitRequestType == eGuildRequest.Request)
+            else if (_GuildVisitRequestType == eGuildRequest.Recommend)
             {
                 if (isFreeJoin_)
                 {

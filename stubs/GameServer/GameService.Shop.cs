@@ -507,6 +507,7 @@ namespace GameServer
 			var masterSN = master.Key == null ? 0 : long.Parse(master.Key);
 			var listData = GameLib.Utility.ContentsFactoryManager.NewGuildListData(guild.Guild_SN, guild.GuildInfoData.GuildName, guild.GuildInfoData.Emblem, guild.GuildInfoData.Level, guild.GuildInfoData.FreeJoin, masterSN, master.Value == null ? string.Empty : master.Value.NickName);
 			listData.GuildMemberCount = guild.GuildMemberDataMap.DataMap.Count;
+			listData.GuildBuffLevel = guild.GuildInfoData.GuildBuffLevel;
 			return listData;
 		}
 

@@ -313,8 +313,9 @@ namespace GameServer
 							var nickName = account.Data.AccountInfoData.NickName;
 							guild.GuildJoinDataMap.DataMap[account.AccountSN.ToString()] = ContentsFactoryManager.NewGuildJoinData(guild.Guild_SN, account.AccountSN, nickName, character.CharacterLevel, character.CostumeIndex, character.CharacterGrade, DateTime.Now);
 							var reply = (PKTGuildJoinResult)result;
-							reply.Guild_SN = guild.Guild_SN;
+							reply.Guild_SN = account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN;
 							reply.GuildRequestData = ContentsFactoryManager.NewGuildRequestData(guild.GuildInfoData.GuildName, guild.GuildInfoData.Level, packet.GuildListData.GuildMasterName, guild.GuildInfoData.Emblem, DateTime.Now);
+							reply.GuildRequestData.GuildMemberCount = guild.GuildMemberDataMap.DataMap.Count;
 							account.Data.GuildRequestDataMap.DataMap[guild.Guild_SN.ToString()] = reply.GuildRequestData;
 						}
 					}
@@ -363,6 +364,10 @@ namespace GameServer
 							RollGuildAttendance(guild);
 							CopyMembers(guild, result);
 							SetMember(result, "LimitGuildJoinCount", GuildJoinRequestMax);
+						}
+						else
+						{
+							SetMember(result, "ResultCode", "NOT_GUILD_MEMBER");
 						}
 					}
 					break;

@@ -87,7 +87,7 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// another player's join request waits in the master's admin tab, and the master's permit makes it a member
+		// other players' join requests wait in the master's admin tab; the master's permit makes the first a member, named in the history
 		[Fact]
 		public void AJoinRequestIsPermittedByTheMaster()
 		{
@@ -97,7 +97,8 @@ namespace Dortatia.Tests
 				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
 				var member = Player(walk, "Member");
 				var guildSN = walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN;
-				walk.Server.Game.Handle(walk.Server.Game.Write(new PKTGuildJoin() { AccountSN = member.AccountSN, GuildListData = new Packet.Data.GuildListData() { Guild_SN = guildSN } }, member));
+				foreach (var player in new[] { member, Player(walk, "Rita") })
+					walk.Server.Game.Handle(walk.Server.Game.Write(new PKTGuildJoin() { AccountSN = player.AccountSN, GuildListData = new Packet.Data.GuildListData() { Guild_SN = guildSN } }, player));
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_05")));
 				walk.Click("Panel_Guild_ManageList/Button_Join");
 				Assert.EndsWith("\"Member\"", walk.Line("Group_GuildMemberList/Content/item_0/Group_Name/Text_Name"));
@@ -105,6 +106,9 @@ namespace Dortatia.Tests
 				walk.Click("Group_GuildMemberList/Content/item_0/Button_Btn1");
 				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
 				Assert.Equal(guildSN, member.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Guild/Toggle_GuildTab_04")));
+				Assert.Contains("Member", walk.Line("Group_History/Content/item_0/Text_History"));
 			}
 		}
 
@@ -127,6 +131,28 @@ namespace Dortatia.Tests
 				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
 				walk.WaitFor(line => line.EndsWith("Text_Body \"" + TableManager.inst.GetTxtMessage(20556) + "\""), "the drop out message");
 				Assert.Equal(0, walk.Account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN);
+			}
+		}
+
+		// a guild visited from the recommendations shows its join button alone and one tab of each group on; its join is asked
+		[Fact]
+		public void AGuildVisitedFromTheListIsAskedToJoin()
+		{
+			using (var walk = new Walk())
+			{
+				var master = Player(walk, "Master");
+				walk.Server.Game.Handle(walk.Server.Game.Write(new PKTGuildCreate() { AccountSN = master.AccountSN, GuildName = "Lions", Introduction = "Roar", Emblem = 2 }, master));
+				Side(walk, "Button_Guild");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("Panel_Request/ToggleGroup_Menu/Toggle_GuildTab_01")));
+				walk.Click("Group_Recommend/Content/item_0/Button_Visit");
+				Assert.EndsWith("\"Lions\"", walk.Line("UI_Panel_GuildVisit/Panel_Guild_Main/Panel_Guild_Info/Text_Guild_Name"));
+				Assert.DoesNotContain("Panel_Guild_Info/Button_FreeJoin", walk.Run("screen"));
+				Assert.DoesNotContain("Panel_Guild_Info/Button_Cancel", walk.Run("screen"));
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Info/Toggle_Tab_02")));
+				Assert.EndsWith("[toggle] off", walk.Line("ToggleGroup_Info/Toggle_Tab_01"));
+				walk.Click("Panel_Guild_Info/Button_Join");
+				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
+				Assert.True(walk.Account.Data.GuildRequestDataMap.DataMap.ContainsKey(master.Data.AccountInfoData.AccountGuildInfoData.Guild_SN.ToString()));
 			}
 		}
 
