@@ -90,6 +90,25 @@ namespace Dortatia.Start
 				foreach (string path in new[] { "Group_Confirm", "Group_Result", "Group_Confirm/Item_SourceSkill_01", "Group_Confirm/Item_SourceSkill_02", "Group_Confirm/Item_SourceSkill_03", "Group_Confirm/Item_SourceSkill_04", "Group_Confirm/Item_SourceSkill_05", "Group_Confirm/Item_SourceSkill_06" })
 					Sound(prefab, path);
 			});
+			Player.RegisterPrefab("UI_Popup_SkillReinforce", prefab =>
+			{
+				foreach (string group in new[] { "Group_Confirm", "Group_Result" })
+				{
+					Sound(prefab, group);
+					for (int i = 1; i <= 6; i++)
+						Sound(prefab, group + "/Item_SourceSkill_" + i.ToString("00"));
+				}
+			});
+			// the gambles' shows: the reveal and each card of an eleven
+			foreach (string popup in new[] { "UI_Popup_GambleSkillOne", "UI_Popup_GambleItemOne" })
+				Player.RegisterPrefab(popup, prefab => Sound(prefab, "Group_GambleEvent"));
+			foreach (string kind in new[] { "Skill", "Item" })
+				Player.RegisterPrefab("UI_Popup_Gamble" + kind + "Eleven", prefab =>
+				{
+					Sound(prefab, "Group_GambleEvent");
+					for (int i = 1; i <= 11; i++)
+						Sound(prefab, "Group_GambleEvent/Group_SkillIconSet/Root_" + kind + "Entity_" + i.ToString("00"));
+				});
 			foreach (string popup in new[] { "UI_Popup_ItemPromotion", "UI_Popup_SkillCombine", "UI_Popup_ItemEvolution" })
 				Player.RegisterPrefab(popup, prefab =>
 				{

@@ -261,7 +261,7 @@ namespace DORTATIA
             MonoSingleton<GameManager, DontDestroyable>.inst.UpdateGold(pktRecv_.Gold);
             // 합성 재료 arg_의 차감된 개수의 업데이트.
             MonoSingleton<GameManager, DontDestroyable>.inst.RemoveItemEntity(_targetItemData.StorageSlotId, 0);
-            // Removes the consumed material count reported by the server, not the table count.
+            // Sets the material count left that the server reports; none left removes the material.
             MonoSingleton<GameManager, DontDestroyable>.inst.RemoveItemEntity(_materialItemData.StorageSlotId, pktRecv_.Count);
             // 합성 아이템을 저장소에 넣어준다.
             newItemData = MonoSingleton<GameManager, DontDestroyable>.inst.CreateItemEntity(pktRecv_.NewItemData, pktRecv_.NewItemStorageSlotId);

@@ -62,13 +62,15 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Puts a new item of the table row into the first free slot of the item storage; the
-		/// slot id is -1 when the storage is full.
+		/// Puts a new item of the table row, with attack, defence and health drawn from the row's
+		/// ranges, into the first free slot of the item storage; the slot id is -1 when the storage is full.
 		/// </summary>
 		public ItemStorageSlotData AddItem(ItemInfo itemInfo)
 		{
 			var slotId = Data.ItemStorageData.GetNewSlotId(Data.AccountInfoData.ItemStorageCount);
-			var slot = ContentsFactoryManager.NewItemStorageSlotData(eSlotUpdateType.Inserted, slotId, ContentsFactoryManager.NewItemData(NewSN(), itemInfo.Item_Index, new List<ItemSubOptionXMLData>()));
+			var item = ContentsFactoryManager.NewItemData(NewSN(), itemInfo.Item_Index, 0, 0, 1, Random.Shared.Next(itemInfo.Min_WeaponAttackPoint, itemInfo.Max_WeaponAttackPoint + 1),
+				Random.Shared.Next(itemInfo.Min_DefencePoint, itemInfo.Max_DefencePoint + 1), Random.Shared.Next(itemInfo.Min_HealthPoint, itemInfo.Max_HealthPoint + 1), new List<ItemSubOptionData>(), false);
+			var slot = ContentsFactoryManager.NewItemStorageSlotData(eSlotUpdateType.Inserted, slotId, item);
 			if (slotId >= 0)
 			{
 				Data.ItemStorageData.Slot[slotId.ToString()] = slot.ItemData;

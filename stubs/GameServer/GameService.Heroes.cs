@@ -465,7 +465,7 @@ namespace GameServer
 				var slot = ReplaceItem(account, packet.SourceItemStorageSlotId, created);
 				reply.NewItemData = slot.ItemData;
 				reply.NewItemStorageSlotId = slot.ItemStorageSlotId;
-				reply.Count = HeroInt(row, "Material_Count");
+				reply.Count = material.Count;
 				reply.Gold = account.Data.AccountInfoData.MoneyData.Gold;
 			};
 			_areaAnswers[ePacketId.PKTItemPromotion] = (request, result, account) =>
@@ -716,7 +716,7 @@ namespace GameServer
 			foreach (var row in ReadTable("SkillInfo"))
 			{
 				GameLib.Data.SkillInfo skillInfo;
-				if (HeroInt(row, "Grade") == grade && Tables.SkillInfos.TryGetValue(HeroInt(row, "Skill_Index"), out skillInfo))
+				if (HeroInt(row, "Grade") == grade && HeroInt(row, "Reinforce") == 0 && Tables.SkillInfos.TryGetValue(HeroInt(row, "Skill_Index"), out skillInfo))
 				{
 					skills.Add(skillInfo);
 				}

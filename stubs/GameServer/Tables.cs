@@ -53,6 +53,9 @@ namespace GameServer
 					SlotPosition = EnumUtility.ParseEnum(Text(row, "eSlot_Position"), eItemDeckSlotType.Max),
 					MaterialType = EnumUtility.ParseEnum(Text(row, "Material_Type"), eItemMaterialType.Max),
 					MaxStackCount = Int(row, "Max_StackCount"),
+					MinWeaponAttackPoint = Int(row, "Min_WeaponAttackPoint"), MaxWeaponAttackPoint = Int(row, "Max_WeaponAttackPoint"),
+					MinDefencePoint = Int(row, "Min_DefencePoint"), MaxDefencePoint = Int(row, "Max_DefencePoint"),
+					MinHealthPoint = Int(row, "Min_HealthPoint"), MaxHealthPoint = Int(row, "Max_HealthPoint"),
 				});
 			}
 			SkillInfos = new Dictionary<int, SkillInfo>();

@@ -251,7 +251,7 @@ namespace UnityEngine
 			{
 				again = false;
 				foreach (MonoBehaviour mb in Behaviours())
-					if (!mb.m_started && mb.m_awoken && mb.m_enabled)
+					if (!mb.m_started && mb.m_awoken && mb.m_enabled && mb.m_gameObject.activeInHierarchy)
 					{
 						mb.m_started = true;
 						again = true;

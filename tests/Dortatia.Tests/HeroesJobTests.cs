@@ -233,6 +233,35 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// Issue 30: six materials take a skill to its top reinforce, the sixth priced past +5 at the +5 price; the
+		// result shows the +5 row's stats, and the top reinforce gets its max-reinforce message
+		[Fact]
+		public void ASkillIsReinforcedToItsTopAndNoFurther()
+		{
+			using (var walk = Heroes())
+			{
+				string result = "UI_Popup_SkillReinforce/Group_Result/Group_After/";
+				// the starter Novas, Zenith and three Sparks, unlocked
+				for (int i = 5; i <= 10; i++)
+				{
+					Press(walk, "Panel_MySkillList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_0" + i.ToString("00") + "/Button");
+					Press(walk, Bottom + "Button_Lock");
+					Press(walk, "UI_Panel_SkillDetail/Panel_SkillCardInfo/Button_Close");
+				}
+				Skill(walk, "Strike", "Button_Reinforce");
+				for (int i = 1; i <= 6; i++)
+					Press(walk, "Panel_SkillMaterialList/Mask_MySkillList/Content/UI_Entry_SkillEntity(Reuse)_00" + i + "/Button");
+				Shows(walk, "Button_StartReinforce/Text_GoldValue", "\"2,000\"");
+				Press(walk, "Panel_SkillReinforce/Button_StartReinforce");
+				Press(walk, "UI_Popup_SkillReinforce/Group_Confirm/Button_Enter");
+				Shows(walk, result + "Text_ReinforceValue", "\"+5 (0%)\"");
+				Shows(walk, result + "Text_LifeValue", "\"200<color=#64c819>(+20)</color>\"");
+				Press(walk, "UI_Popup_SkillReinforce/Group_Result/Button_Enter");
+				Press(walk, Bottom + "Button_Reinforce");
+				Shows(walk, "UI_Popup_OneButton/Panel_Popup/Text_Body", "\"강화 최대 레벨입니다.\"");
+			}
+		}
+
 		// a skill's forum opens from its detail: every skill stands in the records the forum reads
 		[Fact]
 		public void ASkillsForumOpensFromItsDetail()
