@@ -2,8 +2,8 @@ namespace DORTATIA
 {
 	// Text ids of the source-shaped files, for TableManager.GetTxtMessage(int) and
 	// GetTxtClientMessage(int); the decompiler-shaped files pass the same ids as literals.
-	// Where no such literal shows the id of the same message, the member has no value of its
-	// own (README: the text table that would name it is not in the first commit).
+	// Where such a literal shows the id of the same message, the member takes it; the eTEXTID
+	// members are rows 0 to 8 of Txt_MessageInfo, and the others have free ids with rows of their own.
 
 	/// <summary>
 	/// Guild texts (UIPanel_GuildMain.2.cs).
@@ -26,9 +26,12 @@ namespace DORTATIA
 	/// </summary>
 	public enum eTextMessage
 	{
-		E_TXT_SYSTEM_GUILD_RACE_TITLE,
-		E_TXT_SYSTEM_GUILD_SKILL_2,
-		E_TXT_SYSTEM_GUILD_SKILL_3,
+		/// <summary> guild race panel name, as UIPanel_TopMenu </summary>
+		E_TXT_SYSTEM_GUILD_RACE_TITLE = 12051,
+		/// <summary> guild buff toggle while the buffs are hidden </summary>
+		E_TXT_SYSTEM_GUILD_SKILL_2 = 20498,
+		/// <summary> guild buff toggle while the buffs are shown </summary>
+		E_TXT_SYSTEM_GUILD_SKILL_3 = 20499,
 		/// <summary> play count suffix of the auto start counter, as UIPanel_StageResultClear </summary>
 		E_TXT_SYSTEM_ADVENTURE_START_BUTTON = 20948,
 		/// <summary> guild race score suffix, as UIPanel_GuildRaceResult </summary>
@@ -53,7 +56,8 @@ namespace DORTATIA
 	/// </summary>
 	public enum eTxtMessage_Index
 	{
-		Common_Error_ServiceExceed,
+		/// <summary> repeat start of a stage not yet cleared </summary>
+		Common_Error_ServiceExceed = 20999,
 		Shortage_Gold_Desc = 20720,
 		Shortage_Go_Shop_Desc = 20769,
 	}

@@ -102,7 +102,7 @@ namespace Dortatia.Tests
 				OpenFromLobby(walk, "Button_Dungeon");
 				// a new account has passed none of the tutorials that open the dungeons: each entry shows its lock
 				string screen = walk.WaitFor(line => line.Contains("UI_Entry_PvpDungeon_05/Group_Locked/Text_Locked"), "the dungeon screen");
-				Assert.Equal(5, screen.Split('\n').Count(line => line.Contains("/Group_Locked/Text_Locked \"Level\"")));
+				Assert.Equal(5, screen.Split('\n').Count(line => line.Contains("/Group_Locked/Text_Locked \"Unlocks as you progress.\"")));
 				walk.Click("UI_Panel_DungeonMain/Mask_List/Grid/UI_Entry_PvpDungeon_02/Button_Enter");
 				Assert.EndsWith("\"Story Dungeon 1\"", walk.Line("UI_Entry_StoryDungeonStage(Clone)/Text_StageTitle"));
 				walk.Click("UI_Entry_StoryDungeonStage(Clone)/Button_PopupInfo");
@@ -350,7 +350,7 @@ namespace Dortatia.Tests
 			{
 				OpenFromLobby(walk, "Button_Pvp");
 				walk.Click("UI_Panel_PvpMain/Mask_List/Grid/UI_Entry_PvpDungeon_03/Button_Enter");
-				Assert.EndsWith("\"Need guild\"", walk.Line("UI_Popup_OneButton/Panel_Popup/Text_Body"));
+				Assert.EndsWith("\"Join a guild to take part in the guild match-up.\"", walk.Line("UI_Popup_OneButton/Panel_Popup/Text_Body"));
 				Assert.DoesNotContain("UI_Panel_GuildMatchUp", walk.Run("screen"));
 			}
 		}

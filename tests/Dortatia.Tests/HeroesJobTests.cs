@@ -282,11 +282,11 @@ namespace Dortatia.Tests
 				Shows(walk, "Panel_GoodsCash/Text_Value", "\"100\"");
 				Shows(walk, list + "Button_Possession/Text_Possession", "\"Equip\"");
 				Press(walk, list + "Button_Possession");
-				Shows(walk, list + "Button_Possession/Text_Possession", "\"Tag\"");
+				Shows(walk, list + "Button_Possession/Text_Possession", "\"Equipped\"");
 				Assert.Equal(1001, walk.Account.Data.CharacterDataList[0].CostumeIndex);
 				costume("Ed MiddleAges");
 				Press(walk, list + "Button_Buy");
-				Shows(walk, "UI_Popup_TwoButton/Panel_Popup/Text_Body", "\"Not enough gems.\\nGo to the shop?\"");
+				Shows(walk, "UI_Popup_TwoButton/Panel_Popup/Text_Body", "\"Not enough crystals.\\nGo to the shop?\"");
 				Assert.Equal(2, walk.Account.Data.CostumeDataList.Count);
 			}
 		}

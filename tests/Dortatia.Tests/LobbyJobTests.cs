@@ -139,7 +139,7 @@ namespace Dortatia.Tests
 				walk.Click("UI_Popup_LobbyOption/Panel_Popup/Group_Info/Button_Coupon");
 				walk.Click(coupon + "Button_Enter");
 				Assert.DoesNotContain(body, walk.Run("screen"));
-				foreach (string message in new[] { "Coupon SPRING2024: the reward is in the mail box.", "INVALID_COUPON_STRING" })
+				foreach (string message in new[] { "Coupon SPRING2024: the reward is in the mail box.", "That coupon code is not valid. (27501)" })
 				{
 					Assert.Equal("", walk.Run("type " + walk.WaitFor(coupon + "InputField") + " SPRING2024"));
 					walk.Click(coupon + "Button_Enter");

@@ -82,7 +82,7 @@ namespace Dortatia.Tests
 			var tables = LoadTables();
 
 			// What the lobby reads: the deck label, the character row, the stage scene.
-			Assert.Equal("Skill deck name", tables.GetTxtMessage(12060));
+			Assert.Equal("Active", tables.GetTxtMessage(12060));
 			Assert.Equal(1000, tables.GetCharacterSetInfoData(1).Default_Costume01);
 			Assert.Equal("WM_01_01", tables.GetStageInfoData(101).Stage_Resource);
 			// The client messages come from Resources.
