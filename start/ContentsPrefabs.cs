@@ -17,6 +17,12 @@ namespace Dortatia.Start
 				prefab.transform.Find(group + "/" + toggle).gameObject.AddComponent<Toggle>().group = toggleGroup;
 		}
 
+		// a button's editor listener: the target's public handler of that name
+		static void Listen(GameObject prefab, string button, Object target, string method)
+		{
+			Player.AddPersistentListener(prefab.transform.Find(button).GetComponent<Button>().onClick, target, method);
+		}
+
 		public static void Register()
 		{
 			// the arena's tabs (rank, friends, hall of fame) and the sub-tabs of its rank and hall of fame lists
@@ -25,6 +31,18 @@ namespace Dortatia.Start
 				Group(prefab, "ToggleGroup_Arena", "Toggle_Rank", "Toggle_Friend", "Toggle_Honor");
 				Group(prefab, "Panel_RankList/Group_Battle", "Button_Rank", "Button_Successive");
 				Group(prefab, "Panel_RankList/Group_HOF", "Button_HOFPrevious", "Button_HOF");
+				// the season rewards' claim buttons, wired to the panel's handlers
+				UIPanel_Arena arena = prefab.AddComponent<UIPanel_Arena>();
+				Listen(prefab, "Panel_MyInfo/Button_WinReward", arena, "OnClick_BtnWinReward");
+				Listen(prefab, "Panel_MyInfo/Button_CompeteReward", arena, "OnClick_BtnCompeteReward");
+			});
+			// the arena rewards' tabs (the ranks', the plays') and close button, wired to the popup's handlers
+			Player.RegisterPrefab("UI_Popup_ArenaReward", prefab =>
+			{
+				UIPopup_ArenaReward popup = prefab.AddComponent<UIPopup_ArenaReward>();
+				Listen(prefab, "Panel_Popup/Button_BattleRank", popup, "OnClick_BtnBattleRank");
+				Listen(prefab, "Panel_Popup/Button_PlayRank", popup, "OnClick_BtnPlayRank");
+				Listen(prefab, "Panel_Popup/Button_Close", popup, "OnClick_BtnClose");
 			});
 			// a stage's skill ranking: its stage info, active and passive tabs
 			Player.RegisterPrefab("UI_Panel_StageSkillRank", prefab => Group(prefab, "Panel_Popup/ToggleGroup_Position", "Toggle_Notice", "Toggle_Active", "Toggle_Passive"));

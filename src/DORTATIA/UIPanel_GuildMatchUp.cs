@@ -1,15 +1,20 @@
+using System.Collections;
 using Packet;
+using Packet.Data;
 using UnityEngine.UI;
 
 namespace DORTATIA
 {
 	/// <summary>
-	/// Guild match-up panel of the PvP screen (eUIPanelType.GuildMatchUp). Its ready button loads
+	/// Guild match-up panel of the PvP screen (eUIPanelType.GuildMatchUp). It lists the guild's members by their
+	/// season ranking (GUILD_MATCHUP_DATA.MYGUILDMEMBER_SEASONRANK, which its openers load). Its ready button loads
 	/// the opponent guild's members and opens GuildMatchUpSelect, where the opponent is picked; its reward
 	/// notice button opens the rewards popup.
 	/// </summary>
 	public class UIPanel_GuildMatchUp : UIPanel
 	{
+		private VerticalReuseScroll _reuseScroll;
+
 		/// <summary>
 		/// True once the player's guild is matched with its opponent for the season
 		/// (GuildMatchUpMyInfoLoad).
@@ -28,6 +33,24 @@ namespace DORTATIA
 			base.Awake();
 			Find<Button>("Panel_GuildMatchUp/Button_Ready").AddEvent(OnClick_ReadyGuildMatch_Btn);
 			Find<Button>("Panel_GuildMatchUp/Button_RewardNotice").AddEvent(OnClick_RewardNotice_Btn);
+			_reuseScroll = Find<VerticalReuseScroll>("Panel_GuildMatchUp/Group_List");
+		}
+
+		public override IEnumerator Load(params object[] args_)
+		{
+			// the member rows are cloned from the entry prefab
+			yield return StartCoroutine(MonoSingleton<AssetManager, DontDestroyable>.inst.LoadEntryAsync<UIEntry_GuildMatchUpMember>());
+		}
+
+		public override void Init(params object[] args_)
+		{
+			base.Init(args_);
+			GuildMatchUpOpponentSummaryDataList ranking = MonoSingleton<DataManager, DontDestroyable>.inst.GUILD_MATCHUP_DATA.MYGUILDMEMBER_SEASONRANK;
+			_reuseScroll.SetUp(MonoSingleton<AssetManager, DontDestroyable>.inst.GetEntry<UIEntry_GuildMatchUpMember>().GameObject, ranking.Count, (rect_, index_) =>
+			{
+				rect_.GetComponent<UIEntry_GuildMatchUpMember>().SetUp(ranking[index_]);
+			});
+			_reuseScroll.ClearScrollBarValue();
 		}
 
 		public override void Show()

@@ -4,13 +4,15 @@
 // group is the first one of its zone table, and each account keeps an arena record (score, plays,
 // wins) that its arena stops change and that the arena's info and ranking answers show (by score, by plays, among
 // the player's friends, and the hall of fame of each weekly season's best scores); the arena's
-// opponent is the best ranked other account with a character, else the player's own hero. The guild
-// race has a castle a weekday, with the stage of its day, and ranks the guild's members; a race's stop adds its
+// opponent is the best ranked other account with a character, else the player's own hero; the reward rows that
+// the player's places earn are mailed once a season. The guild race has a castle a weekday, with the stage of
+// its day, and ranks the guild's members by their races' scores; a race's stop adds its
 // score to the player's, the guild's sum gives its grade, whose reward row's mail comes once a day. The guild
 // match-up matches the player's guild with the first other guild that the stand-in holds, and each fight's
 // stop goes into the history that the day's history answers page through.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -29,6 +31,8 @@ namespace GameServer
 
 		/// <summary>Each account's guild race score, by AccountSN; a guild's score is its members' sum.</summary>
 		private readonly Dictionary<long, long> _raceScores = new Dictionary<long, long>();
+		// each account's guild races and the last one's time, by AccountSN
+		private readonly Dictionary<long, KeyValuePair<int, DateTime>> _racePlays = new Dictionary<long, KeyValuePair<int, DateTime>>();
 
 		/// <summary>The match-up opponent each account picked last, by AccountSN.</summary>
 		private readonly Dictionary<long, long> _matchUpPicks = new Dictionary<long, long>();
@@ -89,9 +93,11 @@ namespace GameServer
 				var guild = FindGuild(account);
 				if (guild != null)
 				{
-					foreach (var member in guild.GuildMemberDataMap.DataMap.Values)
+					foreach (var member in guild.GuildMemberDataMap.DataMap.Values.OrderByDescending(member => RaceScore(member.Account_SN)))
 					{
-						reply.GuildMemberSummaryDataList.Add(new GuildMemberSummaryData() { Account_SN = member.Account_SN, NickName = member.NickName, Level = member.Level, CostumeIndex = member.CostumeIndex, CharacterGrade = member.CharacterGrade, GuildGrade = member.Grade, Rank = reply.GuildMemberSummaryDataList.Count + 1 });
+						KeyValuePair<int, DateTime> plays;
+						_racePlays.TryGetValue(member.Account_SN, out plays);
+						reply.GuildMemberSummaryDataList.Add(new GuildMemberSummaryData() { Account_SN = member.Account_SN, NickName = member.NickName, Level = member.Level, CostumeIndex = member.CostumeIndex, CharacterGrade = member.CharacterGrade, GuildGrade = member.Grade, Rank = reply.GuildMemberSummaryDataList.Count + 1, Score = RaceScore(member.Account_SN), PlayCount = plays.Key, UpdateDateTime = plays.Value });
 					}
 					reply.TotalIndex = reply.LastIndex = reply.GuildMemberSummaryDataList.Count;
 				}
@@ -130,7 +136,7 @@ namespace GameServer
 				}
 				SetRacePower(result, account);
 			};
-			// a race adds its score to the player's; the contribution stays as it was (-1)
+			// a race adds its score and a play to the player's; the contribution stays as it was (-1)
 			_areaAnswers[ePacketId.PKTGuildRaceStop] = (request, result, account) =>
 			{
 				if (FindGuild(account) == null)
@@ -139,6 +145,9 @@ namespace GameServer
 					return;
 				}
 				_raceScores[account.AccountSN] = RaceScore(account.AccountSN) + ((PKTGuildRaceStop)request).Score;
+				KeyValuePair<int, DateTime> plays;
+				_racePlays.TryGetValue(account.AccountSN, out plays);
+				_racePlays[account.AccountSN] = new KeyValuePair<int, DateTime>(plays.Key + 1, DateTime.Now);
 				((PKTGuildRaceStopResult)result).ContributePoint = -1;
 				SetRacePower(result, account);
 			};
@@ -169,7 +178,8 @@ namespace GameServer
 			};
 
 			// the guild match-up: the player's guild meets the first other guild that the stand-in holds, whose
-			// members are the opponents; a fight's sides are the two accounts' first normal decks
+			// members are the opponents, each with the day's defences left (a high ranked member's more); a fight's
+			// sides are the two accounts' first normal decks
 			_areaAnswers[ePacketId.PKTGuildMatchUpMyInfoLoad] = (request, result, account) =>
 			{
 				var reply = (PKTGuildMatchUpMyInfoLoadResult)result;
@@ -208,8 +218,10 @@ namespace GameServer
 				reply.GuildSN = opponent.Guild_SN;
 				foreach (var member in opponent.GuildMemberDataMap.DataMap.Values)
 				{
-					var data = new GuildMatchUpOpponentData() { DefenceCount = 1 };
+					var data = new GuildMatchUpOpponentData();
 					data.GuildMatchUpOpponentSummeryData = MatchUpMember(member, reply.GuildMatchUpOpponentDataList.Count);
+					data.DefenceCount = (data.GuildMatchUpOpponentSummeryData.Ranking < GuildMatchUpDefine.DEFENCE_COUNT_RANKING ? GuildMatchUpDefine.MAX_HIGH_DEFENCE_COUNT : GuildMatchUpDefine.MAX_LOW_DEFENCE_COUNT)
+						- _matchUpFights.Count(fight => fight.Key == DateTime.Today && fight.Value.DefenderSN == member.Account_SN);
 					reply.GuildMatchUpOpponentDataList.Add(data);
 				}
 				reply.MyGuildPlayMemberCount = reply.MaxMyGuildJoinCount = guild.GuildMemberDataMap.DataMap.Count;
@@ -337,7 +349,15 @@ namespace GameServer
 				reply.PlayerCount = ranking.Count;
 				reply.SeasonStartDateTime = ArenaSeasonStart();
 				reply.SeasonEndDateTime = reply.SeasonStartDateTime.AddDays(7);
+				int place;
+				reply.ActiveBattleReward = ArenaRewardRow(account, true, out place) != null && account.Load.RewardGainedData.ArenaBattleRewardDateTime < ArenaSeasonStart();
+				reply.ActivePlayReward = ArenaRewardRow(account, false, out place) != null && account.Load.RewardGainedData.ArenaPlayRewardDateTime < ArenaSeasonStart();
 			};
+
+			// a season's reward, by score or by plays, once a season: the stand-in keeps one running season, so it is
+			// the reward row of the place held now, mailed
+			_areaAnswers[ePacketId.PKTArenaBattleReward] = (request, result, account) => ArenaReward(result, account, true);
+			_areaAnswers[ePacketId.PKTArenaPlayReward] = (request, result, account) => ArenaReward(result, account, false);
 
 			_areaAnswers[ePacketId.PKTArenaBattleRankList] = (request, result, account) =>
 			{
@@ -586,6 +606,62 @@ namespace GameServer
 				ranking[i].Rank = i;
 			}
 			return ranking;
+		}
+
+		/// <summary>
+		/// The arena reward row that the account's place earns, by score (battle) or by plays, as the client finds it: the
+		/// first whose More..Less holds the place (from 1) or its share of the players; null when the account has not played.
+		/// </summary>
+		private Dictionary<string, string> ArenaRewardRow(Account account, bool battle, out int place)
+		{
+			var ranking = battle ? ArenaRanking() : ArenaPlayRanking();
+			int at = place = ranking.FindIndex(record => record.AccountSN == account.AccountSN);
+			if (ArenaRecord(account).PlayCount == 0)
+			{
+				return null;
+			}
+			return ReadTable(battle ? "ArenaRank_RewardInfo" : "ArenaJoin_RewardInfo").Find(row =>
+			{
+				double value = row[battle ? "ArenaRankType" : "ArenaJoinType"] == "Rank" ? at + 1 : (double)(at + 1) / ranking.Count;
+				return double.Parse(row["More"], CultureInfo.InvariantCulture) <= value && value <= double.Parse(row["Less"], CultureInfo.InvariantCulture);
+			});
+		}
+
+		/// <summary>A season's reward of the arena: the mails of the reward row that the account's place earns, once a season.</summary>
+		private void ArenaReward(IPacket result, Account account, bool battle)
+		{
+			int place;
+			var row = ArenaRewardRow(account, battle, out place);
+			var gained = account.Load.RewardGainedData;
+			if (row == null)
+			{
+				SetMember(result, "ResultCode", "CANNOT_FIND_REWARD_INFO");
+				return;
+			}
+			if ((battle ? gained.ArenaBattleRewardDateTime : gained.ArenaPlayRewardDateTime) >= ArenaSeasonStart())
+			{
+				SetMember(result, "ResultCode", "ALREADY_RECEIVED_REWARD");
+				return;
+			}
+			if (battle)
+			{
+				gained.ArenaBattleRewardDateTime = DateTime.Now;
+			}
+			else
+			{
+				gained.ArenaPlayRewardDateTime = DateTime.Now;
+			}
+			var mails = new MailDataList();
+			foreach (var column in new[] { "MailIndex_1", "MailIndex_2" })
+			{
+				var mail = SendMail(account, Cell(row, column));
+				if (mail != null)
+				{
+					mails.DataList.Add(mail);
+				}
+			}
+			SetMember(result, "MailDataList", mails);
+			SetMember(result, battle ? "prevSeasonBattleRanking" : "prevSeasonPlayRanking", (long)place);
 		}
 
 		/// <summary>An arena season is a week, from Monday.</summary>

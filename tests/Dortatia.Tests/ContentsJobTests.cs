@@ -205,8 +205,19 @@ namespace Dortatia.Tests
 				walk.Run("wait 5");
 				Assert.Contains(score, walk.Run("screen"));
 				walk.Click("/Panel_Left/Button_Arena");
+				// the season's reward that the player's first place earns, claimed once: its mail and its confirmation
+				walk.Click("UI_Panel_Arena/Panel_MyInfo/Button_WinReward");
+				Assert.EndsWith("\"<color=#ffa500ff>1st</color>\"", walk.Line("UI_Popup_RewardConfirm/Panel_Popup/Image_Item/Text_Item"));
+				Assert.Contains(walk.Account.MailDataList.DataList, mail => mail.MailIndex == 6);
+				walk.Click("UI_Popup_RewardConfirm/Panel_Popup/Button_Confirm");
+				Assert.EndsWith("disabled", walk.Line("UI_Panel_Arena/Panel_MyInfo/Button_WinReward"));
+				// the rewards' popup: the ranks' rewards, the plays', then closed
 				walk.Click("UI_Panel_Arena/Panel_MyInfo/Button_RewardNotice");
 				Assert.EndsWith("\"1st\"", walk.Line("UI_Popup_ArenaReward/Panel_Popup/Mask_List/Grid/item_0/Text_Rank"));
+				walk.Click("UI_Popup_ArenaReward/Panel_Popup/Button_PlayRank");
+				Assert.EndsWith("\"10 plays\"", walk.Line("UI_Popup_ArenaReward/Panel_Popup/Mask_List/Grid/item_0/Text_Rank"));
+				walk.Click("UI_Popup_ArenaReward/Panel_Popup/Button_Close");
+				Assert.DoesNotContain("UI_Popup_ArenaReward", walk.Run("screen"));
 			}
 		}
 
@@ -287,6 +298,9 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_GuildRace/Panel_Map/Button_Icon_0" + ((int)DateTime.Now.DayOfWeek + 1));
 				Func<string, string> digits = text => new string(text.Where(char.IsDigit).ToArray());
 				Assert.Equal(digits(score), digits(walk.Line("Panel_Info/Text_MyPointValue").Split('"')[1]));
+				// the member's race, in the guild's members
+				Assert.Equal(digits(score), digits(walk.Line("Content/item_0/Text_Score").Split('"')[1]));
+				Assert.EndsWith("\"1" + DORTATIA.TableManager.inst.GetTxtMessage(25279) + "\"", walk.Line("Content/item_0/Text_JoinPointValue"));
 				// the reward of the guild's grade, once: its popup has the grade's reward, and the button goes off
 				string grade = walk.Line("Panel_Info/Button_Reward/Text_Guild").Split('"')[1];
 				walk.Click("Panel_Info/Button_Reward");
@@ -308,6 +322,7 @@ namespace Dortatia.Tests
 				FoundGuild(walk, "Knights");
 				OpenFromLobby(walk, "Button_Pvp");
 				walk.Click("UI_Panel_PvpMain/Mask_List/Grid/UI_Entry_PvpDungeon_03/Button_Enter");
+				Assert.EndsWith("\"Tester\"", walk.Line("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Group_List/Content/item_0/Group_Name/Text_Name"));
 				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_Ready");
 				// the player's guild against the other guild, whose member is the opponent to pick
 				Assert.EndsWith("\"Knights\"", walk.Line("UI_Panel_GuildMatchUpSelect/Panel_List/Group_1/Text_GuildName"));
@@ -325,9 +340,9 @@ namespace Dortatia.Tests
 				walk.WaitFor(line => line.Contains("/Group_Point/Text_AddScoreValue \"+"), "the honour gained");
 				int honor = int.Parse(walk.Line("/Group_Point/Text_AddScoreValue").Split('"')[1]);
 				walk.Click("/Panel_Left/Button_Arena");
-				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_RewardNotice");
 				Assert.True(honor > 0);
-				Assert.Equal(honor, DORTATIA.DataManager.inst.GUILD_MATCHUP_DATA.MYGUILDMEMBER_SEASONRANK[0].SeasonHonorPoint);
+				Assert.EndsWith("\"" + honor + "\"", walk.Line("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Group_List/Content/item_0/Text_GetHonorValue"));
+				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_RewardNotice");
 				Assert.EndsWith("\"Win reward\"", walk.Line("UI_Popup_GuildMatchUpReward/Panel_Popup/Group_Day/Group_Victory/Grid/Slot_01/Text_Info"));
 				// the season's rewards: the ranks', then the honour's
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("ToggleGroup_Main/Toggle_Friend")));
@@ -337,6 +352,8 @@ namespace Dortatia.Tests
 				walk.Click("UI_Popup_GuildMatchUpReward/Panel_Popup/Button_Close");
 				walk.Click("UI_Panel_GuildMatchUp/Panel_GuildMatchUp/Button_Ready");
 				Assert.EndsWith("\"" + honor + "\"", walk.Line("UI_Panel_GuildMatchUpSelect/Panel_List/Group_1/Text_GuildHonorValue"));
+				// the opponent has a fight less left today
+				Assert.StartsWith("3 ", walk.Line("Group_List/Content/item_0/Text_AcountValue").Split('"')[1]);
 				walk.Click("UI_Panel_GuildMatchUpSelect/Panel_List/Button_History");
 				Assert.EndsWith("\"Tester\"", walk.Line("UI_Popup_GuildMatchHistory/Panel_Popup/Group_List/Mask/Content/item_0/Group_1/Group_Name/Text_Name"));
 				Assert.EndsWith("\"Rival\"", walk.Line("Group_List/Mask/Content/item_0/Group_2/Group_Name/Text_Name"));
