@@ -51,9 +51,12 @@ namespace DORTATIA
             {
                 AttackValue = atkvalue*( Act_Value * 0.01f);
             }
-            atk.AddincreaseValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4401, inputTarget, ob);
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4401, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                atk.AddincreaseValue(AttackValue);
+            return result;
         }
 
 

@@ -297,6 +297,8 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_GuildRaceResult/Button_GuildRace");
 				walk.Click("UI_Panel_GuildRace/Panel_Map/Button_Icon_0" + ((int)DateTime.Now.DayOfWeek + 1));
 				Func<string, string> digits = text => new string(text.Where(char.IsDigit).ToArray());
+				// the boss's million points last the race: a recast attack buff only refreshes the running one
+				Assert.True(long.Parse(digits(score)) < 1000000, score);
 				Assert.Equal(digits(score), digits(walk.Line("Panel_Info/Text_MyPointValue").Split('"')[1]));
 				// the member's race, in the guild's members
 				Assert.Equal(digits(score), digits(walk.Line("Content/item_0/Text_Score").Split('"')[1]));
