@@ -23,7 +23,7 @@ namespace Dortatia.Start
 		}
 
 		// a button's tap sound: the PlaySound of a SoundInfo row
-		static void Sound(GameObject prefab, string path)
+		internal static void Sound(GameObject prefab, string path)
 		{
 			PlaySound sound = prefab.transform.Find(path).gameObject.AddComponent<PlaySound>();
 			typeof(PlaySound).GetField("_soundIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sound, 1);

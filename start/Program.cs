@@ -108,6 +108,7 @@ namespace Dortatia.Start
 			GuildPrefabs.Register();
 			BattlePrefabs.Register();
 			OptionsPrefabs.Register();
+			StagePrefabs.Register();
 			// the character panel's prefab holds a toggle for each hero and each costume, in their enums' order, each kind in its group
 			Player.RegisterPrefab("UI/Prefab/CharacterCreate/UI_Panel_CharacterCreate", prefab =>
 			{
@@ -221,7 +222,7 @@ namespace Dortatia.Start
 		}
 
 		// the cells of a table's column, below its header
-		static IEnumerable<string> Cells(string file, string column)
+		internal static IEnumerable<string> Cells(string file, string column)
 		{
 			string[] lines = File.ReadAllLines(file);
 			int index = Array.IndexOf(lines[0].Split(','), column);

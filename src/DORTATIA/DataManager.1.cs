@@ -193,13 +193,19 @@ namespace DORTATIA
 		public int PrevCharacterExp { get; private set; }
 
 		/// <summary>
-		/// Keeps the level and experience before a stage's result is applied, for the result
-		/// screen's experience bar.
+		/// false keeps the level and experience before a stage (the stage start, and the result
+		/// screen's experience bar reads them); true puts the character back to them.
 		/// </summary>
 		public void SetPrevCharacterData(bool isSet_)
 		{
-			PrevCharacterLevel = isSet_ ? CharacterLevel : 0;
-			PrevCharacterExp = isSet_ ? CharacterExp : 0;
+			if (isSet_)
+			{
+				CharacterLevel = PrevCharacterLevel;
+				CharacterExp = PrevCharacterExp;
+				return;
+			}
+			PrevCharacterLevel = CharacterLevel;
+			PrevCharacterExp = CharacterExp;
 		}
 
 		public cVisitData VisitData { get { return _visitData; } }

@@ -19,6 +19,7 @@ namespace DORTATIA
 		private Text _txtFriendChoice;
 		private Button _btnFriend;
 		private Button _btnAutoStart;
+		private Transform _tmRewardGrid;
 
 		private int _serverCommandSN;
 		private bool _isFriendChoice;
@@ -42,6 +43,14 @@ namespace DORTATIA
 			_btnAutoStart = Find<Button>("Panel_Start/Button_AutoStart");
 			_btnAutoStart.AddEvent(OnClick_BtnAutoStart);
 			Find<Button>("Panel_Start/Button_Start").AddEvent(OnClick_BtnStart);
+			Find<Button>("Panel_Start/Button_Detail").AddEvent(OnClick_BtnDetail);
+			_tmRewardGrid = Find("Panel_Start/Group_Reward/Grid");
+		}
+
+		public override IEnumerator Load(params object[] args_)
+		{
+			// The reward entry is loaded before Show, which instantiates one for each reward.
+			yield return StartCoroutine(AssetManager.inst.LoadEntryAsync<UIEntry_StageStartReward>());
 		}
 
 		public override void Init(params object[] args_)
@@ -50,6 +59,8 @@ namespace DORTATIA
 			_curStageInfoData = args_[0] as StageInfoData;
 			_serverCommandSN = (args_.Length > 1 && args_[1] is int) ? (int)args_[1] : 0;
 			_isFriendChoice = false;
+			// A friend picked for an earlier stage is not picked for this one.
+			MonoSingleton<DataManager, DontDestroyable>.inst.FriendHelpIndex = -1;
 		}
 
 		public override void Show()
@@ -67,6 +78,7 @@ namespace DORTATIA
 				_txtStageName.text = _curTxtStageInfoData.Stage_Name;
 				_txtStageDesc.text = _curTxtStageInfoData.Stage_Des;
 			}
+			SetReward();
 
 			// A helping friend and the repeat run belong to the adventure and story stages only.
 			bool isFriendStage = _curStageInfoData.Stage_Type == STAGE_TYPE.Adventure || _curStageInfoData.Stage_Type == STAGE_TYPE.StoryDungeon;
@@ -86,6 +98,31 @@ namespace DORTATIA
 		}
 
 		/// <summary>
+		/// One reward entry for each reward icon of the stage's Txt_Stage_RewardInfo row ("0" is none).
+		/// </summary>
+		private void SetReward()
+		{
+			_tmRewardGrid.DestroyChildren();
+			Txt_StageRewardInfoData data = MonoSingleton<TableManager, DontDestroyable>.inst.GetTxtStageRewardInfoData(_curStageInfoData.Stage_Index);
+			if (data == null)
+			{
+				return;
+			}
+			for (int i = 0; i < data.RewardIcon.Length; i++)
+			{
+				if (data.RewardIcon[i] == "0")
+				{
+					continue;
+				}
+				UIEntry_StageStartReward entry = AssetManager.inst.InstantEntry<UIEntry_StageStartReward>();
+				entry.transform.SetParent(_tmRewardGrid);
+				entry.transform.ResetRotation();
+				entry.transform.ResetScale();
+				entry.SetUp(data.RewardIcon[i], data.RewardText[i]);
+			}
+		}
+
+		/// <summary>
 		/// Next run of the repeated adventure (UIPopup_AutoStart, GameManager.ContinuousAdventureProcess).
 		/// </summary>
 		public void ContinuousAdventureStart()
@@ -99,7 +136,22 @@ namespace DORTATIA
 		private void OnClick_BtnStart()
 		{
 			MonoSingleton<DataManager, DontDestroyable>.inst.AutoAdventureData.SetUp(false, null);
+			// Once the stage's plays are spent, a start is the cash re-challenge of the check popup.
+			Packet.Data.StageConstraintData constraint;
+			Packet.Data.StageConstraintDataMap constraintMap = MonoSingleton<DataManager, DontDestroyable>.inst.StageConstraintData;
+			if ((_curStageInfoData.RePlay_Price != 0 || _curStageInfoData.RePlay_Count != 0) && constraintMap != null &&
+				constraintMap.DataMap.TryGetValue(_curStageInfoData.Play_CountGroup.ToString(), out constraint) && constraint.PlayCount >= _curStageInfoData.Play_Count)
+			{
+				string count = constraint.CashReplayCount.ToString("00") + "/" + _curStageInfoData.RePlay_Count.ToString("00");
+				OpenPopup_StageStartCheck(_curStageInfoData, _curTxtStageInfoData.Stage_Name, MonoSingleton<TableManager, DontDestroyable>.inst.GetTxtMessage(12163) + " : " + count);
+				return;
+			}
 			ProcessEntrance_StageEquip();
+		}
+
+		private void OnClick_BtnDetail()
+		{
+			MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.OpenPopupEx(eUIPopupType.StageStartDetail, _curStageInfoData.Stage_Index);
 		}
 
 		private void OnClick_BtnAutoStart()

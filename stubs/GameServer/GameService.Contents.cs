@@ -465,6 +465,8 @@ namespace GameServer
 			SetMember(result, "StagePowerData", power);
 			SetMember(result, "Cash", accountInfo.MoneyData.Cash);
 			_startedStages[account.AccountSN] = new KeyValuePair<int, long>((int)stageIndex, MainCharacter(account).CharacterSN);
+			var deck = request.GetType().GetProperty("SelectedSkillDeckId");
+			_startedDecks[account.AccountSN] = deck == null ? 0 : (int)deck.GetValue(request);
 			return true;
 		}
 

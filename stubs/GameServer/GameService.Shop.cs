@@ -457,7 +457,8 @@ namespace GameServer
 		/// <summary>
 		/// The helping friend of a stage start (the request's SelectFriendAccountSN): its first decks,
 		/// storages and talents go into the result's Friend* members, and the friend's help is marked
-		/// used. For the answers of PKTAdventureStart and PKTStoryDungeonStart.
+		/// used; a friend who helped today helps again from midnight on (ALREADY_BEEN_USED_FRIEND).
+		/// For the answers of PKTAdventureStart and PKTStoryDungeonStart.
 		/// </summary>
 		public void AnswerFriendHelp(IPacket request, IPacket result, Account account)
 		{
@@ -466,6 +467,11 @@ namespace GameServer
 			var peer = FindAccount((long)friendAccountSN);
 			if (account == null || peer == null || Friends(account.AccountSN).TryGetValue(peer.AccountSN, out friend) == false)
 			{
+				return;
+			}
+			if (friend.UseDateTime >= DateTime.Today)
+			{
+				SetMember(result, "ResultCode", "ALREADY_BEEN_USED_FRIEND");
 				return;
 			}
 			friend.UseDateTime = DateTime.Now;

@@ -1,6 +1,7 @@
 // Stand-in for the game server's stage answers: a new character's first open stages, the adventure's
-// start (power and gold it costs), its stop (a clear gives exp, gold, the clear reward and the next open
-// stage), revival in battle (cash it costs), a story chapter's reward and the battle's security report.
+// start (of an open stage; power and gold it costs), its stop (a clear gives exp, gold, the clear reward and
+// the next open stage), revival in battle (cash it costs), a story chapter's reward, the stages' skill use
+// rankings and the battle's security report.
 // Each keeps what it changes in the account, so that later answers show it. The stages are the rows of
 // the client's StageInfo table.
 using System;
@@ -21,6 +22,11 @@ namespace GameServer
 	{
 		/// <summary>The stage and character that each account started last, for its stop packet.</summary>
 		private readonly Dictionary<long, KeyValuePair<int, long>> _startedStages = new Dictionary<long, KeyValuePair<int, long>>();
+		/// <summary>The skill deck that each account started its stage with: its skills are the ones the clear used.</summary>
+		private readonly Dictionary<long, int> _startedDecks = new Dictionary<long, int>();
+		/// <summary>Each stage's clears, and their uses of each skill, for the stages' skill use rankings.</summary>
+		private readonly Dictionary<int, int> _stageClears = new Dictionary<int, int>();
+		private readonly List<UseSkillCountData> _skillUses = new List<UseSkillCountData>();
 		private List<Dictionary<string, string>> _stageRows;
 		private List<Dictionary<string, string>> _expRows;
 
@@ -40,6 +46,14 @@ namespace GameServer
 					reply.ResultCode = PKTAdventureStartResult.eResultCode.INVALID_STAGE_INDEX;
 					return;
 				}
+				// the character's open stage and those before it start, and any stage cleared before
+				var character = account.Data.CharacterDataList.Find(data => data.CharacterSN == packet.CharacterSN) ?? MainCharacter(account);
+				StageClearOpenData open;
+				if ((character.StageClearOpenDataMap.DataMap.TryGetValue(((int)eClearOpenStageType.Adventure).ToString(), out open) == false || open.ClearOpenStageIndex < packet.StageIndex) && account.Data.StageDataMap.DataMap.ContainsKey(packet.StageIndex.ToString()) == false)
+				{
+					reply.ResultCode = PKTAdventureStartResult.eResultCode.CANNOT_FIND_STAGE_CLAER_OPEN_DATA;
+					return;
+				}
 				var power = accountInfo.StagePowerDataList.DataList[(int)eStagePowerType.AdventurePower];
 				if (power.StagePowerCount < Cell(stage, "Need_AdventurePower"))
 				{
@@ -51,12 +65,17 @@ namespace GameServer
 					reply.ResultCode = PKTAdventureStartResult.eResultCode.NOT_ENOUGH_GOLD;
 					return;
 				}
+				AnswerFriendHelp(request, result, account);
+				if (reply.ResultCode != PKTAdventureStartResult.eResultCode.SUCCEED)
+				{
+					return;
+				}
 				power.StagePowerCount -= Cell(stage, "Need_AdventurePower");
 				accountInfo.MoneyData.Gold -= Cell(stage, "Need_Gold");
 				_startedStages[account.AccountSN] = new KeyValuePair<int, long>(packet.StageIndex, packet.CharacterSN);
+				_startedDecks[account.AccountSN] = packet.SelectedSkillDeckId;
 				reply.StagePowerData = power;
 				reply.Gold = accountInfo.MoneyData.Gold;
-				AnswerFriendHelp(request, result, account);
 			};
 
 			_areaAnswers[ePacketId.PKTAdventureStop] = (request, result, account) =>
@@ -119,6 +138,18 @@ namespace GameServer
 				}
 				story.ReceivedReward = true;
 				((PKTStoryGridRewardReceiveResult)result).StoryGridComplete = story;
+			};
+
+			// a stage's skill use ranking: the skills of the use type that its clears used, most used first, against
+			// the number of its clears
+			_areaAnswers[ePacketId.PKTSkillUseRanking] = (request, result, account) =>
+			{
+				var packet = (PKTSkillUseRanking)request;
+				var reply = (PKTSkillUseRankingResult)result;
+				reply.UseSkillCountDataList = _skillUses.Where(use => use.StageIndex == packet.StageIndex && use.SkillUseType == packet.SkillUseType).OrderByDescending(use => use.UseCount).Take(packet.LimitCount).ToList();
+				int clears;
+				_stageClears.TryGetValue(packet.StageIndex, out clears);
+				reply.MaxCount = clears;
 			};
 
 			// the battle's report of the player's stats, skills and items: taken from a signed-in account
@@ -198,6 +229,36 @@ namespace GameServer
 
 			reply.RewardData = NewRewardData(Cell(stage, "ClearReward_Index"));
 			GiveReward(account, reply.RewardData, reply.SkillStorageSlotDataList, reply.ItemStorageSlotDataList);
+			CountSkillUses(account, character, stageIndex);
+		}
+
+		/// <summary>
+		/// A clear counts for its stage's skill use ranking, with each skill of the deck that the stage started with.
+		/// </summary>
+		private void CountSkillUses(Account account, CharacterData character, int stageIndex)
+		{
+			int clears, deckId;
+			_stageClears.TryGetValue(stageIndex, out clears);
+			_stageClears[stageIndex] = clears + 1;
+			_startedDecks.TryGetValue(account.AccountSN, out deckId);
+			foreach (var useType in new[] { eSkillUseType.Active, eSkillUseType.Passive })
+			{
+				foreach (var slot in SkillSlots(account, character.CharacterSN, eDeckType.NormalDeck, deckId, useType).Values)
+				{
+					SkillData skill;
+					if (account.Data.SkillStorageData.Slot.TryGetValue(slot.StorageSlotId.ToString(), out skill) == false)
+					{
+						continue;
+					}
+					var use = _skillUses.Find(data => data.StageIndex == stageIndex && data.SkillUseType == useType && data.SkillIndex == skill.SkillIndex);
+					if (use == null)
+					{
+						use = new UseSkillCountData() { StageIndex = stageIndex, SkillUseType = useType, SkillIndex = skill.SkillIndex };
+						_skillUses.Add(use);
+					}
+					use.UseCount++;
+				}
+			}
 		}
 
 		private Dictionary<string, string> FindStage(int stageIndex)

@@ -56,6 +56,11 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_AdventureMain/Panel_StoryInfo/Group_Story/Button_Story");
 				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
 				Assert.EndsWith("\"The journey begins at the border forest.\"", walk.Line("UI_Panel_CutScene/Panel_Text/Text_Body"));
+				// the book holds the chapter's pages: Next turns to the second
+				walk.Click("UI_Panel_CutScene/Button_Next");
+				walk.Run("wait 1");
+				Assert.DoesNotContain("UI_Popup_OneButton", walk.Run("screen"));
+				Assert.Equal(2f, WorldManager.inst.CanvasCutScene.NodeCutSceneBook.MegaBook.page);
 				walk.Click("UI_Panel_CutScene/Button_Exit");
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_AdventureMain/Panel_StageList/Text_Name \"Border Forest\""), "the adventure screen"));
 			}
@@ -77,9 +82,31 @@ namespace Dortatia.Tests
 				}
 				Assert.EndsWith("on", walk.Line("Toggle_Hard"));
 				Assert.EndsWith("disabled", walk.Line("UI_Panel_AdventureMain/Button_Next"));
-				Assert.True(UnityEngine.Player.Find(walk.WaitFor("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo").Replace("Button_PopupInfo", "Panel_Lock")).activeSelf);
+				Assert.EndsWith("[image]", walk.Line("UI_Entry_AdventureStage(Clone)_001/Panel_Lock"));
 				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("Toggle_Easy")));
 				Assert.EndsWith("\"Fire Peak\"", walk.Line("UI_Panel_AdventureMain/Panel_StageList/Text_Name"));
+			}
+		}
+
+		// the start panel's reward row and its detail with the recommended skills; once the stage's plays are spent, a start
+		// is the cash re-challenge of the check popup
+		[Fact]
+		public void TheStageStartShowsItsRewardsDetailAndReChallenge()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				Assert.EndsWith("\"Gold\"", walk.Line("Group_Reward/Grid/UI_Entry_StageStartReward(Clone)/Text"));
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Detail");
+				Assert.EndsWith("\"Stage 1\"", walk.Line("UI_Popup_StageStartDetail/Panel_Popup/Text_Title"));
+				Assert.EndsWith("Icon_Skill_10101", walk.Line("Mask_Skill/Grid/UI_Entry_SkillSlot(Clone)/Image_SkillIllust"));
+				walk.Click("UI_Popup_StageStartDetail/Panel_Popup/Button_Close");
+				StageInfoData stage = TableManager.inst.GetStageInfoData(101);
+				stage.RePlay_Price = 10;
+				stage.RePlay_Count = 3;
+				DataManager.inst.StageConstraintData.DataMap["0"] = new Packet.Data.StageConstraintData();
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				Assert.EndsWith("\"10\"", walk.Line("UI_Popup_StageStartCheck/Panel_Popup/Button_Confirm/Text_Cost"));
 			}
 		}
 
@@ -103,10 +130,13 @@ namespace Dortatia.Tests
 			{
 				OpenFirstStage(walk);
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				// a Slime's kill gives exp in the battle, which the given-up stage takes back
+				Assert.True(UnityEngine.Player.RunUntil(() => DataManager.inst.CharacterExp > 0, 60f));
 				walk.Click("UI_Panel_StageHUD/Panel_RT/Button_Setting");
 				walk.Click("UI_Popup_StagePause/Panel_Popup/Button_Lobby");
 				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
 				Assert.StartsWith("scene WM_Lobby", walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby"));
+				Assert.EndsWith("\"0%\"", walk.Line("UI_Panel_LobbyMain/Slider_Exp/Slider_ExpStringValue"));
 			}
 		}
 
@@ -122,6 +152,8 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				Assert.EndsWith("\"60\"", walk.Line("UI_Panel_StageResultClear/Panel_Left/Group_Exp/Text_ExpValue"));
 				Assert.EndsWith("\"100\\nGold\"", walk.Line("Group_RewardEtc/Text_Reward"));
+				// the level bar starts from the level before the stage
+				Assert.Contains("Group_Level/Text_LevelVelue \"1\"", walk.WaitFor(line => line.Contains("Group_Level/Slider_Progress/Text_Exp") && !line.EndsWith("\"0%\""), "the level bar"));
 				Assert.Equal(Packet.Define.eStageStopType.Succeed, walk.Account.Data.StageDataMap.DataMap["101"].StageStopType);
 				// the clear counts for the daily mission of stage clears (MissionInfo_Daily 1)
 				Assert.Equal(1, walk.Account.Load.MissionDataList.Find(mission => mission.MissionIndex == 1).Value);
@@ -153,6 +185,8 @@ namespace Dortatia.Tests
 				OpenAdventure(walk);
 				walk.Click("UI_Entry_AdventureStage(Clone)_003/Button_PopupInfo");
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				// the stage's target, the Slime King, comes in with its boss intro
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageBoss/Text_BossName \"Slime King\""), "the boss intro");
 				walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				GamePlayTraceClusterInfo trace = GamePlayTraceManager.inst.GetCurrentTraceClusterInfo();
 				var spawns = trace.Get_Target_GamePlay(GAMEPLAY_KIND.MON_SPAWN).OrderBy(t => t.fTime).ToList();
@@ -214,6 +248,12 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
 				OpenFirstStage(walk);
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Friend");
+				walk.Click("UI_Popup_StageStartFriendList/Group_FriendList/Mask_FriendList/Content/item_0/Button_FriendHelp");
+				// the pick is the start panel's own: opened again, it has none
+				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Back");
+				walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Friend");
+				Assert.DoesNotContain("item_0/Image_Focus", walk.WaitFor(line => line.Contains("item_0/Button_FriendHelp"), "the friend list"));
 				walk.Click("UI_Popup_StageStartFriendList/Group_FriendList/Mask_FriendList/Content/item_0/Button_FriendHelp");
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				walk.WaitFor("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
