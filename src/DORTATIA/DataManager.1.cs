@@ -56,9 +56,12 @@ namespace DORTATIA
 			InitNewData();
 		}
 
+		/// <summary>
+		/// Ends the login; the account data goes with the component, which SceneManager.Restart destroys at the end
+		/// of the frame, so the old scene's objects still read it until the new level loads.
+		/// </summary>
 		public override void Terminate()
 		{
-			_accountDataRaw = null;
 			_accountSN = 0;
 			_authKey = string.Empty;
 			_nickName = string.Empty;
@@ -1146,8 +1149,8 @@ namespace DORTATIA
 		}
 
 		/// <summary>
-		/// The queued tutorials wait in the packet list; the first one starts the tutorial popup,
-		/// in battle after the stage result.
+		/// The queued tutorials wait in the packet list; the first one's next step leaves its pending list and starts
+		/// the tutorial popup (in battle after the stage result), whose CheckTutorialStep reads the step after it.
 		/// </summary>
 		public void ProcessTutorialComplete()
 		{
@@ -1160,10 +1163,12 @@ namespace DORTATIA
 			List<cTutorialData> list;
 			if (!_dicTutorialData.TryGetValue(tutorialIndex, out list) || list.Count == 0)
 				return;
+			cTutorialData tutorialData = list[0];
+			list.RemoveAt(0);
 			if (SceneManager.inst.NextSceneType == eSceneType.Battle)
-				_tutorialBattleSceneData = list[0];
+				_tutorialBattleSceneData = tutorialData;
 			else
-				UIManager.inst.OpenPopup(eUIPopupType.TutorialMain, list[0]);
+				UIManager.inst.OpenPopup(eUIPopupType.TutorialMain, tutorialData);
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the chat server: WebSocket text frames in the game server's "id,accountSN,payload"
-// form; each PKTSay is passed to every connected client as a PKTSayNotifyResult. As the client's
+// form; each PKTSay is passed to every client in the sender's channel (the chat login's "1", or the
+// room PKTChatRoomChange names) as a PKTSayNotifyResult. As the client's
 // ChatPeer does, each connection uses one key for every packet: the default key until
 // PKTChatCryptoKeyCreate is answered, then the account's session key.
 using System;
@@ -26,6 +27,7 @@ namespace GameServer
 			public WebSocket Socket;
 			public Account Account;
 			public IPacket Login;
+			public string ChatRoomName;
 			public string CryptoKey = DefaultCryptoKey;
 			public readonly SemaphoreSlim SendLock = new SemaphoreSlim(1, 1);
 		}
@@ -111,7 +113,11 @@ namespace GameServer
 			{
 				case ePacketId.PKTChatLogin:
 					client.Login = request;
-					GameService.SetMember(result, "ChatRoomName", "1");
+					client.ChatRoomName = "1";
+					GameService.SetMember(result, "ChatRoomName", client.ChatRoomName);
+					break;
+				case ePacketId.PKTChatRoomChange:
+					client.ChatRoomName = ((PKTChatRoomChange)request).NewChatRoomName;
 					break;
 				case ePacketId.PKTGuildChatLogin:
 					GameService.SetMember(result, "ChatRoomName", ((PKTGuildChatLogin)request).GuildName);
@@ -140,7 +146,10 @@ namespace GameServer
 				}
 				foreach (var other in clients)
 				{
-					await Send(other, notify);
+					if (other.ChatRoomName == client.ChatRoomName)
+					{
+						await Send(other, notify);
+					}
 				}
 			}
 		}

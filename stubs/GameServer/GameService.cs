@@ -27,6 +27,8 @@ namespace GameServer
 
 		private readonly object _lock = new object();
 		private readonly Dictionary<long, Account> _accounts = new Dictionary<long, Account>();
+		/// <summary>The account that a key exchange's AccountSN leads to where its login named another (a returning guest's saved id).</summary>
+		private readonly Dictionary<long, Account> _logins = new Dictionary<long, Account>();
 		private long _lastAccountSN = 10000;
 		private readonly Dictionary<long, GuildData> _guilds = new Dictionary<long, GuildData>();
 		private long _lastGuildSN = 0;
@@ -63,7 +65,10 @@ namespace GameServer
 			lock (_lock)
 			{
 				Account account;
-				_accounts.TryGetValue(accountSN, out account);
+				if (_accounts.TryGetValue(accountSN, out account) == false)
+				{
+					_logins.TryGetValue(accountSN, out account);
+				}
 				return account;
 			}
 		}
@@ -168,6 +173,16 @@ namespace GameServer
 						if (account == null)
 						{
 							break;
+						}
+						// The login names the account: a returning guest's key exchange (empty id) made a new one, which its saved id replaces.
+						var packet = (PKTGameLogin)request;
+						var named = FindOrCreateAccount(packet.PlatformType, packet.AccountId);
+						if (named != account)
+						{
+							_accounts.Remove(account.AccountSN);
+							_logins[account.AccountSN] = named;
+							named.CryptoKey = account.CryptoKey;
+							account = named;
 						}
 						account.AuthKey = Guid.NewGuid().ToString("N");
 						account.Data.AccountInfoData.LoginDateTime = DateTime.Now;

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issue 24: chat in the lobby, over the chat stand-in, with another player on a second connection; the tutorial.
+	// Issue 24: chat in the lobby, over the chat stand-in, with another player on a second connection.
 	[Collection("Player")]
 	public class ChatJobTests
 	{
@@ -26,7 +26,9 @@ namespace Dortatia.Tests
 				socket.ConnectAsync(new Uri("ws://127.0.0.1:" + walk.Server.Port + "/api/PacketReceiver"), CancellationToken.None).Wait();
 				var login = new PKTChatLogin() { AccountSN = 1, NickName = nickName, CharacterLevel = 7, CostumeIndex = DataManager.inst.CostumeIndex };
 				var say = new PKTSay() { AccountSN = 1, Message = message, ChatMessageType = Packet.DataType.eChatMessageType.Normal };
-				foreach (IPacket packet in new IPacket[] { login, say })
+				// in this player's channel
+				var room = new PKTChatRoomChange() { AccountSN = 1, NewChatRoomName = DataManager.inst.ChatRoomName };
+				foreach (IPacket packet in new IPacket[] { login, room, say })
 				{
 					byte[] text = Encoding.UTF8.GetBytes(walk.Server.Game.Write(packet, null, GameServer.ChatService.DefaultCryptoKey));
 					socket.SendAsync(new ArraySegment<byte>(text), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
@@ -47,27 +49,11 @@ namespace Dortatia.Tests
 		}
 
 		// the lobby's first popups (attendance, shop offers), closed as they come
-		static void ClosePopups(Walk walk)
+		internal static void ClosePopups(Walk walk)
 		{
 			walk.Run("wait 2");
 			for (string close; (close = walk.Run("screen").Split('\n').FirstOrDefault(line => line.StartsWith("UI_Canvas_Lobby/Layer_Popup/") && line.EndsWith("/Button_Close [button]"))) != null; walk.Run("wait 2"))
 				walk.Run("click " + close.Split(' ')[0]);
-		}
-
-		[Fact]
-		public void ANewAccountsTutorialShowsInTheLobbyAndItsStepIsSent()
-		{
-			const string Tutorial = "UI_Popup_TutorialMain/Group_Message/";
-			using (var walk = new Walk())
-			{
-				ClosePopups(walk);
-				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Welcome to the lobby!\""), "the tutorial");
-				Assert.Empty(walk.Account.Load.TutorialDataList.DataList);
-				walk.Click(Tutorial + "Button_WayPoint");
-				walk.Run("wait 2");
-				Assert.DoesNotContain("UI_Popup_TutorialMain", walk.Run("screen"));
-				Assert.Equal(new[] { 1 }, walk.Account.Load.TutorialDataList.DataList);
-			}
 		}
 
 		[Fact]

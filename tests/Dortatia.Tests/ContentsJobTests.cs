@@ -83,6 +83,8 @@ namespace Dortatia.Tests
 				UnityEngine.Object.DestroyImmediate(root);
 			Directory.Delete(folder, true);
 			Player.PlayerFolder = folder;
+			// a new device's guest: no guest id kept from the first player
+			PlayerPrefs.SetString("Guestid", "");
 			Program.Setup(walk.Server.DataRoot, "127.0.0.1:" + walk.Server.Port);
 			// the process's bundles and terms are the first player's: the start screen asks only for a sign-in
 			walk.Click("UI_Panel_StartMain/Group_Start/Button_Guest");

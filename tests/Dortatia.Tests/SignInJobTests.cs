@@ -193,5 +193,55 @@ namespace Dortatia.Tests
 			Click(Start + "Button_Google");
 			WaitFor(NickName + "InputField_AcountName");
 		}
+
+		// Issue 28: a new user's first lobby: the tutorial's first step is sent at its waypoint, then its second step shows
+		[Fact]
+		public void TheTutorialsSecondStepShowsAfterTheFirst()
+		{
+			const string Tutorial = "UI_Popup_TutorialMain/Group_Message/";
+			using (var walk = new Walk())
+			{
+				ChatJobTests.ClosePopups(walk);
+				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Welcome to the lobby!\""), "the tutorial");
+				Assert.Empty(walk.Account.Load.TutorialDataList.DataList);
+				walk.Click(Tutorial + "Button_WayPoint");
+				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Tap the adventure button to begin.\""), "the second step");
+				Assert.Equal(new[] { 1 }, walk.Account.Load.TutorialDataList.DataList);
+			}
+		}
+
+		// Issue 28: a Google user's logout from the options restarts at the sign-in; the lobby's last frame before the
+		// logo still reads its account
+		[Fact]
+		public void LogoutGoesBackToTheSignInWithoutAnError()
+		{
+			ToSignIn();
+			Click(Start + "Button_Google");
+			Type(NickName + "InputField_AcountName", "Googler");
+			Click(NickName + "Button_Enter");
+			Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+			Confirm();
+			Click("Panel_CharacterInformation/Button_ConfirmSelect");
+			WaitFor(line => line.StartsWith("UI_Canvas_Lobby/") && line.EndsWith(" \"Googler\""), "the nickname in the lobby");
+			// the lobby's first popups closed as they come
+			Run("wait 2");
+			for (string close; (close = Run("screen").Split('\n').FirstOrDefault(line => line.StartsWith("UI_Canvas_Lobby/Layer_Popup/") && line.EndsWith("/Button_Close [button]"))) != null; Run("wait 2"))
+				Run("click " + close.Split(' ')[0]);
+			var log = Player.Log;
+			var written = new StringWriter();
+			Player.Log = written;
+			try
+			{
+				Click("UI_Panel_TopMenu/Panel_Main/Button_Setting");
+				Click("Panel_Popup/Group_Join/Button_Logout");
+				Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				WaitFor(Start + "Button_Google");
+			}
+			finally
+			{
+				Player.Log = log;
+			}
+			Assert.DoesNotContain("Exception", written.ToString());
+		}
 	}
 }
