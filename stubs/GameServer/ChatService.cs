@@ -1,6 +1,7 @@
 // Stand-in for the chat server: WebSocket text frames in the game server's "id,accountSN,payload"
 // form; each PKTSay is passed to every client in the sender's channel (the chat login's "1", or the
-// room PKTChatRoomChange names) as a PKTSayNotifyResult. As the client's
+// room PKTChatRoomChange names) as a PKTSayNotifyResult, one of the guild types to every client in
+// the sender's guild room (the guild name PKTGuildChatLogin names). As the client's
 // ChatPeer does, each connection uses one key for every packet: the default key until
 // PKTChatCryptoKeyCreate is answered, then the account's session key.
 using System;
@@ -12,6 +13,7 @@ using System.Threading.Tasks;
 
 using Packet;
 using Packet.Base;
+using Packet.DataType;
 
 namespace GameServer
 {
@@ -28,6 +30,7 @@ namespace GameServer
 			public Account Account;
 			public IPacket Login;
 			public string ChatRoomName;
+			public string GuildChatRoomName;
 			public string CryptoKey = DefaultCryptoKey;
 			public readonly SemaphoreSlim SendLock = new SemaphoreSlim(1, 1);
 		}
@@ -120,7 +123,8 @@ namespace GameServer
 					client.ChatRoomName = ((PKTChatRoomChange)request).NewChatRoomName;
 					break;
 				case ePacketId.PKTGuildChatLogin:
-					GameService.SetMember(result, "ChatRoomName", ((PKTGuildChatLogin)request).GuildName);
+					client.GuildChatRoomName = ((PKTGuildChatLogin)request).GuildName;
+					GameService.SetMember(result, "ChatRoomName", client.GuildChatRoomName);
 					break;
 			}
 			if (result != null)
@@ -139,6 +143,8 @@ namespace GameServer
 					GameService.CopyMembers(client.Login, notify);
 				}
 				GameService.CopyMembers(request, notify);
+				var type = ((PKTSay)request).ChatMessageType;
+				var guild = type == eChatMessageType.Guild || type == eChatMessageType.GuildLink || type == eChatMessageType.GuildSystem;
 				Client[] clients;
 				lock (_clients)
 				{
@@ -146,7 +152,7 @@ namespace GameServer
 				}
 				foreach (var other in clients)
 				{
-					if (other.ChatRoomName == client.ChatRoomName)
+					if (guild ? other.GuildChatRoomName == client.GuildChatRoomName : other.ChatRoomName == client.ChatRoomName)
 					{
 						await Send(other, notify);
 					}

@@ -331,6 +331,7 @@ namespace GameServer
 							reply.Guild_SN = account.Data.AccountInfoData.AccountGuildInfoData.Guild_SN;
 							reply.GuildRequestData = ContentsFactoryManager.NewGuildRequestData(guild.GuildInfoData.GuildName, guild.GuildInfoData.Level, packet.GuildListData.GuildMasterName, guild.GuildInfoData.Emblem, DateTime.Now);
 							reply.GuildRequestData.GuildMemberCount = guild.GuildMemberDataMap.DataMap.Count;
+							reply.GuildRequestData.GuildBuffLevel = guild.GuildInfoData.GuildBuffLevel;
 							account.Data.GuildRequestDataMap.DataMap[guild.Guild_SN.ToString()] = reply.GuildRequestData;
 						}
 					}

@@ -93,5 +93,58 @@ namespace Dortatia.Tests
 				Arrives(walk, "Panel_Popup/Text_Title \"Server notice\"");
 			}
 		}
+
+		// a player on a second connection to the chat server, with its packets sent
+		static ClientWebSocket Connect(Walk walk, params IPacket[] packets)
+		{
+			var socket = new ClientWebSocket();
+			socket.ConnectAsync(new Uri("ws://127.0.0.1:" + walk.Server.Port + "/api/PacketReceiver"), CancellationToken.None).Wait();
+			foreach (IPacket packet in packets)
+			{
+				byte[] text = Encoding.UTF8.GetBytes(walk.Server.Game.Write(packet, null, GameServer.ChatService.DefaultCryptoKey));
+				socket.SendAsync(new ArraySegment<byte>(text), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+			}
+			return socket;
+		}
+
+		// the messages that connection hears, up to the message last
+		static string[] Heard(Walk walk, ClientWebSocket socket, string last)
+		{
+			var heard = new System.Collections.Generic.List<string>();
+			var buffer = new byte[64 * 1024];
+			while (!heard.Contains(last))
+			{
+				WebSocketReceiveResult received = socket.ReceiveAsync(new ArraySegment<byte>(buffer), new CancellationTokenSource(5000).Token).Result;
+				IPacket packet;
+				GameServer.Account account;
+				if (walk.Server.Game.Read(Encoding.UTF8.GetString(buffer, 0, received.Count), out packet, out account, GameServer.ChatService.DefaultCryptoKey) && packet is PKTSayNotifyResult)
+					heard.Add(((PKTSayNotifyResult)packet).Message);
+			}
+			return heard.ToArray();
+		}
+
+		// Issue 38: the guild's chat reaches a member on another channel, and not a player outside the guild on the sender's channel
+		[Fact]
+		public void GuildChatGoesToTheGuildNotTheChannel()
+		{
+			using (var walk = new Walk())
+			{
+				SocialJobTests.CreateGuild(walk);
+				walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+				walk.Click("UI_Panel_TopMenu/Panel_Sub/Button_Chat");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor(Chat + "ToggleGroup_ItemType/Toggle_ItemType_02")));
+				Arrives(walk, Chat + "Button_Channel/Text \"Knights " + TableManager.inst.GetTxtMessage(20608) + "\"");
+				using (var outsider = Connect(walk, new PKTChatLogin() { AccountSN = 1, NickName = "Other" }, new PKTChatRoomChange() { AccountSN = 1, NewChatRoomName = "7" }, new PKTSay() { AccountSN = 1, Message = "Here", ChatMessageType = Packet.DataType.eChatMessageType.Normal }))
+				{
+					Heard(walk, outsider, "Here");
+					using (Connect(walk, new PKTChatLogin() { AccountSN = 1, NickName = "Mate" }, new PKTChatRoomChange() { AccountSN = 1, NewChatRoomName = "7" }, new PKTGuildChatLogin() { AccountSN = 1, NickName = "Mate", GuildName = "Knights" },
+						new PKTSay() { AccountSN = 1, Message = "For the Knights", ChatMessageType = Packet.DataType.eChatMessageType.Guild }, new PKTSay() { AccountSN = 1, Message = "Hello seven", ChatMessageType = Packet.DataType.eChatMessageType.Normal }))
+					{
+						Arrives(walk, "/Guild/Grid/Content/UI_Entry_ChatLine(Clone)/Text_MessageFirst \"For the Knights\"");
+						Assert.DoesNotContain("For the Knights", Heard(walk, outsider, "Hello seven"));
+					}
+				}
+			}
+		}
 	}
 }

@@ -56,7 +56,7 @@ namespace Dortatia.Tests
 		}
 
 		// a guild made from the lobby's guild button with a checked name, an introduction and an emblem
-		static void CreateGuild(Walk walk)
+		internal static void CreateGuild(Walk walk)
 		{
 			Side(walk, "Button_Guild");
 			walk.Click("Panel_Request/Button_Found");
@@ -153,6 +153,8 @@ namespace Dortatia.Tests
 				walk.Click("Panel_Guild_Info/Button_Join");
 				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
 				Assert.True(walk.Account.Data.GuildRequestDataMap.DataMap.ContainsKey(master.Data.AccountInfoData.AccountGuildInfoData.Guild_SN.ToString()));
+				// the request carries the guild's buff level, as the list's row does
+				Assert.Equal(1, walk.Account.Data.GuildRequestDataMap.DataMap[master.Data.AccountInfoData.AccountGuildInfoData.Guild_SN.ToString()].GuildBuffLevel);
 			}
 		}
 
