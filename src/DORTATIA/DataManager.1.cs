@@ -1155,8 +1155,9 @@ namespace DORTATIA
 		}
 
 		/// <summary>
-		/// The queued tutorials wait in the packet list; the first one's next step leaves its pending list and starts
-		/// the tutorial popup (in battle after the stage result), whose CheckTutorialStep reads the step after it.
+		/// The queued tutorials wait in the packet list; the first one's next step leaves its pending list, opens its
+		/// function and starts the tutorial popup (in battle after the stage result), whose CheckTutorialStep reads the
+		/// step after it.
 		/// </summary>
 		public void ProcessTutorialComplete()
 		{
@@ -1171,6 +1172,8 @@ namespace DORTATIA
 				return;
 			cTutorialData tutorialData = list[0];
 			list.RemoveAt(0);
+			if (tutorialData.TutorialInfoData.eOpenFuncType < eTutorial_OpenFunc.Max)
+				_arrTutorialGUIOpenCheck[(int)tutorialData.TutorialInfoData.eOpenFuncType] = true;
 			if (SceneManager.inst.NextSceneType == eSceneType.Battle)
 				_tutorialBattleSceneData = tutorialData;
 			else

@@ -207,6 +207,18 @@ namespace Dortatia.Tests
 				walk.Click(Tutorial + "Button_WayPoint");
 				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Tap the adventure button to begin.\""), "the second step");
 				Assert.Equal(new[] { 1 }, walk.Account.Load.TutorialDataList.DataList);
+				// issue 37: the adventure tutorial's seven steps followed by their waypoint open the dungeons and the arena
+				walk.Click(Tutorial + "Button_WayPoint");
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				for (int step = 0; step < 7; step++, walk.Run("wait 1"))
+					walk.Click(Tutorial + "Button_WayPoint");
+				foreach (string menu in new[] { "Button_Dungeon", "Button_Pvp" })
+				{
+					walk.Run("key Escape");
+					walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/" + menu);
+					walk.Run("wait 2");
+					Assert.DoesNotContain("Unlocks as you progress.", walk.WaitFor(line => line.Contains("/Grid/UI_Entry_PvpDungeon_01/"), "the entries of " + menu));
+				}
 			}
 		}
 
