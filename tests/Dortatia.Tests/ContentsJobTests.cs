@@ -210,7 +210,7 @@ namespace Dortatia.Tests
 				// the season's reward that the player's first place earns, claimed once: its mail and its confirmation
 				walk.Click("UI_Panel_Arena/Panel_MyInfo/Button_WinReward");
 				Assert.EndsWith("\"<color=#ffa500ff>1st</color>\"", walk.Line("UI_Popup_RewardConfirm/Panel_Popup/Image_Item/Text_Item"));
-				Assert.Contains(walk.Account.MailDataList.DataList, mail => mail.MailIndex == 6);
+				Assert.Contains(walk.Account.MailDataList.DataList, mail => mail.MailIndex == 7);
 				walk.Click("UI_Popup_RewardConfirm/Panel_Popup/Button_Confirm");
 				Assert.EndsWith("disabled", walk.Line("UI_Panel_Arena/Panel_MyInfo/Button_WinReward"));
 				// the rewards' popup: the ranks' rewards, the plays', then closed
