@@ -84,7 +84,7 @@ namespace DORTATIA
 			bool isFriendStage = _curStageInfoData.Stage_Type == STAGE_TYPE.Adventure || _curStageInfoData.Stage_Type == STAGE_TYPE.StoryDungeon;
 			_btnFriend.gameObject.SetActive(isFriendStage);
 			_btnAutoStart.gameObject.SetActive(_curStageInfoData.Stage_Type == STAGE_TYPE.Adventure);
-			SetFriendChoice(false);
+			SetFriendChoice(_isFriendChoice);
 		}
 
 		/// <summary>

@@ -40,6 +40,11 @@ namespace GameServer
 		/// </summary>
 		public MailDataList MailDataList { get; private set; }
 
+		/// <summary>
+		/// The friend picked to help at the last stage start, whose help its stop spends when the friend was called.
+		/// </summary>
+		public FriendData HelpFriend { get; set; }
+
 		public Account(long accountSN, ePlatformType platformType, string accountId)
 		{
 			AccountSN = accountSN;

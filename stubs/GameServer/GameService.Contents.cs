@@ -509,6 +509,7 @@ namespace GameServer
 			var stop = new PKTAdventureStop();
 			var clear = new PKTAdventureStopResult();
 			CopyMembers(request, stop);
+			SpendFriendHelp(account, stop.IsUsedFriend);
 			if (stop.StageStopType == eStageStopType.Succeed)
 			{
 				ClearStage(account, character, stage, stop, clear);

@@ -478,8 +478,9 @@ namespace GameServer
 
 		/// <summary>
 		/// The helping friend of a stage start (the request's SelectFriendAccountSN): its first decks,
-		/// storages and talents go into the result's Friend* members, and the friend's help is marked
-		/// used; a friend who helped today helps again from midnight on (ALREADY_BEEN_USED_FRIEND).
+		/// storages and talents go into the result's Friend* members, and the friend is kept on the account
+		/// for the stop, which marks the help used when the friend was called (SpendFriendHelp); a friend
+		/// who helped today helps again from midnight on (ALREADY_BEEN_USED_FRIEND).
 		/// For the answers of PKTAdventureStart and PKTStoryDungeonStart.
 		/// </summary>
 		public void AnswerFriendHelp(IPacket request, IPacket result, Account account)
@@ -496,13 +497,23 @@ namespace GameServer
 				SetMember(result, "ResultCode", "ALREADY_BEEN_USED_FRIEND");
 				return;
 			}
-			friend.UseDateTime = DateTime.Now;
+			account.HelpFriend = friend;
 			var character = MainCharacter(peer);
 			SetMember(result, "FriendSkillDeckData", character.SkillDeckDataList.FirstOrDefault());
 			SetMember(result, "FriendItemDeckData", character.ItemDeckDataList.FirstOrDefault());
 			SetMember(result, "FriendCharacterTalentDataMap", character.CharacterTalentDataMap);
 			SetMember(result, "FriendSkillStorageData", peer.Data.SkillStorageData);
 			SetMember(result, "FriendItemStorageData", peer.Data.ItemStorageData);
+		}
+
+		/// <summary>A stage's stop (its IsUsedFriend): the friend picked at its start, if called in the battle, has helped today.</summary>
+		private void SpendFriendHelp(Account account, bool isUsedFriend)
+		{
+			if (isUsedFriend && account.HelpFriend != null)
+			{
+				account.HelpFriend.UseDateTime = DateTime.Now;
+			}
+			account.HelpFriend = null;
 		}
 
 		/// <summary>A player's main character with its first decks and storages, friend or not (the arena, guild and match-up visit others too).</summary>

@@ -89,6 +89,7 @@ namespace GameServer
 					return;
 				}
 				_startedStages.Remove(account.AccountSN);
+				SpendFriendHelp(account, packet.IsUsedFriend);
 				var stage = FindStage(started.Key);
 				var character = account.Data.CharacterDataList.Find(data => data.CharacterSN == started.Value) ?? MainCharacter(account);
 				if (packet.StageStopType == eStageStopType.Succeed)

@@ -224,9 +224,11 @@ namespace Dortatia.Tests
 		}
 
 		// a stage started with a friend's help: another player's request accepted from the friend list, the friend
-		// (a Siren) picked on the stage's start panel, and the server's answer of the friend's decks brings the friend
-		// along (a waiting coop object); the HUD's friend button calls the friend in as the fighting hero and starts its
-		// cool time, and with auto skill off the friend's normal attacks clear the wave before its time runs out
+		// (a Siren) picked on the stage's start panel, kept through the detail's skill spec, and the server's answer of
+		// the friend's decks brings the friend along (a waiting coop object); a friend never called is not spent by a
+		// given-up stage; the HUD's friend button calls the friend in as the fighting hero and starts its cool time, and
+		// with auto skill off the friend's normal attacks clear the wave before its time runs out; the called friend is
+		// refused for the day
 		[Fact]
 		public void AFriendsHelpBringsTheFriendIntoTheStage()
 		{
@@ -255,6 +257,24 @@ namespace Dortatia.Tests
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Friend");
 				Assert.DoesNotContain("item_0/Image_Focus", walk.WaitFor(line => line.Contains("item_0/Button_FriendHelp"), "the friend list"));
 				walk.Click("UI_Popup_StageStartFriendList/Group_FriendList/Mask_FriendList/Content/item_0/Button_FriendHelp");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Detail");
+				walk.Run("wait 1");
+				walk.Click("Mask_Skill/Grid/UI_Entry_SkillSlot(Clone)/Button");
+				walk.Run("wait 2");
+				walk.Click("UI_Panel_SkillSpec/Panel_SkillCardInfo/Button_Close");
+				walk.Run("wait 1");
+				Assert.EndsWith("\"Helping\"", walk.Line("UI_Panel_StageStart/Panel_Start/Button_Friend/Text"));
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
+				walk.Click("UI_Panel_StageHUD/Panel_RT/Button_Setting");
+				walk.Click("UI_Popup_StagePause/Panel_Popup/Button_Lobby");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_LobbyMain/Text_CharacterName \"Tester\""), "the lobby");
+				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
+				walk.Click("UI_Entry_AdventureStage(Clone)_001/Button_PopupInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageStart/Panel_Start/Text_StageName \"Stage 1\""), "the stage's start panel");
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Friend");
+				walk.Click("UI_Popup_StageStartFriendList/Group_FriendList/Mask_FriendList/Content/item_0/Button_FriendHelp");
 				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
 				walk.WaitFor("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
 				CharacterObject helper = GameObjectManager.inst.Get_Friend_TeamInfo().CharObj;
@@ -265,6 +285,10 @@ namespace Dortatia.Tests
 				Assert.EndsWith("[button] disabled", walk.Line("UI_Panel_StageHUD/Panel_SkillBtn/Button_Friend"));
 				walk.WaitFor("UI_Panel_StageResultClear/Panel_Middle/Button_Main");
 				Assert.True(helper.OBJECTKIND == OBJECT_KIND.HERO && helper.gameObject.activeSelf);
+				var again = new Packet.PKTAdventureStart() { SelectFriendAccountSN = friend.AccountSN };
+				var refused = game.NewResult(again, walk.Account);
+				game.AnswerFriendHelp(again, refused, walk.Account);
+				Assert.Equal(Packet.PKTAdventureStartResult.eResultCode.ALREADY_BEEN_USED_FRIEND, ((Packet.PKTAdventureStartResult)refused).ResultCode);
 			}
 		}
 
