@@ -101,7 +101,7 @@ namespace Dortatia.Tests
 			{
 				Assert.DoesNotContain(Device.Calls, call => call.EndsWith(".Restore_InApp_Item"));
 				int cash = walk.Account.Data.AccountInfoData.MoneyData.Cash;
-				Buy(walk, "Toggle_Gem", "100 Gems");
+				Buy(walk, "Toggle_Gem", "100 Crystals");
 				string message = TableManager.inst.GetTxtMessage(20955);
 				walk.WaitFor(line => line.EndsWith("/Panel_Popup/Text_Body \"" + message + "\""), message);
 				Assert.Contains(Device.Calls, call => call.EndsWith(".Buy_InApp_Item"));
