@@ -274,8 +274,8 @@ namespace Dortatia.Tests
 		}
 
 		// Issue 15: the status sums the skills' and the talent's health; a talent is learned with the character's
-		// point and reset for gold; a costume shows its bonus, is bought with the starter gems and worn, and a second
-		// one, short of gems, asks to go to the shop
+		// point and reset for gold; a costume shows its bonus, is bought with the starter crystals and worn, and a second
+		// one, short of crystals, asks to go to the shop
 		[Fact]
 		public void TalentCostumeAndStatusFollowTheAccount()
 		{

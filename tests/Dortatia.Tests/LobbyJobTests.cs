@@ -112,7 +112,7 @@ namespace Dortatia.Tests
 		}
 
 		// a lobby button's single package popup shows the group that the lobby gave that button (the servers' stand-in
-		// sells a package group and its first package alone in a single group), and buys its package with gems
+		// sells a package group and its first package alone in a single group), and buys its package with crystals
 		[Fact]
 		public void ASinglePackagePopupShowsItsButtonsGroupAndBuysIt()
 		{
