@@ -254,7 +254,7 @@ namespace DORTATIA
 			
 			yield return new WaitForSeconds(0.5f);
 			
-			StartCoroutine(cameraFOVEvent(0.7f));
+			yield return StartCoroutine(cameraFOVEvent(0.7f));
 			
 			bAutoFOV = true;
 		}
