@@ -787,7 +787,7 @@ namespace DORTATIA {
 		}
 
 		/// <summary>
-		/// When the Attack animation flag is set, this returns false right away and the sequence
+		/// When the Attack animation flag is set, this returns true right away and the sequence
 		/// block type is not checked.
 		/// </summary>
 		bool IsProcess_BattleState() {
@@ -796,7 +796,7 @@ namespace DORTATIA {
 			if(_anim != null) {
 				bool anim = _anim.GetAnimBool(ANIMATION.Attack);
 				if(anim) {
-					return bAnimBattleType;
+					return true;
 				}
 			}
 
