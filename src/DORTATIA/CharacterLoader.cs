@@ -7,7 +7,7 @@ using DORTATIA;
 namespace DORTATIA
 {
 	/// <summary>
-	/// Loads character models from bundles and caches opened bundles by costume index.
+	/// Loads character models from bundles and caches opened bundles by bundle URL.
 	/// </summary>
 	public class CharacterLoader : MonoBehaviour 
 	{
@@ -79,9 +79,8 @@ namespace DORTATIA
 			GameObject baseMap = null;
 			GameObject resultMap = null;
 			
-			// Keyed by costume index, not URL, so two costumes sharing one URL get separate
-			// entries; the second one download-loads and can meet the duplicate-load error.
-			int ResourceHash = custum_index;
+			// Keyed by bundle URL, so costumes sharing one URL share a single cache entry.
+			int ResourceHash = bundleData.Url.GetHashCode();
 			
 			if (null != bundleData.AssetBundle && _characterBundles.ContainsKey(ResourceHash) == false)
 			{
@@ -114,7 +113,7 @@ namespace DORTATIA
 					yield return www;
 					if (www.error != null)
 					{
-						// Recovers only if this costume index already has a cache entry; otherwise
+						// Recovers only if this bundle URL already has a cache entry; otherwise
 						// nothing comes back.
 						if(Const.ERROR_BUNDLE_DUPLICATE_LOAD.GetHashCode() == www.error.GetHashCode())
 						{
