@@ -126,10 +126,9 @@ namespace DORTATIA
 			// reserve loop indexes this array and Get_SkillReserve_Sequence uses a bool[3].
 			SKILL_RESERVE_INFO = new SkillReserveInfo[3];
 
-			// Only the first SKILL_RESERVECOUNT entries are created here. If
-			// Set_SkillReserve_Count raises the count later, the loops will read null entries at
-			// the higher indices.
-			for( int i = 0; i < SKILL_RESERVECOUNT; ++i )
+			// Every entry is created here, so Set_SkillReserve_Count can raise the count later
+			// up to the array length.
+			for( int i = 0; i < SKILL_RESERVE_INFO.Length; ++i )
 			{
 				SkillReserveInfo _SkillReserveInfo = new SkillReserveInfo( );
 
@@ -2577,6 +2576,9 @@ namespace DORTATIA
 		/// </summary>
 		public void Set_SkillReserve_Count( int Count )
 		{
+			if( Count > SKILL_RESERVE_INFO.Length )
+				Count = SKILL_RESERVE_INFO.Length;
+
 			SKILL_RESERVECOUNT						= Count;
 			Release_SkillReserve_Info( );
 		}
