@@ -849,16 +849,19 @@ namespace DORTATIA
                 costumeData.IsHaving = true;
                 
                 _listCostumeHaveData.Add(costumeData);
-                // An owned costume with no shop entry leaves the result null, and Assign then
-                // throws.
+                // An owned costume with no shop entry leaves the result null, and it is kept only
+                // in the owned list.
                 cCostumeData masterData_ = _listCostumeData.Find(     
                                                                     (cCostumeData costume) => { 
                                                                         return costume.CostumeIndex == rawData.CostumeIndex; 
                                                                     }
                                                                 );
 
-                masterData_.Assign(costumeData);
-                masterData_.IsHaving = true;
+                if (masterData_ != null)
+                {
+                    masterData_.Assign(costumeData);
+                    masterData_.IsHaving = true;
+                }
             }
 
             // Both lists end up in descending order. The master list is sorted in place through
