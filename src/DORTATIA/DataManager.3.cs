@@ -548,7 +548,7 @@ namespace DORTATIA
 				{
 					if (int.Parse(enumerator.Current.Key) == list[j].StorageSlotId)
 					{
-						cItemData2.IsNew = true;
+						cItemData2.IsNew = list[j].IsNew;
 						list.RemoveAt(j);
 						break;
 					}
