@@ -943,7 +943,7 @@ namespace DORTATIA
         private void MakeNewData(PKTAccountDataLoadResult pkt_)
         {
             // A null RewardGainedData keeps the previous value. It is still passed as it is to
-            // InitNewGuildMatchReward below.
+            // InitNewGuildMatchReward below, which then skips the guild match reward badges.
             if (pkt_.RewardGainedData != null)
             {
                 this._rewardGainedData = pkt_.RewardGainedData;
@@ -999,7 +999,7 @@ namespace DORTATIA
                     if (!Extension.IsNullOrEmptyString(str2))
                     {
                         System.DateTime dtPlayTime_ = System.DateTime.MinValue;
-                        if (System.DateTime.TryParse(str2, out dtPlayTime_))
+                        if ((rewardGainedData_ != null) && System.DateTime.TryParse(str2, out dtPlayTime_))
                         {
                             this.InitNewGuildMatchTodayReward(rewardGainedData_.GuildMatchUpDailyRewardDateTime, dtPlayTime_);
                             this.InitNewGuildMatchSeasonReward(rewardGainedData_.GuildMatchUpSeasonRewardDateTime, dtPlayTime_);
