@@ -43,9 +43,10 @@ namespace DORTATIA
 						&& data.StartDateTime <= System.DateTime.Now
 						&& data.EndDateTime >= System.DateTime.Now)
 					{
-						// Returns the result for the first matching event whose outer period is
-						// active, so later events of the same type are never checked.
-						return _StartDateTime <= System.DateTime.Now && _EndDateTime >= System.DateTime.Now;
+						// Returns true for the first matching event whose section is also active;
+						// otherwise later events of the same type are checked.
+						if (_StartDateTime <= System.DateTime.Now && _EndDateTime >= System.DateTime.Now)
+							return true;
 					}
 				}
 			}
