@@ -479,6 +479,10 @@ namespace DORTATIA
                 {
                     CharacterExp = remainEXP;
                 }
+                else
+                {
+                    CharacterExp = 0;
+                }
                 CharacterLevel++;
 
                 maxExp = TableManager.inst.CHAR_EXP.GetCharExpforLevel(CharacterLevel);
@@ -495,7 +499,7 @@ namespace DORTATIA
                             }, "LevelUp_01", HeroGameObject.transform.position, HeroGameObject.transform.rotation));
                     }
 
-                    CharacterObject HeroCharObj = HeroGameObject.GetComponent<CharacterObject>();
+                    CharacterObject HeroCharObj = HeroGameObject != null ? HeroGameObject.GetComponent<CharacterObject>() : null;
                     if (HeroCharObj != null)
                     {
                         // HP is (base + skill + item + talent) multiplied by (1 + guild buff), so
