@@ -99,7 +99,7 @@ namespace DORTATIA
 
                 // 서버 락 시간
                 string strLockTime = System.DateTime.Now.ToString("yyyy-MM-dd 00:00:00");
-                DateTime lockDateTime = System.Convert.ToDateTime(strLockTime);
+                DateTime lockDateTime = System.Convert.ToDateTime(strLockTime).AddDays(1);
 
                 // 길드 가입 당일이라면 보상 표시를 하지 않는다.
                 string strGuildJoinTime = GetObscuredPrefs(eObscuredPrefs.GuildJoinTime);
