@@ -109,6 +109,7 @@ namespace DORTATIA
             friendBtnObj.interactable = false;
             mainImg.fillAmount = 0f;
 
+            tempCurrentTime = 0f;
             coolTime = 20f;
         }
 
