@@ -69,6 +69,7 @@ namespace DORTATIA
                     AttackValue = blk_value * (Act_Value * 0.01f);
                 }
 
+                buff.AttackValue = AttackValue;
                 blk.AddincreaseValue(AttackValue);
 
                 return BUFF_RETURN.Already;
