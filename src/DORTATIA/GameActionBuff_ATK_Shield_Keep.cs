@@ -101,9 +101,8 @@ namespace DORTATIA
             ATK_SUM inValue = objectBattleMonster.GetATK_SUM();
             inValue.collectValue();
             inValue.Calculate();
-            // On this path a new shield gets the full attack value, with no Act_Value percentage
-            // applied.
-            float shieldValue = inValue.GetValue();
+            // On this path a new shield gets the Act_Value percentage of the attack value.
+            float shieldValue = inValue.GetValue() * (Act_Value * 0.01f);
             SHIELD_HP = shieldValue;
             return BUFF_RETURN.Success;
         }
