@@ -54,9 +54,9 @@ namespace DORTATIA
             //여기서 추가 처리를 한다. 내 HP를 검사한다.
             BaseObject myBaseObject = myBattle.gameObject.GetComponent<BaseObject>();
 
-            // When Act_Value is zero or the caster has no BaseObject, this whole block is skipped
+            // When the caster has no BaseObject, this whole block is skipped
             // and AttackValue stays the raw GetDamage result with no crit or block applied.
-            if(myBaseObject != null && Act_Value !=0)
+            if(myBaseObject != null)
             {
                 // Example: 300 HP of 1200 max gives 25, which crits when Spell_Value is 25 or
                 // more.
