@@ -49,7 +49,7 @@ namespace DORTATIA
             	
             // There is no accuracy roll or ReCalculate here, so a reflect always lands on current
             // stats.
-            DMG_DEF R_DMG_DEF = myBattle.GetDamageFinal(AttackValue + myBattle.GetAttackValuePassive(weaponGroup), targetBattle.GetDEf_SUM(), targetBattle.GetResist(weaponGroup), targetBattle.GetResistPassive(weaponGroup));
+            DMG_DEF R_DMG_DEF = myBattle.GetDamageFinal(AttackValue, targetBattle.GetDEf_SUM(), targetBattle.GetResist(weaponGroup), targetBattle.GetResistPassive(weaponGroup));
             CRI_DMG_Ratio R_CRI_DMG_Ratio = myBattle.GetDamageFinalCri(R_DMG_DEF);
 			AttackValue = myBattle.GetDamageFinalCriBLK(R_CRI_DMG_Ratio, targetBattle.GetBLK_SUM());
 
