@@ -72,7 +72,6 @@ namespace DORTATIA
             {
                 Ben_res = benvalue * (Act_Value * 0.01f);
             }
-            BENRES.AddincreaseValue(Ben_res);
 
             JUSRES.Calculate();
             float juslvalue = JUSRES.GetValue();
@@ -80,7 +79,6 @@ namespace DORTATIA
             {
                 Jus_res = juslvalue * (Act_Value * 0.01f);
             }
-            JUSRES.AddincreaseValue(Jus_res);
 
             PRORES.Calculate();
             float prolvalue = PRORES.GetValue();
@@ -88,7 +86,6 @@ namespace DORTATIA
             {
                 Pro_res = prolvalue * (Act_Value * 0.01f);
             }
-            PRORES.AddincreaseValue(Pro_res);
 
             WISRES.Calculate();
             float wislvalue = WISRES.GetValue();
@@ -96,16 +93,24 @@ namespace DORTATIA
             {
                 Wis_res = wislvalue * (Act_Value * 0.01f);
             }
-            WISRES.AddincreaseValue(Wis_res);
 
 
-            // Resistances are already raised at this point, whatever the stacking check returns.
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4407, inputTarget, ob);
+            // A repeat only refreshes the running buff, which keeps its own amounts: these are added
+            // only when this one runs itself, so that its end takes them off again.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4407, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+            {
+                BENRES.AddincreaseValue(Ben_res);
+                JUSRES.AddincreaseValue(Jus_res);
+                PRORES.AddincreaseValue(Pro_res);
+                WISRES.AddincreaseValue(Wis_res);
+            }
+            return result;
         }
 
         /// <summary>
-        /// A refresh adds the stored amounts again without recomputing them, so every ReInit piles
-        /// on another copy.
+        /// A refresh adds the stored amounts again without recomputing them, and only when this
+        /// buff runs itself.
         /// </summary>
         public override BUFF_RETURN ReInit(BaseObject inputBaseObject, BaseObject inputTarget)
         {
@@ -144,19 +149,19 @@ namespace DORTATIA
 
             // Calculate runs before each add, in the same order as Init.
             BENRES.Calculate();
-            BENRES.AddincreaseValue(Ben_res);
-
             JUSRES.Calculate();
-            JUSRES.AddincreaseValue(Jus_res);
-
             PRORES.Calculate();
-            PRORES.AddincreaseValue(Pro_res);
-
             WISRES.Calculate();
-            WISRES.AddincreaseValue(Wis_res);
 
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4407, inputTarget, ob);
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4407, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+            {
+                BENRES.AddincreaseValue(Ben_res);
+                JUSRES.AddincreaseValue(Jus_res);
+                PRORES.AddincreaseValue(Pro_res);
+                WISRES.AddincreaseValue(Wis_res);
+            }
+            return result;
         }
 
         /// <summary>
