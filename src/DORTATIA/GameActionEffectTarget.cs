@@ -257,12 +257,10 @@ namespace DORTATIA
                         {
                             continue;
                         }
-                        // A dead hit target is swapped for the owner's current target, so the
-                        // spell lands on that target instead of the corpse.
-                        if (tempBase.HP <= 0 && baseObject != null && baseObject.TARGET != null)
+                        // A dead hit target is skipped, so the spell never lands on a corpse.
+                        if (tempBase.HP <= 0)
                         {
-                            tempTarget = baseObject.TARGET;
-                            tempBase = tempTarget.GetComponent<BaseObject>();
+                            continue;
                         }
                         // Max marks a spell index that does not map to a known spell type; such
                         // entries are skipped.
