@@ -113,6 +113,10 @@ public class GameActionMonsterNavMove : ProcessBlock {
 		
 		Vector3 DestPos = _monsterContorller.DEST_POS;
 		
+		// A zero destination means there is nowhere to go, so the move ends.
+		if(DestPos == Vector3.zero)
+			return false;
+		
 		//每0.1秒更新一次位置
 		if(fDestCheckTime <= 0){
 			fDestCheckTime = Time.time;
