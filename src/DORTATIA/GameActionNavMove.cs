@@ -191,6 +191,9 @@ public class GameActionNavMove : ProcessBlock
 			DestPos = _baseObject.DEST_POS;
 		}
 		
+		if(DestPos == Vector3.zero)
+			return false;
+		
 		//每0.1秒更新一次位置
 		if(fDestCheckTime <= 0){
 			fDestCheckTime = Time.time;
