@@ -213,6 +213,9 @@ namespace DORTATIA
 
 						if(baseMap == null) 
 						{
+							AssetBundleRef keepRef = new AssetBundleRef(bundleData.Url, bundleData.Version);
+							keepRef.assetBundle = bundle;
+							_effectBundles.Add(ResourceHash, keepRef);
 							yield break;
 						}
 
