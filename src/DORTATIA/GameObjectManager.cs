@@ -238,8 +238,8 @@ namespace DORTATIA
         }
         /// <summary>
         /// Unlike RemoveGameObject(int), this leaves the object in _objectListValues, so
-        /// GetObjectListValues can still return it after the key is gone and until the delayed
-        /// Destroy runs.
+        /// GetObjectListValues can still return it after the key is gone and until the delay
+        /// has passed.
         /// </summary>
         public void RemoveGameObjectDelay(int inputGameObjectKey, float delayTime = 0.0f)
         {
@@ -250,7 +250,14 @@ namespace DORTATIA
                     Destroy(returnObject, delayTime);
 
                 _objectListInfo.Remove(inputGameObjectKey);
+                StartCoroutine(RemoveListValueDelay(returnObject, delayTime));
             }
+        }
+
+        private IEnumerator RemoveListValueDelay(GameObject target, float delayTime)
+        {
+            yield return new WaitForSeconds(delayTime);
+            _objectListValues.Remove(target);
         }
 
         /// <summary>
@@ -263,8 +270,8 @@ namespace DORTATIA
         }
 
         /// <summary>
-        /// Only the keyed dictionary is cleared; _objectListValues keeps its entries, which become
-        /// destroyed references. The effect pool is emptied for a zone load, while the sound and
+        /// The keyed dictionary and _objectListValues are both cleared. The effect pool is emptied
+        /// for a zone load, while the sound and
         /// monster pools are left as they are.
         /// </summary>
         public void RemoveAllGameObject()
@@ -275,6 +282,7 @@ namespace DORTATIA
             }
 
             _objectListInfo.Clear();
+            _objectListValues.Clear();
             _gameObjectEffectPool.RemoveAllForZoneLoad();
 
             // Forces a full managed collection right after the mass Destroy, so this call belongs
