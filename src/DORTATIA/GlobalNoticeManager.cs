@@ -69,6 +69,13 @@ namespace DORTATIA
             _tmGlobalNotice.gameObject.SetActive(false);
 
             _txtNoticeMessage = _tmGlobalNotice.Find<Text>("Panel_Popup/Text_Title");
+
+            if (_messageList != null && _messageList.Count > 0)
+            {
+                _tmGlobalNotice.gameObject.SetActive(true);
+                _fCrtTime = 0f;
+                _txtNoticeMessage.text = _messageList[0];
+            }
         }
 
         public override void Terminate()
@@ -87,7 +94,7 @@ namespace DORTATIA
             {
                 _messageList.Add(message);
 
-                if (_messageList.Count == 1)
+                if (_messageList.Count == 1 && _tmGlobalNotice != null)
                 {
                     // 꺼져 있을때만 보여준다.
                     _tmGlobalNotice.gameObject.SetActive(true);
