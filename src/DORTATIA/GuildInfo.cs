@@ -103,7 +103,7 @@ namespace DORTATIA
 
 			info.AddGuildPoint_HonorTower = int.Parse ( columns_[idx++] );
 
-			info.AddContributePoint_Ratio = float.Parse ( columns_[idx++] );
+			info.AddContributePoint_Ratio = float.Parse ( columns_[idx++], System.Globalization.CultureInfo.InvariantCulture );
 
 			info.AddContributePoint_GuildRace = int.Parse ( columns_[idx++] );
 
