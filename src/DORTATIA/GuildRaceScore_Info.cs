@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Packet.DataType;
 
@@ -25,7 +26,7 @@ namespace DORTATIA
         }
 
         /// <summary>
-        /// Damege_Score and TimeBonus_Add are culture-dependent float parses.
+        /// Damege_Score and TimeBonus_Add are parsed with the invariant culture.
         /// </summary>
         public override void SetData(ref string[] _stat)
         {
@@ -33,8 +34,8 @@ namespace DORTATIA
             GuildRaceScore_Info _pData = new GuildRaceScore_Info();
             _pData.GuildRaceScore_Index = int.Parse(_stat[iIndex++]);
             _pData.Battle_Timer = int.Parse(_stat[iIndex++]);
-            _pData.Damege_Score = float.Parse(_stat[iIndex++]);
-            _pData.TimeBonus_Add = float.Parse(_stat[iIndex++]);
+            _pData.Damege_Score = float.Parse(_stat[iIndex++], CultureInfo.InvariantCulture);
+            _pData.TimeBonus_Add = float.Parse(_stat[iIndex++], CultureInfo.InvariantCulture);
             _pData.Score_Check = int.Parse(_stat[iIndex++]);
             _pData.Description = _stat[iIndex++];
 
