@@ -405,9 +405,10 @@ namespace DORTATIA
             if (os == OBJECT_STATE.ReAction) return;
 
 			if( !Check_Target_Live() ) {
-                // With a dead or missing target, the AI drops to AI_NONE. Nothing in this class
-                // moves it out of AI_NONE except later calls to SetMonsterAI.
-                SetMonsterAI(GS.AI_NONE);
+                // With a dead or missing target, the target is dropped and the AI goes back to
+                // tracing, which chases the local player character.
+                monObject.TARGET = null;
+                SetMonsterAI(GS.AI_TRACE);
 				return;
 			}
 			MonsterAttackSlot attackSlot = GetMonsterSkillSlotInfo();
@@ -544,7 +545,7 @@ namespace DORTATIA
 
 					// Cooldowns of 1000 ms or less are never checked here, so such slots are
 					// always usable.
-					if( ( int )attackSlot.Cooltime > 1000 ) {
+					if( ( attackSlot != null ) && ( ( int )attackSlot.Cooltime > 1000 ) ) {
 						
 						float curTime = Time.time - ( float )attackSlot.fStartSkilltime;
 						// Cooltime is in milliseconds. Example: a Cooltime of 3000 with one
