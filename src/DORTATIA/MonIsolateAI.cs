@@ -440,7 +440,8 @@ namespace DORTATIA
             // below.
             if (!Check_Target_Live())
             {
-                SetMonsterAI((int)MON_ISOLATE_AI_STATUS_TYPE.NONE);
+                monObject.TARGET = null;
+                SetMonsterAI((int)MON_ISOLATE_AI_STATUS_TYPE.TRACE_DEST);
                 return;
             }
             
@@ -909,6 +910,7 @@ namespace DORTATIA
             {
                 case MONSTER_AI_CONDITION_TYPE.Time_Appoint:
                     current_AI_Type[(int)MONSTER_AI_CONDITION_TYPE.Time_Appoint] = MONSTER_AI_CONDITION_TYPE.none;
+                    fStartTime = 0.0f;
                     break;
                 case MONSTER_AI_CONDITION_TYPE.Action_EachTime:
                     current_AI_Type[(int)MONSTER_AI_CONDITION_TYPE.Action_EachTime] = MONSTER_AI_CONDITION_TYPE.none;
