@@ -647,7 +647,7 @@ namespace DORTATIA
                                        
                     // Only cooldowns over 1000 ms are enforced; shorter ones are never checked
                     // here, so that slot can be picked every time it is asked for.
-                    if ((int)targetSkillSlot.Cooltime > 1000)
+                    if (targetSkillSlot != null && (int)targetSkillSlot.Cooltime > 1000)
                     {
                         float currentGap = Time.time - (float)targetSkillSlot.fStartSkilltime;
                         
