@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace DORTATIA
@@ -103,13 +104,13 @@ namespace DORTATIA
             TempData.Level = int.Parse(_stat[idx++]);
             TempData.Name = _stat[idx++];
             TempData.Resource = _stat[idx++];
-            // FX_Scale, Move_Speed and Battle_Distance use float.Parse, which depends on the
-            // current culture's decimal separator.
-            TempData.FX_Scale = float.Parse(_stat[idx++]);
+            // FX_Scale, Move_Speed and Battle_Distance use float.Parse with the invariant culture,
+            // so the decimal separator does not depend on the device locale.
+            TempData.FX_Scale = float.Parse(_stat[idx++], CultureInfo.InvariantCulture);
             // Move and shader types come from GameUtil.StringToEnum, so the cell text must match a
             // MONSTER_MOVE_TYPE or MONSTER_SHADER_TYPE name.
             TempData.Move_Type = GameUtil.StringToEnum<MONSTER_MOVE_TYPE>(_stat[idx++]);
-            TempData.Move_Speed = float.Parse(_stat[idx++]);
+            TempData.Move_Speed = float.Parse(_stat[idx++], CultureInfo.InvariantCulture);
             TempData.Spawn_FX = _stat[idx++];
             TempData.Spawn_Sound = _stat[idx++];
             TempData.Death_FX = _stat[idx++];
@@ -140,7 +141,7 @@ namespace DORTATIA
             TempData.Wisdom_Resist = int.Parse(_stat[idx++]);
             TempData.Death_Flag = _stat[idx++];
             TempData.Search_Area = int.Parse(_stat[idx++]);
-            TempData.Battle_Distance = float.Parse(_stat[idx++]);
+            TempData.Battle_Distance = float.Parse(_stat[idx++], CultureInfo.InvariantCulture);
             TempData.Battle_Rate = int.Parse(_stat[idx++]);
             TempData.ATK_Speed = int.Parse(_stat[idx++]);
 			// AI_100, AI_60 and AI_30 hold AI pattern file names, loaded below from
