@@ -344,12 +344,15 @@ namespace DORTATIA
             PROCESS = gameObject.AddComponent<ObjectProcess>();
         }
 
+        private bool bDropDeathStarted = false;
+
         void CheckDropDeath()
         {
             // Below y = -35 the monster is treated as lost: the replacement spawns, and the object
-            // is destroyed with no delay. This runs every frame while it stays below that height.
-            if (transform.position.y <= -35f)
+            // is destroyed with no delay. This runs once until the object is disabled.
+            if (transform.position.y <= -35f && bDropDeathStarted == false)
             {
+                bDropDeathStarted = true;
                 StartCoroutine(SpawnNextMonster());
                 StartCoroutine(DeathDestroy(0, false));
             }
@@ -866,7 +869,10 @@ namespace DORTATIA
 
                 PlayTrace_info.Kind = GAMEPLAY_KIND.MON_DEATH;
                 PlayTrace_info.U_Index = CharDataIndex;
-                PlayTrace_info.U_Index_2nd = BATTLE_FIELD.BATTLE_FIELD_INFO.BattleField_Index;
+                if (BATTLE_FIELD != null && BATTLE_FIELD.BATTLE_FIELD_INFO != null)
+                {
+                    PlayTrace_info.U_Index_2nd = BATTLE_FIELD.BATTLE_FIELD_INFO.BattleField_Index;
+                }
                 PlayTrace_info.U_Index_3rd = SPAWN_GROUP_ID;
                 PlayTrace_info.U_Index_4th = SPAWN_ID;
 
@@ -1426,7 +1432,7 @@ namespace DORTATIA
 
         void OnDisable()
         {
-
+            bDropDeathStarted = false;
         }
 
         void OnDestroy()
@@ -1477,8 +1483,8 @@ namespace DORTATIA
                 vDamageUIRandomPos.y = UnityEngine.Random.Range(-fPosRandomVal * 0.2f, fPosRandomVal * 0.2f);
             }
 
-            // Each popup is a new instance parented under the given root. It is only deactivated
-            // after its lifetime, not destroyed.
+            // Each popup is a new instance parented under the given root. It is destroyed after
+            // its lifetime.
             Monster.gDamage = (GameObject)Instantiate(gInstObj);
             Monster.txDamage = Monster.gDamage.transform.GetComponentInChildren<Text>();
             Monster.txDamage.text = sText;
@@ -1491,7 +1497,7 @@ namespace DORTATIA
             Monster.rtUITransform.anchoredPosition3D = vDamageUIRandomPos;
 
             // turn off damage UI
-            StartCoroutine(turnoffDamageUI(fLifeTime, Monster.gDamage));
+            Destroy(Monster.gDamage, fLifeTime);
         }
 
         private void playHUDEvent_ImageIcon(GameObject gInstObj, Transform tParent, int index, string sText, float fPosRandomVal, float fLifeTime)
@@ -1538,7 +1544,7 @@ namespace DORTATIA
             Monster.rtUITransform.anchoredPosition3D = vDamageUIRandomPos;
 
             // turn off damage UI
-            StartCoroutine(turnoffDamageUI(fLifeTime, Monster.gDamage));
+            Destroy(Monster.gDamage, fLifeTime);
         }
 
 
