@@ -39,7 +39,7 @@ namespace DORTATIA
         private Base.IPacket _curSendingPacket = null;
 
         private string _cryptoKey;
-        private float _curChatRetryTimeOutSec;
+        private float _curChatRetryTimeOutSec = Const.NET_CHAT_RETRY_CONNECT_TIME_RESET;
         private bool _isRetryChatPacket = false;
         private Base.IPacket _curChatSendingPacket = null;
         private Base.IPacket _retryChatSendPacket = null;
@@ -168,6 +168,7 @@ namespace DORTATIA
             if(_retryChatSendPacket != null && _retryChatSendPacket is PKTChatCryptoKeyCreate)
             {
                 _isSendingChatPacket = false;
+                _isRetryChatPacket = false;
                 _retryRecvChatCallback = null;
                 _curChatSendingPacket = _retryChatSendPacket = null;                
                 return;
@@ -299,7 +300,7 @@ namespace DORTATIA
                 UDW_SERVER_PATH = serverUrls[0];
                 if(UDW_SERVER_PATH.Length > 0)
                 {
-                    if(UDW_SERVER_PATH.Contains("http://") == false)
+                    if(UDW_SERVER_PATH.Contains("http://") == false && UDW_SERVER_PATH.Contains("https://") == false)
                     {
                         UDW_SERVER_PATH = WEB_SERVER_PATH;
                     }
@@ -314,7 +315,7 @@ namespace DORTATIA
                     UDW_CHAT_PATH = serverUrls[1];
                     if (UDW_CHAT_PATH.Length > 0)
                     {
-                        if (UDW_CHAT_PATH.Contains("ws://") == false)
+                        if (UDW_CHAT_PATH.Contains("ws://") == false && UDW_CHAT_PATH.Contains("wss://") == false)
                         {
                             UDW_CHAT_PATH = CHAT_SERVER_PATH;
                         }
