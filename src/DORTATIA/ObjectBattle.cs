@@ -28,7 +28,7 @@ namespace DORTATIA
         ObjectProcess _objectProcess;
 
         /// <summary>
-        /// Start adds the sums in a fixed order, and the getters below read them back by position:
+        /// Awake adds the sums in a fixed order, and the getters below read them back by position:
         /// 0 ACC, 1 EVA, 2 ATK, 3 DEF, 4 JUS, 5 PRO, 6 BEN, 7 WIS, 8 CRI, 9 CRI_DMG, 10 BLK, 11
         /// EFF_ACC, 12 EFF_RES, 13 CRI for normal attacks, 14 RESIL, 15 HEAL_RESIL.
         /// </summary>
@@ -69,13 +69,7 @@ namespace DORTATIA
 
             _RESIL_RATIO = new RESIL_RATIO();
             _HEAL_RESIL_RATIO = new HEAL_RESIL_RATIO();
-        }
 
-        // Use this for initialization
-        void Start()
-        {
-            //Character 
-            _objectProcess = this.GetComponent<ObjectProcess>();           
             BaseObject baseObject = this.GetComponent<BaseObject>();
 
             // The order of these Add calls sets the indices that the getters and damage methods
@@ -103,6 +97,13 @@ namespace DORTATIA
             _baseBattleValue.Add(new CRI_SUM(baseObject));
             _baseBattleValue.Add(new RESIL_SUM(baseObject));
             _baseBattleValue.Add(new HEAL_RESIL_SUM(baseObject));
+        }
+
+        // Use this for initialization
+        void Start()
+        {
+            //Character 
+            _objectProcess = this.GetComponent<ObjectProcess>();           
         }
         public bool IsBuff(SPELL_TYPE_INDEX inputSpellTypeINdex)
         {
@@ -700,8 +701,8 @@ namespace DORTATIA
         public bool IsGetEffectAcc(int rate, float EffectAcc)
         {
             // Both inputs are percentages, and the roll is 1 to 10000 inclusive. For example, rate
-            // 50 and EffectAcc 80 give 50 × 80 × 0.01 = 40, which is compared with the roll.
-            float ratio1 = rate * EffectAcc * 0.01f;
+            // 50 and EffectAcc 80 give 50 × 80 = 4000, which is compared with the roll.
+            float ratio1 = rate * EffectAcc;
 
             float ratio2 = UnityEngine.Random.Range(1, 10001);
             if (ratio1 >= ratio2)
