@@ -492,6 +492,12 @@ namespace DORTATIA
 		{
 			// 제거할 오브젝트의 태크, obj_type을 구한다.
 			string tag = Obj.tag;
+
+			// 노말 어택 대상이면 제거한다.
+			if( tag.Equals( GameBaseDefine.GetMonsterString() ) )
+			{
+				_attackableObject.Remove( Obj );
+			}
 			
 			if( tag.Equals( GameBaseDefine.GetBaseTag() ) )
 			{
@@ -1066,6 +1072,7 @@ namespace DORTATIA
 				return;
 			}
 
+			_weapon = null;
 			if( skillSLot.weapon != null)
 			{
 				_weapon = (GameActionSwapWeapon)Instantiate(skillSLot.weapon);
@@ -1081,6 +1088,7 @@ namespace DORTATIA
 				_SkillAni = (GameActionAnimation)Instantiate(skillSLot.skill);
 			}
 
+			_CameraMove = null;
 			if( skillSLot.cameraPos != null)
 			{
 				_CameraMove = (GameActionCameraMoveSkill)Instantiate(skillSLot.cameraPos);
@@ -1155,9 +1163,8 @@ namespace DORTATIA
 
 				skillInstance.delayTime = (float)skillSLot.time;
 
-				// _weapon and _CameraMove keep the values of an earlier skill when this slot has
-				// none, because they are only overwritten when the slot supplies one. Until a slot
-				// supplies one they are null, and a null action would keep the block from ending.
+				// _weapon and _CameraMove are null when this slot has none, and a null action
+				// would keep the block from ending.
 				if (_weapon != null)
 					skillInstance.AddGameAction(_weapon);
 
@@ -1218,7 +1225,7 @@ namespace DORTATIA
 						continue;
 					}
 					
-					if( effectTargetList[i] == null )
+					if( i < effectTargetList.Count && effectTargetList[i] == null )
 					{
 						continue;
 					}
