@@ -334,9 +334,9 @@ namespace DORTATIA
                     if (bullet_list[i] == null)
                         continue;
 
-                    // effect_target_list is indexed with the bullet index i, so it must be at
-                    // least as long as bullet_list or this throws.
-                    if (effect_target_list[i] == null)
+                    // effect_target_list is indexed with the bullet index i; when it is shorter
+                    // than bullet_list the bullet is still fired.
+                    if (i < effect_target_list.Count && effect_target_list[i] == null)
                         continue;
 
                     GameActionBullet bulletInfo = (GameActionBullet)Object.Instantiate(bullet_list[i]);
