@@ -177,9 +177,9 @@ namespace DORTATIA
 			// Kinds other than HERO, OTHER_PVP and OTHER_COOP get no slots, but the passive
 			// reduction still runs over the empty slots.
 			if (Kind == OBJECT_KIND.HERO)
-				Init_Hero_SkillSlot();
+				StartCoroutine(Init_Hero_SkillSlot());
 			else if (Kind == OBJECT_KIND.OTHER_PVP || Kind == OBJECT_KIND.OTHER_COOP)
-				Init_Others_SkillSlot();
+				StartCoroutine(Init_Others_SkillSlot());
 
 			//여기에서는 항상 함수를 달아줌으로서 각카드당 고유의 쿨타임 감소를 실시한다.
 			Calculate_ActiveSkill_PassiveReduceTime();
@@ -575,10 +575,13 @@ namespace DORTATIA
 				yield break;
 
 			var skillInfoData = skillInfo.GetData(Skillindex);
+			var origAct01Value = skillInfoData.Act01_Value;
+			var origAct02Value = skillInfoData.Act02_Value;
+			var origAct03Value = skillInfoData.Act03_Value;
 
-			// Only OTHER_PVP objects take difficulty-scaled values. Because the values are written
-			// into the shared table row returned by GetData, every later reader of that row sees
-			// the scaled numbers.
+			// Only OTHER_PVP objects take difficulty-scaled values. The values are written into
+			// the shared table row returned by GetData only while the spells are built, and the
+			// original values are put back afterwards.
 			if (_charObjectInfo != null && _charObjectInfo.ObjKind == OBJECT_KIND.OTHER_PVP)
 			{
 				//IMMEDIATELY, 데미지 변수를 옵션값에 따라 조정함. 
@@ -742,6 +745,10 @@ namespace DORTATIA
 					}
 				}
 			}
+
+			skillInfoData.Act01_Value = origAct01Value;
+			skillInfoData.Act02_Value = origAct02Value;
+			skillInfoData.Act03_Value = origAct03Value;
 
 			{
 				var sdiroffsetpre = skilldirection.GetSkillDirectionInfoData(skillInfoData.preSkill_GroupID);
