@@ -129,11 +129,10 @@ namespace DORTATIA
                                 var tempSkillDirectionInfo = listResourceGroup[i];
                                 switch (GameUtil.StringToEnum<RESOURCE_TYPE>(tempSkillDirectionInfo.Resource_Type)) {
                                     case RESOURCE_TYPE.Ani:
-                                        // The animation name comes from the header row
-                                        // (tempDirectionInfo), not from the grouped row being
-                                        // examined. The pre-delay and the skill animation,
-                                        // however, come from the grouped row.
-                                        SetMonsterAniName(Slot, tempDirectionInfo);
+                                        // The animation name, the pre-delay and the skill
+                                        // animation all come from the grouped row being
+                                        // examined (tempSkillDirectionInfo).
+                                        SetMonsterAniName(Slot, tempSkillDirectionInfo);
                                         DIRECTION_POSITION Direction_Position = GameUtil.StringToEnum<DIRECTION_POSITION>(tempSkillDirectionInfo.Direction_Position);
                                         if (Direction_Position == DIRECTION_POSITION.Pre) {
                                             GameActionAnimationPre pPreAction = ScriptableObject.CreateInstance<GameActionAnimationPre>();
