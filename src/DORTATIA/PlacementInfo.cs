@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace DORTATIA
 {
@@ -53,9 +54,9 @@ namespace DORTATIA
             data.Spawn_Group       = int.Parse(_stat[ _idx++ ]);
             data.Group_Type        = _stat[_idx++];
             data.Spawn_Index       = int.Parse(_stat[ _idx++ ]);
-            data.Point_X           = float.Parse(_stat[ _idx++ ]);
-            data.Point_Z           = float.Parse(_stat[ _idx++ ]);
-            data.Rotation_Y        = float.Parse(_stat[ _idx++ ]);
+            data.Point_X           = float.Parse(_stat[ _idx++ ], CultureInfo.InvariantCulture);
+            data.Point_Z           = float.Parse(_stat[ _idx++ ], CultureInfo.InvariantCulture);
+            data.Rotation_Y        = float.Parse(_stat[ _idx++ ], CultureInfo.InvariantCulture);
             data.Start_Delay       = int.Parse(_stat[ _idx++ ]);
             data.Spawn_Count       = int.Parse(_stat[ _idx++ ]);
             data.Spawn_Monster_01  = int.Parse(_stat[ _idx++ ]);
@@ -101,9 +102,7 @@ namespace DORTATIA
                 {
                     PlacementInfoData data = data_keyvalue.Value[ i ];
 
-                    // Only the first slot is guarded: an id missing from the monster table is
-                    // skipped there, but the same case in slots two to five throws
-                    // KeyNotFoundException out of the method.
+                    // An id missing from the monster table is skipped in every slot.
                     try
                     {
                         if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_01).Equals(false) && data.Spawn_Monster_01.Equals(0).Equals(false) )
@@ -115,22 +114,22 @@ namespace DORTATIA
                     {
                     }
 
-                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_02).Equals(false) && data.Spawn_Monster_02.Equals(0).Equals(false) )
+                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_02).Equals(false) && data.Spawn_Monster_02.Equals(0).Equals(false) && tableMonsterInfoTable.ContainsKey(data.Spawn_Monster_02) )
                     {
                         spawnMonsterTable.Add( data.Spawn_Monster_02, tableMonsterInfoTable[ data.Spawn_Monster_02 ] );
                     }
 
-                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_03).Equals(false) && data.Spawn_Monster_03.Equals(0).Equals(false) )
+                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_03).Equals(false) && data.Spawn_Monster_03.Equals(0).Equals(false) && tableMonsterInfoTable.ContainsKey(data.Spawn_Monster_03) )
                     {
                         spawnMonsterTable.Add( data.Spawn_Monster_03, tableMonsterInfoTable[ data.Spawn_Monster_03 ] );
                     }
 
-                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_04).Equals(false) && data.Spawn_Monster_04.Equals(0).Equals(false) )
+                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_04).Equals(false) && data.Spawn_Monster_04.Equals(0).Equals(false) && tableMonsterInfoTable.ContainsKey(data.Spawn_Monster_04) )
                     {
                         spawnMonsterTable.Add( data.Spawn_Monster_04, tableMonsterInfoTable[ data.Spawn_Monster_04 ] );
                     }
 
-                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_05).Equals(false) && data.Spawn_Monster_05.Equals(0).Equals(false) )
+                    if( spawnMonsterTable.ContainsKey(data.Spawn_Monster_05).Equals(false) && data.Spawn_Monster_05.Equals(0).Equals(false) && tableMonsterInfoTable.ContainsKey(data.Spawn_Monster_05) )
                     {
                         spawnMonsterTable.Add( data.Spawn_Monster_05, tableMonsterInfoTable[ data.Spawn_Monster_05 ] );
                     }
