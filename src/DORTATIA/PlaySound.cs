@@ -116,12 +116,12 @@ namespace DORTATIA
 					if(null == GetComponent<BoxCollider>())
 					{
 						BoxCollider box = gameObject.AddComponent<BoxCollider>();
-						box.center = Vector3.zero;
-
 						RectTransform rTrans = gameObject.GetComponent<RectTransform>();
-						// Collider matches the RectTransform size, e.g. sizeDelta 200x80 gives a
-						// 200x80x1 box centred on the pivot.
-						box.size = new Vector3(rTrans.sizeDelta.x, rTrans.sizeDelta.y, 1f);
+						box.center = rTrans.rect.center;
+
+						// Collider matches the RectTransform rect, e.g. a 200x80 rect gives a
+						// 200x80x1 box centred on the rect.
+						box.size = new Vector3(rTrans.rect.width, rTrans.rect.height, 1f);
 					}	
 
 					_actPlaySound = () => { _simpleSound.PlaySound(infoData); };
