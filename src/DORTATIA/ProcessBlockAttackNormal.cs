@@ -88,6 +88,8 @@ namespace DORTATIA
             // Records when the normal attack ended, using Time.time.
             _charObject.NORMALATTACK_END_RECORDTIME = Time.time;
 
+            base.End();
+
         }
 
         public override void Init(BaseObject inputBaseObject)
