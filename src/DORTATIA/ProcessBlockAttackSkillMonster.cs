@@ -75,7 +75,7 @@ namespace DORTATIA
             }
         }
 
-        private void End()
+        public override void End()
         {
              // The null check covers OnDestroy on a block whose Init never ran.
              if (_baseObject != null)
@@ -88,6 +88,7 @@ namespace DORTATIA
                 _monObject.AI.Set_Attack_End();
              }
 
+            base.End();
         }
 
         public override void Init(BaseObject inputBaseObject)
