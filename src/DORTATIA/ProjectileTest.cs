@@ -334,8 +334,8 @@ namespace DORTATIA {
 						ProcessGameActionOnSound();
 
 						// A roaming piercer passes through other objects and ends only when the
-						// root of the hit is its own target.
-						if (TTarget == cHittedCol.transform.root.gameObject.transform) 
+						// hit is the object its target point (FX_DMG) belongs to.
+						if (TTarget != null && TTarget.parent == cHittedCol.transform) 
 						{
 							resetProj();
 						}
@@ -412,7 +412,7 @@ namespace DORTATIA {
 				
 							ProcessGameActionOnSound();
 
-							if (TTarget == cHittedCol.transform.root.gameObject.transform) 
+							if (TTarget != null && TTarget.parent == cHittedCol.transform) 
 							{
 								resetProj();
 							}
