@@ -88,11 +88,12 @@ namespace DORTATIA {
 				}
 			}
 
+			ITotalDamageRate = 0;
 			for (int i = 0; i < aTriggerSet.Length; ++i) 
 			{
 				aTriggerSet[i].GInstProj.SetActive(false);				
-				// This adds onto the running total from Start and earlier launches, so
-				// ITotalDamageRate keeps rising with each launch.
+				// The total is recomputed from zero for each launch, so
+				// ITotalDamageRate always equals the sum of the current rates.
 				ITotalDamageRate += aTriggerSet[i].IDamageRate;
 			}
 			Set_ProjectTileTriggerTest ();
