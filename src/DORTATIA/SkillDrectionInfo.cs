@@ -95,13 +95,12 @@ namespace DORTATIA
         /// @ 스킬 인덱스 스킬 정보 가져오기
         public List<SkillDrectionInfoData> GetSkillDirectionResourceGroupID(int Skill_ID, int Resource_GroupID)
         {
-            // Throws if the skill index has no rows, because the list is used without a null
-            // check.
+            // Null when the skill index has no rows; the loop then adds nothing.
             List<SkillDrectionInfoData> pSkillDirectionResourceGroup = GetSkillDirectionInfoData(Skill_ID);
             List<SkillDrectionInfoData> resourceGroupList = new List<SkillDrectionInfoData>();
             // Keeps the table order of the matching rows. Returns an empty list when no row has
             // the group ID.
-            for(int i = 0; i< pSkillDirectionResourceGroup.Count; i++)
+            for(int i = 0; pSkillDirectionResourceGroup != null && i< pSkillDirectionResourceGroup.Count; i++)
             {
                 SkillDrectionInfoData info = pSkillDirectionResourceGroup[i];
                 if (info.Resource_GroupID == Resource_GroupID)
@@ -115,10 +114,10 @@ namespace DORTATIA
         /// @ 스킬 인덱스 스킬 정보 중에 발사체인 지 확인
         public SkillDrectionInfoData IsGetSkillDirectionResourceGroupIDForBulletType(int Skill_ID, int Resource_GroupID)
         {
-            // Same precondition as the group lookup: the skill index must exist in the table.
+            // Null when the skill index has no rows, which yields null below.
             List<SkillDrectionInfoData> pSkillDirectionResourceGroup = GetSkillDirectionInfoData(Skill_ID);
             List<SkillDrectionInfoData> resourceGroupList = new List<SkillDrectionInfoData>();
-            for (int i = 0; i < pSkillDirectionResourceGroup.Count; i++)
+            for (int i = 0; pSkillDirectionResourceGroup != null && i < pSkillDirectionResourceGroup.Count; i++)
             {
                 SkillDrectionInfoData info = pSkillDirectionResourceGroup[i];
                 if (info.Resource_GroupID == Resource_GroupID)
