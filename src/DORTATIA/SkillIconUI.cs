@@ -32,9 +32,9 @@ namespace DORTATIA
             }
 			if (skillindex != 0) 
 			{
-				// The skill index as text is the icon name; the sprite is not assigned to
+				// The skill index as text is the icon name; the sprite is assigned to
 				// _iconImage here.
-				Sprite test = _iconLoader.Load(skillindex.ToString());
+				_iconImage.sprite = _iconLoader.Load(skillindex.ToString());
 			}			
 		}
 	}
