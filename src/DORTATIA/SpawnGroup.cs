@@ -119,12 +119,12 @@ namespace DORTATIA
 				if(_monsterSpwanList[n] != null)
 				{
 					Spawn go_monsterspawn = _monsterSpwanList[n].GetComponent<Spawn>();
-					if(go_monsterspawn != null && go_monsterspawn.Check_SpawnEnd()) nCnt++;
+					if(go_monsterspawn == null || go_monsterspawn.Check_SpawnEnd()) nCnt++;
 				}
+				else nCnt++;
 			}
 			
-			// Null entries and spawns without a Spawn component are never counted, so any such
-			// entry keeps the group "enabled" forever and the wave never ends. An empty list
+			// Null entries and spawns without a Spawn component count as finished. An empty list
 			// counts as finished at once (0 >= 0).
 			if (nCnt >= _monsterSpwanList.Count)  return false;
 			else		          						return true;
