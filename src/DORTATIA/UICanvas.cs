@@ -381,6 +381,13 @@ namespace DORTATIA
       {
         UIControl objPopup = null;
         yield return StartCoroutine(LoadPopupPrefabAsync(popupType_, popup_ => { objPopup = popup_; }));
+        // Another open of the same type finished loading first; that open shows the popup.
+        if (_dictPopup.ContainsKey(popupType_))
+        {
+          if (objPopup != null)
+            Destroy(objPopup.gameObject);
+          yield break;
+        }
         _dictPopup.Add(popupType_, objPopup);
 
         // A newly loaded popup is kept at zero scale while Load runs and for one more frame, so it
