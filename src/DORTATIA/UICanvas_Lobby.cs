@@ -266,9 +266,9 @@ namespace DORTATIA {
 
                 this.ShowTopMenu( this._curPanelType );
                 // When the restored panel is on the popup layer, the panel now recorded as
-                // previous is hidden together with the others under it.
+                // previous is shown again beneath it.
                 if ( this._dictPanel[ this._curPanelType ].IsLayerType_PanelPopup && !this._stackPrevPanelType.IsNullOrEmpty() ) {
-                    this._dictPanel[ this.PrevPanelType ].Hide();
+                    this._dictPanel[ this.PrevPanelType ].Show();
                 }
 
                 if ( this._dictPanel[ this._curPanelType ].IsLayerType_PanelPopup )
@@ -716,7 +716,7 @@ namespace DORTATIA {
         /// </summary>
         private IEnumerator SetupFirstLobbyPanel_Tutorial() {
 
-            if ( MonoSingleton<DataManager, DontDestroyable>.inst.TutorialBattleSceneData == null )
+            if ( MonoSingleton<DataManager, DontDestroyable>.inst.TutorialBattleSceneData == null || MonoSingleton<DataManager, DontDestroyable>.inst.TutorialBattleSceneData.TutorialInfoData == null )
                 yield break;
 
             cTutorialData tutorialData = MonoSingleton<DataManager, DontDestroyable>.inst.TutorialBattleSceneData;
