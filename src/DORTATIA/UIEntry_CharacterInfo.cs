@@ -153,18 +153,16 @@ namespace DORTATIA
 
             if (null != _sldExp) {
                 // The needed experience is read from the next level's table row, so at the last
-                // level this lookup may return null and leave the slider unchanged.
+                // level this lookup may return null.
                 CharExpInfoData expInfoData = TableManager.inst.GetCharExpInfoData(DataManager.inst.CharacterLevel + 1);
-                if (null != expInfoData) {
-                    // At maximum level the bar is shown full instead of using a ratio.
-                    if (DataManager.inst.CurCharacterData.IsMaxLevel) {
-                        _sldExp.value = 1;
-                    } else {
-                        // Example: 300 experience against Need_XP 1200 gives 25.0, and the slider
-                        // gets 0.25. A Need_XP of zero would give infinity or NaN.
-                        percent = ((float)DataManager.inst.CharacterExp / (float)expInfoData.Need_XP) * 100.0f;
-                        _sldExp.value = percent / 100;
-                    }
+                // At maximum level the bar is shown full instead of using a ratio.
+                if (DataManager.inst.CurCharacterData.IsMaxLevel) {
+                    _sldExp.value = 1;
+                } else if (null != expInfoData) {
+                    // Example: 300 experience against Need_XP 1200 gives 25.0, and the slider
+                    // gets 0.25. A Need_XP of zero would give infinity or NaN.
+                    percent = ((float)DataManager.inst.CharacterExp / (float)expInfoData.Need_XP) * 100.0f;
+                    _sldExp.value = percent / 100;
                 }
             }
 
