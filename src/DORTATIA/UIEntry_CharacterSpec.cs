@@ -111,6 +111,7 @@ namespace DORTATIA
 					eItemSlotType itemSlotType = GetItemSlotType((eWeaponType)i);
 					// The indexer throws if the own slot dictionary is missing a weapon slot type.
 					cItemData item = dicItemSlot[itemSlotType];
+					_arrWeaponSlot[i].ImgPicture.enabled = true;
 					_arrWeaponSlot[i].ImgPicture.SetSource(MonoSingleton<AssetManager, DontDestroyable>.inst.FindImage_ItemIcon(item));
 					_arrWeaponSlot[i].TxtName.text = (null == item.ItemTxtInfoData) ? "  --" : item.ItemTxtInfoData.Item_Name;
 					_arrWeaponSlot[i].TxtAttack.text = item.CalcAttack.ToString();
@@ -143,10 +144,20 @@ namespace DORTATIA
 					// Visited data holds a flat item list; the weapon occupying this slot type is
 					// searched for.
 					cItemData item = listData.Find(data => data.ItemType == Packet.DataType.eItemType.Weapon && data.ItemSlotType == slotType);
-					// Slots with no match keep whatever they showed before.
+					// Slots with no match are shown empty.
 					if (null == item)
+					{
+						_arrWeaponSlot[i].ImgPicture.enabled = false;
+						_arrWeaponSlot[i].TxtName.text = "  --";
+						_arrWeaponSlot[i].TxtAttack.text = string.Empty;
+						_arrWeaponSlot[i].TxtCritical.text = string.Empty;
+						_arrWeaponSlot[i].TxtCriticalDamage.text = string.Empty;
+						_arrWeaponSlot[i].TxtAccuracy.text = string.Empty;
+						_arrWeaponSlot[i].TxtEffectAccuracy.text = string.Empty;
 						continue;
+					}
 
+					_arrWeaponSlot[i].ImgPicture.enabled = true;
 					_arrWeaponSlot[i].ImgPicture.SetSource(MonoSingleton<AssetManager, DontDestroyable>.inst.FindImage_ItemIcon(item));
 					_arrWeaponSlot[i].TxtName.text = (null == item.ItemTxtInfoData) ? "  --" : item.ItemTxtInfoData.Item_Name;
 					_arrWeaponSlot[i].TxtAttack.text = item.CalcAttack.ToString();
