@@ -46,7 +46,7 @@ namespace DORTATIA
             if ( null != trans )
             {
                 // Stars are optional here. When Panel_StarGroup is missing, _imgStar stays null
-                // and UpdateGrade returns early. LockSlot and EmptySlot still enumerate it.
+                // and UpdateGrade, LockSlot and EmptySlot skip the stars.
                 _imgStar      = new Image[6];
 
                 for ( int iCount = 0; iCount < _imgStar.Length; ++iCount )
@@ -273,13 +273,15 @@ namespace DORTATIA
         /// </summary>
         private void LockSlot()
         {
+            if ( null != _imgStar )
             foreach ( Image img in _imgStar )
             {
                 img.gameObject.Hide();
             }
 
             _imgPicture.sprite = MonoSingleton<AssetManager, DontDestroyable>.inst.GetSprite<Sprite>( Const.PATH_IMG_LOCKSLOT, eUIAtlasType.Frame_Cover );
-            _txtReinforce.gameObject.Hide();
+            if ( null != _txtReinforce )
+                _txtReinforce.gameObject.Hide();
 
             DisableButton();
         }
@@ -290,13 +292,15 @@ namespace DORTATIA
         /// </summary>
         public void EmptySlot()
         {
+            if ( null != _imgStar )
             foreach ( Image img in _imgStar )
             {
                 img.gameObject.Hide();
             }
 
             _imgPicture.gameObject.Hide();
-            _txtReinforce.gameObject.Hide();
+            if ( null != _txtReinforce )
+                _txtReinforce.gameObject.Hide();
 
             SetButtonEvent(new UnityEngine.Events.UnityAction(OnClick_BtnSelf));
         }
