@@ -244,15 +244,15 @@ namespace DORTATIA
                 var IsParticle = _curSkillLevel == NextSkillData_.Level ? true : false;
                 // Each second of LevelUpDelayTime_ is split into 27 steps of 0.03 s, about 0.81 s
                 // of real time per second. Example: TotalExp 150 over 3 seconds gives 50 per
-                // second and about 1.85 per step, 81 steps in all. A fractional delay is truncated
-                // by the int cast in the outer loop, so 2.5 runs only 2 outer passes while the
-                // increment was sized for 2.5.
+                // second and about 1.85 per step, 81 steps in all. A fractional delay is rounded
+                // up to whole outer passes, so 2.5 runs 3 passes and the increment is sized for 3.
                 var time = 27.0f;
-                var AddExp = TotalExp / LevelUpDelayTime_;
+                var passCount = Mathf.CeilToInt(LevelUpDelayTime_);
+                var AddExp = TotalExp / passCount;
                 AddExp = AddExp == 0.0f ? 1.0f : AddExp;
                 var Exp = AddExp / time;
 
-                for(var i = 0; i < (int)LevelUpDelayTime_; ++i)
+                for(var i = 0; i < passCount; ++i)
                 {
                     for(var j = 0; j < time; ++j)
                     {
