@@ -1183,6 +1183,7 @@ namespace DORTATIA
                         // The loop therefore stops right after one removal, which means at most
                         // one expired buff is dropped per frame.
                         DataManager.inst.DicShopBuffList.Remove(pair.Key);
+                        isGachaBuffRemain = DataManager.inst.DicShopBuffList.Values.Any(b => null != b && b.BuffType == eShopBuff.GachaDiscount);
                         break;
                     }
                 }
@@ -1426,8 +1427,8 @@ namespace DORTATIA
                 ++poolIdx;
             }
 
-            // Hiding starts at the data count, not the number of views used.
-            HideEmptyEntry<TView>(listView_, listData_.Count);
+            // Hiding starts at the number of views used, so views for skipped data are hidden too.
+            HideEmptyEntry<TView>(listView_, poolIdx);
         }
     }
 }
