@@ -60,17 +60,23 @@ namespace DORTATIA
 
           // PrevPanelType throws on an empty previous-panel stack, and GetPanel throws for a type
           // not loaded.
-          UIPanel prevPanel = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.GetPanel(prevPanelType);
-          if (MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.IsExistPanel(prevPanelType) && prevPanel.IsHide)
-            prevPanel.Show();
+          if (MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.IsExistPanel(prevPanelType))
+          {
+            UIPanel prevPanel = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.GetPanel(prevPanelType);
+            if (prevPanel.IsHide)
+              prevPanel.Show();
+          }
         }
         else if(MonoSingleton<UIManager, DontDestroyable>.inst.IsInstantScene(eSceneType.Battle))
         {
           eUIPanelType prevPanelType = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle.PrevPanelType;
 
-          UIPanel prevPanel = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle.GetPanel(prevPanelType);
-          if(MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle.IsExistPanel(prevPanelType) && prevPanel.IsHide)
-            prevPanel.Show();
+          if(MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle.IsExistPanel(prevPanelType))
+          {
+            UIPanel prevPanel = MonoSingleton<UIManager, DontDestroyable>.inst.CanvasBattle.GetPanel(prevPanelType);
+            if (prevPanel.IsHide)
+              prevPanel.Show();
+          }
         }
       }
     }
