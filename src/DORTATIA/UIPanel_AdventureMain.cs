@@ -279,11 +279,11 @@ namespace DORTATIA
             case eStoryChapterState.Disable:
                 break;
             case eStoryChapterState.Reward:
-                _imgReward.Hide();
-                _imgRewardDone.Show();
+                _imgReward.Show();
+                _imgRewardDone.Hide();
                 _txtReward.text = TableManager.inst.GetTxtMessage(20622); //"보 상 !";
-                _btnTakeReward.Hide();  
-                _btnEnterStory.Show();
+                _btnTakeReward.Show();  
+                _btnEnterStory.Hide();
                 break;
             case eStoryChapterState.Story:
                 _imgReward.Hide();

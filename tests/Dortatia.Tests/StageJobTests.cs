@@ -53,7 +53,11 @@ namespace Dortatia.Tests
 				OpenAdventure(walk);
 				walk.Click("UI_Entry_AdventureStory(Clone)_001/Group_Story/Button");
 				Assert.EndsWith("\"The Border\"", walk.Line("Group_StoryTextTitle/Text_Title"));
+				// the chapter's reward is claimed first, then its story opens
+				walk.Click("UI_Panel_AdventureMain/Panel_StoryInfo/Group_Story/Button_Reward");
+				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
 				walk.Click("UI_Panel_AdventureMain/Panel_StoryInfo/Group_Story/Button_Story");
+				Assert.True(walk.Account.Data.StoryGridDataMap.Values.Single().ReceivedReward);
 				walk.Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
 				Assert.EndsWith("\"The journey begins at the border forest.\"", walk.Line("UI_Panel_CutScene/Panel_Text/Text_Body"));
 				// the book holds the chapter's pages: Next turns to the second
