@@ -1116,7 +1116,7 @@ namespace DORTATIA
         {
             // Redraws from the cache only. The battle ranking is loaded by SetUp, so no request is
             // made here.
-            if (false == IsSelect_ || _CurHighRank == eArenaHighRank.Battle)
+            if (false == IsSelect_ || NetworkManager.inst.IsSendingPacket || _CurHighRank == eArenaHighRank.Battle)
             {
                 return;
             }
