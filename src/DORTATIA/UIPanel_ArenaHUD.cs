@@ -339,8 +339,9 @@ namespace DORTATIA
 
         /// <summary>
         /// Scans the slots in order and stops at the first active slot with the same spell index
-        /// and buff key, whose remaining time is refreshed, or at the first inactive slot, which
-        /// takes the new spell. If every slot is active and none matches, the spell is not shown.
+        /// and buff key, whose remaining time is refreshed, or, when no active slot matches, at the
+        /// first inactive slot, which takes the new spell. If every slot is active and none
+        /// matches, the spell is not shown.
         /// </summary>
         public void SetSpell(eTargetType type_, int spellIndex_, float spellTime_, int buffkey)
         {
@@ -365,7 +366,8 @@ namespace DORTATIA
                 }
                 else
                 {
-                    if (!listSpellInfo[i]._isActive)
+                    if (!listSpellInfo[i]._isActive
+                        && !listSpellInfo.Exists(s => s._isActive && s._index == spellIndex_ && s._buffkey == buffkey))
                     {
                         // Moving the icon to last sibling puts the newest buff at the end of the
                         // buff panel's layout order.
