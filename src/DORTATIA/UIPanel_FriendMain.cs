@@ -538,7 +538,7 @@ namespace DORTATIA
             else
             {
                 UIManager.inst.CanvasLobby.ShowOneButtonPopup(TableManager.inst.GetTxtMessage(20540), null, null, null);
-                UIManager.inst.CanvasLobby.PopupWaiting.SetIsAllowTouch(false);
+                UIManager.inst.CanvasLobby.PopupWaiting.SetIsAllowTouch(true);
             }
         }
 
