@@ -321,48 +321,56 @@ namespace DORTATIA
 
 
         /// <summary>
-        /// Loads and instantiates the category's page set the first time it is visited. It reads
-        /// _curCategroy after waiting, so a category switch during the load would attach the entry
-        /// to the newer category.
+        /// Loads and instantiates the category's page set the first time it is visited. It keeps
+        /// the category that was current when the load started, and shows the entry only if that
+        /// category is still current when the load ends.
         /// </summary>
         IEnumerator ProcessHelpSubEntry()
         {
+            var category = _curCategroy;
             MonoSingleton<UIManager, DontDestroyable>.inst.ShowPopup_Waiting();
             // Gives the waiting pop-up a moment to appear before loading begins.
             yield return new WaitForSeconds(0.1f);
             // load & instantiate
-            switch (_curCategroy)
+            switch (category)
             {
                 case eHelp_Category.Hero:
                     yield return StartCoroutine(MonoSingleton<AssetManager, DontDestroyable>.inst.LoadEntryAsync<UIEntry_HelpSubHero>());
-                    _dicHelpSubEntry[_curCategroy] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubHero>();
+                    _dicHelpSubEntry[category] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubHero>();
                     
                     /// 스크롤 초기화
                     Find<ScrollRect>("Panel_Help/Group_List/Mask").normalizedPosition = new Vector2(0,1);
                     break;
                 case eHelp_Category.Skill:
                     yield return StartCoroutine(MonoSingleton<AssetManager, DontDestroyable>.inst.LoadEntryAsync<UIEntry_HelpSubSkill>());
-                    _dicHelpSubEntry[_curCategroy] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubSkill>();
+                    _dicHelpSubEntry[category] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubSkill>();
                     break;
                 case eHelp_Category.Item:
                     yield return StartCoroutine(MonoSingleton<AssetManager, DontDestroyable>.inst.LoadEntryAsync<UIEntry_HelpSubItem>());
-                    _dicHelpSubEntry[_curCategroy] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubItem>();
+                    _dicHelpSubEntry[category] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubItem>();
                     break;
                 case eHelp_Category.Stage:
                     yield return StartCoroutine(MonoSingleton<AssetManager, DontDestroyable>.inst.LoadEntryAsync<UIEntry_HelpSubStage>());
-                    _dicHelpSubEntry[_curCategroy] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubStage>();
+                    _dicHelpSubEntry[category] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubStage>();
                     break;
                 case eHelp_Category.Community:
                     yield return StartCoroutine(MonoSingleton<AssetManager, DontDestroyable>.inst.LoadEntryAsync<UIEntry_HelpSubCommunity>());
-                    _dicHelpSubEntry[_curCategroy] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubCommunity>();
+                    _dicHelpSubEntry[category] = MonoSingleton<AssetManager, DontDestroyable>.inst.InstantEntry<UIEntry_HelpSubCommunity>();
                     break;
             }
 
             // The entry is initialised with the remembered sub-topic. Its Awake has already run
             // inside InstantEntry, so its page dictionary is filled by this point.
-            _dicHelpSubEntry[_curCategroy].Init(_dicFocusSubCategory[_curCategroy]);
-            _dicHelpSubEntry[_curCategroy].ResetTM(_tmSubCategoryEntryRoot);
-            _dicHelpSubEntry[_curCategroy].Show();
+            _dicHelpSubEntry[category].Init(_dicFocusSubCategory[category]);
+            _dicHelpSubEntry[category].ResetTM(_tmSubCategoryEntryRoot);
+            if (category == _curCategroy)
+            {
+                _dicHelpSubEntry[category].Show();
+            }
+            else
+            {
+                _dicHelpSubEntry[category].Hide();
+            }
             MonoSingleton<UIManager, DontDestroyable>.inst.HidePopup_Waiting();
         }
     }
