@@ -1607,6 +1607,7 @@ namespace DORTATIA
 			SetNewMark_SkillEntity();
 
 			UpdateSkillEntityView();
+			UpdateSubCategoryTab();
 		}
 		#endregion
 
