@@ -243,6 +243,7 @@ namespace DORTATIA
 			// level of 30 against a total max of 20 shows 20.
 			if (this._curSkillData.TotalMaxLevel < this._curLevel) {
 				this._curLevel = this._curSkillData.TotalMaxLevel;
+				this.UpdateSkillData();
 			}
 
 			this._txtLevel.text = this._curLevel.ToString();
