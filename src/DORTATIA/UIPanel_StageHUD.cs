@@ -497,6 +497,14 @@ namespace DORTATIA
 				if(null != icon)
 				{
 					List<cSpellInfo> listSpellInfo = this._dictSpellInfo[type_];
+					for (int i = 0; i < listSpellInfo.Count; ++i)
+					{
+						if (listSpellInfo[i]._isActive && spellIndex_ == listSpellInfo[i]._index && buffkey == listSpellInfo[i]._buffkey)
+						{
+							listSpellInfo[i]._time = spellTime_;
+							return;
+						}
+					}
 					// Slots are scanned in order; an active slot with the same index and buff key
 					// only has its time refreshed, otherwise the first inactive slot takes the new
 					// icon.
@@ -513,9 +521,8 @@ namespace DORTATIA
 								
 								break;
 							}
-							// An active slot that does not match is skipped, so a matching slot
-							// placed after an empty slot is never reached; the empty slot is
-							// filled first and the spell then appears twice.
+							// An active slot that does not match is skipped; matching slots were
+							// already refreshed above, so only an empty slot is filled here.
 							continue;
 						}
 						else if (false == listSpellInfo[i]._isActive)
