@@ -188,11 +188,13 @@ namespace DORTATIA
                 {
                     int index = i - 1;
                     // Entries are created only when the list is too short and are reused on later
-                    // difficulty changes.
-                    if (index > (_listEntryStoryDungeon.Count - 1))
+                    // difficulty changes. They start hidden, so one made for a missing zone id
+                    // stays hidden.
+                    while (index > (_listEntryStoryDungeon.Count - 1))
                     {
                         UIEntry_StoryDungeonStage entry = MonoSingleton<AssetManager>.inst.InstantEntry<UIEntry_StoryDungeonStage>();
                         entry.ResetTM(_tmContent);
+                        entry.Hide();
                         _listEntryStoryDungeon.Add(entry);
                     }
 
