@@ -818,8 +818,8 @@ namespace DORTATIA
             UpdateGuildRaceStagePowerNew(GuildRacePower);
 
             // When the weekday changes while the pool is below its maximum, the local count is set
-            // to 1 and written into account data, so the next frame reads 1. Unlike the match-up
-            // version, checkDayOfweek is not updated here.
+            // to 1 and written into account data, so the next frame reads 1. As in the match-up
+            // version, checkDayOfweek then moves to today.
             if (GuildRacePower < _accountSetInfoData.Def_GuildRacePower)
             {
                 if(fSetDayOfWeekTime <= 0.0f)
@@ -841,6 +841,7 @@ namespace DORTATIA
                         GuildRacePower = 1;
                         _txtStagePower_Sub.text = GuildRacePower.ToString() + " / " + _accountSetInfoData.Def_GuildRacePower.ToString();
                         stagePowerDataList[(int)Packet.Define.eStagePowerType.GuildRacePower].StagePowerCount = GuildRacePower;
+                        checkDayOfweek = curdatDayOfWeek;
                     }
                 }
             }
