@@ -357,7 +357,7 @@ namespace DORTATIA
 			{
 				UpdatePrevOpponentGuildInfo(prevOpponentGuildInfo_.PrevOpponentEmblem, prevOpponentGuildInfo_.PrevOpponentGuildName);
 			}
-			else
+			else if (null != todayOpponentGuildInfo_)
 			{
 				UpdateTodayOpponentGuildInfo(todayOpponentGuildInfo_.OpponentEmblem, todayOpponentGuildInfo_.OpponentGuildName);
 			}
