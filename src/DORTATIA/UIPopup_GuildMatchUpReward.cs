@@ -203,16 +203,12 @@ namespace DORTATIA
 
                                     int count = SeasonRankRewardInfo.Count;
 
-                                    // The binder ignores index_ and reads entries in call order
-                                    // from key 1. This assumes the keys run 1..count with no gaps
-                                    // and that each row is bound exactly once in order. For count
-                                    // = 3, the calls read keys 1, 2 and 3, and a fourth call would
-                                    // look up key 4.
-                                    int nCount = 1;
+                                    // The binder reads the entry at key index_ + 1. This assumes
+                                    // the keys run 1..count with no gaps. For count = 3, rows 0, 1
+                                    // and 2 read keys 1, 2 and 3.
                                     reuseScroll.SetUp(newobj.GameObject, count, (RectTransform rect_, int index_) =>
                                     {
-                                        rect_.GetComponent<UIEntry_GuildMatchUpRewardSeasonRank>().SetUp(SeasonRankRewardInfo[nCount]);
-                                        nCount++;
+                                        rect_.GetComponent<UIEntry_GuildMatchUpRewardSeasonRank>().SetUp(SeasonRankRewardInfo[index_ + 1]);
                                     });
 
                                     // Each build resets the scroll bar, so switching tabs starts
@@ -234,14 +230,11 @@ namespace DORTATIA
 
                                     int count = SeasonHonorRewardInfo.Count;
 
-                                    // Same as the rank list: rows are bound by a running key from
-                                    // 1 that ignores index_, so the honor keys must also run
-                                    // 1..count.
-                                    int nCount = 1;
+                                    // Same as the rank list: rows are bound by key index_ + 1, so
+                                    // the honor keys must also run 1..count.
                                     reuseScroll.SetUp(newobj.GameObject, count, (RectTransform rect_, int index_) =>
                                     {
-                                        rect_.GetComponent<UIEntry_GuildMatchUpRewardSeasonHonor>().SetUp(SeasonHonorRewardInfo[nCount]);
-                                        nCount++;
+                                        rect_.GetComponent<UIEntry_GuildMatchUpRewardSeasonHonor>().SetUp(SeasonHonorRewardInfo[index_ + 1]);
                                     });
 
                                     reuseScroll.ClearScrollBarValue();
