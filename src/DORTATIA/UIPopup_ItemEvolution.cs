@@ -330,6 +330,7 @@ namespace DORTATIA
             if (_materialItemData.Count < itemEvolutionInfoData.Material_Count)
             {
                 MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup(string.Format("진화 재료 개수가 모자랍니다. (필요 개수: {0})", itemEvolutionInfoData.Material_Count));
+                MonoSingleton<UIManager, DontDestroyable>.inst.EnableBackButton();
                 return;
             }
 
@@ -378,6 +379,7 @@ namespace DORTATIA
                     // Any non-success code shows the server's result message and leaves the
                     // confirm buttons visible so the player can try again.
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup<Packet.PKTItemEvolutionResult.eResultCode>(recv, recv.ResultCode);
+                    MonoSingleton<UIManager, DontDestroyable>.inst.EnableBackButton();
                     break;
             }
         }
