@@ -42,8 +42,8 @@ namespace DORTATIA
             this._Base_Sound = this.Find<Slider>("Panel_Popup/Group_Nomal/Slider_Sound");
             this._Base_Sound_VolumeCount = this.Find<Text>("Panel_Popup/Group_Nomal/Image_SoundVolume/Text_Volume");
 
-            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.FAR] = this.Find<Toggle>("Panel_Popup/Group_Game/ToggleGroup_Camera/Toggle_Low");
-            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.NEAR] = this.Find<Toggle>("Panel_Popup/Group_Game/ToggleGroup_Camera/Toggle_High");
+            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.FAR] = this.Find<Toggle>("Panel_Popup/Group_Game/ToggleGroup_Camera/Toggle_High");
+            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.NEAR] = this.Find<Toggle>("Panel_Popup/Group_Game/ToggleGroup_Camera/Toggle_Low");
 
             this._Game_Dont_Sleep[(int)GAME_OPTION_DONT_SLEEP.ON] = this.Find<Toggle>("Panel_Popup/Group_Game/ToggleGroup_ShotDown/Toggle_ON");
             this._Game_Dont_Sleep[(int)GAME_OPTION_DONT_SLEEP.OFF] = this.Find<Toggle>("Panel_Popup/Group_Game/ToggleGroup_ShotDown/Toggle_OFF");
@@ -61,10 +61,10 @@ namespace DORTATIA
             this._Base_Music.onValueChanged.AddListener((float a) => { this.OnSlider_Music(); });
             this._Base_Sound.onValueChanged.AddListener((float a) => { this.OnSlider_Sound(); });
 
-            // The FAR toggle calls the Near handler and the NEAR toggle calls the Far handler; the
-            // handlers' names do not match the value each one stores.
-            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.FAR].AddEvent((bool isSelect) => { this.OnClick_BaseCamer_Near(isSelect); });
-            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.NEAR].AddEvent((bool isSelect) => { this.OnClick_BaseCamer_Far(isSelect); });
+            // The FAR toggle calls the Far handler and the NEAR toggle calls the Near handler, so
+            // each toggle stores its own value.
+            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.FAR].AddEvent((bool isSelect) => { this.OnClick_BaseCamer_Far(isSelect); });
+            this._Game_BaseCamera[(int)GAME_OPTION_BASE_CAMERA.NEAR].AddEvent((bool isSelect) => { this.OnClick_BaseCamer_Near(isSelect); });
 
             this._Game_Dont_Sleep[(int)GAME_OPTION_DONT_SLEEP.ON].AddEvent((bool isSelect) => { this.OnClick_Dont_Sleep_ON(isSelect); });
             this._Game_Dont_Sleep[(int)GAME_OPTION_DONT_SLEEP.OFF].AddEvent((bool isSelect) => { this.OnClick_Dont_Sleep_OFF(isSelect); });
