@@ -41,7 +41,8 @@ namespace DORTATIA
 			else
 			{
 				myGameObject = MonoSingleton<GameObjectManager>.inst.MY_CHARACTER;
-				myBaseObject = myGameObject.GetComponent<BaseObject>();			
+				if(myGameObject != null)
+					myBaseObject = myGameObject.GetComponent<BaseObject>();			
 			}
 		}
 	}
