@@ -237,7 +237,9 @@ namespace DORTATIA
 				return default(T);
 			}
 
-			if( Enum.IsDefined( typeof( T ), value_ ) == false )
+			if( Enum.IsDefined( typeof( T ), value_ ) == false &&
+			   ( isIgnoreCase_ == false ||
+			     Array.Exists( Enum.GetNames( typeof( T ) ), name => string.Equals( name, value_, StringComparison.OrdinalIgnoreCase ) ) == false ) )
 			{
 				return default(T);
 			}
@@ -248,7 +250,15 @@ namespace DORTATIA
 		
 		public static T? ParseEnumSafe<T>( string value_, bool isIgnoreCase_= false) where T : struct, IComparable
 		{
-			object retVal = Enum.Parse( typeof(T), value_, isIgnoreCase_ );
+			object retVal = null;
+			try
+			{
+				retVal = Enum.Parse( typeof(T), value_, isIgnoreCase_ );
+			}
+			catch( ArgumentException )
+			{
+				retVal = null;
+			}
 			if( retVal == null )
 			{
 				return (T?)null;
