@@ -87,6 +87,9 @@ namespace DORTATIA
 			get {
 				if (null == _inst) {
 					_inst = GameObject.FindObjectOfType(typeof(TInst)) as TInst;
+					if (null != _inst && typeof(TDestroy) == typeof(DontDestroyable)) {
+						DontDestroyOnLoad(_inst.gameObject);
+					}
 					if (null == _inst) {
 						// The new GameObject is named after the type, which makes the spawned
 						// manager easy to find in the hierarchy.
