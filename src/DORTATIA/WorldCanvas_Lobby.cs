@@ -270,6 +270,10 @@ namespace DORTATIA
 				// Otherwise the same model is moved to the root for the current panel.
 				if( _curLobbyCharCostumeIndex != costumeIndex_ || null == _tmLobbyCharacter )
 				{
+					if( null != _tmLobbyCharacter )
+					{
+						Destroy( _tmLobbyCharacter.gameObject );
+					}
 					tmCharRoot.DestroyChildren();
 
 					// DestroyChildren에서 다소 딜레이가 발생하므로 방어 코드 작성
