@@ -145,11 +145,11 @@ namespace DORTATIA
 			{
 				return SortDesc_Having(a_, b_);
 			}
-			else if (b_.IsEquip)
+			else if (b_.IsEquip && !a_.IsEquip)
 			{
 				return 1;
 			}
-			else if (a_.IsEquip)
+			else if (a_.IsEquip && !b_.IsEquip)
 			{
 				return -1;
 			}
