@@ -575,6 +575,7 @@ namespace DORTATIA
 					Packet.Data.ItemData itemData = _itemStorageData.Slot[ storageslotId.ToString() ];
 					
 					ItemInfoData itemInfo = TableManager.inst.GetItemInfoData(itemData.ItemIndex);
+					if(itemInfo == null){ continue; }
 					
 					// Health, attack and defence add the item's own value plus a reinforcement
 					// bonus, which depends on item type, reinforcement level and grade.
