@@ -77,10 +77,12 @@ namespace DORTATIA
 			MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowWaitingPopup ();
 			if (!UnityEngine.Social.localUser.authenticated) {
 				// After a failed or cancelled sign-in, this opens the Game Center app instead of
-				// calling Authenticate again. No callback runs on this path, so the waiting popup
-				// shown above stays up.
+				// calling Authenticate again. The waiting popup is hidden and recv gets false.
 				if (IGAWorksManager.isCancelIos) {
 					Application.OpenURL ("gamecenter://");
+					isSignTry = false;
+					MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.HideWaitingPopup ();
+					recvAccountSignIn (false);
 				} else {
                     Social.localUser.Authenticate(RecvSocial_SignIn);
 				}
