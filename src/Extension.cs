@@ -328,7 +328,11 @@ public static class Extension
 
     public static T FindInChildren<T>(this Transform this_, string name_) where T : Component
     {
-        return this_.Find(name_).GetComponentInChildren(typeof(T)) as T;
+        var child = this_.Find(name_);
+        if (null == child)
+            return null;
+
+        return child.GetComponentInChildren(typeof(T)) as T;
     }
     
     public static void DestroyChildren(this Transform this_, string name_)
@@ -423,7 +427,7 @@ public static class Extension
         if (null == this_)
             return;
 
-        this_.onClick.RemoveListener( () => action_() );
+        this_.onClick.RemoveListener( (UnityEngine.Events.UnityAction)Delegate.CreateDelegate( typeof(UnityEngine.Events.UnityAction), action_.Target, action_.Method ) );
     }
 
     public static void AddEvent(this Button this_, Action action_)
@@ -431,7 +435,7 @@ public static class Extension
         if (null == this_)
             return;
 
-        this_.onClick.AddListener( () => action_() );
+        this_.onClick.AddListener( (UnityEngine.Events.UnityAction)Delegate.CreateDelegate( typeof(UnityEngine.Events.UnityAction), action_.Target, action_.Method ) );
     }
 
     public static void SetEvent(this Button this_, Action action_)
