@@ -12,7 +12,7 @@ namespace GameLib.Data
         public WeeklyMazeZoneSetInfo()
         {
             // Sized at 4 to be indexed by eStageDifficulty. The Initialize loop walks every enum
-            // value, including any Max, so the enum must have no more than four values.
+            // value and skips any, such as Max, that falls outside the array.
             this.StageIndexDifficult = new int[4];
         }
 
@@ -47,6 +47,8 @@ namespace GameLib.Data
 
             foreach (eStageDifficulty element in Enum.GetValues(typeof(eStageDifficulty)))
             {
+                if ((int)element >= StageIndexDifficult.Length)
+                    continue;
                 StageIndexDifficult[(int)element] = 0;
             }
         }
