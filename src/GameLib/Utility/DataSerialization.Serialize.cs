@@ -139,8 +139,7 @@ namespace GameLib.Utility {
         }
 
         /// <summary>
-        /// GuildRaceRewardDateTime is written here, but the matching Deserialize does not read it
-        /// back.
+        /// GuildRaceRewardDateTime is written here and read back by the matching Deserialize.
         /// </summary>
         public static void Serialize(AccountGuildInfoData accountGuildInfoData, ref AccountGuildInfoXMLData accountGuildInfoXMLData) {
             accountGuildInfoXMLData.Initialize();
@@ -153,7 +152,7 @@ namespace GameLib.Utility {
         }
 
         public static void Deserialize(AccountGuildInfoXMLData accountGuildInfoXMLData, ref AccountGuildInfoData accountGuildInfoData) {
-            // Initialize first so the reward time fields not copied from XML are reset, not left
+            // Initialize first so any fields not copied from XML are reset, not left
             // over from before.
             accountGuildInfoData.Initialize();
             accountGuildInfoData.Guild_SN = accountGuildInfoXMLData.Guild_SN;
@@ -161,6 +160,7 @@ namespace GameLib.Utility {
             accountGuildInfoData.GuildDestroyDateTime = accountGuildInfoXMLData.GuildDestroyDateTime;
             accountGuildInfoData.GuildAttendanceDateTime = accountGuildInfoXMLData.GuildAttendanceDateTime;
             accountGuildInfoData.GuildAttendanceRewardDateTime = accountGuildInfoXMLData.GuildAttendanceRewardDateTime;
+            accountGuildInfoData.GuildRaceRewardDateTime = accountGuildInfoXMLData.GuildRaceRewardDateTime;
         }
 
         public static bool Serialize(CharacterData characterData, ref CharacterXMLData data) {
@@ -200,8 +200,8 @@ namespace GameLib.Utility {
         }
 
         /// <summary>
-        /// TalentPointGuildMatchUp is written by Serialize but not read back here, so a round trip
-        /// does not restore it.
+        /// TalentPointGuildMatchUp is written by Serialize and read back here, so a round trip
+        /// restores it.
         /// </summary>
         public static bool Deserialize(CharacterXMLData data, ref CharacterData characterData) {
             characterData.CharacterSN = data.CharacterSN;
@@ -210,6 +210,7 @@ namespace GameLib.Utility {
             characterData.CharacterLevel = data.CharacterLevel;
             characterData.CharacterExp = data.CharacterExp;
             characterData.TalentPoint = data.TalentPoint;
+            characterData.TalentPointGuildMatchUp = data.TalentPointGuildMatchUp;
             // The matching read of a grade; the fallback is eCharacterGrade.Max.
             characterData.CharacterGrade = EnumUtility.ParseEnum<eCharacterGrade>(data.CharacterGrade, eCharacterGrade.Max);
             characterData.TalentResetCount = data.TalentResetCount;
