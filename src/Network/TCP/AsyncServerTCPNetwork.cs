@@ -72,35 +72,62 @@ namespace Network.TCP
         public void AcceptCallback(IAsyncResult ar)
         {
             var listenSocket = (Socket)ar.AsyncState;
-            Socket acceptedSocket = listenSocket.EndAccept(ar);
+            Socket acceptedSocket = null;
+            TCPPeer addedPeer = null;
+            bool isAccepted = false;
 
-            if (CreateTCPPeerFunc != null)
+            try
             {
-                TCPPeer peer = CreateTCPPeerFunc();
-                if (peer != null)
-                {
-                    var addPeerToRegistryResult = AddPeerToRegistryFunc(peer);
-                    if (addPeerToRegistryResult == false)
-                    {
-                        if (PostAcceptFunc != null)
-                        {
-                            PostAcceptFunc(false);
-                        }
-                    }
-                    else
-                    {
-                        peer.Socket = acceptedSocket;
-                        acceptedSocket.BeginReceive(peer.ReceiveBuffer, 0, peer.ReceiveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), peer);
+                acceptedSocket = listenSocket.EndAccept(ar);
 
-                        if (PostAcceptFunc != null)
+                if (CreateTCPPeerFunc != null)
+                {
+                    TCPPeer peer = CreateTCPPeerFunc();
+                    if (peer != null)
+                    {
+                        var addPeerToRegistryResult = AddPeerToRegistryFunc(peer);
+                        if (addPeerToRegistryResult == false)
                         {
-                            PostAcceptFunc(true);
+                            if (PostAcceptFunc != null)
+                            {
+                                PostAcceptFunc(false);
+                            }
+                        }
+                        else
+                        {
+                            addedPeer = peer;
+                            peer.Socket = acceptedSocket;
+                            acceptedSocket.BeginReceive(peer.ReceiveBuffer, 0, peer.ReceiveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), peer);
+                            isAccepted = true;
+
+                            if (PostAcceptFunc != null)
+                            {
+                                PostAcceptFunc(true);
+                            }
                         }
                     }
                 }
             }
+            catch (Exception)
+            {
+                if (!isAccepted && addedPeer != null && RemovePeerToRegistryFunc != null)
+                {
+                    RemovePeerToRegistryFunc(addedPeer);
+                }
+            }
 
-            ListenSocket.BeginAccept(new AsyncCallback(AcceptCallback), ListenSocket);
+            if (!isAccepted && acceptedSocket != null)
+            {
+                acceptedSocket.Close();
+            }
+
+            try
+            {
+                ListenSocket.BeginAccept(new AsyncCallback(AcceptCallback), ListenSocket);
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public void ReceiveCallback(IAsyncResult ar)
