@@ -13,7 +13,7 @@ namespace Network.TCP
 
         public int Read(ref string buffer)
         {
-            int len = 0;
+            int len = -1;
             byte[] data = null;
             if (BufferHeadPos < BufferTailPos)
             {
@@ -26,7 +26,7 @@ namespace Network.TCP
                     }
                 }
 
-                if (len == 0)
+                if (len == -1)
                 {
                     return 0;
                 }
@@ -55,7 +55,7 @@ namespace Network.TCP
                     }
                 }
 
-                if (len == 0)
+                if (len == -1)
                 {
                     for (int pos = 0; pos < BufferTailPos; ++pos)
                     {
@@ -67,7 +67,7 @@ namespace Network.TCP
                     }
                 }
 
-                if (len == 0)
+                if (len == -1)
                 {
                     return 0;
                 }
@@ -95,7 +95,7 @@ namespace Network.TCP
             int len = 0;
             for (int pos = 0; pos < Buffer.Length; ++pos)
             {
-                if (Buffer[pos] == 0)
+                if (Buffer[(BufferHeadPos + pos) % Buffer.Length] == 0)
                 {
                     len = pos + 1;
                     break;
