@@ -65,7 +65,10 @@ public class ObjectAnimationMonster : MonoBehaviour
         // Clips are matched on the original clip's name, so an override for this state still
         // reports the length of the clip it replaces.
         AnimationClip clip = GetOrignalAniClip("Attack_001");      
-        fTime = clip.length;
+        if (null != clip)
+        {
+            fTime = clip.length;
+        }
 
         return fTime;
     }
@@ -89,7 +92,7 @@ public class ObjectAnimationMonster : MonoBehaviour
         AnimationClip clip2 = GetOrignalAniClip("KBStand_001");
 
 
-        return clip0.length + clip1.length + clip2.length;
+        return (null != clip0 ? clip0.length : 0f) + (null != clip1 ? clip1.length : 0f) + (null != clip2 ? clip2.length : 0f);
     }
 
     /// <summary>
