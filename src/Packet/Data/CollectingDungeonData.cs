@@ -62,11 +62,11 @@ namespace Packet.Data
         }
 
         /// <summary>
-        /// Uses the object's own hash, so events that compare equal can hash differently.
+        /// Hashes the same fields that Equals compares, so equal events hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ServerCommandSN ^ ZoneIndex ^ StartDateTime.GetHashCode() ^ StopDateTime.GetHashCode();
         }
 
         /// <summary>
