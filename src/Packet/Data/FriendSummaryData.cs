@@ -37,8 +37,7 @@ namespace Packet.Data
         }
 
         /// <summary>
-        /// Copies field by field, but TabooTowerStageIndex is not copied, so it keeps this object's
-        /// own value.
+        /// Copies field by field.
         /// </summary>
         public void Initialize(FriendSummaryData rhs)
         {
@@ -49,6 +48,7 @@ namespace Packet.Data
             CharacterTarget = rhs.CharacterTarget;
             CharacterGrade = rhs.CharacterGrade;
             Level = rhs.Level;
+            TabooTowerStageIndex = rhs.TabooTowerStageIndex;
         }
 
         public void Initialize(Packet.Data.Redis.CommonOpponentSummaryData rhs)
