@@ -67,6 +67,7 @@ namespace Packet.Data.Redis
             this.GuildMasterNickName = rhs.GuildMasterNickName;
             this.GuildStatus = rhs.GuildStatus;
 
+            GuildSkillSlotData.Slot.Clear();
             foreach (KeyValuePair<string, GuildSkill> iter in rhs.GuildSkillSlotData.Slot)
             {
                 GuildSkillSlotData.Slot.Add(iter.Key, iter.Value);
