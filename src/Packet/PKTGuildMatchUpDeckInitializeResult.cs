@@ -71,10 +71,11 @@ namespace Packet
 
         public override bool IsRestart()
         {
-            // Unlike the other replies, an expired auth key is not in this restart set.
+            // As in the other replies, an expired auth key is in this restart set.
             if (this.ResultCode == eResultCode.INVALID_PACKET_SEQUENCE_NO ||
                 this.ResultCode == eResultCode.INVALID_RESEND_RESULT_PACKET_ID ||
-                this.ResultCode == eResultCode.CANNOT_UPDATE_PACKET_VALIDATION_REDIS_DATA)
+                this.ResultCode == eResultCode.CANNOT_UPDATE_PACKET_VALIDATION_REDIS_DATA ||
+                this.ResultCode == eResultCode.EXPIRED_AUTH_KEY_UPDATE_TIME)
                 return true;
 
             return false;
@@ -82,10 +83,8 @@ namespace Packet
 
         public override bool IsForceClose()
         {
-            // Here an expired auth key force-closes along with an invalid one, so the two are
-            // handled more strictly than in the sibling replies.
-            if (this.ResultCode == eResultCode.INVALID_AUTH_KEY ||
-                this.ResultCode == eResultCode.EXPIRED_AUTH_KEY_UPDATE_TIME)
+            // Only an invalid auth key force-closes here, as in the sibling replies.
+            if (this.ResultCode == eResultCode.INVALID_AUTH_KEY)
                 return true;
 
             return false;
