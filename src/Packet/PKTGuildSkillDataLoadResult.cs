@@ -140,13 +140,9 @@ namespace Packet
 
         public override bool IsForceClose()
         {
-            // This checks the same four codes as IsRestart, so these faults report both restart
-            // and force close. INVALID_AUTH_KEY reports neither.
+            // Only INVALID_AUTH_KEY forces a close; the session faults only report restart.
             if (false
-                || (ResultCode == eResultCode.INVALID_PACKET_SEQUENCE_NO)
-                || (ResultCode == eResultCode.INVALID_RESEND_RESULT_PACKET_ID)
-                || (ResultCode == eResultCode.CANNOT_UPDATE_PACKET_VALIDATION_REDIS_DATA)
-                || (ResultCode == eResultCode.EXPIRED_AUTH_KEY_UPDATE_TIME)
+                || (ResultCode == eResultCode.INVALID_AUTH_KEY)
             )
             {
                 return true;
@@ -158,8 +154,8 @@ namespace Packet
 
         public override bool IsInvalidAuthKey()
         {
-            // IsInvalidAuthKey still reports code 2 even though IsForceClose ignores it in this
-            // packet.
+            // IsInvalidAuthKey reports code 2, which IsForceClose also treats as a force close in
+            // this packet.
             if (ResultCode != eResultCode.INVALID_AUTH_KEY)
             {
                 return false;
