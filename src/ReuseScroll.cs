@@ -125,12 +125,13 @@ public class ReuseScroll : MonoBehaviour
             return;
         }
 
-        // The trigger band is one row tall. Content above _entryMovePos.y + 2 rows recycles the
-        // top line, and Content below _entryMovePos.y + 1 row recycles the bottom line. Between
-        // the two, nothing moves, which keeps it from swapping back and forth.
+        // The trigger band is one row pitch (row plus spacing) tall. Content above _entryMovePos.y
+        // + 2 rows + spacing recycles the top line, and Content below _entryMovePos.y + 1 row
+        // recycles the bottom line. Between the two, nothing moves, which keeps it from swapping
+        // back and forth.
         if (0 < _entryCount)
         {
-            if (Content.localPosition.y > _entryMovePos.y + (_entryHeight * 2))
+            if (Content.localPosition.y > _entryMovePos.y + (_entryHeight * 2) + _spacing.y)
             {
                 MoveHeadToTail();
             }
