@@ -85,7 +85,7 @@ namespace VELDANIA
             const bool SUCCESS_CODE = true;
             const bool FAILED_CODE = false;
 
-            for (int i = 0; i < text_.Length - 1; ++i)
+            for (int i = 0; i < text_.Length; ++i)
             {
                 string startChar = text_.Substring(i, text_.Length - i);
 
