@@ -72,7 +72,7 @@ namespace VELDANIA.Script {
                 postfix = TripleDES.Encrypt( encrytionKey, Convert.ToString( item ), true );
             }
             else {
-                postfix = item.ToString();
+                postfix = item.ToString().Replace( ",", "<COMMA>" ).Replace( "\r\n", "<BR>" ).Replace( "\n", "<BR>" );
             }
             stream.Write( postfix );
             stream.Flush();
