@@ -135,7 +135,7 @@ public class VerticalReuseScroll : MonoBehaviour {
 			for (int i = 0; i < _ShowCount; i++) {
 				SetItem(_ObjectPoolList[i], _itemIndexList[i]);
 				if (_IsPosYRefresh) {
-					float PosY = _ObjectPoolList[i].localPosition.y - (_itemHeight + _Spacing.y) / 2;
+					float PosY = _ObjectPoolList[i].localPosition.y + (_itemHeight + _Spacing.y) / 2;
 					_ObjectPoolList[i].localPosition = new Vector3(_ObjectPoolList[i].localPosition.x, PosY, _ObjectPoolList[i].localPosition.z);
 				}
 			}
