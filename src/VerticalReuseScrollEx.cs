@@ -111,9 +111,9 @@ public class VerticalReuseScrollEx : MonoBehaviour
 
 		if (0 < _entryCount)
 		{
-			// Content has moved up more than two entry heights past the marker, so the top row is
-			// recycled to the bottom.
-			if (Content.localPosition.y > (_entryMovePos.y + (_entryHeight * 2f)))
+			// Content has moved up more than two entry heights plus one spacing past the marker, so
+			// the top row is recycled to the bottom.
+			if (Content.localPosition.y > (_entryMovePos.y + (_entryHeight * 2f) + _spacing.y))
 			{
 				MoveHeadToTail();
 			}
