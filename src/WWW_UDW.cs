@@ -22,10 +22,6 @@ public class WWW_UDW : MonoBehaviour {
 	int postID;
 	
 	/// <summary>
-	/// 패킷 TimeOut 카운팅 Time
-	/// </summary>
-	private float _packetSendingTime = 0;
-	/// <summary>
 	/// Requests that timed out are kept here instead of disposed, and Update disposes them once
 	/// they finish.
 	/// </summary>
@@ -116,8 +112,9 @@ public class WWW_UDW : MonoBehaviour {
 	
 	private IEnumerator WaitForRequest(int id, WWW www)
 	{
-		// _packetSendingTime is a single shared field, so several requests running at once all add
-		// to the same timeout counter.
+		// Each request keeps its own timeout counter, so requests running at once do not add to one
+		// another's time.
+		float _packetSendingTime = 0f;
 		www.threadPriority = UnityEngine.ThreadPriority.Low;
 
 		// The wait ends on completion, an error, or once the accumulated deltaTime passes the
@@ -137,7 +134,6 @@ public class WWW_UDW : MonoBehaviour {
 			MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Set_All_UI_Visible(false);
 			MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowTwoButtonPopup(MonoSingleton<DORTATIA.TableManager, DontDestroyable>.inst.GetTxtClientMessage( 1007 ), null, null,
 			                                                                            Application.Quit,null, Resend_Get_Aync );
-			_packetSendingTime = 0f;
 			www.Dispose();
 			
 			MonoSingleton<GameMain, DontDestroyable>.inst.UDW_CONNET.SetUDWState(eUDWState.Error);
@@ -149,16 +145,12 @@ public class WWW_UDW : MonoBehaviour {
 			MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Set_All_UI_Visible(false);
 			MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowTwoButtonPopup(MonoSingleton<DORTATIA.TableManager, DontDestroyable>.inst.GetTxtClientMessage( 1007 ), null, null,
 			                                                                            Application.Quit,null, Resend_Get_Aync );
-			_packetSendingTime = 0f;
 			// A timed-out request may still be running, so it is queued for Update to dispose
 			// after isDone.
 			errorWWWList.Add(www);
 			MonoSingleton<GameMain, DontDestroyable>.inst.UDW_CONNET.SetUDWState(eUDWState.Error);
 			yield break;
 		}
-
-		// The counter is reset on success as well, so the next request starts counting from zero.
-		_packetSendingTime = 0f;
 
 		bool hasCompleteListener = (OnHttpRequest != null);
 		if( hasCompleteListener == true )
