@@ -205,11 +205,13 @@ public class WebServerRequest : MonoBehaviour {
 		
 		while( www.isDone == false && string.IsNullOrEmpty(www.error) && _packetSendingTime <= DORTATIA.Const.NET_PACKET_SENDING_TIME_OUT_SEC )
 		{
+			_packetSendingTime += Time.deltaTime;
 			yield return null;
 		}
 		
 		if( string.IsNullOrEmpty(www.error) == false )
 		{
+			_packetSendingTime = 0f;
 			www.Dispose();
 			DORTATIA.MonoSingleton<DORTATIA.NetworkManager, DORTATIA.DontDestroyable>.inst.IsSendingPacket = false;
 			yield break;
@@ -217,11 +219,13 @@ public class WebServerRequest : MonoBehaviour {
 		else if( DORTATIA.Const.NET_PACKET_SENDING_TIME_OUT_SEC < _packetSendingTime )
 		{
 			//요청 후 응답이 Const.NET_PACKET_SENDING_TIME_OUT_SEC 이상 오지 않을 경우
+			_packetSendingTime = 0f;
 			errorWWWList.Add( www );
 			DORTATIA.MonoSingleton<DORTATIA.NetworkManager, DORTATIA.DontDestroyable>.inst.IsSendingPacket = false;
 			yield break;
 		}
 		
+		_packetSendingTime = 0f;
 		if( string.IsNullOrEmpty(www.text) )
 		{
 			www.Dispose();
