@@ -296,6 +296,26 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the exp a friend earned that just reaches the next level raises the hero's level and leaves no exp over
+		[Fact]
+		public void AFriendsExpThatJustReachesTheNextLevelLeavesNoExp()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor("UI_Panel_StageHUD/Panel_SkillBtn/Button_0");
+				int level = DataManager.inst.CharacterLevel;
+				DataManager.inst.CharacterExp = TableManager.inst.CHAR_EXP.GetCharExpforLevel(level + 1) - 30;
+				DataManager.inst.FriendEarnExp = 30;
+				GameObjectManager.inst.StartCoroutine(DataManager.inst.Add_FriendEarn_Exp());
+				Assert.Equal(level + 1, DataManager.inst.CharacterLevel);
+				Assert.Equal(0, DataManager.inst.CharacterExp);
+				walk.Run("wait 1");
+				Assert.Equal(0, DataManager.inst.FriendEarnExp);
+			}
+		}
+
 		// a new guild's attack buff, rolled on the guild screen, shows its value in the stage HUD's guild buff group
 		[Fact]
 		public void TheGuildsBuffShowsOnTheHUD()
