@@ -42,9 +42,9 @@ namespace DORTATIA
             CRI_DMG_Ratio tempCriDamageRatio = objectBattle.GetDamageFinalCri(resultDamageDef);
 
             BaseObject tmpMonster = objectBattleMonster.gameObject.GetComponent<BaseObject>();
-            // With no BaseObject or a zero Act_Value, AttackValue stays the raw GetDamage value,
-            // without defence, critical or block.
-            if (tmpMonster != null && Act_Value != 0)
+            // With no BaseObject, AttackValue stays the raw GetDamage value, without defence,
+            // critical or block.
+            if (tmpMonster != null)
             {
                 //몬스터의 체력이 인자값 퍼센트 이하 시
                 float tmpMonsterHpPer = (float)tmpMonster.HP / tmpMonster.MAXHP * 100f;
