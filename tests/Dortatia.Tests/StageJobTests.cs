@@ -363,6 +363,45 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a percent buff of 1 s cast on the hero in battle as a skill's target casts it, then recast stronger (+20%, then
+		// +30%): the recast only refreshes the running buff, so once that has ended the buffed sum is back where it started
+		static void RecastBuffEnds(int spell, Func<ObjectBattle, Battle_SUM> sum)
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
+				BaseObject hero = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>();
+				SPELL_TYPE_INDEX type = SpellFactory.GetIntToSpellType(spell);
+				hero.BATTLE.ReCalculate();
+				float before = sum(hero.BATTLE).GetValue();
+				for (int cast = 0; cast < 2; cast++)
+				{
+					GameActionBuffBase buff = SpellFactory.GetSpellAction(type);
+					buff.SPELL_INDEX_TYPE = type;
+					buff.SPELL_INDEX = spell;
+					buff.TotalTime = buff.delayTime = 1f;
+					buff.Act_Value = 20 + 10 * cast;
+					buff.Overlap_Count = 1;
+					buff.SpellEffectType = SPELL_EFFECT_TYPE.Beneficial;
+					if (buff.Init(hero, hero) == BUFF_RETURN.Success)
+						hero.AddImmediateGameAction(buff, true);
+				}
+				Assert.NotEqual(before, sum(hero.BATTLE).GetValue());
+				walk.Run("wait 3");
+				Assert.Null(hero.BATTLE.GetBuff(type));
+				hero.BATTLE.ReCalculate();
+				Assert.Equal(before, sum(hero.BATTLE).GetValue(), 3);
+			}
+		}
+
+		[Fact]
+		public void ARecastResistanceBuffEndsAtTheHerosResistance()
+		{
+			RecastBuffEnds(4407, battle => battle.GetBEN_RES_SUM());
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
