@@ -402,6 +402,12 @@ namespace Dortatia.Tests
 			RecastBuffEnds(4407, battle => battle.GetBEN_RES_SUM());
 		}
 
+		[Fact]
+		public void ARecastBlockBuffEndsAtTheHerosBlock()
+		{
+			RecastBuffEnds(4406, battle => battle.GetBLK_SUM());
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
