@@ -142,6 +142,9 @@ namespace DORTATIA
 
 						if(baseMap == null) 
 						{
+							AssetBundleRef keepRef = new AssetBundleRef(bundleData.Url, bundleData.Version);
+							keepRef.assetBundle = bundle;
+							_charAnimBundles.Add(ResourceHash, keepRef);
 							yield break;
 						}
 
