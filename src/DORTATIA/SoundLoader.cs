@@ -214,6 +214,9 @@ namespace DORTATIA
 
                         if (baseMap == null)
                         {
+                            AssetBundleRef keepRef = new AssetBundleRef(bundleData.Url, bundleData.Version);
+                            keepRef.assetBundle = bundle;
+                            _soundBundles.Add(ResourceHash, keepRef);
                             yield break;
                         }
 
