@@ -307,6 +307,9 @@ namespace DORTATIA
 
                         if (baseMap == null)
                         {
+                            AssetBundleRef keepRef = new AssetBundleRef(bundleData.Url, bundleData.Version);
+                            keepRef.assetBundle = bundle;
+                            _monsterBundles.Add(ResourceHash, keepRef);
                             yield break;
                         }
 
