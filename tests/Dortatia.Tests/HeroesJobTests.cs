@@ -233,6 +233,28 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// an evolution that the server refuses (no gold) gives the back key back: it closes the refusal, then the popup
+		[Fact]
+		public void ARefusedEvolutionLeavesTheBackKeyWorking()
+		{
+			using (var walk = Heroes())
+			{
+				Press(walk, "UI_Panel_SkillMain/Button_Item");
+				Assert.Equal("", walk.Run("toggle " + walk.WaitFor("Panel_MyItemList/ToggleGroup_Category/Toggle_Category_02")));
+				Open(walk, "Item", "Knight Armor");
+				Press(walk, "UI_Panel_ItemDetail/ItemInfo_Right/Group_Button/Button_Evolution");
+				walk.Account.Data.AccountInfoData.MoneyData.Gold = 0;
+				Press(walk, "UI_Popup_ItemEvolution/Group_Confirm/Button_Enter");
+				walk.WaitFor("UI_Popup_OneButton/Panel_Popup/Text_Body");
+				Assert.Equal("", walk.Run("key Escape"));
+				walk.Run("wait 1");
+				Assert.DoesNotContain("UI_Popup_OneButton", walk.Run("screen"));
+				Assert.Equal("", walk.Run("key Escape"));
+				walk.Run("wait 1");
+				Assert.DoesNotContain("UI_Popup_ItemEvolution", walk.Run("screen"));
+			}
+		}
+
 		// Issue 30: six materials take a skill to its top reinforce, the sixth priced past +5 at the +5 price; the
 		// result shows the +5 row's stats, and the top reinforce gets its max-reinforce message
 		[Fact]
