@@ -259,6 +259,7 @@ namespace DORTATIA
 
                 default:
                     MonoSingleton<UIManager, DontDestroyable>.inst.CanvasLobby.ShowOneButtonPopup<Packet.PKTItemPromotionResult.eResultCode>(recv, recv.ResultCode);
+                    MonoSingleton<UIManager, DontDestroyable>.inst.EnableBackButton();
                     break;
             }
         }
