@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using DORTATIA;
 
 public abstract class CSVLoaderBase
@@ -64,7 +65,7 @@ public abstract class CSVLoaderBase
 	public float ParseFloat( string src_ )
 	{
 		float value;
-		if( !float.TryParse( src_ , out value ) )
+		if( !float.TryParse( src_ , NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value ) )
 		{		
 		}
 		return value;
