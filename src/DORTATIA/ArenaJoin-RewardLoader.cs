@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using System.Collections.Generic;
 
@@ -45,8 +46,8 @@ namespace DORTATIA
             // Rank type is parsed from the third column.
             data.ArenaJoinType = Util.ParseEnum<eArenaRankType>(_stat[_index++], false, true);
             // More and Less hold the range bounds for this reward row.
-            data.More =             double.Parse(_stat[_index++]);
-            data.Less =             double.Parse(_stat[_index++]);
+            data.More =             double.Parse(_stat[_index++], CultureInfo.InvariantCulture);
+            data.Less =             double.Parse(_stat[_index++], CultureInfo.InvariantCulture);
 
             data.MailIndex_1 =           int.Parse(_stat[_index++]);
             data.MailIndex_2 =           int.Parse(_stat[_index++]);
