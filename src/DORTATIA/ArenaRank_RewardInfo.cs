@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Collections.Generic;
 
 namespace DORTATIA
@@ -22,8 +23,8 @@ namespace DORTATIA
 			// Column order is fixed: index, icon, rank type, More, Less, two mail indexes, reward
 			// icon, description.
 			rankingInfo.ArenaRankType = Util.ParseEnum<eArenaRankType>(_stat [idx++], false, true);
-			rankingInfo.More = double.Parse ( _stat[idx++] );
-			rankingInfo.Less = double.Parse ( _stat[idx++] );
+			rankingInfo.More = double.Parse ( _stat[idx++], CultureInfo.InvariantCulture );
+			rankingInfo.Less = double.Parse ( _stat[idx++], CultureInfo.InvariantCulture );
 			rankingInfo.MailIndex_1 = int.Parse ( _stat[idx++] );
 			rankingInfo.MailIndex_2 = int.Parse ( _stat[idx++] );
 			rankingInfo.RewardIcon = _stat[idx++];
