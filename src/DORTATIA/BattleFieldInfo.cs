@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -36,10 +37,10 @@ namespace DORTATIA
 			BattleFieldInfoData info = new BattleFieldInfoData ();
 			info.BattleField_Index	= int.Parse (_stat [idx++]);
 			info.Object_Type		= _stat [idx++];
-			info.Position_X = float.Parse (_stat [idx++]);
-			info.Position_Y = float.Parse (_stat [idx++]);
-			info.Position_Z = float.Parse (_stat [idx++]);
-			info.Object_Scale = float.Parse (_stat [idx++]);
+			info.Position_X = float.Parse (_stat [idx++], CultureInfo.InvariantCulture);
+			info.Position_Y = float.Parse (_stat [idx++], CultureInfo.InvariantCulture);
+			info.Position_Z = float.Parse (_stat [idx++], CultureInfo.InvariantCulture);
+			info.Object_Scale = float.Parse (_stat [idx++], CultureInfo.InvariantCulture);
 
 			// Adds to the list under this index rather than replacing earlier objects of the same
 			// field.
