@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Packet.DataType;
 
@@ -88,10 +89,10 @@ namespace DORTATIA
 			info.Active_Type = int.Parse (_stat [idx++]);
 			info.Active_Target = int.Parse (_stat [idx++]);
 			// Table value is scaled down by 100, e.g. 250 becomes 2.5.
-			info.Target_Range = float.Parse (_stat [idx++]) * 0.01f;
+			info.Target_Range = float.Parse (_stat [idx++], CultureInfo.InvariantCulture) * 0.01f;
 			info.Active_Range_Max = int.Parse ( _stat [idx++]);
 			info.Active_Range_Min = int.Parse ( _stat [idx++] );
-			info.Active_Range_Angle = float.Parse ( _stat [idx++]);
+			info.Active_Range_Angle = float.Parse ( _stat [idx++], CultureInfo.InvariantCulture);
 			info.Active_TargetCount = int.Parse ( _stat [idx++]);
 			// The three bundle ids sit right after the target count, while the three effect points
 			// come much later, after the animation time.
@@ -106,11 +107,11 @@ namespace DORTATIA
 			info.Action_FX = _stat [idx++];
 			info.Action_FX_DelayTime = int.Parse ( _stat [idx++] );
 			info.Bullet_FX = _stat [idx++] ;
-			info.Bullet_Speed = float.Parse ( _stat [idx++] );
+			info.Bullet_Speed = float.Parse ( _stat [idx++], CultureInfo.InvariantCulture );
 			info.ReAction_FX = _stat [idx++];
 			info.ReAction_FX_DelayTime = int.Parse (_stat [idx++]);
-			info.ReAction_Distance = float.Parse ( _stat [idx++] );
-			info.Skill_Ani_Time = float.Parse ( _stat [idx++] );
+			info.ReAction_Distance = float.Parse ( _stat [idx++], CultureInfo.InvariantCulture );
+			info.Skill_Ani_Time = float.Parse ( _stat [idx++], CultureInfo.InvariantCulture );
 			info.Effect_Point [0] = int.Parse ( _stat[idx++] );
 			info.Effect_Point [1] = int.Parse ( _stat[idx++]);
 			info.Effect_Point [2] = int.Parse ( _stat[idx++]);
@@ -124,9 +125,9 @@ namespace DORTATIA
 			info.Darkchange_Use = int.Parse ( _stat [idx++]);
 			// The three fade times are stored in milliseconds in the table and converted to
 			// seconds, e.g. 500 becomes 0.5.
-			info.Dark_FadeOutTime = float.Parse ( _stat [idx++] ) * 0.001f;
-			info.Dark_FadeKeepTime = float.Parse ( _stat [idx++] ) * 0.001f;
-			info.Dark_FadeInTime = float.Parse ( _stat [idx++] ) * 0.001f;
+			info.Dark_FadeOutTime = float.Parse ( _stat [idx++], CultureInfo.InvariantCulture ) * 0.001f;
+			info.Dark_FadeKeepTime = float.Parse ( _stat [idx++], CultureInfo.InvariantCulture ) * 0.001f;
+			info.Dark_FadeInTime = float.Parse ( _stat [idx++], CultureInfo.InvariantCulture ) * 0.001f;
 
 			// Keyed by skill id alone, so two rows with the same id but different levels throw on
 			// Add.
