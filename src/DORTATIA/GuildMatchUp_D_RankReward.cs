@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Packet.DataType;
 
@@ -35,10 +36,10 @@ namespace DORTATIA
             // Type is parsed from text by the base ParseEnum, so the cell must name a
             // GUILDMATCHUP_RANKREWARD_TYPE member.
             _pData.Type = ParseEnum<GUILDMATCHUP_RANKREWARD_TYPE>(_stat[iIndex++], true);
-            // More and Less are parsed with float.Parse under the current culture, so the decimal
-            // separator in the CSV must match it.
-            _pData.More = float.Parse(_stat[iIndex++]);
-            _pData.Less = float.Parse(_stat[iIndex++]);
+            // More and Less are parsed with the invariant culture, so the decimal separator does
+            // not depend on the device locale.
+            _pData.More = float.Parse(_stat[iIndex++], CultureInfo.InvariantCulture);
+            _pData.Less = float.Parse(_stat[iIndex++], CultureInfo.InvariantCulture);
             _pData.Mail_Index_01 = int.Parse(_stat[iIndex++]);
             _pData.Mail_Index_02 = int.Parse(_stat[iIndex++]);
             _pData.Reward_Icon = _stat[iIndex++];
