@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 using Packet.DataType;
@@ -35,7 +36,7 @@ namespace DORTATIA
             _pData.Result_Index = int.Parse(_stat[iIndex++]);
             _pData.Txt_GuildMatchUp_D_Reward_Index = int.Parse(_stat[iIndex++]);
             _pData.Rate = int.Parse(_stat[iIndex++]);
-            _pData.Checkup_Rate = float.Parse(_stat[iIndex++]);
+            _pData.Checkup_Rate = float.Parse(_stat[iIndex++], CultureInfo.InvariantCulture);
             _pData.Checkup_Sum_Rate = int.Parse(_stat[iIndex++]);
             _pData.Mail_Index = int.Parse(_stat[iIndex++]);
             _pData.Des = _stat[iIndex++];
