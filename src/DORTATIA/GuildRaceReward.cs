@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Packet.DataType;
 using System.Collections.Generic;
@@ -34,8 +35,8 @@ namespace DORTATIA
             GuildRaceRewardInfo _pData = new GuildRaceRewardInfo();
             _pData.GuildRaceReward_Index = int.Parse(_stat[iIndex++]);
             _pData.Rate = int.Parse(_stat[iIndex++]);
-            _pData.Checkup_Rate = float.Parse(_stat[iIndex++]);
-            _pData.Checkup_Sum_Rate = float.Parse(_stat[iIndex++]);
+            _pData.Checkup_Rate = float.Parse(_stat[iIndex++], CultureInfo.InvariantCulture);
+            _pData.Checkup_Sum_Rate = float.Parse(_stat[iIndex++], CultureInfo.InvariantCulture);
             _pData.Txt_GuildRaceReward_Index = _stat[iIndex++];
             _pData.Mail_Index = int.Parse(_stat[iIndex++]);
             _pData.Des = _stat[iIndex++];
