@@ -1,3 +1,4 @@
+using System.Globalization;
 using Packet;
 
 namespace DORTATIA
@@ -20,8 +21,8 @@ namespace DORTATIA
         }
 
         /// <summary>
-        /// Time is parsed with float.Parse and follows the current culture, so the decimal
-        /// separator in the CSV must match it.
+        /// Time is parsed with the invariant culture, so the decimal separator does not depend
+        /// on the device locale.
         /// </summary>
         public override void SetData(ref string[] _stat)
         {
@@ -34,7 +35,7 @@ namespace DORTATIA
             TempData.Des = _stat[idx++];
             TempData.RewardIndex = int.Parse(_stat[idx++]);
             TempData.RewardIcon = _stat[idx++];
-            TempData.Time = float.Parse(_stat[idx++]);
+            TempData.Time = float.Parse(_stat[idx++], CultureInfo.InvariantCulture);
 
             // Keyed by the mail index; duplicates make Dictionary.Add throw.
             _dictionary.Add(TempData.index, TempData);
