@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using DORTATIA;
 using UnityEngine;
@@ -89,6 +90,24 @@ namespace Dortatia.Tests
 			Assert.Equal("OK", tables.GetTxtClientMessage(1));
 			// Once every table is read the bundle is let go.
 			Assert.Null((MonoSingleton<AssetManager, DontDestroyable>.inst.FindAssetData("Data/BaseLoadInfo") as cBundleData).AssetBundle);
+		}
+
+		[Fact]
+		public void ACommaDecimalDeviceReadsTheTablesDotDecimals()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				var tables = LoadTables();
+
+				// GuildRaceScore's first row gives a time bonus of 0.1.
+				Assert.Equal(0.1f, tables.GUILD_RACE_SCORE.Get_GuildRaceScore_Data_ByTime(0).TimeBonus_Add);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Theory]
