@@ -111,5 +111,18 @@ namespace Dortatia.Tests
 			Assert.Equal( 9, restored.ItemDeckDataList[1].SlotData.Slot["2"].StorageSlotId );
 			Assert.Equal( 4, restored.SkillDeckDataList[2].PassiveSkillSlotData.Slot["1"].StorageSlotId );
 		}
+
+		[Fact]
+		public void StoredGuildInfoKeepsTheDayTheRaceRewardWasTaken()
+		{
+			AccountGuildInfoData guild = new AccountGuildInfoData() { Guild_SN = 3L, GuildRaceRewardDateTime = new DateTime( 2030, 1, 2 ) };
+			AccountGuildInfoXMLData stored = new AccountGuildInfoXMLData();
+			DataSerialization.Serialize( guild, ref stored );
+
+			AccountGuildInfoData restored = new AccountGuildInfoData();
+			DataSerialization.Deserialize( stored, ref restored );
+
+			Assert.Equal( new DateTime( 2030, 1, 2 ), restored.GuildRaceRewardDateTime );
+		}
 	}
 }
