@@ -134,6 +134,9 @@ namespace DORTATIA
 
 						if(baseMap == null) 
 						{
+							AssetBundleRef keepRef = new AssetBundleRef(bundleData.Url, bundleData.Version);
+							keepRef.assetBundle = bundle;
+							_characterBundles.Add(ResourceHash, keepRef);
 							yield break;
 						}
 
