@@ -44,9 +44,12 @@ namespace DORTATIA
             }
             // AttackValue is kept so that Excute and FinalSteal can remove exactly what was added
             // here.
-            acc.AddincreaseValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4403, inputTarget, ob);
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4403, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                acc.AddincreaseValue(AttackValue);
+            return result;
 
         }
 
@@ -73,11 +76,12 @@ namespace DORTATIA
             acc.Calculate();
             float accvalue = acc.GetValue();
 
-            // A refresh adds the stored AttackValue again without recomputing it, so each ReInit
-            // stacks one more copy onto the total.
-            acc.AddincreaseValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4403, inputTarget, ob);
+            // A refresh adds the stored AttackValue again without recomputing it, and only when
+            // this buff runs itself.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4403, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                acc.AddincreaseValue(AttackValue);
+            return result;
 
         }
 
