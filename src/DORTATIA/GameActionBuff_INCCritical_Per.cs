@@ -48,9 +48,12 @@ namespace DORTATIA
             {
                 AttackValue = accvalue * (Act_Value * 0.01f);
             }
-            acc.AddincreaseValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4405, inputTarget, ob);
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4405, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                acc.AddincreaseValue(AttackValue);
+            return result;
 
         }
 
@@ -82,9 +85,10 @@ namespace DORTATIA
 
 
             // A refresh adds the stored AttackValue again, and the value read above is not used.
-            acc.AddincreaseValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4405, inputTarget, ob);
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4405, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                acc.AddincreaseValue(AttackValue);
+            return result;
 
         }
 
