@@ -46,9 +46,12 @@ namespace DORTATIA
             {
                 AttackValue = accvalue * (Act_Value * 0.01f);
             }
-            acc.AddincreaseValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4402, inputTarget, ob);
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4402, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                acc.AddincreaseValue(AttackValue);
+            return result;
         }
 
         public override BUFF_RETURN ReInit(BaseObject inputBaseObject, BaseObject inputTarget)
@@ -75,9 +78,10 @@ namespace DORTATIA
             acc.Calculate();
             float accvalue = acc.GetValue();
             // A refresh adds the stored amount again without recomputing it.
-            acc.AddincreaseValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4402, inputTarget, ob);
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4402, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                acc.AddincreaseValue(AttackValue);
+            return result;
         }
 
         /// <summary>
