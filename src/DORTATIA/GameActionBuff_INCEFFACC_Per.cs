@@ -58,9 +58,14 @@ namespace DORTATIA
                 AttackValue = currValue *  ( Act_Value * 0.01f );
             }
             // The bonus is stored separately so DelincreaseValue can take back the same amount.
-            eff_acc_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4413 , inputTarget , battle );
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4413 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                eff_acc_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
@@ -101,9 +106,12 @@ namespace DORTATIA
 
             eff_acc_Sum.Calculate( );
             float currValue = eff_acc_Sum.GetValue( );
-            eff_acc_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4413 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4413 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                eff_acc_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
