@@ -56,9 +56,14 @@ namespace DORTATIA
                 AttackValue = currValue *  ( Act_Value * 0.01f );
             }
             // This amount must match the DelincreaseValue in FinalSteal and Excute.
-            eff_res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4412 , inputTarget , battle );
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4412 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                eff_res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
@@ -102,9 +107,12 @@ namespace DORTATIA
 
             eff_res_Sum.Calculate( );
             float currValue = eff_res_Sum.GetValue( );
-            eff_res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4412 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4412 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                eff_res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
