@@ -54,9 +54,14 @@ namespace DORTATIA
                 // For example, an evasion of 50 with Act_Value 20 gives a bonus of 10.
                 AttackValue = currValue *  ( Act_Value * 0.01f );
             }
-            eva_sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4404 , inputTarget , battle );
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4404 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                eva_sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
@@ -98,9 +103,12 @@ namespace DORTATIA
             float currValue = eva_sum.GetValue( );
             // The previous AttackValue is added again; the freshly read currValue is not used for
             // the amount.
-            eva_sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4404 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4404 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                eva_sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
