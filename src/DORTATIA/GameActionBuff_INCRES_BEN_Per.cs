@@ -57,9 +57,14 @@ namespace DORTATIA
                 AttackValue = currValue *  ( Act_Value * 0.01f );
             }
             // The stored amount must equal what FinalSteal and Excute remove.
-            ben_res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                ben_res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
@@ -99,9 +104,12 @@ namespace DORTATIA
 
             ben_res_Sum.Calculate( );
             float currValue = ben_res_Sum.GetValue( );
-            ben_res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                ben_res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
