@@ -55,9 +55,14 @@ namespace DORTATIA
                 AttackValue = currValue *  ( Act_Value * 0.01f );
             }
             // Removal later uses this same AttackValue.
-            jus_Res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4408 , inputTarget , battle );
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4408 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                jus_Res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
@@ -97,9 +102,12 @@ namespace DORTATIA
 
             jus_Res_Sum.Calculate( );
             float currValue = jus_Res_Sum.GetValue( );
-            jus_Res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4408 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4408 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                jus_Res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
