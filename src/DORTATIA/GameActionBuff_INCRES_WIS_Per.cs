@@ -54,9 +54,14 @@ namespace DORTATIA
                 AttackValue = currValue *  ( Act_Value * 0.01f );
             }
             // Removal later uses this same AttackValue.
-            wis_Res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4411 , inputTarget , battle );
+            // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
+            // only when it runs itself, so that its end takes it off again.
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4411 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                wis_Res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
@@ -96,9 +101,12 @@ namespace DORTATIA
 
             wis_Res_Sum.Calculate( );
             float currValue = wis_Res_Sum.GetValue( );
-            wis_Res_Sum.AddincreaseValue( AttackValue );
-
-            return OverlapTest( SPELL_TYPE_INDEX.Spell_4411 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4411 , inputTarget , battle );
+            if ( result == BUFF_RETURN.Success )
+            {
+                wis_Res_Sum.AddincreaseValue( AttackValue );
+            }
+            return result;
         }
 
         /// <summary>
