@@ -87,9 +87,10 @@ namespace DORTATIA
 
             // A refresh adds the stored amount once more without recomputing it, and the value
             // read just above goes unused.
-            atk.AddincreaseValue(AttackValue);
-            
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_4401, inputTarget, ob);
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_4401, inputTarget, ob);
+            if (result == BUFF_RETURN.Success)
+                atk.AddincreaseValue(AttackValue);
+            return result;
         }
 
         /// <summary>
