@@ -6,7 +6,7 @@ namespace DORTATIA
 	// members are rows 0 to 8 of Txt_MessageInfo, and the others have free ids with rows of their own.
 
 	/// <summary>
-	/// Guild texts (UIPanel_GuildMain.2.cs).
+	/// Guild texts (UIPanel_GuildMain.Buff.cs).
 	/// </summary>
 	public enum eTEXTID
 	{
