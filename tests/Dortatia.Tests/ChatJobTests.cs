@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issue 24: chat in the lobby, over the chat stand-in, with another player on a second connection.
+	// Chat in the lobby, over the chat stand-in, with another player on a second connection.
 	[Collection("Player")]
 	public class ChatJobTests
 	{
@@ -123,7 +123,7 @@ namespace Dortatia.Tests
 			return heard.ToArray();
 		}
 
-		// Issue 38: the guild's chat reaches a member on another channel, and not a player outside the guild on the sender's channel
+		// The guild's chat reaches a member on another channel, and not a player outside the guild on the sender's channel
 		[Fact]
 		public void GuildChatGoesToTheGuildNotTheChannel()
 		{

@@ -59,7 +59,7 @@ namespace Dortatia.Tests
 			walk.WaitFor(l => l.Split(' ')[0].EndsWith(tail) && l.EndsWith(" " + shown), tail + " " + shown);
 		}
 
-		// Issue 13: the starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
+		// The starter Rune crafts a card of the next grade, two starter Sparks, unlocked, combine into one,
 		// two more evolve into it, and a starter Nova transcends with its copy; a skill is unequipped and equipped
 		// again into its slot, sold once all its decks let it go (not while equipped), used up to reinforce another
 		// once unlocked, and the storage grows; the starter mail's skill select gives the skill picked, which ultimate
@@ -168,7 +168,7 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// Issue 14: the sword is unequipped and equipped again, the storage grows, the starter stone reinforces the
+		// The sword is unequipped and equipped again, the storage grows, the starter stone reinforces the
 		// sword to its top level, which is promoted once no deck holds it (not while equipped), and the new sword is sold;
 		// the starter set armour evolves with the starter evolution stone
 		[Fact]
@@ -255,7 +255,7 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// Issue 30: six materials take a skill to its top reinforce, the sixth priced past +5 at the +5 price; the
+		// Six materials take a skill to its top reinforce, the sixth priced past +5 at the +5 price; the
 		// result shows the +5 row's stats, and the top reinforce gets its max-reinforce message
 		[Fact]
 		public void ASkillIsReinforcedToItsTopAndNoFurther()
@@ -295,7 +295,7 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// Issue 15: the status sums the skills' and the talent's health; a talent is learned with the character's
+		// The status sums the skills' and the talent's health; a talent is learned with the character's
 		// point and reset for gold; a costume shows its bonus, is bought with the starter crystals and worn, and a second
 		// one, short of crystals, asks to go to the shop
 		[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issue 16: records, missions, attendance and mail, from the lobby that a new user reaches.
+	// Records, missions, attendance and mail, from the lobby that a new user reaches.
 	[Collection("Player")]
 	public class RecordsJobTests
 	{

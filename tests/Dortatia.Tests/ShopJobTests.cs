@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issue 17: the shop from the lobby's shop button, a purchase with cash or gold and its gamble, a shortage's
+	// The shop from the lobby's shop button, a purchase with cash or gold and its gamble, a shortage's
 	// message, and an in-app purchase that the device's billing leaves unpaid.
 	[Collection("Player")]
 	public class ShopJobTests

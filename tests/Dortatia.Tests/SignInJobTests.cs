@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issue 11: the sign-in variants, a new account, the update check's other answers, the terms and notices, and the
+	// The sign-in variants, a new account, the update check's other answers, the terms and notices, and the
 	// withdrawal of a drop-out. Each starts as Walk does, up to the sign-in buttons, on a servers' stand-in that the
 	// test may set first; Walk's own sign-in is the guest button.
 	[Collection("Player")]
@@ -194,7 +194,7 @@ namespace Dortatia.Tests
 			WaitFor(NickName + "InputField_AcountName");
 		}
 
-		// Issue 28: a new user's first lobby: the tutorial's first step is sent at its waypoint, then its second step shows
+		// A new user's first lobby: the tutorial's first step is sent at its waypoint, then its second step shows
 		[Fact]
 		public void TheTutorialsSecondStepShowsAfterTheFirst()
 		{
@@ -207,7 +207,7 @@ namespace Dortatia.Tests
 				walk.Click(Tutorial + "Button_WayPoint");
 				walk.WaitFor(line => line.EndsWith(Tutorial + "Group_Messege/Text_Tutorial \"Tap the adventure button to begin.\""), "the second step");
 				Assert.Equal(new[] { 1 }, walk.Account.Load.TutorialDataList.DataList);
-				// issue 37: the adventure tutorial's seven steps followed by their waypoint open the dungeons and the arena
+				// The adventure tutorial's seven steps followed by their waypoint open the dungeons and the arena
 				walk.Click(Tutorial + "Button_WayPoint");
 				walk.Click("UI_Panel_LobbyMain/Panel_BottomButtonSet/Button_Adventure");
 				for (int step = 0; step < 7; step++, walk.Run("wait 1"))
@@ -222,7 +222,7 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// Issue 28: a Google user's logout from the options restarts at the sign-in; the lobby's last frame before the
+		// A Google user's logout from the options restarts at the sign-in; the lobby's last frame before the
 		// logo still reads its account
 		[Fact]
 		public void LogoutGoesBackToTheSignInWithoutAnError()
