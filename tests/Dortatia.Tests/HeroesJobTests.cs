@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issues 13, 14 and 15: the hero screens from the lobby's hero and costume buttons, on a new account (Ed, his
+	// The hero screens from the lobby's hero and costume buttons, on a new account (Ed, his
 	// training sword, three active skills and a passive one, equipped in each deck).
 	[Collection("Player")]
 	public class HeroesJobTests

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issues 12 and 20: the lobby, its popups, a visit, the global notice and the continuous adventure.
+	// The lobby, its popups, a visit, the global notice and the continuous adventure.
 	[Collection("Player")]
 	public class LobbyJobTests
 	{

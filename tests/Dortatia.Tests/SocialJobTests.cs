@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Dortatia.Tests
 {
-	// Issues 18 and 19: friends and the guild, from the lobby's side menu.
+	// Friends and the guild, from the lobby's side menu.
 	[Collection("Player")]
 	public class SocialJobTests
 	{
