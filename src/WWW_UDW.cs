@@ -114,16 +114,16 @@ public class WWW_UDW : MonoBehaviour {
 	{
 		// Each request keeps its own timeout counter, so requests running at once do not add to one
 		// another's time.
-		float _packetSendingTime = 0f;
+		float packetSendingTime = 0f;
 		www.threadPriority = UnityEngine.ThreadPriority.Low;
 
 		// The wait ends on completion, an error, or once the accumulated deltaTime passes the
 		// timeout.
 		while( false == www.isDone && 
-			Const.NET_PACKET_SENDING_TIME_OUT_SEC >= _packetSendingTime &&
+			Const.NET_PACKET_SENDING_TIME_OUT_SEC >= packetSendingTime &&
 		      string.IsNullOrEmpty(www.error) == true )
 		 {
-			_packetSendingTime += Time.deltaTime;
+			packetSendingTime += Time.deltaTime;
 			yield return null;
 		}
 
@@ -140,7 +140,7 @@ public class WWW_UDW : MonoBehaviour {
 			yield break;
 		}
 		
-		if( Const.NET_PACKET_SENDING_TIME_OUT_SEC < _packetSendingTime )
+		if( Const.NET_PACKET_SENDING_TIME_OUT_SEC < packetSendingTime )
 		{
 			MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Set_All_UI_Visible(false);
 			MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowTwoButtonPopup(MonoSingleton<DORTATIA.TableManager, DontDestroyable>.inst.GetTxtClientMessage( 1007 ), null, null,
