@@ -57,7 +57,6 @@ namespace Dortatia.Start
 			return 0;
 		}
 
-		/// <summary>Sets up the player as the device would be at launch and loads the first scene, WM_Logo.</summary>
 		// each skill button of a battle HUD holds its cool time, with the time text and the blocking image it shows;
 		// its editor listener hands a tap to the cool time with its slot
 		internal static void SkillButtons(GameObject prefab)
@@ -72,6 +71,7 @@ namespace Dortatia.Start
 			}
 		}
 
+		/// <summary>Sets up the player as the device would be at launch and loads the first scene, WM_Logo.</summary>
 		public static void Setup(string dataRoot, string serverAddress)
 		{
 			Player.DataRoot = dataRoot;
