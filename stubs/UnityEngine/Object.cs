@@ -49,8 +49,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			T copy = (T)Cloner.Clone(original, (GameObject go) => { go.transform.position = position; go.transform.rotation = rotation; });
-			return copy;
+			return (T)Cloner.Clone(original, (GameObject go) => { go.transform.position = position; go.transform.rotation = rotation; });
 		}
 		public static void Destroy(Object obj) { Player.DestroyLater(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Player.DestroyLater(obj, t); }
