@@ -76,18 +76,18 @@ namespace DORTATIA
             }
 
             // First application. Block 80 with Act_Value 10 adds 8.
-            BLK_SUM blk_dddd = objectBattleTarget.GetBLK_SUM();
-            if (blk_dddd == null) { return BUFF_RETURN.Fail; }
+            BLK_SUM firstBlk = objectBattleTarget.GetBLK_SUM();
+            if (firstBlk == null) { return BUFF_RETURN.Fail; }
 
-            blk_dddd.Calculate();
-            float blk_value_dddd = blk_dddd.GetValue();
+            firstBlk.Calculate();
+            float firstBlkValue = firstBlk.GetValue();
 
             if (Act_Value != 0.0f)
             {
-                AttackValue = blk_value_dddd * (Act_Value * 0.01f);
+                AttackValue = firstBlkValue * (Act_Value * 0.01f);
             }
 
-            blk_dddd.AddincreaseValue(AttackValue);
+            firstBlk.AddincreaseValue(AttackValue);
             return BUFF_RETURN.Success;
         }
 
@@ -143,12 +143,12 @@ namespace DORTATIA
                 return BUFF_RETURN.Already;
             }
 
-            BLK_SUM blk_dddd = objectBattleTarget.GetBLK_SUM();
-            if (blk_dddd == null) { return BUFF_RETURN.Fail; }
+            BLK_SUM firstBlk = objectBattleTarget.GetBLK_SUM();
+            if (firstBlk == null) { return BUFF_RETURN.Fail; }
 
-            blk_dddd.Calculate();
-            float blk_value_dddd = blk_dddd.GetValue();
-            blk_dddd.AddincreaseValue(AttackValue);
+            firstBlk.Calculate();
+            float firstBlkValue = firstBlk.GetValue();
+            firstBlk.AddincreaseValue(AttackValue);
             return BUFF_RETURN.Success;
         }
 
@@ -163,10 +163,10 @@ namespace DORTATIA
                 ObjectBattle TargetBattle = _TargetObject.BATTLE;
                 if (TargetBattle != null)
                 {
-                    BLK_SUM blk_dddd = TargetBattle.GetBLK_SUM();
-                    if (blk_dddd != null)
+                    BLK_SUM firstBlk = TargetBattle.GetBLK_SUM();
+                    if (firstBlk != null)
                     {
-                        blk_dddd.DelincreaseValue(AttackValue);
+                        firstBlk.DelincreaseValue(AttackValue);
                     }
                 }
             }
@@ -183,10 +183,10 @@ namespace DORTATIA
                 ObjectBattle TargetBattle = _TargetObject.BATTLE;
                 if (TargetBattle != null)
                 {
-                    BLK_SUM blk_dddd = TargetBattle.GetBLK_SUM();
-                    if (blk_dddd != null)
+                    BLK_SUM firstBlk = TargetBattle.GetBLK_SUM();
+                    if (firstBlk != null)
                     {
-                        blk_dddd.DelincreaseValue(AttackValue);
+                        firstBlk.DelincreaseValue(AttackValue);
                     }
                 }
             }
