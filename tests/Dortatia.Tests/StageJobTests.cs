@@ -408,6 +408,48 @@ namespace Dortatia.Tests
 			RecastBuffEnds(4406, battle => battle.GetBLK_SUM());
 		}
 
+		// a damage-over-time spell (1 s ticks) cast by the hero in battle on a Slime that then gets an absolute shield
+		// (spell 4301): a tick while the shield holds takes no HP, and a tick once the shield has ended takes its full
+		// damage
+		static void ShieldedDotTicks(int spell)
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
+				BaseObject hero = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>();
+				MonsterObject slime = UnityEngine.Player.Roots.SelectMany(root => root.GetComponentsInChildren<MonsterObject>()).First(monster => monster.HP > 0);
+				slime.HP = 100000;
+				GameActionBuffBase dot = SpellFactory.GetSpellAction(SpellFactory.GetIntToSpellType(spell));
+				dot.SPELL_INDEX = spell;
+				dot.TotalTime = dot.delayTime = 10f;
+				dot.Act_Value = 100;
+				dot.Rate = 10000;
+				Assert.Equal(BUFF_RETURN.Success, dot.Init(hero, slime));
+				int tick = (int)dot.AttackValue;
+				GameActionBuffBase shield = SpellFactory.GetSpellAction(SPELL_TYPE_INDEX.Spell_4301);
+				shield.SPELL_INDEX = 4301;
+				shield.TotalTime = shield.delayTime = 1f;
+				Assert.Equal(BUFF_RETURN.Success, shield.Init(slime, slime));
+				slime.AddImmediateGameAction(shield, true);
+				int hp = slime.HP;
+				Assert.True(dot.Run(slime.gameObject, 1.1f));
+				Assert.Equal(hp, slime.HP);
+				walk.Run("wait 2");
+				Assert.False(slime.BATTLE.IsBuff(SPELL_TYPE_INDEX.Spell_4301));
+				hp = slime.HP = 100000;
+				Assert.True(dot.Run(slime.gameObject, 1.1f));
+				Assert.Equal(hp - tick, slime.HP);
+			}
+		}
+
+		[Fact]
+		public void ADotTickOnAShieldedSlimeTakesNothingAndFullOnceTheShieldEnds()
+		{
+			ShieldedDotTicks(1101);
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
