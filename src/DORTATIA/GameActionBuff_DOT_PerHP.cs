@@ -101,10 +101,9 @@ namespace DORTATIA
                     return true;      // 散弹枪特殊效果免伤害效果
                 }
 
-                // temp keeps the value from before the shield. The shielded result replaces
-                // AttackValue for later ticks, while reflection and SetDamage receive temp.
-                float temp = AttackValue;
-                AttackValue = BattleShiledTypeProcess(AttackValue,_baseObject.BATTLE, _TargetObject.BATTLE);
+                // Each tick shields the stored AttackValue anew, and reflection and SetDamage
+                // receive the shielded value in temp.
+                float temp = BattleShiledTypeProcess(AttackValue,_baseObject.BATTLE, _TargetObject.BATTLE);
 
                 BattleReflectDamage(temp, _baseObject.BATTLE, _TargetObject.BATTLE);
 

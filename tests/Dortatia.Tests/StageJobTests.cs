@@ -450,6 +450,12 @@ namespace Dortatia.Tests
 			ShieldedDotTicks(1101);
 		}
 
+		[Fact]
+		public void AnHPDotTickOnAShieldedSlimeTakesNothingAndFullOnceTheShieldEnds()
+		{
+			ShieldedDotTicks(1102);
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
