@@ -75,8 +75,8 @@ namespace DORTATIA
 
                     GetBlk(myBattle);
 
-                    // IsCritical is not called on the other branch, so isCritical is only set
-                    // here.
+                    // Set directly because the critical is forced here; the other branch takes
+                    // the roll's result through IsCritical.
                     isCritical = true;
 
                     if (Act_Value != 0)
@@ -93,6 +93,8 @@ namespace DORTATIA
                     AttackValue = myBattle.GetDamageFinalCriBLK(R_CRI_DMG_Ratio, targetBattle.GetBLK_SUM());
 
                     GetBlk(myBattle);
+
+                    IsCritical(R_CRI_DMG_Ratio);
                     
                     if (Act_Value != 0)
                     {

@@ -456,6 +456,37 @@ namespace Dortatia.Tests
 			ShieldedDotTicks(1102);
 		}
 
+		// a damage spell that forces a critical at or below a share of HP (the caster's, spell 1005; the target's, spell
+		// 1004), cast by the hero in battle on a Slime with that share at 0: its hits are flagged critical as the
+		// caster's roll falls, the critical ones dealing more than the others
+		static void RolledCriticalsAreFlagged(int spell)
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
+				BaseObject hero = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>();
+				MonsterObject slime = UnityEngine.Player.Roots.SelectMany(root => root.GetComponentsInChildren<MonsterObject>()).First(monster => monster.HP > 0);
+				// (a blocked hit's damage counted at its full, unblocked size)
+				var hits = Enumerable.Range(0, 200).Select(cast =>
+				{
+					GameActionBuffBase hit = SpellFactory.GetSpellAction(SpellFactory.GetIntToSpellType(spell));
+					hit.SPELL_INDEX = spell;
+					bool landed = hit.Init(hero, slime) == BUFF_RETURN.Success;
+					return new { landed, hit.isCritical, damage = hero.BATTLE.Get_BLK_BLK().bIsBLK ? 2 * hit.AttackValue : hit.AttackValue };
+				}).Where(hit => hit.landed).ToList();
+				Assert.Contains(hits, hit => hit.isCritical);
+				Assert.True(hits.Where(hit => hit.isCritical).Min(hit => hit.damage) > hits.Where(hit => !hit.isCritical).Max(hit => hit.damage));
+			}
+		}
+
+		[Fact]
+		public void TheCastersHPCriticalSpellFlagsARolledCritical()
+		{
+			RolledCriticalsAreFlagged(1005);
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
