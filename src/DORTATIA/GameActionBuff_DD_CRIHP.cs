@@ -73,13 +73,14 @@ namespace DORTATIA
                 }
                 else
                 {
-                    // The ordinary path never calls IsCritical, so a rolled critical is not
-                    // flagged.
+                    // The ordinary path flags a rolled critical through IsCritical below.
                     tempCriDamageRatio.Calculate();
                     AttackValue = objectBattle.GetDamageFinalCriBLK(tempCriDamageRatio, objectBattleMonster.GetBLK_SUM());
 
                     // 물리 명중치 시 블럭 사용
                     GetBlk(objectBattle);
+
+                    IsCritical(tempCriDamageRatio);
 
                     if (Act_Value != 0)
                     {

@@ -487,6 +487,12 @@ namespace Dortatia.Tests
 			RolledCriticalsAreFlagged(1005);
 		}
 
+		[Fact]
+		public void TheTargetsHPCriticalSpellFlagsARolledCritical()
+		{
+			RolledCriticalsAreFlagged(1004);
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
