@@ -23,9 +23,8 @@ namespace DORTATIA
             Play_StartFX();
             Play_KeepFX();
 
-            // Accuracy is read from the caster, not the target, so the caster is the unit that
-            // gains the bonus.
-            ObjectBattle ob = _baseObject.BATTLE;
+            // Accuracy is read from the target, the unit that gains the bonus.
+            ObjectBattle ob = _TargetObject.BATTLE;
             if (ob == null)
                 return BUFF_RETURN.Fail;
 
@@ -64,7 +63,7 @@ namespace DORTATIA
             Play_StartFX();
             Play_KeepFX();
 
-            ObjectBattle ob = _baseObject.BATTLE;
+            ObjectBattle ob = _TargetObject.BATTLE;
             if (ob == null)
                 return BUFF_RETURN.Fail;
 
@@ -86,13 +85,13 @@ namespace DORTATIA
         }
 
         /// <summary>
-        /// Removes the bonus from the caster, the same unit it was added to.
+        /// Removes the bonus from the target, the same unit it was added to.
         /// </summary>
         public override void FinalSteal()
         {
-            if (_baseObject!=null)
+            if (_TargetObject!=null)
             {
-                ObjectBattle acc_ob=_baseObject.BATTLE;
+                ObjectBattle acc_ob=_TargetObject.BATTLE;
                 if (acc_ob != null)
                 {
                     ACC_SUM acc = acc_ob.GetACC_SUM();
@@ -109,9 +108,9 @@ namespace DORTATIA
 
         public override void Excute(GameObject input)
         {
-            if (_baseObject != null)
+            if (_TargetObject != null)
             {
-                ObjectBattle acc_ob = _baseObject.BATTLE;
+                ObjectBattle acc_ob = _TargetObject.BATTLE;
                 if (acc_ob != null)
                 {
                     ACC_SUM acc = acc_ob.GetACC_SUM();

@@ -493,6 +493,30 @@ namespace Dortatia.Tests
 			RolledCriticalsAreFlagged(1004);
 		}
 
+		// the hero casts the accuracy buff (+20%) on a Slime of the wave: the Slime's accuracy rises, the hero's stays
+		[Fact]
+		public void AnAccuracyBuffCastOnAnotherUnitRaisesThatUnitsAccuracy()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
+				BaseObject hero = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>();
+				BaseObject slime = UnityEngine.Player.Roots.SelectMany(root => root.GetComponentsInChildren<MonsterObject>()).First(monster => monster.HP > 0);
+				hero.BATTLE.ReCalculate();
+				slime.BATTLE.ReCalculate();
+				float heroAcc = hero.BATTLE.GetACC_SUM().GetValue(), slimeAcc = slime.BATTLE.GetACC_SUM().GetValue();
+				GameActionBuffBase buff = SpellFactory.GetSpellAction(SPELL_TYPE_INDEX.Spell_4403);
+				buff.TotalTime = buff.delayTime = 1f;
+				buff.Act_Value = 20;
+				Assert.Equal(BUFF_RETURN.Success, buff.Init(hero, slime));
+				Assert.Equal(heroAcc, hero.BATTLE.GetACC_SUM().GetValue(), 3);
+				Assert.Equal(1.2f * slimeAcc, slime.BATTLE.GetACC_SUM().GetValue(), 3);
+				Assert.NotEqual(slimeAcc, slime.BATTLE.GetACC_SUM().GetValue());
+			}
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
