@@ -38,8 +38,7 @@ namespace DORTATIA
                 ob.INCDEF_Ratio_BEN_P += Act_Value;
             }
 
-            // Init returns Fail even after the field has been raised.
-            return BUFF_RETURN.Fail;
+            return BUFF_RETURN.Success;
 
 
 

@@ -517,6 +517,25 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// the Benevolence defence ratio buff (spell 11110, +15) cast on the hero in battle reports the raise it made as a
+		// success, as the other groups' do, so a skill's cast keeps the buff rather than dropping it with the raise left on
+		[Fact]
+		public void ABenevolenceDefenceRatioBuffReportsItsRaise()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
+				BaseObject hero = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>();
+				float before = hero.BATTLE.INCDEF_Ratio_BEN_P;
+				GameActionBuffBase buff = SpellFactory.GetSpellAction(SPELL_TYPE_INDEX.Spell_11110);
+				buff.Act_Value = 15;
+				Assert.Equal(BUFF_RETURN.Success, buff.Init(hero, hero));
+				Assert.Equal(before + 15, hero.BATTLE.INCDEF_Ratio_BEN_P);
+			}
+		}
+
 		// the hero's auto skill uses Burst, whose Bullet row (SkillDirectionInfo) fires the Bullet_01 effect's projectile
 		// from the hero: it flies, and the frame of its first hit takes HP off the wave's Slimes
 		[Fact]
