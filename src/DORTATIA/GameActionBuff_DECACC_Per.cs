@@ -70,7 +70,6 @@ namespace DORTATIA
 			// value.
 			_ACC_SUM.AddReduceValue(AttackValue);
 			
-			// This uses the Spell_1403 slot, the same one the effect-accuracy debuff uses.
 			return OverlapTest(SPELL_TYPE_INDEX.Spell_1403, inputTarget, targetBattle);
 		}
 

@@ -68,8 +68,7 @@ namespace DORTATIA
 			// value.
 			_EFF_ACC_SUM.AddReduceValue(AttackValue);
 			
-			// This uses the Spell_1403 slot, the same one the accuracy debuff uses.
-			return OverlapTest(SPELL_TYPE_INDEX.Spell_1403, inputTarget, targetBattle);
+			return OverlapTest(SPELL_TYPE_INDEX.Spell_1413, inputTarget, targetBattle);
 		}
 
         /// <summary>

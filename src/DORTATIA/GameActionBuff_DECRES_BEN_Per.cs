@@ -68,7 +68,7 @@ namespace DORTATIA
 			_BEN_RES_SUM.AddReduceValue(AttackValue);
 			
 
-			return OverlapTest(SPELL_TYPE_INDEX.Spell_1409, inputTarget, targetBattle);
+			return OverlapTest(SPELL_TYPE_INDEX.Spell_1410, inputTarget, targetBattle);
 		}
 
         /// <summary>

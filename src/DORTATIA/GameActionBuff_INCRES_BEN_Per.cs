@@ -59,7 +59,7 @@ namespace DORTATIA
             // The stored amount must equal what FinalSteal and Excute remove.
             // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
             // only when it runs itself, so that its end takes it off again.
-            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4410 , inputTarget , battle );
             if ( result == BUFF_RETURN.Success )
             {
                 ben_res_Sum.AddincreaseValue( AttackValue );
@@ -104,7 +104,7 @@ namespace DORTATIA
 
             ben_res_Sum.Calculate( );
             float currValue = ben_res_Sum.GetValue( );
-            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4410 , inputTarget , battle );
             if ( result == BUFF_RETURN.Success )
             {
                 ben_res_Sum.AddincreaseValue( AttackValue );

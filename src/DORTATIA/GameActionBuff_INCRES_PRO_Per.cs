@@ -56,7 +56,7 @@ namespace DORTATIA
             // Removal later uses this same AttackValue.
             // A repeat only refreshes the running buff, which keeps its own bonus: this one is added
             // only when it runs itself, so that its end takes it off again.
-            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4410 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
             if ( result == BUFF_RETURN.Success )
             {
                 pro_Res_Sum.AddincreaseValue( AttackValue );
@@ -101,7 +101,7 @@ namespace DORTATIA
 
             pro_Res_Sum.Calculate( );
             float currValue = pro_Res_Sum.GetValue( );
-            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4410 , inputTarget , battle );
+            BUFF_RETURN result = OverlapTest( SPELL_TYPE_INDEX.Spell_4409 , inputTarget , battle );
             if ( result == BUFF_RETURN.Success )
             {
                 pro_Res_Sum.AddincreaseValue( AttackValue );

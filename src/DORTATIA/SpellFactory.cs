@@ -155,7 +155,7 @@ namespace DORTATIA
                     gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_DECDEF_Per>();
                     break;
                 case SPELL_TYPE_INDEX.Spell_1403:
-                    gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_DECEFFACC_Per>();
+                    gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_DECACC_Per>();
                     break;
                 case SPELL_TYPE_INDEX.Spell_1404:
                     gameActionBuffBase = ScriptableObject.CreateInstance<GameACtionBuff_DECEVA_Per>();
@@ -184,8 +184,6 @@ namespace DORTATIA
                 case SPELL_TYPE_INDEX.Spell_1412:
                     gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_DECEFFRES_Per>();
                     break;
-                // Creates the same class as Spell_1403. The two spells stay apart only through the
-                // INDEX assigned below, so pooled instances of one are never reused for the other.
                 case SPELL_TYPE_INDEX.Spell_1413:
                     gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_DECEFFACC_Per>();
                     break;
@@ -292,9 +290,8 @@ namespace DORTATIA
                     gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_INCRES_WIS_Per>();
                     break;
                 case SPELL_TYPE_INDEX.Spell_4412:
-                    gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_INCEFFACC_Per>();
+                    gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_INCEFFRES_Per>();
                     break;
-                // Creates the same class as Spell_4412. INDEX keeps the two apart in the pool.
                 case SPELL_TYPE_INDEX.Spell_4413:
                     gameActionBuffBase = ScriptableObject.CreateInstance<GameActionBuff_INCEFFACC_Per>();
                     break;
@@ -428,7 +425,7 @@ namespace DORTATIA
             if ((Object)gameActionBuffBase == (Object)null)
                 return (GameActionBuffBase)null;
             // INDEX must be set on every new instance. The pool search above matches only on
-            // INDEX, and several ids share one class.
+            // INDEX.
             gameActionBuffBase.INDEX = inputTypeindex;
             return gameActionBuffBase;
         }

@@ -493,6 +493,41 @@ namespace Dortatia.Tests
 			RolledCriticalsAreFlagged(1004);
 		}
 
+		// pairs of neighbouring percent buffs and debuffs (20%, 1 s) cast on the hero in battle, each while the ones before
+		// it run: accuracy and effect accuracy down, Proprieties and Benevolence resistance down and up, effect resistance
+		// and effect accuracy up; each spell moves its own sum and tests its overlap on its own id, so each takes hold
+		[Fact]
+		public void NeighbouringBuffsAndDebuffsTakeHoldSideBySide()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFirstStage(walk);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Start");
+				walk.WaitFor(line => line.Contains("UI_Panel_StageHUD/Panel_SkillBtn/Button_0 "), "the stage's HUD");
+				BaseObject hero = GameObjectManager.inst.MY_CHARACTER.GetComponent<BaseObject>();
+				var spells = new (int spell, Func<ObjectBattle, Battle_SUM> sum)[]
+				{
+					(1403, battle => battle.GetACC_SUM()), (1413, battle => battle.GetEFF_ACC_SUM()),
+					(1409, battle => battle.GetPRO_RES_SUM()), (1410, battle => battle.GetBEN_RES_SUM()),
+					(4409, battle => battle.GetPRO_RES_SUM()), (4410, battle => battle.GetBEN_RES_SUM()),
+					(4412, battle => battle.GetEFF_RES_SUM()), (4413, battle => battle.GetEFF_ACC_SUM()),
+				};
+				foreach (var (spell, sum) in spells)
+				{
+					hero.BATTLE.ReCalculate();
+					float before = sum(hero.BATTLE).GetValue();
+					GameActionBuffBase buff = SpellFactory.GetSpellAction(SpellFactory.GetIntToSpellType(spell));
+					buff.TotalTime = buff.delayTime = 1f;
+					buff.Act_Value = 20;
+					buff.Overlap_Count = 1;
+					buff.Rate = 10000;
+					Assert.Equal(BUFF_RETURN.Success, buff.Init(hero, hero));
+					hero.AddImmediateGameAction(buff, true);
+					Assert.NotEqual(before, sum(hero.BATTLE).GetValue());
+				}
+			}
+		}
+
 		// the hero casts the accuracy buff (+20%) on a Slime of the wave: the Slime's accuracy rises, the hero's stays
 		[Fact]
 		public void AnAccuracyBuffCastOnAnotherUnitRaisesThatUnitsAccuracy()
