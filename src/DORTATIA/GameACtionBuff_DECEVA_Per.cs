@@ -59,9 +59,12 @@ namespace DORTATIA
                 AttackValue = eva_value * (Act_Value * 0.01f);
             }
 
-            eva.AddReduceValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_1404, inputTarget, TargetBattle);
+            // A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+            // only when it runs itself, so that its end puts it back.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1404, inputTarget, TargetBattle);
+            if (result == BUFF_RETURN.Success)
+                eva.AddReduceValue(AttackValue);
+            return result;
         }
 
 

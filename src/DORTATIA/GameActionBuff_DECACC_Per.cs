@@ -68,9 +68,12 @@ namespace DORTATIA
 
 			// AttackValue keeps the exact amount removed so that Excute can add back the same
 			// value.
-			_ACC_SUM.AddReduceValue(AttackValue);
-			
-			return OverlapTest(SPELL_TYPE_INDEX.Spell_1403, inputTarget, targetBattle);
+			// A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+			// only when it runs itself, so that its end puts it back.
+			BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1403, inputTarget, targetBattle);
+			if (result == BUFF_RETURN.Success)
+				_ACC_SUM.AddReduceValue(AttackValue);
+			return result;
 		}
 
         /// <summary>

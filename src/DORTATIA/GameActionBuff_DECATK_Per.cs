@@ -66,9 +66,12 @@ namespace DORTATIA
             }
 
 		    // The amount is kept in AttackValue so that Excute removes the same reduction.
-		    _ATK_SUM.AddReduceValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_1401, inputTarget, targetBattle);
+		    // A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+		    // only when it runs itself, so that its end puts it back.
+		    BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1401, inputTarget, targetBattle);
+		    if (result == BUFF_RETURN.Success)
+		        _ATK_SUM.AddReduceValue(AttackValue);
+		    return result;
 		}
 
         /// <summary>

@@ -68,9 +68,12 @@ namespace DORTATIA
             }
 
 			// Excute later subtracts this same AttackValue, so it must not be reused in between.
-			_CRI_SUM.AddReduceValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_1405, inputTarget, targetBattle);
+			// A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+			// only when it runs itself, so that its end puts it back.
+			BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1405, inputTarget, targetBattle);
+			if (result == BUFF_RETURN.Success)
+				_CRI_SUM.AddReduceValue(AttackValue);
+			return result;
 		}
 
         /// <summary>

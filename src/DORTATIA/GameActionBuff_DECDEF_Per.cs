@@ -67,9 +67,12 @@ namespace DORTATIA
 
 			// Damage skills read GetDEf_SUM, so this reduction affects every later hit until
 			// expiry.
-			_DEF_SUM.AddReduceValue(AttackValue);
-			
-			return OverlapTest(SPELL_TYPE_INDEX.Spell_1402, inputTarget, targetBattle);
+			// A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+			// only when it runs itself, so that its end puts it back.
+			BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1402, inputTarget, targetBattle);
+			if (result == BUFF_RETURN.Success)
+				_DEF_SUM.AddReduceValue(AttackValue);
+			return result;
 		}
 
         /// <summary>

@@ -66,9 +66,12 @@ namespace DORTATIA
 
 			// AttackValue holds the removed amount, not damage, and Excute reverses exactly this
 			// value.
-			_EFF_ACC_SUM.AddReduceValue(AttackValue);
-			
-			return OverlapTest(SPELL_TYPE_INDEX.Spell_1413, inputTarget, targetBattle);
+			// A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+			// only when it runs itself, so that its end puts it back.
+			BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1413, inputTarget, targetBattle);
+			if (result == BUFF_RETURN.Success)
+				_EFF_ACC_SUM.AddReduceValue(AttackValue);
+			return result;
 		}
 
         /// <summary>

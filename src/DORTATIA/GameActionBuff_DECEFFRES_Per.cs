@@ -66,10 +66,12 @@ namespace DORTATIA
 			}
 
 			// The stored amount is what Excute subtracts back when the debuff ends.
-			_EFF_ACC_SUM.AddReduceValue(AttackValue);
-			
-
-			return OverlapTest(SPELL_TYPE_INDEX.Spell_1412, inputTarget, targetBattle);
+			// A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+			// only when it runs itself, so that its end puts it back.
+			BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1412, inputTarget, targetBattle);
+			if (result == BUFF_RETURN.Success)
+				_EFF_ACC_SUM.AddReduceValue(AttackValue);
+			return result;
 		}
 
         /// <summary>

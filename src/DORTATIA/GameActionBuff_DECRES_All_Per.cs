@@ -82,6 +82,14 @@ namespace DORTATIA
                 return BUFF_RETURN.Fail;
 			}
 
+			// A repeat only refreshes the running debuff, which keeps its own cuts: these are made
+			// only when it runs itself, so that its end puts them back.
+			BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1407, inputTarget, targetBattle);
+			if (result != BUFF_RETURN.Success)
+			{
+                return result;
+			}
+
 			_BEN_RES_SUM.Calculate();
 			float VAL1 = _BEN_RES_SUM.GetValue();
 
@@ -121,8 +129,7 @@ namespace DORTATIA
 			}
 			_WIS_RES_SUM.AddReduceValue(Wis_res);
 
-            // The overlap check runs after all four reductions have already been applied.
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_1407, inputTarget, targetBattle);
+            return result;
 		}
 
         /// <summary>

@@ -65,10 +65,12 @@ namespace DORTATIA
             }
 
 			// The amount is kept in AttackValue for Excute to remove exactly.
-			_BEN_RES_SUM.AddReduceValue(AttackValue);
-			
-
-			return OverlapTest(SPELL_TYPE_INDEX.Spell_1410, inputTarget, targetBattle);
+			// A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+			// only when it runs itself, so that its end puts it back.
+			BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1410, inputTarget, targetBattle);
+			if (result == BUFF_RETURN.Success)
+				_BEN_RES_SUM.AddReduceValue(AttackValue);
+			return result;
 		}
 
         /// <summary>

@@ -56,9 +56,12 @@ namespace DORTATIA
 
             // Excute removes exactly this stored AttackValue. It must stay unchanged until expiry,
             // or the target's resistance will not return to its earlier total.
-            jus_res_sum.AddReduceValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_1408, inputTarget, target);
+            // A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+            // only when it runs itself, so that its end puts it back.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1408, inputTarget, target);
+            if (result == BUFF_RETURN.Success)
+                jus_res_sum.AddReduceValue(AttackValue);
+            return result;
         }
         public override void Excute(GameObject input)
         {

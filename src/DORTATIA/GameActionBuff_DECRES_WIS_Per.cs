@@ -56,9 +56,12 @@ namespace DORTATIA
 
             // Excute subtracts this same AttackValue. Changing it between Init and expiry would
             // leave the resistance total shifted after the buff ends.
-            wis_res_sum.AddReduceValue(AttackValue);
-
-            return OverlapTest(SPELL_TYPE_INDEX.Spell_1411, inputTarget, target);
+            // A repeat only refreshes the running debuff, which keeps its own cut: this one is made
+            // only when it runs itself, so that its end puts it back.
+            BUFF_RETURN result = OverlapTest(SPELL_TYPE_INDEX.Spell_1411, inputTarget, target);
+            if (result == BUFF_RETURN.Success)
+                wis_res_sum.AddReduceValue(AttackValue);
+            return result;
         }
         public override void Excute(GameObject input)
         {

@@ -363,8 +363,9 @@ namespace Dortatia.Tests
 			}
 		}
 
-		// a percent buff of 1 s cast on the hero in battle as a skill's target casts it, then recast stronger (+20%, then
-		// +30%): the recast only refreshes the running buff, so once that has ended the buffed sum is back where it started
+		// a percent buff or debuff of 1 s (its effect roll sure to land) cast on the hero in battle as a skill's target casts
+		// it, then recast stronger (20%, then 30%): the recast only refreshes the running one, so once that has ended the
+		// sum is back where it started
 		static void RecastBuffEnds(int spell, Func<ObjectBattle, Battle_SUM> sum)
 		{
 			using (var walk = new Walk())
@@ -384,7 +385,8 @@ namespace Dortatia.Tests
 					buff.TotalTime = buff.delayTime = 1f;
 					buff.Act_Value = 20 + 10 * cast;
 					buff.Overlap_Count = 1;
-					buff.SpellEffectType = SPELL_EFFECT_TYPE.Beneficial;
+					buff.Rate = 10000;
+					buff.SpellEffectType = spell < 4000 ? SPELL_EFFECT_TYPE.Harm : SPELL_EFFECT_TYPE.Beneficial;
 					if (buff.Init(hero, hero) == BUFF_RETURN.Success)
 						hero.AddImmediateGameAction(buff, true);
 				}
@@ -406,6 +408,18 @@ namespace Dortatia.Tests
 		public void ARecastBlockBuffEndsAtTheHerosBlock()
 		{
 			RecastBuffEnds(4406, battle => battle.GetBLK_SUM());
+		}
+
+		[Fact]
+		public void ARecastEffectAccuracyDebuffEndsAtTheHerosEffectAccuracy()
+		{
+			RecastBuffEnds(1413, battle => battle.GetEFF_ACC_SUM());
+		}
+
+		[Fact]
+		public void ARecastResistanceDebuffEndsAtTheHerosResistance()
+		{
+			RecastBuffEnds(1407, battle => battle.GetWIS_RES_SUM());
 		}
 
 		// a damage-over-time spell (1 s ticks) cast by the hero in battle on a Slime that then gets an absolute shield
