@@ -96,7 +96,7 @@ namespace DORTATIA
             // Each string must match Unity's transition name exactly. IsTransition compares
             // against these values, so a mismatched name can never match.
             _AniTransition = new int[(int)ANIMATION_TRANSITION.Max];
-            _AniTransition[(int)ANIMATION_TRANSITION.Spawn__Idle] = Animator.StringToHash("Base layer.Spawn -> Base Layer.IdleMove");
+            _AniTransition[(int)ANIMATION_TRANSITION.Spawn__Idle] = Animator.StringToHash("Base Layer.Spawn -> Base Layer.IdleMove");
             _AniTransition[(int)ANIMATION_TRANSITION.Idle__Attack01] = Animator.StringToHash("Base Layer.IdleMove -> Attack.Attack01");
             _AniTransition[(int)ANIMATION_TRANSITION.Attack01__Idle] = Animator.StringToHash("Attack.Attack01 -> Base Layer.IdleMove");
             _AniTransition[(int)ANIMATION_TRANSITION.Attack02__Idle] = Animator.StringToHash("Attack.Attack02 -> Base Layer.IdleMove");
