@@ -279,9 +279,12 @@ namespace DORTATIA
             }
 
             // Reads the original clip's length, not the override, so swapped clips do not change
-            // the timing. Returns 1 second only when there is no override controller.
+            // the timing. Returns 1 second when there is no override controller or no Attack_001.
             AnimationClip Aniclip = GetOrignalAniClip("Attack_001");
-            time = Aniclip.length;
+            if (Aniclip != null)
+            {
+                time = Aniclip.length;
+            }
 
             return time;
         }
@@ -306,7 +309,10 @@ namespace DORTATIA
 
          
 
-             time = Aniclip.length;
+             if (Aniclip != null)
+             {
+                 time = Aniclip.length;
+             }
              return time;
            
         }
@@ -415,7 +421,7 @@ namespace DORTATIA
             AnimationClip KBBounce = GetOrignalAniClip("KBBounce_001");
             AnimationClip KBStand = GetOrignalAniClip("KBStand_001");
 
-            return KBLoop.length + KBBounce.length + KBStand.length;
+            return (KBLoop != null ? KBLoop.length : 0f) + (KBBounce != null ? KBBounce.length : 0f) + (KBStand != null ? KBStand.length : 0f);
         }
 
     }

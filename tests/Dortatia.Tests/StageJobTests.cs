@@ -607,6 +607,26 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a body whose animator has none of the attack or knockback clips (one that never attacks) reads the default
+		// attack times and a knockback of no clips
+		[Fact]
+		public void ABodyWithoutAttackClipsReadsTheDefaultTimes()
+		{
+			UnityEngine.GameObject body = new UnityEngine.GameObject("Body");
+			try
+			{
+				body.AddComponent<UnityEngine.Animator>().runtimeAnimatorController = UnityEngine.Player.AnimatorController("IdleMove_001");
+				ObjectAnimation ani = body.AddComponent<ObjectAnimation>();
+				Assert.Equal(1f, ani.GetNormalAttackTime());
+				Assert.Equal(1f, ani.GetNormalAttackTime(NORMAL_ATTACK_SLOT.SLOT_1));
+				Assert.Equal(0f, ani.GetKockbackTime());
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(body);
+			}
+		}
+
 		// the HUD's auto toggles, whose editor listeners reach the hero's AI: with auto skill on (the saved default) auto
 		// battle can't be switched off; once auto skill is off it can, and the stage type's setting keeps it; a skill is then tapped
 		[Fact]
