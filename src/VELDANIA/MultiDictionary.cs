@@ -17,6 +17,11 @@ namespace VELDANIA {
             values.Add( value );
         }
 
+        public bool Remove( TKey key, TValue value ) {
+            List<TValue> values;
+            return Map.TryGetValue( key, out values ) && values.Remove( value );
+        }
+
         public void Clear() {
             Map.Clear();
         }

@@ -142,6 +142,24 @@ namespace Dortatia.Tests
 			Assert.Equal(1, third.PacketSequenceNo);
 		}
 
+		class Worker : IPacketWorker
+		{
+			public IPacketWorker Create() { return new Worker(); }
+		}
+
+		// A worker given back to the pool is handed out again once; only then is a new one made.
+		[Fact]
+		public void PacketWorkerPoolHandsBackAReturnedWorker()
+		{
+			var workers = new PacketWorkerManager();
+			workers.AddPacketWorkerFactory(ePacketId.PKTGameLoginResult, new Worker());
+			var first = workers.Allocate(ePacketId.PKTGameLoginResult);
+			workers.Deallocate(ePacketId.PKTGameLoginResult, first);
+
+			Assert.Same(first, workers.Allocate(ePacketId.PKTGameLoginResult));
+			Assert.NotSame(first, workers.Allocate(ePacketId.PKTGameLoginResult));
+		}
+
 		// NetworkManager recreates the chat peer when Send throws, and reconnects on PostErrorFunc.
 		[Fact]
 		public void ChatPeerReportsConnectFailureAndRefusesToSend()

@@ -46,7 +46,8 @@ namespace Network.Packet
                 packetWorker = v;
                 if (packetWorker != null)
                 {
-                    break;
+                    PacketWorkerMap.Remove(packetId, packetWorker);
+                    return packetWorker;
                 }
             }
 
