@@ -52,8 +52,7 @@ namespace Packet.Data
         }
 
         /// <summary>
-        /// Copies from rhs. The four deck and storage objects are shared with rhs by reference. The
-        /// talent map and summary are copied into this object's own instances.
+        /// Copies from rhs into this object's own child instances; none is shared with rhs.
         /// </summary>
         public void Initialize(ArenaOpponentData rhs)
         {
@@ -66,12 +65,10 @@ namespace Packet.Data
             BattleRewardDateTime = rhs.BattleRewardDateTime;
             PlayRewardDateTime = rhs.PlayRewardDateTime;
 
-            // These assignments share rhs's objects, so a later change to one also changes the
-            // other.
-            SkillDeckData = rhs.SkillDeckData;
-            SkillStorageData = rhs.SkillStorageData;
-            ItemDeckData = rhs.ItemDeckData;
-            ItemStorageData = rhs.ItemStorageData;
+            SkillDeckData.Initialize(rhs.SkillDeckData);
+            SkillStorageData.Initialize(rhs.SkillStorageData);
+            ItemDeckData.Initialize(rhs.ItemDeckData);
+            ItemStorageData.Initialize(rhs.ItemStorageData);
 
             // Copies entries one by one into this map. Duplicate keys cannot occur because the map
             // was just cleared.
