@@ -88,11 +88,7 @@ namespace Packet
         // JSONResultPacketBase에서 상속, 서버에 에러 알림을 보내고 클라이언트 강제 종료
         public override bool IsForceClose()
         {
-            // The retry codes also appear here, so these results are both retried and reported as
-            // force-close; which wins depends on the caller's order of checks.
-            if (ResultCode == eResultCode.INVALID_PACKET_SEQUENCE_NO ||
-                ResultCode == eResultCode.INVALID_RESEND_RESULT_PACKET_ID ||
-                ResultCode == eResultCode.CANNOT_UPDATE_PACKET_VALIDATION_REDIS_DATA ||
+            if (ResultCode == eResultCode.INVALID_AUTH_KEY ||
                 ResultCode == eResultCode.EXPIRED_AUTH_KEY_UPDATE_TIME)
                 return true;
 

@@ -87,10 +87,7 @@ namespace Packet
         // JSONResultPacketBase에서 상속, 서버에 에러 알림을 보내고 클라이언트 강제 종료
         public override bool IsForceClose()
         {
-            // The first three codes are in both the retry and force-close sets.
-            if (ResultCode == eResultCode.INVALID_PACKET_SEQUENCE_NO ||
-                ResultCode == eResultCode.INVALID_RESEND_RESULT_PACKET_ID ||
-                ResultCode == eResultCode.CANNOT_UPDATE_PACKET_VALIDATION_REDIS_DATA ||
+            if (ResultCode == eResultCode.INVALID_AUTH_KEY ||
                 ResultCode == eResultCode.EXPIRED_AUTH_KEY_UPDATE_TIME)
                 return true;
 
@@ -100,8 +97,6 @@ namespace Packet
         // result code 항상 유지
         public override bool IsInvalidAuthKey()
         {
-            // INVALID_AUTH_KEY is not in the force-close set for this packet; it is only reported
-            // through this check.
             if (ResultCode == eResultCode.INVALID_AUTH_KEY)
                 return true;
 

@@ -99,9 +99,7 @@ namespace Packet
 
         public override bool IsForceClose()
         {
-            if (ResultCode == eResultCode.INVALID_PACKET_SEQUENCE_NO ||
-                ResultCode == eResultCode.INVALID_RESEND_RESULT_PACKET_ID ||
-                ResultCode == eResultCode.CANNOT_UPDATE_PACKET_VALIDATION_REDIS_DATA ||
+            if (ResultCode == eResultCode.INVALID_AUTH_KEY ||
                 ResultCode == eResultCode.EXPIRED_AUTH_KEY_UPDATE_TIME)
             {
                 return true;

@@ -146,5 +146,28 @@ namespace Dortatia.Tests
 				Assert.All(reached, code => Assert.Equal(PKTAccountCheckResult.eResultCode.SUCCEED, code));
 			}
 		}
+
+		// An invalid auth key quits the game after its popup, whichever request the reply answers.
+		[Fact]
+		public void InvalidAuthKeyQuitsFromEveryReply()
+		{
+			using (var walk = new Walk())
+			{
+				var peer = MonoSingleton<NetworkManager, DontDestroyable>.inst.WebServerRequest.Peer;
+				IMarshaller marshaller = new JSONMarshaller();
+				marshaller.SetCryptoConverter(new TripleDESConverter());
+				IPacketManager packetManager = new PacketManager();
+				PacketManagerUtility.Initialize(ref packetManager);
+				foreach (var result in new JSONResultPacketBase[] { new PKTItemAllUnequipResult(), new PKTSkillAllUnequipResult(), new PKTGuildVisitGuildSkillDataLoadResult() })
+				{
+					result.SetResultCodeToInvalidAuthKey();
+					Assert.True(peer.OnCompletedRequest(PacketUtility.Marshal(marshaller, packetManager, result, peer.PeerId, peer.CryptoKey)));
+					Assert.Contains("\"" + TableManager.inst.GetTxtMessage(102) + "\"", walk.Run("screen"));
+					walk.Click("UI_Popup_OneButton/Panel_Popup/Button_Confirm");
+					Assert.True(Player.QuitRequested);
+					Player.QuitRequested = false;
+				}
+			}
+		}
 	}
 }
