@@ -80,13 +80,13 @@ namespace DORTATIA
         {
             if(IsSkillDataType)
             {
-                _imgFrame.sprite.name = "Frame_Card_Cover_01m";
+                _imgFrame.sprite = MonoSingleton<AssetManager, DontDestroyable>.inst.GetSprite<Sprite>("Frame_Card_Cover_01m", eUIAtlasType.Frame_Cover);
                 _imgWeapon.sprite = MonoSingleton<AssetManager, DontDestroyable>.inst.LoadSprite_WeaponIcon((_data as cSkillData).SkillInfoData.UsingWeapon);
                 _imgWeapon.Show();
             }
             else if(IsItemDataType)
             {
-                _imgFrame.sprite.name = "Frame_Card_Cover_02m";
+                _imgFrame.sprite = MonoSingleton<AssetManager, DontDestroyable>.inst.GetSprite<Sprite>("Frame_Card_Cover_02m", eUIAtlasType.Frame_Cover);
                 _imgWeapon.Hide();
             }
         }

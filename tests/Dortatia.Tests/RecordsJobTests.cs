@@ -25,7 +25,7 @@ namespace Dortatia.Tests
 		}
 
 		// the collection from the record load (the new hero's skills and weapon), and a complete record's reward
-		// received once, by mail; another record, not complete, can't be received yet
+		// with its slots' frames, received once, by mail; another record, not complete, can't be received yet
 		[Fact]
 		public void ACompleteRecordsRewardIsReceived()
 		{
@@ -42,6 +42,9 @@ namespace Dortatia.Tests
 				walk.WaitFor(line => line.EndsWith("UI_Panel_RecordItem/Panel_Achievement/Text_MaxAchievementValue \"1 / 2\""), "one of the two item records");
 				walk.Click("UI_Panel_RecordItem/Button_Reward");
 				string siren = Entry(walk, Rewards, "/Text_Title \"Siren the mage\""), ed = Entry(walk, Rewards, "/Text_Title \"Ed the swordsman\"");
+				// each slot's frame is its own kind's: two skill cards, then the weapon
+				Assert.Equal(new[] { "Frame_Card_Cover_01m", "Frame_Card_Cover_01m", "Frame_Card_Cover_02m" }, walk.Run("screen").Split('\n')
+					.Where(line => line.StartsWith(ed + "/Mask/Grid/") && line.Contains("/Image_Board ")).Select(line => line.Substring(line.LastIndexOf(' ') + 1)));
 				Assert.EndsWith("[button] disabled", walk.Line(siren + "/Button_Enter"));
 				Assert.EndsWith("\"3 / 3\"", walk.Line(ed + "/Text_Count"));
 				walk.Click(ed + "/Button_Enter");
