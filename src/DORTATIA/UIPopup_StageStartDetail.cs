@@ -92,10 +92,9 @@ namespace DORTATIA
 		private void SetRecommendSkill()
 		{
 			Stage_RecommendSkillInfoData data = TableManager.inst.GetStage_RecommendSkillInfoData(_stageIndex);
+			// Old slots are cleared first, so a stage without recommend data shows none.
+			_tmContent.DestroyChildren();
 			if(data != null) {
-				// Old slots are cleared only when recommend data exists; a stage with none keeps
-				// the previous stage's slots.
-				_tmContent.DestroyChildren();
 				for(int i = 0; i < data.Skill_Index.Length; i ++) {
 					SkillInfoData skillInfoData = TableManager.inst.GetSkillInfoData(data.Skill_Index[i], 0);
 					if(skillInfoData != null) {

@@ -105,6 +105,12 @@ namespace Dortatia.Tests
 				Assert.EndsWith("\"Stage 1\"", walk.Line("UI_Popup_StageStartDetail/Panel_Popup/Text_Title"));
 				Assert.EndsWith("Icon_Skill_10101", walk.Line("Mask_Skill/Grid/UI_Entry_SkillSlot(Clone)/Image_SkillIllust"));
 				walk.Click("UI_Popup_StageStartDetail/Panel_Popup/Button_Close");
+				// a stage without recommended skills shows none, not the last stage's
+				TableManager.inst.STAGE_RECOMMEND_SKILL_INFO.GetDataAll().Remove(101);
+				walk.Click("UI_Panel_StageStart/Panel_Start/Button_Detail");
+				walk.WaitFor("UI_Popup_StageStartDetail/Panel_Popup/Text_Title");
+				Assert.DoesNotContain("Mask_Skill/Grid/UI_Entry_SkillSlot", walk.Run("screen"));
+				walk.Click("UI_Popup_StageStartDetail/Panel_Popup/Button_Close");
 				StageInfoData stage = TableManager.inst.GetStageInfoData(101);
 				stage.RePlay_Price = 10;
 				stage.RePlay_Count = 3;
