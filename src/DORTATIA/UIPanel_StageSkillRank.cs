@@ -237,12 +237,11 @@ namespace DORTATIA
 		private void SetupRecommendSkill()
 		{
 			var stageRecommendSkillInfoData = MonoSingleton<TableManager, DontDestroyable>.inst.GetStage_RecommendSkillInfoData (_curStageInfoData.Stage_Index);
+			// Old recommended cards are removed first so that reopening the panel does not
+			// stack duplicates, and a stage without recommend data shows none.
+			_tmRecommendSkillRoot.DestroyChildren ();
 			if(stageRecommendSkillInfoData != null)
 			{
-				// Old recommended cards are removed first so that reopening the panel does not
-				// stack duplicates.
-				_tmRecommendSkillRoot.DestroyChildren ();
-
 				for(int i = 0; i < stageRecommendSkillInfoData.Skill_Index.Length; i++)
 				{
 					var skillInfoData = MonoSingleton<TableManager, DontDestroyable>.inst.GetSkillInfoData (stageRecommendSkillInfoData.Skill_Index[i], 0);

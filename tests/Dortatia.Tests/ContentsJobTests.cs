@@ -116,6 +116,25 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a story dungeon stage's info shows its recommended skills, and none once the stage has no recommendation
+		[Fact]
+		public void AStoryDungeonStagesInfoShowsItsRecommendedSkills()
+		{
+			using (var walk = new Walk())
+			{
+				OpenFromLobby(walk, "Button_Dungeon");
+				walk.Click("UI_Panel_DungeonMain/Mask_List/Grid/UI_Entry_PvpDungeon_02/Button_Enter");
+				walk.Click("UI_Entry_StoryDungeonStage(Clone)/Button_StageInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageSkillRank/Panel_Popup/Group_TitleText/Text_StageName \"Story Dungeon 1\""), "the stage's info");
+				Assert.EndsWith("\"Strike\"", walk.Line("Group_Skill/Mask_Skill/Grid/UI_Entry_SkillEntity(Clone)/Text_SkillName"));
+				walk.Click("UI_Panel_StageSkillRank/Panel_Popup/Button_Close");
+				DORTATIA.TableManager.inst.STAGE_RECOMMEND_SKILL_INFO.GetDataAll().Remove(2011);
+				walk.Click("UI_Entry_StoryDungeonStage(Clone)/Button_StageInfo");
+				walk.WaitFor(line => line.EndsWith("UI_Panel_StageSkillRank/Panel_Popup/Group_TitleText/Text_StageName \"Story Dungeon 1\""), "the stage's info");
+				Assert.DoesNotContain("Group_Skill/Mask_Skill/Grid/UI_Entry_SkillEntity", walk.Run("screen"));
+			}
+		}
+
 		[Fact]
 		public void TheCollectingDungeonClearsTodaysStage()
 		{
