@@ -322,10 +322,10 @@ namespace DORTATIA
 					// rank-list callback then opens the panel with true. Once the BattleRank flag
 					// is set, the panel opens straight away with false and the rank request is
 					// skipped. Show always resets the flag to false.
+					MonoSingleton<DataManager, DontDestroyable>.inst.SetPKTArenaMyInfoLoadResult( recvPacket );
 					if ( GetArenaPacket( eArenaRank.BattleRank ) == false)
 					{
                         SendPkt_ArenaBattleRankList();
-						MonoSingleton<DataManager, DontDestroyable>.inst.SetPKTArenaMyInfoLoadResult( recvPacket );
 					}
 					else
 						MonoSingleton< UIManager, DontDestroyable >.inst.CanvasLobby.OpenPanelEx( eUIPanelType.Arena, false );
