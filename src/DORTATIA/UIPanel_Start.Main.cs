@@ -269,8 +269,9 @@ namespace DORTATIA
                 return;
             }
 
-            PauseLoadingCDNImage(false);
+            // The group is shown first, since PauseLoadingCDNImage does nothing while it is hidden.
             _tmCdnImageBg.parent.Show();
+            PauseLoadingCDNImage(false);
         }
 
         public void HideLoadingCDNImage()

@@ -160,6 +160,20 @@ namespace Dortatia.Tests
 			Assert.Equal(eUDWState.Update, GameMain.inst.UDW_CONNET.UDWState);
 		}
 
+		// Back during the patch download asks to quit; its cancel shows the loading view again
+		[Fact]
+		public void CancelOfTheQuitDuringThePatchShowsTheLoadingViewAgain()
+		{
+			Launch();
+			Click("UI_Popup_UpdatePatch/Panel_Popup/Button_Confirm");
+			for (int frame = 0; frame < 30 && Run("screen").Contains("UI_Popup_TwoButton/") == false; frame++)
+				Run("key Escape");
+			Func<int> visibles = () => Device.Calls.Count(call => call.EndsWith(".LoadingImageVisible"));
+			int hidden = visibles();
+			Click("UI_Popup_TwoButton/Panel_Popup/Button_Cancel");
+			Assert.Equal(hidden + 1, visibles());
+		}
+
 		[Fact]
 		public void TermsThenTheNoticesOpenAndCloseBeforeSignIn()
 		{
