@@ -18,9 +18,6 @@ public class WWW_UDW : MonoBehaviour {
 	int requestId = 0;
 	private static GameObject container;
 	
-	string postURL;
-	int postID;
-	
 	/// <summary>
 	/// Requests that timed out are kept here instead of disposed, and Update disposes them once
 	/// they finish.
@@ -72,28 +69,25 @@ public class WWW_UDW : MonoBehaviour {
 	{
 		
 		WWW www = new WWW(url);
-		StartCoroutine(WaitForRequest(id, www));
+		StartCoroutine(WaitForRequest(id, www, null));
 
 	}
 	
 	public IEnumerator GET_Aync(int id, string url)
 	{
 		WWW www = new WWW(url);
-		// Only GET_Aync records the id and url, so Resend_Get_Aync always repeats the last request
-		// made through it.
-		postID = id;
-		postURL = url;
-		yield return StartCoroutine(WaitForRequest(id, www));
+		yield return StartCoroutine(WaitForRequest(id, www, null));
 
 	}
 
-	public void Resend_Get_Aync()
+	// Sends the failed request again: the same id and url, and the same form for a post.
+	public void Resend_Get_Aync(int id, string url, WWWForm form)
 	{
 		// Undoes the Set_All_UI_Visible(false) that was applied when the error popup was shown.
 		MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Set_All_UI_Visible(true);
 		
-		WWW www = new WWW(postURL);
-		StartCoroutine(WaitForRequest(postID, www));
+		WWW www = form != null ? new WWW(url, form) : new WWW(url);
+		StartCoroutine(WaitForRequest(id, www, form));
 	}
 	
 	public void post(int id, string url, IDictionary<string, string> data)
@@ -107,11 +101,12 @@ public class WWW_UDW : MonoBehaviour {
 		
 		WWW www = new WWW(url, form);
 		
-		StartCoroutine(WaitForRequest(id, www));
+		StartCoroutine(WaitForRequest(id, www, form));
 	}
 	
-	private IEnumerator WaitForRequest(int id, WWW www)
+	private IEnumerator WaitForRequest(int id, WWW www, WWWForm form)
 	{
+		string url = www.url;
 		// Each request keeps its own timeout counter, so requests running at once do not add to one
 		// another's time.
 		float packetSendingTime = 0f;
@@ -133,7 +128,7 @@ public class WWW_UDW : MonoBehaviour {
 		{
 			MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Set_All_UI_Visible(false);
 			MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowTwoButtonPopup(MonoSingleton<DORTATIA.TableManager, DontDestroyable>.inst.GetTxtClientMessage( 1007 ), null, null,
-			                                                                            Application.Quit,null, Resend_Get_Aync );
+			                                                                            Application.Quit,null, () => Resend_Get_Aync(id, url, form) );
 			www.Dispose();
 			
 			MonoSingleton<GameMain, DontDestroyable>.inst.UDW_CONNET.SetUDWState(eUDWState.Error);
@@ -144,7 +139,7 @@ public class WWW_UDW : MonoBehaviour {
 		{
 			MonoSingleton<NativeManager, DontDestroyable>.inst.plugin.Set_All_UI_Visible(false);
 			MonoSingleton<UIManager, DontDestroyable>.inst.CurCanvas.ShowTwoButtonPopup(MonoSingleton<DORTATIA.TableManager, DontDestroyable>.inst.GetTxtClientMessage( 1007 ), null, null,
-			                                                                            Application.Quit,null, Resend_Get_Aync );
+			                                                                            Application.Quit,null, () => Resend_Get_Aync(id, url, form) );
 			// A timed-out request may still be running, so it is queued for Update to dispose
 			// after isDone.
 			errorWWWList.Add(www);

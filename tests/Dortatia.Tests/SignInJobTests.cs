@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Dortatia.Start;
@@ -172,6 +173,30 @@ namespace Dortatia.Tests
 			int hidden = visibles();
 			Click("UI_Popup_TwoButton/Panel_Popup/Button_Cancel");
 			Assert.Equal(hidden + 1, visibles());
+		}
+
+		// A request that failed while the servers were down is what its popup's retry sends once they are back
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void RetryOfAFailedRequestSendsThatRequest(bool post)
+		{
+			ToSignIn();
+			WaitFor(Start + "Button_Guest");
+			var answered = new List<int>();
+			WWW_UDW.instace.OnHttpRequest += (id, www) => answered.Add(id);
+			string url = _server.BaseUrl + "/1/updatechecker.aspx";
+			int port = _server.Port;
+			_server.Stop();
+			if (post)
+				WWW_UDW.instace.post(7, url, new Dictionary<string, string> { { "ssn", "49" } });
+			else
+				WWW_UDW.instace.GET(7, url);
+			WaitFor("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+			_server.Start(port);
+			Click("UI_Popup_TwoButton/Panel_Popup/Button_Confirm");
+			Run("wait 1");
+			Assert.Equal(new[] { 7 }, answered);
 		}
 
 		[Fact]
