@@ -24,7 +24,7 @@ namespace DORTATIA
         public string URL { get { return _udwData.Url; } }
         public string CDN { get { return _udwData.ext; } }
 
-        string udw_URL_head = "http://udw.example:10030/1/updatechecker.aspx?ssn=49";
+        string udw_URL_head = "https://udw.example:10030/1/updatechecker.aspx?ssn=49";
         string BundleIdentify = "&bundleid=com.example.app";
         string Market = "&market=";
         string version = "&version=";

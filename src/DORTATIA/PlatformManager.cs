@@ -34,7 +34,7 @@ namespace DORTATIA
 		private readonly string ssn = "49";
 		private string URL_beldetix_TERMS = "http://notice.portal.example:10015/Service/Terms.aspx";
 		private string URL_beldetix_NOTICE = "http://notice.portal.example:10015/Service/KR.aspx?ssn=" + 49 + "&market=";
-		private string URL_beldetix_UDW = "http://udw-v2.portal.example:10030/1/updatechecker.aspx?ssn=" + 49;
+		private string URL_beldetix_UDW = "https://udw-v2.portal.example:10030/1/updatechecker.aspx?ssn=" + 49;
 		private string URL_beldetix_CS = "https://helpdesk.portal.example?game_name=119";
 		private string URL_beldetix_QUIT = "http://endingpopup.portal.example:10005/Service/Game.aspx?ssn=" + 49 + "&market=";
 		private string URL_beldetix_UNITFORUM = "http://unitforum.portal.example:10075/forum/list?ssn=49&midx=4&widx=1&";

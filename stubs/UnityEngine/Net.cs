@@ -86,7 +86,8 @@ namespace UnityEngine
 			}
 		}
 
-		// the host map sends a host (or host:port) that the code names to this machine
+		// the host map sends a host (or host:port) that the code names to this machine, whose servers' stand-in
+		// serves plain HTTP: an https URL goes there as http
 		internal static string Map(string url)
 		{
 			Uri uri = new Uri(url);
@@ -100,7 +101,7 @@ namespace UnityEngine
 					? subject.EndsWith(pattern.Substring(1), StringComparison.OrdinalIgnoreCase)
 					: string.Equals(subject, pattern, StringComparison.OrdinalIgnoreCase);
 				if (match)
-					return uri.Scheme + "://" + p.Value + uri.PathAndQuery;
+					return (uri.Scheme == Uri.UriSchemeHttps ? Uri.UriSchemeHttp : uri.Scheme) + "://" + p.Value + uri.PathAndQuery;
 			}
 			return url;
 		}

@@ -161,6 +161,17 @@ namespace Dortatia.Tests
 			Assert.Equal(eUDWState.Update, GameMain.inst.UDW_CONNET.UDWState);
 		}
 
+		// The update check, whose answer can stop the game or open a page, goes over HTTPS
+		[Fact]
+		public void UpdateCheckGoesOverHttps()
+		{
+			Launch();
+			var urls = new List<string>();
+			WWW_UDW.instace.OnHttpRequest += (id, www) => urls.Add(www.url);
+			WaitFor("UI_Popup_UpdatePatch/Panel_Popup/Button_Confirm");
+			Assert.StartsWith("https://udw.example:", Assert.Single(urls));
+		}
+
 		// Back during the patch download asks to quit; its cancel shows the loading view again
 		[Fact]
 		public void CancelOfTheQuitDuringThePatchShowsTheLoadingViewAgain()
