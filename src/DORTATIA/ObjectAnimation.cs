@@ -237,9 +237,9 @@ namespace DORTATIA
 
 
         /// <summary>
-        /// pos.ToString() is used as the original clip's name, so each ANIMAION_CLIP member must
-        /// match a clip name in the controller. A null Clip is ignored, so it never clears an
-        /// override.
+        /// The original clip's name is the controller's, made from pos: Attack01 is "Attack_001",
+        /// and every other member X is "X_001" (e.g. "KBLoop_001"). A null Clip is ignored, so it
+        /// never clears an override.
         /// </summary>
         public void SetAnimationClip( ANIMAION_CLIP pos , AnimationClip Clip )
         {
@@ -249,7 +249,8 @@ namespace DORTATIA
             }
             if (overrideController != null)
             {
-                overrideController[pos.ToString()] = Clip;
+                string name = pos.ToString();
+                overrideController[char.IsDigit(name[name.Length - 1]) ? name.Substring(0, name.Length - 2) + "_0" + name.Substring(name.Length - 2) : name + "_001"] = Clip;
             }
         }
 

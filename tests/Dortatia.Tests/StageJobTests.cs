@@ -633,6 +633,28 @@ namespace Dortatia.Tests
 			}
 		}
 
+		// a clip set per object replaces the controller's clip of that slot, as the start's models name them
+		[Fact]
+		public void ASetClipOverridesTheControllersClipOfItsSlot()
+		{
+			UnityEngine.GameObject body = new UnityEngine.GameObject("Body");
+			try
+			{
+				body.AddComponent<UnityEngine.Animator>().runtimeAnimatorController = UnityEngine.Player.AnimatorController("Attack_002", "KBLoop_001");
+				ObjectAnimation ani = body.AddComponent<ObjectAnimation>();
+				UnityEngine.AnimationClip attack = new UnityEngine.AnimationClip(), loop = new UnityEngine.AnimationClip();
+				ani.SetAnimationClip(ANIMAION_CLIP.Attack02, attack);
+				ani.SetAnimationClip(ANIMAION_CLIP.KBLoop, loop);
+				UnityEngine.AnimatorOverrideController controller = (UnityEngine.AnimatorOverrideController)ani.ANIM.runtimeAnimatorController;
+				Assert.Same(attack, controller["Attack_002"]);
+				Assert.Same(loop, controller["KBLoop_001"]);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(body);
+			}
+		}
+
 		// the HUD's auto toggles, whose editor listeners reach the hero's AI: with auto skill on (the saved default) auto
 		// battle can't be switched off; once auto skill is off it can, and the stage type's setting keeps it; a skill is then tapped
 		[Fact]
